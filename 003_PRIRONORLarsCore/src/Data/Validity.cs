@@ -1,0 +1,17 @@
+namespace PRIRONOR.Lars.Core.Data
+{
+    /// <summary>
+    /// Validity of a stored result; anything other than 0 marks it as invalid.
+    /// </summary>
+    public enum Validity
+    {
+        [EnumDescription("Valid")]
+        Valid = 0,
+
+        [EnumDescription("Invalid Because Of Service")]
+        InvalidBecauseOfService = 1,
+
+        [EnumDescription("Invalid Because Of Software Update")]
+        InvalidBecauseOfSoftwareUpdate = 2
+    }
+}

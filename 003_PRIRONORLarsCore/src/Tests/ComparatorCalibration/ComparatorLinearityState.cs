@@ -1,0 +1,13 @@
+namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
+{
+    /// <summary>
+    /// Comparator linearity steps; a preload comes before and after the reference weight.
+    /// </summary>
+    public enum ComparatorLinearityState
+    {
+        Zeroing,
+        WaitingForPreload1,
+        WaitingForRefWeight,
+        WaitingForPreload2
+    }
+}

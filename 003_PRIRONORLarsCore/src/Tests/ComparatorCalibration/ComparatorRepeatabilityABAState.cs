@@ -1,0 +1,12 @@
+namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
+{
+    /// <summary>
+    /// Comparator ABA repeatability steps.
+    /// </summary>
+    public enum ComparatorRepeatabilityABAState
+    {
+        Zeroing,
+        WaitingForWeightA,
+        WaitingForWeightB
+    }
+}

@@ -1,0 +1,14 @@
+namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
+{
+    /// <summary>
+    /// Weighing modes; undefined is -1.
+    /// </summary>
+    public enum WeighingMode
+    {
+        undefined = -1,
+        Universal = 0,
+        Dosing = 1,
+        SensorMode = 2,
+        Checkweighing = 3,
+    }
+}

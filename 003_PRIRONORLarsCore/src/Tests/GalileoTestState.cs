@@ -1,0 +1,16 @@
+namespace PRIRONOR.Lars.Core.Tests
+{
+    /// <summary>
+    /// Steps of a test session, from connection to fetching a report.
+    /// </summary>
+    public enum GalileoTestState
+    {
+        Connect = 0,
+        GetInstrumentInfo = 1,
+        SetTechName = 2,
+        StartService = 3,
+        EndService = 4,
+        GetListReports = 5,
+        GetReport = 6,
+    }
+}

@@ -1,0 +1,23 @@
+namespace PRIRONOR.Lars.Core.Tests.MinWeigh
+{
+    /// <summary>
+    /// Minimum-weight balance types; this enum has no Marco_Polo_Plus, so ANY is 12 here but 13 in
+    /// MinWeighBalType.
+    /// </summary>
+    public enum BalType
+    {
+        MW_BalType_AX_New = 0,
+        MW_BalType_AT_MT = 1,
+        MW_BalType_AJ_PJ = 2,
+        MW_BalType_AB_PB = 3,
+        MW_BalType_AE = 4,
+        MW_BalType_AM_PM = 5,
+        MW_BalType_ABS_PBS = 6,
+        MW_BalType_AG_PGS = 7,
+        MW_BalType_PR_SR = 8,
+        MW_BalType_MP = 9,
+        MW_BalType_XS_XP = 10,
+        MW_BalType_XS_XP_Precision = 11,
+        MW_BalType_ANY = 12,
+    }
+}

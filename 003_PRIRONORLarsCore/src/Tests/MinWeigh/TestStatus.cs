@@ -1,0 +1,13 @@
+namespace PRIRONOR.Lars.Core.Tests.MinWeigh
+{
+    /// <summary>
+    /// Test outcome; Unknown is 0.
+    /// </summary>
+    public enum TestStatus
+    {
+        Unknown = 0,
+        Failed = 1,
+        Passed = 2,
+        Aborted = 3
+    }
+}

@@ -1,0 +1,12 @@
+namespace PRIRONOR.Lars.Core.Tests
+{
+    /// <summary>
+    /// Repeatability test steps.
+    /// </summary>
+    public enum RepeatabilityTestState
+    {
+        WaitingForEmptyWeight,
+        WaitingForLoadWeight,
+        Done
+    }
+}

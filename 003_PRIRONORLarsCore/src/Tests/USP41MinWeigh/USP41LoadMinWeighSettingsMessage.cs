@@ -1,0 +1,19 @@
+namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
+{
+    /// <summary>
+    /// Messages reported while loading USP41 minimum-weight settings.
+    /// </summary>
+    public enum USP41LoadMinWeighSettingsMessage
+    {
+        DisableMethodsForXSAndXJ,
+        Restart,
+        ChangeUnitToGram,
+        SettingsLock,
+        FetchedValues,
+        StartSwitchMode,
+        EndSwitchMode,
+        SetupFilters,
+        HideDoorway
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
+{
+    /// <summary>
+    /// USP41 test types; undefined is -1.
+    /// </summary>
+    public enum USP41TestType
+    {
+        undefined = -1,
+        USPZeroPointOneRounded = 0,
+        USPZeroPointOneZeroRounded = 1,
+        MinWeigh = 2,
+    }
+} 

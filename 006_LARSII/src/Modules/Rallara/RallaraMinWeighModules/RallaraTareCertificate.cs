@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+
+using PRIRONOR.Lars.Core.Tests.MinWeigh;
+using PRIRONOR.ModernTimes.Tools;
+
+namespace LARSII.Modules.Rallara.RallaraMinWeighModules
+{
+    public class RallaraTareCertificate : LARSII.TareCertificateOnline
+    {
+        /// <summary>
+        /// The base certificate builds its controls from the shared test result and data
+        /// collection.
+        /// </summary>
+        public RallaraTareCertificate(MinWeighOnlineTestResult settings, TestDataCollection testDataCollection)
+            :base(settings, testDataCollection)
+        {
+            // This variant hides this panel of the base certificate layout.
+            panelControl1.Visible = false;
+        }
+    }
+}

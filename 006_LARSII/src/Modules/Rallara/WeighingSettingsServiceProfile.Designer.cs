@@ -1,0 +1,83 @@
+namespace LARSII.Modules.Rallara
+{
+    partial class WeighingSettingsServiceProfile
+    {
+        private System.ComponentModel.IContainer components;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.panelCommands = new DevExpress.XtraEditors.PanelControl();
+            this.buttonCancel = new DevExpress.XtraEditors.SimpleButton();
+            this.xtraScrollableControl1 = new DevExpress.XtraEditors.XtraScrollableControl();
+            ((System.ComponentModel.ISupportInitialize)(this.panelCommands)).BeginInit();
+            this.panelCommands.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panelCommands
+            // 
+            this.panelCommands.Appearance.BackColor = System.Drawing.Color.SteelBlue;
+            this.panelCommands.Appearance.BackColor2 = System.Drawing.Color.LightGreen;
+            this.panelCommands.Appearance.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
+            this.panelCommands.Appearance.Options.UseBackColor = true;
+            this.panelCommands.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
+            this.panelCommands.Controls.Add(this.buttonCancel);
+            this.panelCommands.Dock = System.Windows.Forms.DockStyle.Left;
+            this.panelCommands.Location = new System.Drawing.Point(0, 0);
+            this.panelCommands.LookAndFeel.UseDefaultLookAndFeel = false;
+            this.panelCommands.LookAndFeel.UseWindowsXPTheme = true;
+            this.panelCommands.Name = "panelCommands";
+            this.panelCommands.Padding = new System.Windows.Forms.Padding(8);
+            this.panelCommands.Size = new System.Drawing.Size(101, 354);
+            this.panelCommands.TabIndex = 0;
+            // 
+            // buttonCancel
+            // 
+            this.buttonCancel.Image = global::LARSII.Properties.Resources.Failed_16x16;
+            this.buttonCancel.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.buttonCancel.Location = new System.Drawing.Point(11, 11);
+            this.buttonCancel.Name = "buttonCancel";
+            this.buttonCancel.Size = new System.Drawing.Size(75, 48);
+            this.buttonCancel.TabIndex = 1;
+            this.buttonCancel.Text = "Close";
+            // 
+            // xtraScrollableControl1
+            // 
+            this.xtraScrollableControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xtraScrollableControl1.Location = new System.Drawing.Point(101, 0);
+            this.xtraScrollableControl1.Name = "xtraScrollableControl1";
+            this.xtraScrollableControl1.Size = new System.Drawing.Size(697, 354);
+            this.xtraScrollableControl1.TabIndex = 1;
+            // 
+            // WeighingSettingsServiceProfile
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.xtraScrollableControl1);
+            this.Controls.Add(this.panelCommands);
+            this.Name = "WeighingSettingsServiceProfile";
+            this.Size = new System.Drawing.Size(798, 354);
+            this.Load += new System.EventHandler(this.ModuleWeighingSettings_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.panelCommands)).EndInit();
+            this.panelCommands.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private DevExpress.XtraEditors.PanelControl panelCommands;
+        private DevExpress.XtraEditors.SimpleButton buttonCancel;
+        private DevExpress.XtraEditors.XtraScrollableControl xtraScrollableControl1;
+    }
+}

@@ -1,0 +1,29 @@
+namespace PRIRONOR.DevicePackage.DataTypes
+{
+    public enum WeightStatus
+    {
+        NoWeight,
+        Unknown,
+        Underload,
+        Overload,
+        Stable,
+        Unstable
+    }
+
+    public enum AccuracyClass
+    {
+        E1 = 0,
+        E2 = 1,
+        F1 = 2,
+        F2 = 3,
+        M1 = 4,
+        M2 = 5,
+        M3 = 6
+    }
+
+    public enum EaromUserFunctions
+    {
+        Function_Continue = 0,
+        Function_ContinueWithCancel = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace PRIRONOR.DevicePackage.Kernel
+{
+  /// <summary>
+  /// Delegate type for the response parser function.
+  /// </summary>
+  public delegate ResponseItems ResponseParser(Command command, string response);
+}

@@ -1,0 +1,17 @@
+namespace PRIRONOR.DevicePackage.TypeDefinition
+{
+  /// <summary>
+  /// Defines the possible kinds of TDNR. These kinds are set up according 
+  /// to different QCodes known.
+  /// </summary>
+  public enum TDNRKind
+  {
+    /// <summary>
+    /// Invalid is 0, so an unset TDNRKind reads as Invalid.
+    /// </summary>
+    Invalid,  
+    Eight,
+    Nortys,
+    Taurus
+  }
+}
