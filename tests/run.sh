@@ -1,0 +1,22 @@
+#!/bin/bash
+# Builds the solution and runs the xunit tests under Mono inside xvfb-run.
+# Last line: "N passed, N failed".
+set -o pipefail
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+dotnet build LARSII.slnx -c Debug -m 2>&1 | grep -E " error |Warn|Build succeeded|Time Elapsed" | grep -v warning | sort -u | tail -40
+[ "${PIPESTATUS[0]}" = 0 ] || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
+RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+OUT=tests/LARSII.Tests/bin/Debug
+timeout 1500 xvfb-run -a mono "$RUNNER" "$OUT/LARSII.Tests.dll" -noshadow -parallel none -xml /tmp/larsii-tests.xml 2>&1 | tail -60
+rc=${PIPESTATUS[0]}
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+try:
+    a = ET.parse('/tmp/larsii-tests.xml').getroot().find('assembly')
+    p, f = int(a.get('passed')), int(a.get('failed')) + int(a.get('errors', '0'))
+except Exception:
+    p, f = 0, 1
+print(f"{p} passed, {f} failed")
+PY
+exit $rc
