@@ -1,0 +1,30 @@
+// Stands in for DevExpress: namespaces that the LARSII sources import but take no type from.
+// Each holds one internal marker so that the using directives resolve.
+namespace DevExpress.XtraEditors.DXErrorProvider { internal static class NamespaceMarker { } }
+namespace DevExpress.Skins { internal static class NamespaceMarker { } }
+namespace DevExpress.Data { internal static class NamespaceMarker { } }
+namespace DevExpress.Data.Filtering { internal static class NamespaceMarker { } }
+namespace DevExpress.Data.Helpers { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraLayout { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraLayout.Utils { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraSplashScreen { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraWaitForm { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraRichEdit { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraPrinting { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Layout { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Grid { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Columns { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Columns.Serialization { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.Registrator { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.ViewInfo { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.Drawing { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.ColorPickEditControl { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraBars.Docking2010 { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraBars.Docking2010.Views.Widget { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraBars.Docking2010.Views.Tabbed { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraBars.Docking.Helpers { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraBars.Alerter { internal static class NamespaceMarker { } }
+namespace DevExpress.Utils.Registrator { internal static class NamespaceMarker { } }
+namespace DevExpress.Utils.Menu { internal static class NamespaceMarker { } }
+namespace DevExpress.Utils.Drawing { internal static class NamespaceMarker { } }
