@@ -383,7 +383,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         timeout.StopTimeOut();
                         // A parse error on a status poll is ignored and polling goes on. Any other
                         // command fails the activity.
-                        if (commandResult.ID != CommandID.GetInclinometerState)
+                        if (commandResult.ID != (int)CommandID.GetInclinometerState)
                         {
                             this.Result.Error = (DevicePackageError)DevicePackageError.DataParseError;
                             this.Result.State = ActivityEventState.Failed;
@@ -547,7 +547,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
             this.Result.Data = inclinationSensorResult;
             this.Update();
             // Clears the pending command once the reply has been handled.
-            PRIRONOR.DevicePackage.Task.Command.ClearCommand();
+            this.Command.ClearCommand();
         }
 
         public override void End()

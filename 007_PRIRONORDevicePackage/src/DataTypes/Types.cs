@@ -7,7 +7,15 @@ namespace PRIRONOR.DevicePackage.DataTypes
         Underload,
         Overload,
         Stable,
-        Unstable
+        Unstable,
+        // Names the callers use, numbered on from the members above.
+        OutOfRange,
+        Invalid,
+        AdditionalWeightingDone,
+        UnstableWeightingTimeout,
+        // Other spellings the callers use, with the values of the members they name.
+        OverLoad = Overload,
+        UnderLoad = Underload,
     }
 
     public enum AccuracyClass
@@ -24,6 +32,8 @@ namespace PRIRONOR.DevicePackage.DataTypes
     public enum EaromUserFunctions
     {
         Function_Continue = 0,
-        Function_ContinueWithCancel = 1
+        Function_ContinueWithCancel = 1,
+        EaromUserConfirmOrOpenScale = Function_Continue,
+        EaromUserCancelClearingNow = Function_ContinueWithCancel
     }
 }

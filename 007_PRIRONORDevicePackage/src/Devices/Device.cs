@@ -320,6 +320,11 @@ namespace PRIRONOR.DevicePackage.Devices
             return null;
         }
 
+        public T GetDataBlock<T>() where T : DeviceDataBlock
+        {
+            return GetDataBlock() as T;
+        }
+
         public GetDataActivity CreateDataGetter(DataID dataID)
         {
             return DataController.CreateDataGetter(dataID);

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.IO;
+using Timeout = PRIRONOR.DevicePackage.Kernel.Timeout;
 
 namespace PRIRONOR.DevicePackage.Events
 {

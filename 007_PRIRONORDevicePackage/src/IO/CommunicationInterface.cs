@@ -38,14 +38,37 @@ namespace PRIRONOR.DevicePackage.IO
         SerialAuto = 5,
         USBDensity = 6,
         USB = 7,        // includes USB devices with built-in com port driver and no port selection on device
-        USBAuto = 8
+        USBAuto = 8,
+        /// <summary>
+        /// None: no special device type chosen, the default plain serial link.
+        /// </summary>
+        None = Serial,
+        // Names the callers use, numbered on from the members above.
+        DensisGalileo = 9,
+        TitrationGalileo = 10,
+        UVIGalileo = 11,
+        DandRefractometer = 12,
+        Density = 13,
+        Digi3400 = 14,
+        Galileo = 15,
+        Key2Gen = 16,
+        MteHPanda = 17,
+        // Other spellings the callers use, with the values of the members they name.
+        Titrator = Titration,
+        UVVis = UVVIS,
     }
 
     // Serial Port Interface control parameter settings
     public enum SerialInterfaceMode
     {
         SerialPort = 0,
-        EthernetPort = 1
+        EthernetPort = 1,
+        Port = SerialPort,
+        Serial = SerialPort,
+        CommunicationInterface = 2,
+        // Names the callers use, numbered on from the members above.
+        CommandResponse,
+        TEN_PORT,
     }
 
     // Serial Port Interface control parameter settings
@@ -64,6 +87,17 @@ namespace PRIRONOR.DevicePackage.IO
         SerialInterfacePHMeter = 6,
         SerialInterfaceTGAService = 7,
         SerialInterfaceTGAUser = 8,
+        // Names the callers use, numbered on from the members above.
+        ModernTimesRS232,
+        FlashSI1060,
+        Fixed,
+        FlashRtsCts,
+        IS2402LocalPortService1,
+        IS2402LocalPortService2,
+        Printer_Optional,
+        // Other spellings the callers use, with the values of the members they name.
+        Custom = SerialInterfaceCustom,
+        Smart = SerialInterfaceSmartMode,
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using PRIRONOR.DevicePackage.Events;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.UI;
 
 namespace PRIRONOR.DevicePackage.Kernel
 {

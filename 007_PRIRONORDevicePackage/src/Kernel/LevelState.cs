@@ -12,6 +12,23 @@ namespace PRIRONOR.DevicePackage.Kernel
     SensorNotAvailable = 0,
     LevelOk = 1,
     LevelNotOk = 2,
-    SensorError = 3 
+    SensorError = 3,
+    // Names the callers use, numbered on from the members above.
+    CorrectionExceeded,
+    Unstable,
+    Empty,
+    Full,
+    NoI20,
+    OutOfRange,
+    // Other spellings the callers use, with the values of the members they name.
+    NotLevelled = LevelNotOk,
+    LevelOut = LevelNotOk,
+    NotLevel = LevelNotOk,
+    OK = LevelOk,
+    Undefined = UnknownStatus,
+    Error = SensorError,
+    NotAvailable = SensorNotAvailable,
+    NotOK = LevelNotOk,
+    Unknown = UnknownStatus, 
   }
 }

@@ -17,6 +17,10 @@ namespace PRIRONOR.DevicePackage.Kernel
         /// </summary>
         /// <param name="cmd">The command.</param>
         /// <param name="args">The arguments.</param>
+        public PendingCommand(CommandID cmd) : this(cmd, null)
+        {
+        }
+
         public PendingCommand(CommandID cmd, CommandArgs args)
         {
             // Pairs a command ID with its arguments. SetDataActivity passes both unchanged to

@@ -25,6 +25,15 @@ namespace PRIRONOR.DevicePackage.Kernel
     CustomerCalibrationTest = 13,
     ScalePlacementGEOSensitivityAdjustment = 14,
     ResetScalingParameter = 15,
-    ScaleProductionLoadHysteresisAdjustment = 16
+    ScaleProductionLoadHysteresisAdjustment = 16,
+    // Other spellings the callers use, with the values of the members they name.
+    AssemblyHysteresisAdjustment = ScaleProductionLoadHysteresisAdjustment,
+    AssemblyLinearization = ScaleProductionLinearization,
+    AssemblyOffsetAndSensitivityAdjustment = ScaleProductionOffsetAndSensitivityAdjustment,
+    AssemblyZeroAdjustment = ScaleProductionZeroAdjustment,
+    CustomerCalibrationCheck = CustomerCalibrationTest,
+    PlacementGeoSensitivityAdjustment = ScalePlacementGEOSensitivityAdjustment,
+    PlacementSensitivityAdjustment = ScalePlacementSensitivityAdjustment,
+    PreScalerAndOffsetAdjustment = PrescalerAndOffsetAdjustment,
   }
 }

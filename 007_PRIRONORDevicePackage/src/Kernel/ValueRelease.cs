@@ -12,6 +12,10 @@ namespace PRIRONOR.DevicePackage.Kernel
     Fast = 1,
     Universal = 2,
     Accurate = 3,
-    VeryAccurate =4 
+    VeryAccurate =4,
+    // Names the callers use, numbered on from the members above.
+    Reliable,
+    ReliableFast,
+    VeryReliable, 
   }
 }

@@ -11,6 +11,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     Universal = 0,
     Dosing = 1,
     Special = 2,
-    Check = 3
+    Check = 3,
+    // Names the callers use, numbered on from the members above.
+    Sensor,
   }
 }

@@ -12,6 +12,12 @@ namespace PRIRONOR.DevicePackage.Kernel
     Fast = 1,
     Medium = 2,
     Slow = 3,
-    VerySlow = 4
+    VerySlow = 4,
+    // Names the callers use, numbered on from the members above.
+    Stable,
+    Standard,
+    Unstable,
+    VeryStable,
+    VeryUnstable,
   }
 }

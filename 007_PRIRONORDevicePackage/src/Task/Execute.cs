@@ -6,7 +6,6 @@ using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Devices.Generic;
-using PRIRONOR.DevicePackage.Devices.Brecknell;
 
 namespace PRIRONOR.DevicePackage.Task
 {

@@ -2,8 +2,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 
 using PRIRONOR.DevicePackage.IO;
-using PRIRONOR.DevicePackage.DataDevice;
-using PRIRONOR.DevicePackage.Definitions;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Devices.Lotus;
 using PRIRONOR.DevicePackage.DataTypes;

@@ -12,6 +12,10 @@ namespace PRIRONOR.DevicePackage.TypeDefinition
     Invalid,  
     Eight,
     Nortys,
-    Taurus
+    Taurus,
+    // Names the callers use, numbered on from the members above.
+    Hardware,
+    // Other spellings the callers use, with the values of the members they name.
+    InvalidKind = Invalid,
   }
 }

@@ -10,6 +10,13 @@ namespace PRIRONOR.DevicePackage.TypeDefinition
     /// </summary>
     Compact,
     Bridge,
-    Terminal
+    Terminal,
+    // Names the callers use, numbered on from the members above.
+    WorkOrder,
+    Device,
+    Production,
+    XPLOTUSBP48631_AHF,
+    XPLOTUS_DP6151_AHF,
+    XPLOTUS_MP6151_AHF,
   }
 }

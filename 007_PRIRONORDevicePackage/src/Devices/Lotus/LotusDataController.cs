@@ -6,9 +6,6 @@ using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.TypeDefinition;
-using PRIRONOR.DevicePackage.IO.Response;
-using PRIRONOR.DevicePackage.IO.Response.Bridge;
-using PRIRONOR.DevicePackage.IO.Response.Terminal;
 using PRIRONOR.DevicePackage.Devices.Tigris;
 
 namespace PRIRONOR.DevicePackage.Devices.Lotus

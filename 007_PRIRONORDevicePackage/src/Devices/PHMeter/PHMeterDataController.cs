@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Protocol;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.DevicePackage.Devices.Lotus;
 using PRIRONOR.DevicePackage.TypeDefinition;

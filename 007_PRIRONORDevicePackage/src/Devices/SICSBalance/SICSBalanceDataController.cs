@@ -1,7 +1,6 @@
 using System;
 
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Protocol;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.DevicePackage.Devices.SICSBalance;
 using PRIRONOR.DevicePackage.TypeDefinition;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using PRIRONOR.DevicePackage.Devices.Parsing;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;

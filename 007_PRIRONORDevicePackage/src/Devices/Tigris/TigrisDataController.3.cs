@@ -1,4 +1,3 @@
-using PRIRONOR.DevicePackage.Devices.Parsing;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;

@@ -1,6 +1,5 @@
 namespace PRIRONOR.DevicePackage.Devices.Tigris
 {
-    using PRIRONOR.DevicePackage.Devices.Parsing;
     using PRIRONOR.DevicePackage.DataTypes;
     using PRIRONOR.DevicePackage.IO;
     using PRIRONOR.DevicePackage.Kernel;

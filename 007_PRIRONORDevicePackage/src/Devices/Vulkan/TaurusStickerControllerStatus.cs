@@ -18,7 +18,23 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
         Cassette_Nil = 0,
         Cassette_STD = 1,
         Cassette_SER = 2,
-        Cassette_SET = 3
+        Cassette_SET = 3,
+        // Names the callers use, numbered on from the members above.
+        Delta80,
+        Precision,
+        Gradient,
+        TypeDef,
+        Ultramicro,
+        C4000,
+        Delta160,
+        Delta40,
+        Eisberg,
+        ModeBB,
+        ModeWBB,
+        SM500,
+        Service,
+        Type2MR2000,
+        newLars,
     }
 
     /// <summary>

@@ -1,0 +1,9 @@
+namespace PRIRONOR.DevicePackage.Devices
+{
+    /// <summary>
+    /// A client registered with the DeviceManager.
+    /// </summary>
+    public interface IDeviceManagerClient
+    {
+    }
+}
