@@ -1,8 +1,6 @@
 namespace PRIRONOR.Lars.Core
 {
    using PRIRONOR.DevicePackage.Kernel;
-   using PRIRONOR.Lars.ScaleCommands;
-   using PRIRONOR.Lars.ScaleCommands.Internal;
    using PRIRONOR.DevicePackage.Task;
 
    public class LevelSensorStateResult

@@ -30,6 +30,13 @@ namespace PRIRONOR.Lars.Core
         /// <summary>
         /// Repeatability tolerance
         /// </summary>
-        Repeatability = 4
+        Repeatability = 4,
+        // Names the callers use, numbered on from the members above.
+        StabilityToleranceType,
+        // Other spellings the callers use, with the values of the members they name.
+        TOLERANCE_ECCENTRICITY = Eccentricity,
+        TOLERANCE_LINEARITY = Linearity,
+        TOLERANCE_REPEATABILITY = Repeatability,
+        TOLERANCE_SENSITIVITY = Sensitivity,
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data;
 using inMotionService;
+using DeviceAdapter;
 
 namespace PRIRONOR.ModernTimes
 {

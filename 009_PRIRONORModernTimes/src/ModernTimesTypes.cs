@@ -23,7 +23,14 @@ namespace PRIRONOR.ModernTimes
         RackArmAdjustment,
         Rack,
         Arm_A,
-        Arm_B
+        Arm_B,
+        // Names the callers use, numbered on from the members above.
+        ArmAOutAdjustment,
+        ArmBOutAdjustment,
+        MODERN_TIMES_MECHANICS_AdjustID,
+        MODERN_TIMES_MECHANICS_Z1_ADJUST_VALUE,
+        MODERN_TIMES_MECHANICS_Z2_ADJUST_VALUE,
+        RackCWAdjustment,
     }
 
     public enum ModernTimesTestType
@@ -51,7 +58,27 @@ namespace PRIRONOR.ModernTimes
         OvenFan,
         StopValve,
         AirPump,
-        HeatingTube
+        HeatingTube,
+        // Names the callers use, numbered on from the members above.
+        Error,
+        AutoTowerAdjustment,
+        AutoTowerArmAdjustment,
+        RackDriveMotorAdjustment,
+        SemiAutoTowerAdjustment,
+        SemiAutoTowerArmAdjustment,
+        SmartSample,
+        notInMotion,
+        // Other spellings the callers use, with the values of the members they name.
+        OvenTest = Oven,
+        GasFlowTest = GasFlow,
+        Barcode_Reader = BarCodeReader,
+        Beaker_Detection = BeakerDetection,
+        Cover_Up = CoverUp,
+        LED_Status_Indicator = LEDStatusIndicator,
+        MtAirPump = AirPump,
+        MtOvenFan = OvenFan,
+        Rack_Detection = RackDetection,
+        USB_Test = USB,
     }
 
     /// <summary>

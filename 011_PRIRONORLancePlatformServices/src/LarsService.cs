@@ -135,5 +135,11 @@ namespace PRIRONOR.Lance.Platform.Services {
         ReadyForService = 3,
         ServicePerformed = 4,
         Error = 5,
+        // Names the callers use, numbered on from the members above.
+        smoff,
+        // Other spellings the callers use, with the values of the members they name.
+        Active = SessionRunning,
+        Ready = ReadyForService,
+        servicefailed = Error,
     }
 }

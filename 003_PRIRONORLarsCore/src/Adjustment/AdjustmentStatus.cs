@@ -88,6 +88,11 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// Unload external 2
         /// </summary>
         UnloadExternal2 = 0x0A,
+        // Names the callers use, numbered on from the members above.
+        LoadValidationFailed,
+        // Other spellings the callers use, with the values of the members they name.
+        AdjustmentSucceeded = Completed,
+        AdjustmentFailed = Failed,
     }
 
     /// <summary>
@@ -184,6 +189,27 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// Level Sensitivity Adjustment
         /// </summary>
         LevelSensitivity = 0x11,
+        // Names the callers use, numbered on from the members above.
+        SensitivityExternal,
+        SensitivityInternal,
+        StandardWeight,
+        // Other spellings the callers use, with the values of the members they name.
+        Temperature = TemperatureAdjustment,
+        AdjustZero = ZeroAdjustment,
+        Combi = Combination,
+        EccentricityAdjustment = Eccentricity,
+        ExternalAdjustment = External,
+        InternalAdjustment = Internal,
+        Lin3 = ThreePointLinearization,
+        Lin3_CW = ThreePointLinCal,
+        Lin3_CW_Hys = ThreePointLinCalHyst,
+        Lin5 = FivePointLinearization,
+        Lin5_CW = FivePointLinCal,
+        Lin5_CW_Hys = FivePointLinCalHyst,
+        Linearization_3Pt_external = Lin3PtExternal,
+        Linearization_3Pt_internal = Lin3PtInternal,
+        Linearization_5Pt_external = Lin5PtExternal,
+        StdAdjustment = Standard,
 
     }
 }

@@ -5,10 +5,9 @@ using System.Collections.Generic;
 
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
+using Kernel = PRIRONOR.DevicePackage.Kernel;
 
 using PRIRONOR.DevicePackage.Devices.Taurus;
-using PRIRONOR.DevicePackage.Devices.BHD7XX;
-using PRIRONOR.DevicePackage.Devices.Newton;
 
 #endregion
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PRIRONOR.DevicePackage.Device;
 
 namespace PRIRONOR.Lars.Core.Adjustment
 {

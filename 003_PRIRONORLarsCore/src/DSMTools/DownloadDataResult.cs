@@ -1,6 +1,4 @@
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Kernel.Interfaces;
-using PRIRONOR.Lars.Core.Data.DataItems;
 using System;
 
 namespace PRIRONOR.Lars.Core.DSMTools

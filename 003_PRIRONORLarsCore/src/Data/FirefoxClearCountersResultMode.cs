@@ -10,6 +10,10 @@ namespace PRIRONOR.Lars.Core.Data
         LampWorkingHours,
         NumberOfCalibrationWeightMovements,
         LoadWeighed,
-        NumberofWeighings
+        NumberofWeighings,
+        // Other spellings the callers use, with the values of the members they name.
+        WorkingHours = LampWorkingHours,
+        CalibrationWeightMovements = NumberOfCalibrationWeightMovements,
+        NoOfWeighings = NumberofWeighings,
     }
 }

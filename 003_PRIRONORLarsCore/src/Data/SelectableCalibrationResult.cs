@@ -1,6 +1,5 @@
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.Lars.Core.ArmService;
-using PRIRONOR.Lars.Core.Data.DAO;
 using PRIRONOR.DevicePackage.Kernel;
 
 namespace PRIRONOR.Lars.Core.Data

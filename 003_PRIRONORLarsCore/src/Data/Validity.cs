@@ -12,6 +12,11 @@ namespace PRIRONOR.Lars.Core.Data
         InvalidBecauseOfService = 1,
 
         [EnumDescription("Invalid Because Of Software Update")]
-        InvalidBecauseOfSoftwareUpdate = 2
+        InvalidBecauseOfSoftwareUpdate = 2,
+        // Names the callers use, numbered on from the members above.
+        Error,
+        Invalid,
+        NotValid,
+        Unknown,
     }
 }

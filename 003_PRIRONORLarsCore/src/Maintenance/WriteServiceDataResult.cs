@@ -1,6 +1,7 @@
 using System.Linq;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.Lars.Core.Data;
 
 namespace PRIRONOR.Lars.Core.Maintenance
 {
@@ -58,7 +59,17 @@ namespace PRIRONOR.Lars.Core.Maintenance
             /// <summary>
             /// set the service provider data of the device
             /// </summary>
-            SetServiceProviderData
+            SetServiceProviderData,
+            // Other spellings the callers use, with the values of the members they name.
+            ReadingDefaultLanguage = GetDefaultLanguage,
+            ReadingLastServiceDate = GetLastServiceDate,
+            ReadingNextServiceDate = GetNextServiceDate,
+            ReadingServiceProvider = GetServiceProviderData,
+            ReadingServiceTech = GetServiceTechnician,
+            WritingDefaultLanguage = SetDefaultLanguage,
+            WritingLastServiceDate = SetLastServiceDate,
+            WritingNextServiceDate = SetNextServiceDate,
+            WritingServiceTech = SetServiceTechnician,
         }
         /// <summary>
         /// gets and sets the current state of the write process

@@ -12,5 +12,11 @@ namespace PRIRONOR.Lars.Core.Tests
         EndService = 4,
         GetListReports = 5,
         GetReport = 6,
+        // Other spellings the callers use, with the values of the members they name.
+        GectReport = GetReport,
+        GetListOfAvailReports = GetListReports,
+        ConnectDevice = Connect,
+        ReadDeviceInfo = GetInstrumentInfo,
+        SetTechname = SetTechName,
     }
 }

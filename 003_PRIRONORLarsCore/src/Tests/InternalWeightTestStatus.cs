@@ -11,6 +11,13 @@ namespace PRIRONOR.Lars.Core.Tests
         UnexpectedNumberOfInternalWeights,
         CalibrationMechanismError,
         PollingPosition,
-        UnexpectedStatusValue
+        UnexpectedStatusValue,
+        // Names the callers use, numbered on from the members above.
+        ErrorCallingBalance,
+        UnexpectedError,
+        // Other spellings the callers use, with the values of the members they name.
+        NoInternalWeightsFound = NoInternalWeights,
+        StatusIsRead = StatusRead,
+        UnexpectedNumberOfInternalWeightsFound = UnexpectedNumberOfInternalWeights,
     }
 }

@@ -10,5 +10,10 @@ namespace PRIRONOR.Lars.Core.Tests
         WaitingForWeightA,
         WaitingForEmptyB,
         WaitingForWeightB,
+        // Names the callers use, numbered on from the members above.
+        PrepareReadingA,
+        PrepareReadingB,
+        ReadingA,
+        ReadingB,
     }
 }

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Net.Bit;
-using PRIRONOR.DevicePackage.Schema;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.Lars.Core.Utilities;
 using PRIRONOR.DevicePackage.Devices;
 
 namespace PRIRONOR.Lars.Core.Tests

@@ -4,8 +4,6 @@ using System.Linq;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.DevicePackage.Net.Bit;
-using PRIRONOR.Lars.Core.Utilities;
 using PRIRONOR.DevicePackage.Devices;
 
 namespace PRIRONOR.Lars.Core.Tests

@@ -7,6 +7,8 @@ namespace PRIRONOR.Lars.Core.Tests
     {
         WaitingForEmptyWeight,
         WaitingForLoadWeight,
-        Done
+        Done,
+        // Names the callers use, numbered on from the members above.
+        Cancelled,
     }
 }

@@ -46,7 +46,10 @@ namespace LARSII.Modules
 		Unknown = -1,
 		Initialize = 0,
 		Busy = 1,
-		Done = 2
+		Done = 2,
+		// Other spellings the callers use for the not-yet-started state.
+		None = Unknown,
+		NotApplicable = Unknown
 	}
 
 	/// <summary>
@@ -86,7 +89,9 @@ namespace LARSII.Modules
 		testLastDate = 1,
 		testNextDate = 2,
 		testWorkHours = 3,
-		testShowIcon = 4
+		testShowIcon = 4,
+		// The first probe's state, the default the sequence starts from.
+		Undefined = testXPcommands
 	}
 
 	public enum TDNRSearch

@@ -1007,6 +1007,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     ZeroPointAdjustmentHistory,
     antiTheftProtection,
     isLinear,
+    MinweighBalanceFilterSetting,
     // Other spellings of the members above, with their values. They stay last, so the
     // implicit numbering above is not disturbed; new members go before this block.
     TypeScale = TypeBalance,

@@ -30,7 +30,6 @@ public enum DevicePackageFunction
   ResetCounter,
   Deactivate,
   Preparing7,
-  TestsService,
   BackupGobiPassword,
   Cancel,
   Initialize,
@@ -177,5 +176,6 @@ public enum DevicePackageFunction
   Redo = Function_Redo,
   Timeout = TimeOut,
   Config = Prepare,
+  TestsService = Special,
 }
 }

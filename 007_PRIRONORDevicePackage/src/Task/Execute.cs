@@ -159,7 +159,7 @@ namespace PRIRONOR.DevicePackage.Task
                 result = myDeviceContext.SendThroughInterface(commandString);
             }
 
-            else if (args.Length == 1)
+            else if (args.Length == 1 && !(args[0] is CommandID))
             {
                 // These command is always a grammar command, and even if it returns many results, it is saved inside the device strategy
 
@@ -176,7 +176,7 @@ namespace PRIRONOR.DevicePackage.Task
             else
             {
                 commandId = (CommandID)args[0];
-                commandArgs = (CommandArgs)args[1];
+                commandArgs = args.Length > 1 ? (CommandArgs)args[1] : null;
 
                 isUnlocking = false;
 

@@ -26,6 +26,12 @@ namespace PRIRONOR.DevicePackage.Task
     GetBalanceType = 15,
     CancelConnection = 16,
     CheckServiceSessionContol,
-    RequestServiceSessionConnection
+    RequestServiceSessionConnection,
+    // Names the callers use, numbered on from the members above.
+    MODEL_M,
+    MODEL_AT,
+    MODEL_RGB,
+    MODEL_IQ,
+    MODEL_XP,
   }
 }

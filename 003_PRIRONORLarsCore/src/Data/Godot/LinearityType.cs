@@ -6,6 +6,8 @@ namespace PRIRONOR.Lars.Core.Data.Godot
     public enum LinearityType
     {
         Absolute = 0,
-        Differential = 1
+        Differential = 1,
+        // Names the callers use, numbered on from the members above.
+        Relative,
     }
 }

@@ -15,5 +15,11 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
         Center4,
         Fourth,
         Center5,
+        // Names the callers use, numbered on from the members above.
+        Front,
+        Initialize,
+        Left,
+        Rear,
+        Right,
     }
 }

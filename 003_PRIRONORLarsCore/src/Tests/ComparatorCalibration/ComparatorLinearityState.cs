@@ -8,6 +8,10 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
         Zeroing,
         WaitingForPreload1,
         WaitingForRefWeight,
-        WaitingForPreload2
+        WaitingForPreload2,
+        // Names the callers use, numbered on from the members above.
+        LINEARITYSTATE_LOAD,
+        LINEARITYSTATE_PRELOADS,
+        LINEARITYSTATE_REMOVEWEIGHT,
     }
 }

@@ -7,6 +7,9 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
     {
         Zeroing,
         WaitingForWithoutWeights,
-        WaitingForWithWeights
+        WaitingForWithWeights,
+        // Other spellings the callers use, with the values of the members they name.
+        SensitivityTestStepCollectEmptyReading = WaitingForWithoutWeights,
+        SensitivityTestStepCollectLoadedReading = WaitingForWithWeights,
     }
 }

@@ -2,21 +2,9 @@ using System;
 using System.Collections.Generic;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.Lars.Dal;
 
 namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 {
-    /// <summary>
-    /// The order of the steps: tare first, then the readings alternate between without and with the
-    /// weight.
-    /// </summary>
-    public enum ComparatorSensitivityState
-    {
-        Zeroing,
-        WaitingForWithoutWeights,
-        WaitingForWithWeights,
-    }
-
     public class ComparatorSensitivityTestResult : TestResult
     {
         private List<double> difference;

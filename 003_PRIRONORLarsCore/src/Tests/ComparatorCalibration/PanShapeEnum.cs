@@ -17,6 +17,10 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
         Rectangular = 2,
 
         [Description("Star Shaped")]
-        StarShaped = 3
+        StarShaped = 3,
+        // Other spellings the callers use, with the values of the members they name.
+        None = NA,
+        none = NA,
+        undef = NA,
     }
 }

@@ -6,6 +6,10 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
     public enum LoadMinWeighSettingsError
     {
         DefinitionUnitNotGramOrMilligram = -1,
-        MinWeighNotSupported = -2
+        MinWeighNotSupported = -2,
+        // Names the callers use, numbered on from the members above.
+        DefaultUnitError = 0,
+        // Other spellings the callers use, with the values of the members they name.
+        Notsupported = MinWeighNotSupported,
     }
 }

@@ -1,6 +1,3 @@
-using PRIRONOR.DevicePackage.Data.Result;
-using PRIRONOR.Lars.Core.LarsObjects;
-using PRIRONOR.DevicePackage.Data;
 using PRIRONOR.DevicePackage.Kernel;
 
 namespace PRIRONOR.Lars.Core.Tests.MinWeigh

@@ -8,6 +8,8 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         Unknown = 0,
         Failed = 1,
         Passed = 2,
-        Aborted = 3
+        Aborted = 3,
+        // Names the callers use, numbered on from the members above.
+        T4dSetTooSmall,
     }
 }

@@ -8,6 +8,11 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         undefined = -1,
         USPZeroPointOneRounded = 0,
         USPZeroPointOneZeroRounded = 1,
-        MinWeigh = 2
+        MinWeigh = 2,
+        // Names the callers use, numbered on from the members above.
+        EMPE,
+        USP,
+        // Other spellings the callers use, with the values of the members they name.
+        Min = MinWeigh,
     }
 }

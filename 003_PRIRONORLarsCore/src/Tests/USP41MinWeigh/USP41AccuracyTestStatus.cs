@@ -10,5 +10,15 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         Busy,
         Done,
         Aborted,
+        // Names the callers use, numbered on from the members above.
+        Passed,
+        None,
+        NotTested,
+        NotDone,
+        // Other spellings the callers use, with the values of the members they name.
+        Complete = Done,
+        Completed = Done,
+        NotStarted = Initialize,
+        Started = Busy,
     }
 }

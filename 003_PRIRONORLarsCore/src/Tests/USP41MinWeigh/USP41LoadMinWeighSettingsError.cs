@@ -9,5 +9,10 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         MinWeighNotSupported = -2,
         UnitInDSMNotGramOrMilligram = -3,
         SnrNotFoundInDSM = -4,
+        // Names the callers use, numbered on from the members above.
+        MinWeigh2Support = 0,
+        NoPreset = 1,
+        SNRNotFoundInBalanceTable = 2,
+        UnitOfMeasureMismatch = 3,
     }
 }

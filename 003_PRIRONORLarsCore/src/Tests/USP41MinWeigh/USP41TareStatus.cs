@@ -12,6 +12,13 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         WaitingForNextStep = 4,
         WaitingForConfirmation = 5,
         SampleLimitReached = 6,
-        ProcessIsLocked = 7
+        ProcessIsLocked = 7,
+        // Names the callers use, numbered on from the members above.
+        Testing,
+        TareReady,
+        PreTare,
+        Ready,
+        Empty,
+        Finished,
     }
 }

@@ -9,5 +9,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         USPZeroPointOneRounded = 0,
         USPZeroPointOneZeroRounded = 1,
         MinWeigh = 2,
+        // Names the callers use, numbered on from the members above.
+        Repeatability,
     }
 } 
