@@ -2,7 +2,6 @@ using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core.ArmService;
-using PRIRONOR.Lars.Core.Data.DataItems;
 using PRIRONOR.Lars.Core.Data.Godot;
 using PRIRONOR.Lars.Core.DSMTools;
 using PRIRONOR.Lars.Core.Tests.ComparatorCalibration;

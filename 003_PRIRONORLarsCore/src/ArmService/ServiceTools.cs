@@ -29,5 +29,12 @@ namespace PRIRONOR.Lars.Core.ArmService
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         DocGenerator = 8,
+        // Names the callers use, numbered on from the members above.
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Carrier,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GAP,
+        // Other spellings the callers use, with the values of the members they name.
+        LARS = Lars2,
     }
 }

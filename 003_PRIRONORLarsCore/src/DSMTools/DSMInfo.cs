@@ -1,4 +1,3 @@
-using PRIRONOR.DevicePackage.Common;
 using PRIRONOR.Lars.Core.ArmService;
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Lars.Core.Tests.ComparatorCalibration;

@@ -5,6 +5,7 @@ using PRIRONOR.Lars.Core.Tests.ComparatorCalibration;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
 using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
 using PRIRONOR.Lars.Core.UtilitiesService;
+using ServiceTools = PRIRONOR.Lars.Core.ArmService.ServiceTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;

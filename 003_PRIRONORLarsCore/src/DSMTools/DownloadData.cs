@@ -1,5 +1,4 @@
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.Lars.Core.Data.DataItems;
 using System;
 using System.Collections.Generic;
 

@@ -8,7 +8,11 @@ namespace PRIRONOR.Lars.Core.DSMTools
         CheckingForConnection = 0,
         GettingFileList = 1,
         SearchingForFile = 2,
-        AddingToQueue = 3
+        AddingToQueue = 3,
+        // Other spellings the callers use, with the values of the members they name.
+        AddingToDownLoadQueue = AddingToQueue,
+        CheckingServerConnection = CheckingForConnection,
+        GettingListOfFilesFromServer = GettingFileList,
     }
 
     /// <summary>
@@ -19,7 +23,10 @@ namespace PRIRONOR.Lars.Core.DSMTools
         Basic = 0,
         Standard = 1,
         Expert = 2,
-        Special = 3
+        Special = 3,
+        // Names the callers use, numbered on from the members above.
+        L1L2,
+        L3ServicePoint,
     }
 
 }

@@ -1,5 +1,4 @@
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Kernel.Interfaces;
 
 namespace PRIRONOR.Lars.Core.DSMTools
 {

@@ -5,7 +5,7 @@ using System.Xml;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core.ArmService;
 using PRIRONOR.Lars.Core.Data;
-using DSMService = PRIRONOR.Lars.Core.DsmService;
+using DSMService = PRIRONOR.Lars.Core.DSMTools.DsmService;
 
 namespace PRIRONOR.Lars.Core.DSMTools
 {

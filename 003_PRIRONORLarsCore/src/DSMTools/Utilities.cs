@@ -1,7 +1,6 @@
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.Lars.Core.ArmService;
-using PRIRONOR.Lars.Core.Data.DAO;
 using PRIRONOR.DevicePackage.Kernel;
 
 namespace PRIRONOR.Lars.Core.DSMTools
