@@ -45,7 +45,10 @@ namespace DeviceAdapter
         eSuccessfullReceived,
         eConnectionLost,
         eFramingError,
-        eDisconnected
+        eDisconnected,
+        EDeviceAdapterReceiveResult_NoMessageReceived = eNothingReceived,
+        EDeviceAdapterReceiveResult_MessageReceived = eSuccessfullReceived,
+        EDeviceAdapterReceiveResult_FramingError = eFramingError
     }
 
     public partial class CDeviceAdapter : IDisposable
@@ -457,7 +460,7 @@ namespace DeviceAdapter
         public uint checksum;
     }
 
-    public class ModernTimes_GasFlowInformation
+    public class ModernTimesGasFlow
     {
         public float flowAverage;
         public float flowRaw;

@@ -7,7 +7,7 @@ using PRIRONOR.Lance.Platform.Services;
 using System.IO;
 using PRIRONOR.DevicePackage.IO;
 
-namespace PRIRONOR.Lars.Core
+namespace PRIRONOR.Lars.Core.Tests
 {
     /// <summary>
     /// Process-wide client for the remote service session. State, flags and error status are shared

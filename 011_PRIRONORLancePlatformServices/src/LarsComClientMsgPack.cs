@@ -120,6 +120,7 @@ namespace PRIRONOR.Lance.Platform.Services
 								{
 									// unpack 'out' parameter list
 									Unpacker arrayParameter = unpacker.ReadSubtree();
+									arrayParameter.Read();
 									enterService = MsgPack.PackerUnpackerExtensions.Unpack<bool>(arrayParameter);
 								}
 							}

@@ -17,10 +17,11 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 			// Message encoders are how the binding is configured to serialize and deserialize messages to and from bytes
 			var messageElements = context.BindingParameters.FindAll<MessageEncodingBindingElement>();
 
-			// More than one encoding element is rejected. With none, _encoderFactory stays null,
-			// and channel creation fails when the channel builds its encoder.
+			// More than one encoding element is rejected.
 			if (messageElements.Count > 1) { throw new InvalidOperationException("More than one MessageEncodingBindingElement was found in the BindingParameters of the BindingContext"); }
 			if (messageElements.Count == 1) { _encoderFactory = messageElements[0].CreateMessageEncoderFactory(); }
+			// Mono leaves the encoding element out of the BindingParameters; it is then taken from the binding.
+			if (messageElements.Count == 0) { _encoderFactory = context.Binding.Elements.Find<MessageEncodingBindingElement>().CreateMessageEncoderFactory(); }
 			
 			// Pool size comes from MaxBufferPoolSize on the binding element. Int32.MaxValue caps
 			// the size of a single buffer.

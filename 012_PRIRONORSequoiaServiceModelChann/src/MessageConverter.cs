@@ -41,7 +41,7 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 			// The encoder receives the pool so the taken buffer can go back to it.
 			Message msg = _encoder.ReadMessage(segment, _bufferManager);
 			// "local" address.
-			localTarget.ApplyTo(msg);
+			msg.Headers.To = localTarget.Uri;
 
 
 			// Without an Action header, the action comes from the first body element. For example,

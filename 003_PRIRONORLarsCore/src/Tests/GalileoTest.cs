@@ -8,7 +8,6 @@ namespace PRIRONOR.Lars.Core.Tests
     using PRIRONOR.DevicePackage.Devices;
     using PRIRONOR.DevicePackage.DataTypes;
     using PRIRONOR.DevicePackage.Task;
-    using PRIRONOR.Lance.Platform.Runtime;
     using PRIRONOR.Lance.Platform.Services;
     
 

@@ -1,4 +1,5 @@
 using System;
+using DeviceAdapter;
 
 namespace inMotionService
 {

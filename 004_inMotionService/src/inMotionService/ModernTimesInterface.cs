@@ -6,6 +6,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 
+namespace DeviceAdapter
+{
 public enum EModernTimes_ConnectedInstrument
 {
     eModernTimesConnectedInstrument_Titrator,
@@ -72,7 +74,12 @@ public enum EModernTimes_BoardInSlot
     eModernTimesBoardInSlot_Function,
     eModernTimesBoardInSlot_Data,
     eModernTimesBoardInSlot_KF,
-    eModernTimesBoardInSlot_Pressure
+    eModernTimesBoardInSlot_Pressure,
+    eModernTimes_BoardInSlotEmpty = eModernTimesBoardInSlot_Empty,
+    eModernTimes_BoardInSlotFunctionOption = eModernTimesBoardInSlot_Function,
+    eModernTimes_BoardInSlotDataOption = eModernTimesBoardInSlot_Data,
+    STIRRER_RIGHT = eModernTimesBoardInSlot_Function,
+    OPTION_CONNECTOR_LEFT = eModernTimesBoardInSlot_Data
 };
 
 public enum EModernTimes_Channel
@@ -144,7 +151,15 @@ public enum EModernTimes_Channel
     eModernTimes_ChannelKF_HeatingTube2 = 66,
 
 
-    eModernTimes_ChannelNOF_CHANNELS
+    eModernTimes_ChannelNOF_CHANNELS,
+    eModernTimes_ChannelHeating1 = eModernTimes_ChannelKF_HeatingTube1,
+    eModernTimes_ChannelHeating2 = eModernTimes_ChannelKF_HeatingTube2,
+    eModernTimes_ChannelSensor1 = 68,
+    eModernTimes_ChannelSensor2 = 69,
+    eModernTimes_ChannelLed1 = 70,
+    eModernTimes_ChannelLed2 = 71,
+    eModernTimes_ChannelHybridCooling = 72,
+    eModernTimes_ChannelAirLighting = 73
 };
 
 public enum EModernTimes_ChannelState
@@ -166,7 +181,9 @@ public enum EModernTimes_ChannelType
     eModernTimes_ChannelTypeKF_HeatingTube = 7,     // KF
     eCoulometerboard_ChannelTypeGeneratorCell = 32,
     eModernTimes_ChannelTypeLongTermTestDongle = 250,
-    eModernTimes_ChannelTypeNone = 256
+    eModernTimes_ChannelTypeNone = 256,
+    eModernTimes_ChannelTypeSpr = eModernTimes_ChannelTypeSPR200,
+    eModernTimes_ChannelTypeMagneticValve = 8
 };
 
 public enum EModernTimes_ComError
@@ -367,6 +384,7 @@ public enum EModernTimes_AdjustmentIndex
     eModernTimesAdjustmentIndex_KF_GasFlowOffset = 202,
     eModernTimesAdjustmentIndex_KF_RackReturnStep = 203
 };
+}
 
 
 namespace inMotionService

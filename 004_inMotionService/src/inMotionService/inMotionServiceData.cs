@@ -1,4 +1,5 @@
 using System;
+using DeviceAdapter;
 using System.Collections.Generic;
 
 namespace inMotionService
@@ -392,7 +393,9 @@ namespace inMotionService
         eInMotionErrorCode_AdjustmentValue = 513,///< Adjustment value too large, maybe sensor error
         eInMotionErrorCode_KFOven = 514,		///< Oven control error
         eInMotionErrorCode_KFGasFlow = 515,  ///< Gas flow control error
-        eInMotionErrorCode_UserCancel = 600  ///< user abort test procedure
+        eInMotionErrorCode_UserCancel = 600, ///< user abort test procedure
+        EInMotionErrorCode_InternalError = eInMotionErrorCode_Internal,
+        eInMotionErrorCode_RackInventoryMACTimeout = 516
     };
 
     /// <summary>
@@ -447,7 +450,8 @@ namespace inMotionService
         eInMotionPumpTestMode_modeB = 2,
         eInMotionPumpTestMode_modeExtended = 3,
         eInMotionPumpTestMode_all = 4,
-        eInMotionPumpTestMode_MAX = 5
+        eInMotionPumpTestMode_MAX = 5,
+        EInMotionPumpTestMode_OneWire = 6
     };
 
     public enum EInMotionStirrer
@@ -459,7 +463,9 @@ namespace inMotionService
         eInMotionStirrer_Stirrer4 = 4,
         eInMotionStirrer_Stirrer5 = 5,
         eInMotionStirrer_Stirrer6 = 6,
-        eInMotionStirrer_MAX = 7
+        eInMotionStirrer_MAX = 7,
+        eInmotionStirrer_None = eInMotionStirrer_None,
+        eInMotionStirrer_Last = eInMotionStirrer_MAX
     };
 
     /// <summary>
@@ -469,7 +475,11 @@ namespace inMotionService
     public enum EInMotionTower
     {
         eInMotionTower_TowerA = 0,
-        eInMotionTower_TowerB = 1
+        eInMotionTower_TowerB = 1,
+        eTowerA = eInMotionTower_TowerA,
+        eTowerB = eInMotionTower_TowerB,
+        TowerA = eInMotionTower_TowerA,
+        TowerB = eInMotionTower_TowerB
     };
 
     public enum EInMotionCoverUp

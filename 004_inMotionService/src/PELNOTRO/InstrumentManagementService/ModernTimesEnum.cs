@@ -1,4 +1,4 @@
-namespace PELNOTRO.InstrumentManagementService
+namespace DeviceAdapter
 {
 	#region TBASE
 	public enum EModernTimes_PresentState
@@ -83,7 +83,9 @@ namespace PELNOTRO.InstrumentManagementService
 		/// 8). Moving is pinned at 11, which leaves 9 and 10 unused. A member inserted above
 		/// UninitilizedIdle would renumber every state after it but not Moving.
 		/// </summary>
-		Moving = 11
+		Moving = 11,
+		eModernTimes_DeviceStateFatalError = UnrecoverableError,
+		eModernTimes_DeviceStateCpuException = 12
 	};
 
 	/// <summary>
@@ -278,7 +280,10 @@ namespace PELNOTRO.InstrumentManagementService
     	/// This equals the number of real rack types because it comes last, so it can size a table
     	/// or bound-check a received value. New types go above it.
     	/// </summary>
-    	eModernTimes_RackType_NOF_RACK_TYPES
+    	eModernTimes_RackType_NOF_RACK_TYPES,
+		RACK_TYPE_UNKNOWN = eModernTimes_RackType_None,
+		eModernTimes_MT_Rack_10_15mL_Titan = eModernTimes_RackType_NOF_RACK_TYPES + 1,
+		eModernTimes_MT_Rack_20_35mL_Titan
 	};
 
 	/// <summary>
@@ -335,7 +340,8 @@ namespace PELNOTRO.InstrumentManagementService
 		eModernTimesRackValid_RackWrong = 0,
 		eModernTimesRackValid_Ok = 1,
 		eModernTimesRackValid_AliquotationWrong = 2,
-		eModernTimesRackValid_COD_Wrong = 3
+		eModernTimesRackValid_COD_Wrong = 3,
+		EModernTimesRackValid_valid = eModernTimesRackValid_Ok
 	};
 
 	public enum EModernTimes_LiftSpeed
@@ -375,7 +381,17 @@ namespace PELNOTRO.InstrumentManagementService
 		/// <summary>
 		/// Count of the lift positions 0..14. Keep it last and raise it when adding a position.
 		/// </summary>
-		eModernTimes_NOF_LIFT_POSITIONS = 15
+		eModernTimes_NOF_LIFT_POSITIONS = 15,
+		eModernTimes_LiftUpPos = eModernTimes_LiftPositionHome,
+		eModernTimes_LiftReadyPos = eModernTimes_LiftPositionHome,
+		eModernTimes_LiftPos_KF = eModernTimes_LiftPositionKF_Oven,
+		eModernTimes_LiftPostitionKFLoad = eModernTimes_LiftPositionKF_Vial,
+		eModernTimes_LiftPositionLoad = eModernTimes_LiftPositionSample,
+		eModernTimes_LiftPos_Beaker = eModernTimes_LiftPositionBlockedByBeaker,
+		eModernTimes_LiftBarcode = 16,
+		eModernTimes_LiftPos_MachinePart = 17,
+		eModernTimes_LiftMMTestPos = 18,
+		eModernTimes_LiftAxisOfCircularBarcode = 19
 	};
 
 	#endregion TTITRATIONHEAD
@@ -511,7 +527,11 @@ namespace PELNOTRO.InstrumentManagementService
   		eModernTimes_MsgIdNotifOvenTemperature = 501,
   		eModernTimes_MsgIdNotifKFGasFlow = 502,
   		eModernTimes_MsgIdNotifOvenTemperatureReached = 503,
-		eModernTimes_MsgIdLifeSign = 511
+		eModernTimes_MsgIdLifeSign = 511,
+		eModernTimes_MsgIdCode_FatalError = eModernTimes_MsgIdFatalError,
+		eModernTimes_MsgIdCode_LogMessage = eModernTimes_MsgIdLogMessage,
+		eModernTimes_MsgIdCode_OvenTemperatureReached = eModernTimes_MsgIdNotifOvenTemperatureReached,
+		eModernTimes_MsgIdCode_CoulometerData = 504
 	};
 	#endregion TDMS
 
@@ -718,7 +738,12 @@ namespace PELNOTRO.InstrumentManagementService
 		KF_EXT_WDI_HEAT_PWR = 142,
 		KF_EXT_WDI_HEAT_PWR_TEST = 143,
 		X_GPIO3_EN_1WIRE = 144,
-		KF_MAX = 145
+		KF_MAX = 145,
+		X6_PIN1_SIMULATED_POSITION_CONTACT = 146,
+		IN_Rack_PowerDisable = 147,
+		IN_Rack_1Wire_Config_Enable = 148,
+		DRV_DBL_VPREC_PUMPS = 149,
+		CoverUp_ADDET_Config_EN = 150
 		
 	};
 
@@ -759,7 +784,9 @@ namespace PELNOTRO.InstrumentManagementService
   		eModernTimesOvenTest_SetFlowControlSweepingForDRV10866 = 28,
   		eModernTimesOvenTest_ForceEmergencyStop = 29,
 		eModernTimesOvenTest_MeasureHeatingTube1 = 30,
-  		eModernTimesOvenTest_MeasureHeatingTube2 = 31
+  		eModernTimesOvenTest_MeasureHeatingTube2 = 31,
+		eModernTimesOvenTest_off = eModernTimesOvenTest_StopOven,
+		eModernTimesOvenTest_getTemperature = eModernTimesOvenTest_GetCurrentTemperature
 	};
 	
 	/// <summary>
@@ -856,4 +883,4 @@ namespace PELNOTRO.InstrumentManagementService
 
 	#endregion TCommonIO
 
-} /* namespace PELNOTRO.InstrumentManagementService */
+} /* namespace DeviceAdapter */
