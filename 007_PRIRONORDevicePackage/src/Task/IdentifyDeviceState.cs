@@ -33,5 +33,10 @@ namespace PRIRONOR.DevicePackage.Task
     MODEL_RGB,
     MODEL_IQ,
     MODEL_XP,
+    MODEL_NOTFOUND,
+    RETRYING,
+    // Other spellings the callers use, with the values of the members they name.
+    USBMODE = TryUSB,
+    IDLE = InitialState,
   }
 }
