@@ -37,7 +37,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     Canceled = 20,
     EndOfDialog = 21,
     Ready = 22,
-    Responding = 23,
     BadRequest = 24,
     ConditionNotMet = 25,
     DataParseError = 26,
@@ -99,6 +98,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     CommandExecuted = 82,
     NotOk = 83,
     // Other spellings the callers use, with the values of the members they name.
+    Responding = MoreResponsesPending,
     Completed = Success,
     OK = Success,
     Failure = Error,
