@@ -3,7 +3,6 @@ using System.IO;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core.ArmService;
-using PRIRONOR.Lars.Core.Data.DAO;
 using PRIRONOR.Lars.Core.DSMTools;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.Lars.Core;

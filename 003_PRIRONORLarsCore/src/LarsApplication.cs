@@ -5,8 +5,6 @@ using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using PRIRONOR.DevicePackage.Addin;
-using PRIRONOR.DevicePackage.Data;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Devices.Taurus;
 using PRIRONOR.DevicePackage.IO;
@@ -26,8 +24,8 @@ namespace PRIRONOR.Lars.Core
 {
 	public class LarsApplication
 	{
-      //Folder on C:, where data files on PC are saved:
-      public static string DataFolderRoot = @"C:\LARS_II";        
+      //Folder on C:, where data files on PC are saved (under Mono: LARS_II in the home folder):
+      public static string DataFolderRoot = System.IO.Path.DirectorySeparatorChar == '\\' ? @"C:\LARS_II" : System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "LARS_II");        
 
 		/// <summary>
 		/// Instanzvariable
@@ -688,6 +686,7 @@ namespace PRIRONOR.Lars.Core
 		{
 			balanceDisplayContext = context;
 			this.balanceDisplay = new BalanceDisplayActivity();
+			this.balanceDisplay.Updated += OnBalanceDisplayUpdatedEventHandler;
 			if (this.activity != null)
 			{
 				// When the display starts while a service is active, that service's end also ends
@@ -740,7 +739,7 @@ namespace PRIRONOR.Lars.Core
 			// The error log goes into the data folder on the PC, for example C:\LARS_II\error.log.
 			// The tolerance and data tables are loaded here, and the method returns true without
 			// checking the results.
-			ErrorLogger.Instance.Initialize(DataFolderRoot + @"\error.log");
+			ErrorLogger.Instance.Initialize(System.IO.Path.Combine(DataFolderRoot, "error.log"));
 			ToleranceTable.Instance.Initialize();
             WeighComDataTable.Instance.Initialize();
 		    SlaveMasterToleranceTable.Instance.Initialize();

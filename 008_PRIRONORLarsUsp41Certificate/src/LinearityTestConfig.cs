@@ -88,7 +88,7 @@ namespace PRIRONOR.Lars.Usp41Certificate
                 testPoints.Clear();
                 foreach (TestLoadValueBase loadValue in testPerformedBase.TestLoadValue)
                 {
-                    testPoints.Add(Double.Parse(loadValue.TestLoadValueInput, Kernel.Utilities.NumberFormat));
+                    testPoints.Add(Double.Parse(loadValue.TestLoadValueInput, PRIRONOR.DevicePackage.Kernel.Utilities.NumberFormat));
                 }
                 return true;
             }

@@ -25,6 +25,9 @@ namespace PRIRONOR.Workflow
         {
             #region Definitions
 
+            // The value the program reads the command names from (their field names).
+            public static readonly workflowcommands maintainNone = new workflowcommands();
+
             public const string LARSConnectToDevice = "LARSConnectToDevice";
             public const string LARSServiceMode = "LARSServiceMode";
             public const string LARSUserMode = "LARSUserMode";

@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
 using PRIRONOR.DevicePackage.Kernel;
+using Timeout = PRIRONOR.DevicePackage.Kernel.Timeout;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.DevicePackage.Task.TaskResult;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Globalization;
@@ -199,7 +199,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         // activity.
                         if (adjustmentStarted)
                         {
-                            if (e.Handled || commandResult.ID == CommandID.NONE)
+                            if (e.Handled || commandResult.ID == (int)CommandID.NONE)
                                 break;
                             this.Result.Error = DevicePackageError.DevicePackageErrMwbOrSpb1;
                             this.Result.State = ActivityEventState.Error;
@@ -592,7 +592,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
         {
             CommandResult commandResult = (CommandResult)e.Result.Data;
             // Only I28 (System) results carry the level state.
-            if (commandResult.ID == CommandID.System)
+            if (commandResult.ID == (int)CommandID.System)
                 AdjustmentResult.ReadLevelSensorStatus(celltemperaturestart, commandResult);
         }
 

@@ -1,6 +1,4 @@
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Devices.BHD7XX;
-using PRIRONOR.DevicePackage.Devices.Newton;
 using PRIRONOR.DevicePackage.Devices.Taurus;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;

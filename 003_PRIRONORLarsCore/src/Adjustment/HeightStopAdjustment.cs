@@ -7,18 +7,6 @@ using PRIRONOR.Lars.Core;
 
 namespace PRIRONOR.Lars.Core.Adjustment
 {
-    /// <summary>
-    /// Failed is 0, so a default value of this enum means failure rather than not started.
-    /// </summary>
-    public enum HeightStopAdjustmentState
-    {
-        Failed = 0,
-        NotStarted = 1,
-        Initialized = 2,
-        CollectingSampleData = 3,
-        ResultAvailable = 4
-    }
-
     public class HeightStopAdjustmentResult : AdjustmentResult
     {
         public bool Started { get; set; }

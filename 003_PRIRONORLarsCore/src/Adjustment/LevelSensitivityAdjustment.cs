@@ -244,7 +244,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
             switch (result.Status)
             {
                 case ResponseStatus.Valid:
-                    if (result.ID == CommandID.ZeroAtCenter)
+                    if (result.ID == (int)CommandID.ZeroAtCenter)
                     {
                         Update(ActivityEventState.Executing);
                     }

@@ -1,16 +1,8 @@
 using System;
-using PRIRONOR.DevicePackage.Communication;
-using PRIRONOR.DevicePackage.DataFiles;
 using PRIRONOR.DevicePackage.DataTypes;
-using PRIRONOR.DevicePackage.DataTypes.Attributes;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Forms;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Kernel.Attributes;
-using PRIRONOR.DevicePackage.Protocols;
-using PRIRONOR.DevicePackage.Protocols.Attributes;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Attributes;
 
 namespace PRIRONOR.Lars.Core.Adjustment
 {

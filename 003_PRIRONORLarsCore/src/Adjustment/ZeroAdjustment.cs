@@ -1,11 +1,8 @@
 using System;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Kernel.Attributes;
-using PRIRONOR.DevicePackage.Protocols;
-using PRIRONOR.DevicePackage.Protocols.Attributes;
+using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Attributes;
 
 namespace PRIRONOR.Lars.Core.Adjustment
 {

@@ -1,5 +1,4 @@
 using System;
-using PRIRONOR.DevicePackage.Device;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;

@@ -1,4 +1,3 @@
-using PRIRONOR.DevicePackage.Device;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;

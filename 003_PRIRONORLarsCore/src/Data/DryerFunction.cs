@@ -10,6 +10,14 @@ namespace PRIRONOR.Lars.Core.Data
         SetUnderload = 2,
         ClearTempCalData = 3,
         ClearTempCalCounter = 4,
-        ClearWeightCalCounter = 5
+        ClearWeightCalCounter = 5,
+        // Other spellings the callers use, with the values of the members they name.
+        CheckThermalOverload = TestThermalOverload,
+        ClearCountTemp = ClearTempCalCounter,
+        ClearCountWeight = ClearWeightCalCounter,
+        ClearTempData = ClearTempCalData,
+        SetDryerUnderloadLimit = SetUnderload,
+        ThermalOverload = TestThermalOverload,
+        UnderloadLimit = SetUnderload,
     }
 }

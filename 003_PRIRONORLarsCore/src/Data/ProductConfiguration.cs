@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
-using PRIRONOR.DevicePackage.Data;
 using PRIRONOR.Lars.Core.DSMTools;
 
 namespace PRIRONOR.Lars.Core.Data

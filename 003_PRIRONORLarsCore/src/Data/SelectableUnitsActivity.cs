@@ -2,7 +2,6 @@ using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.DevicePackage.Product;
 
 namespace PRIRONOR.Lars.Core.Data
 {
@@ -55,7 +54,7 @@ namespace PRIRONOR.Lars.Core.Data
             {
                 // A successful base read is reported as Complete so the caller sees the loaded
                 // settings.
-                case ActivityEventState.Successful:                
+                case ActivityEventState.Done:                
                     Result.Data = myResult;
                     Result.State = ActivityEventState.Complete;
                     Update();

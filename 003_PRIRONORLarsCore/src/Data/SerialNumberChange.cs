@@ -3,7 +3,6 @@ using System;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.DevicePackage.Product;
 using PRIRONOR.DevicePackage.Devices.Taurus;
 using Devices = PRIRONOR.DevicePackage.Devices;
 
@@ -258,7 +257,7 @@ namespace PRIRONOR.Lars.Core.Data
 
             switch (e.Result.State)
             {
-                case ActivityEventState.Successful:
+                case ActivityEventState.Done:
                     {
                         Result.State = ActivityEventState.Successful;
                         break;

@@ -13,6 +13,7 @@ namespace PRIRONOR.Lars.Core.Data
         /// </summary>
         SystemNumbersResult newData;
         SetDataActivity dataWriter;
+        bool balanceNumberSent;
 
         public SystemNumbers()
         {
@@ -61,6 +62,7 @@ namespace PRIRONOR.Lars.Core.Data
             {
                 // The new numbers come in args[1]; the evaluation unit number is written first.
                 newData = args[1] as SystemNumbersResult;
+                balanceNumberSent = false;
                 return dataWriter.Execute(DataID.EvaluationUnitNumber, newData.EvaluationUnitNumber);
             }
 
@@ -85,6 +87,15 @@ namespace PRIRONOR.Lars.Core.Data
 
                 case ActivityEventState.Finished:
                     data.Data = ((DataResult)e.Result.Data).DataItem;
+                    // The writer reports each single write as Finished; the first one is the
+                    // evaluation unit number, so the balance number follows.
+                    if (!balanceNumberSent)
+                    {
+                        balanceNumberSent = true;
+                        Result.State = ActivityEventState.InProgress;
+                        dataWriter.Execute(DataID.BalanceNumber, newData.BalanceNumber);
+                        break;
+                    }
                     // Finished here ends the activity after both writes.
                     Result.State = ActivityEventState.Finished;
                     break;

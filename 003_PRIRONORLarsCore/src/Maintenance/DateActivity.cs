@@ -2,9 +2,9 @@ using System;
 
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.DataTypes;
-using PRIRONOR.DevicePackage.Product;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.DevicePackage.Devices.Vulkan;
+using PRIRONOR.Lars.Core.Data;
 using Devices = PRIRONOR.DevicePackage.Devices;
 
 namespace PRIRONOR.Lars.Core.Maintenance
@@ -151,7 +151,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
 
             switch (e.Result.State)
             {
-                case ActivityEventState.Successful:
+                case ActivityEventState.Done:
                     {
                         Result.State = ActivityEventState.Successful;                        
                         // The local data block is updated only after the device confirms the

@@ -1,7 +1,6 @@
 using System;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.DevicePackage.Product;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.DataTypes;
 

@@ -45,6 +45,16 @@ namespace PRIRONOR.Lars.Core.Maintenance
             LoadLV12Flash,
             CheckLV12Connection,
             None = -1,
+            // Names the callers use, numbered on from the members above.
+            LOAD_MOT_NO_RESTART = 7,
+            LOAD_MOT_RESTART = 8,
+            LOAD_MOT_RESTART_LV12 = 9,
+            CLEAR_RAM_TERMINAL_AX = 10,
+            IDENTIFY_BALANCE = 11,
+            IDENTIFY_TERMINAL = 12,
+            // Other spellings the callers use, with the values of the members they name.
+            CHECK_LV12_CONNECT = CheckLV12Connection,
+            NONE = None,
         }
 
         /// <summary>
@@ -132,7 +142,18 @@ namespace PRIRONOR.Lars.Core.Maintenance
             /// <summary>
             /// Waiting for response when magellan is switched to bootmode.
             /// </summary>
-            LV12StartBootMon
+            LV12StartBootMon,
+            // Names the callers use, numbered on from the members above.
+            LOAD_NORMAL,
+            LOAD_APPL,
+            LOAD_LV12,
+            LOAD_NORMAL_BAL2,
+            RESTART,
+            RESTART_FINISHED,
+            TEST_COMMUNICATION,
+            TEST_COMMUNICATION_LV12,
+            // Other spellings the callers use, with the values of the members they name.
+            CLEAR_FLASH = ClearFlash,
         }
 
         #region Private constants

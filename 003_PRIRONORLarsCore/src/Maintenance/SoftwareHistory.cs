@@ -1,6 +1,5 @@
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.Lars.Core.Common;
 
 namespace PRIRONOR.Lars.Core.Maintenance
 {

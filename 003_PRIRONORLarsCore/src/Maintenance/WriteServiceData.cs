@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.Lars.Core.Data;
 
 namespace PRIRONOR.Lars.Core.Maintenance
 {
@@ -21,7 +22,9 @@ namespace PRIRONOR.Lars.Core.Maintenance
             NextServiceDate = 2,
             DefaultLanguage = 4,
             ServiceTechnician = 8,
-            ServiceProvider = 16
+            ServiceProvider = 16,
+            // Other spellings the callers use, with the values of the members they name.
+            ServiceTech = ServiceTechnician,
         }
 
         private WriteServiceDataResult activityResult;

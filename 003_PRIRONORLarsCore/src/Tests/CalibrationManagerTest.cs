@@ -193,7 +193,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 case ResponseStatus.InDialogResult:
                     // Every InDialogResult carries one record. The records are collected until
                     // EndOfDialog arrives for the same command.
-                    if (response.ID == CommandID.GetCalibrations)
+                    if (response.ID == (int)CommandID.GetCalibrations)
                     {
                         CalibrationData calibration = new CalibrationData(response.Items);
                         // Calibrations are read after tolerance profiles, so the
@@ -202,7 +202,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         calibration.ListLinkedToleranceProfiles.AddRange(GetToleranceProfileIDsLinkedToCalibraion(calibration.CalibrationID));
                         testresult.ListCalibrationData.Add(calibration);
                     }
-                    else if (response.ID == CommandID.GetToleranceProfiles)
+                    else if (response.ID == (int)CommandID.GetToleranceProfiles)
                     {
                         ToleranceProfileData profileData = new ToleranceProfileData(response.Items);
                         testresult.ListToleranceProfileData.Add(profileData);
@@ -214,7 +214,7 @@ namespace PRIRONOR.Lars.Core.Tests
                             toleranceProfilesWithLinkedCalibrations.Add(profileData.ProfileID, profileData.CalibrationID);
                         }
                     }
-                    else if (response.ID == CommandID.GetMinweighDataSets)
+                    else if (response.ID == (int)CommandID.GetMinweighDataSets)
                     {
                         MinWeighData measurementData = new MinWeighData(response.Items);
                         testresult.ListMinWeighData.Add(measurementData);
@@ -222,22 +222,22 @@ namespace PRIRONOR.Lars.Core.Tests
                     break;
 
                 case ResponseStatus.EndOfDialog:
-                    if (response.ID == CommandID.GetCalibrations)
+                    if (response.ID == (int)CommandID.GetCalibrations)
                     {
                         Result.Initialized = true;
                         Result.Data = testresult;
 
                         Update(ActivityEventState.Accepted);
                     }
-                    else if (response.ID == CommandID.GetToleranceProfiles)
+                    else if (response.ID == (int)CommandID.GetToleranceProfiles)
                     {
                         command.Execute(CommandID.GetMinweighDataSets, null);
                     }
-                    else if (response.ID == CommandID.GetMinweighDataSets)
+                    else if (response.ID == (int)CommandID.GetMinweighDataSets)
                     {
                         command.Execute(CommandID.GetCalibrations, null);
                     }
-                    else if (response.ID == CommandID.GetWeighingUnit)
+                    else if (response.ID == (int)CommandID.GetWeighingUnit)
                     {
                         // The unit text is split on spaces. The second-to-last token is the number
                         // and the last is the unit. For example, a value ending in "220.0 g" gives
@@ -250,14 +250,14 @@ namespace PRIRONOR.Lars.Core.Tests
                         testresult.MaxWeightUnit = unitSymbol;
                         command.Execute(CommandID.GetToleranceProfiles, null);
                     }
-                    else if (response.ID == CommandID.GetMaximumCapacity)
+                    else if (response.ID == (int)CommandID.GetMaximumCapacity)
                     {
                         // The capacity is parsed with Utilities.NumberFormat, so the decimal
                         // separator does not depend on the PC's culture.
                         testresult.MaxWeight = double.Parse(response.Items[4].Item, Utilities.NumberFormat);
                         command.Execute(CommandID.Gt_SelectedCurrentUnit, null);
                     }
-                    else if (response.ID == CommandID.Gt_SelectedCurrentUnit)
+                    else if (response.ID == (int)CommandID.Gt_SelectedCurrentUnit)
                     {
                         // The numeric unit code is turned into its enum name, then into a symbol,
                         // and only then parsed into a Unit.
@@ -268,26 +268,26 @@ namespace PRIRONOR.Lars.Core.Tests
 
                         command.Execute(CommandID.GetToleranceProfiles, null);
                     }
-                    else if (response.ID == CommandID.APPLYWEIGHINGSETTINGS || response.ID == CommandID.APPLYWEIGHINGSETTINGSWS)
+                    else if (response.ID == (int)CommandID.APPLYWEIGHINGSETTINGS || response.ID == (int)CommandID.APPLYWEIGHINGSETTINGSWS)
                     {
                         Update(ActivityEventState.Finished);
                     }
-                    else if (response.ID == CommandID.ApplyCalibration)
+                    else if (response.ID == (int)CommandID.ApplyCalibration)
                     {
                         Result.Data = response;
                         Update(ActivityEventState.EndOfDialog);
                     }
-                    else if (response.ID == CommandID.CancelCalibration)
+                    else if (response.ID == (int)CommandID.CancelCalibration)
                     {
                         Result.Data = response;
                         Update(ActivityEventState.EndOfDialog);
                     }
-                    else if (response.ID == CommandID.GetSelectableUnits)
+                    else if (response.ID == (int)CommandID.GetSelectableUnits)
                     {
                         testresult.BalanceSelectableUnits = uint.Parse(response.Items[2].Item);
                         command.Execute(CommandID.GetMaximumCapacity, null);
                     }
-                    else if (response.ID == CommandID.GetCurrentWeighingSettings || response.ID == CommandID.GetWeighingSettingsWS)
+                    else if (response.ID == (int)CommandID.GetCurrentWeighingSettings || response.ID == (int)CommandID.GetWeighingSettingsWS)
                     {
                         testresult.ServiceWeighingSettings = new Data.WeighingSettings(response);
                         command.Execute(CommandID.GetSelectableUnits, null);

@@ -181,8 +181,8 @@ namespace PRIRONOR.Lars.Core.Tests
             {
                 if (ToleranceTable.Instance.ModelParams != null && ToleranceTable.Instance.ModelParams.Eccentricity != null)
                 {
-                    this.testResult.TestParameters.ReferenceWeight = new Weight(ToleranceTable.Instance.ModelParams.Eccentricity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
-                    this.testResult.TestParameters.Tolerance = ToleranceTable.Instance.ModelParams.Eccentricity.Tolerance;
+                    this.testResult.TestParameters.ReferenceWeight = new Weight((double)ToleranceTable.Instance.ModelParams.Eccentricity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
+                    this.testResult.TestParameters.Tolerance = (double)ToleranceTable.Instance.ModelParams.Eccentricity.Tolerance;
                     this.testResult.Precision = this.testResult.TestParameters.ReferenceWeight.Precision;
                     this.testResult.TestParameters.Unit = ToleranceTable.Instance.ModelParams.Unit;
                     this.testResult.TestParameters.Resolution1 = ToleranceTable.Instance.ModelParams.Resolution1;
@@ -197,7 +197,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         case RangeType.DualRange:
                             // In dual range a reference weight above Capacity2 uses Resolution1
                             // for rounding, otherwise Resolution2.
-                            if (this.testResult.TestParameters.ReferenceWeight.Value > ToleranceTable.Instance.ModelParams.Capacity2)
+                            if (this.testResult.TestParameters.ReferenceWeight.Value > (double)ToleranceTable.Instance.ModelParams.Capacity2)
                             {
                                 this.testResult.NER = Utilities.GetNumberOfDecimalsFromPrecision(ToleranceTable.Instance.ModelParams.Resolution1);
                             }

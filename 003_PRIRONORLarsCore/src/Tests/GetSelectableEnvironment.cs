@@ -85,14 +85,14 @@ namespace PRIRONOR.Lars.Core.Tests
                 Update();
             }
             else {
-                if (response.ID == CommandID.GetCurrentWeighingSettings || response.ID == CommandID.GetWeighingSettingsWS)
+                if (response.ID == (int)CommandID.GetCurrentWeighingSettings || response.ID == (int)CommandID.GetWeighingSettingsWS)
                 {
                     originalWeighingSettings = new Data.WeighingSettings(response);
 
                     this.Result.Initialized = true;
                     //We are interested in capturing only the result values, not the result data (updated in the Update() method due to EndOfDialog)
                 }
-                else if (response.ID == CommandID.APPLYWEIGHINGSETTINGS || response.ID == CommandID.APPLYWEIGHINGSETTINGSWS)
+                else if (response.ID == (int)CommandID.APPLYWEIGHINGSETTINGS || response.ID == (int)CommandID.APPLYWEIGHINGSETTINGSWS)
                 {
                     if (response.Status == ResponseStatus.EndOfDialog)
                     {

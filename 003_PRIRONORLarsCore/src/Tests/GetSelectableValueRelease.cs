@@ -4,6 +4,7 @@ using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.Lars.Core.Data;
+using ValueRelease = PRIRONOR.Lars.Core.Data.ValueRelease;
 using PRIRONOR.DevicePackage.Task;
 
 namespace PRIRONOR.Lars.Core.Tests

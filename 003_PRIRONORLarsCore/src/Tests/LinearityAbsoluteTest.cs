@@ -51,7 +51,7 @@ namespace PRIRONOR.Lars.Core.Tests
                     if (ToleranceTable.Instance.ModelParams.Linearity.Absolute)
                     {
                         testResult.ParameterFlag = 2;
-                        testResult.TestParameters.Tolerance = ToleranceTable.Instance.ModelParams.Linearity.Tolerance;
+                        testResult.TestParameters.Tolerance = (double)ToleranceTable.Instance.ModelParams.Linearity.Tolerance;
                         testResult.TestParameters.ToleranceIsValid = true;
                     }
                     else
@@ -60,7 +60,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         testResult.TestParameters.ToleranceIsValid = false;
                     }
 
-                    testResult.TestParameters.ReferenceWeight = new Weight(ToleranceTable.Instance.ModelParams.Linearity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
+                    testResult.TestParameters.ReferenceWeight = new Weight((double)ToleranceTable.Instance.ModelParams.Linearity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
                     testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
                     testResult.TestParameters.Unit = ToleranceTable.Instance.ModelParams.Unit;
                     testResult.TestParameters.Resolution1 = ToleranceTable.Instance.ModelParams.Resolution1;
@@ -69,8 +69,8 @@ namespace PRIRONOR.Lars.Core.Tests
                     testResult.NER = Utilities.GetNumberOfDecimalsFromPrecision(ToleranceTable.Instance.ModelParams.Resolution1);
 
 
-                    linTestParams.Increment = ToleranceTable.Instance.ModelParams.Linearity.Increment;
-                    linTestParams.MaxCapacity = ToleranceTable.Instance.ModelParams.Linearity.MaxCap;
+                    linTestParams.Increment = (double)ToleranceTable.Instance.ModelParams.Linearity.Increment;
+                    linTestParams.MaxCapacity = (double)ToleranceTable.Instance.ModelParams.Linearity.MaxCap;
                 }
                 else
                 {

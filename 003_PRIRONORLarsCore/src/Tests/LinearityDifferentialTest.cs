@@ -141,11 +141,11 @@ namespace PRIRONOR.Lars.Core.Tests
                     else
                     {
                         testResult.ParameterFlag = 2;
-                        testResult.TestParameters.Tolerance = ToleranceTable.Instance.ModelParams.Linearity.Tolerance;
+                        testResult.TestParameters.Tolerance = (double)ToleranceTable.Instance.ModelParams.Linearity.Tolerance;
                         testResult.TestParameters.ToleranceIsValid = true;
                     }
 
-                    testResult.TestParameters.ReferenceWeight = new Weight(ToleranceTable.Instance.ModelParams.Linearity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
+                    testResult.TestParameters.ReferenceWeight = new Weight((double)ToleranceTable.Instance.ModelParams.Linearity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
                     testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
                     testResult.TestParameters.Unit = ToleranceTable.Instance.ModelParams.Unit; ;
                     testResult.TestParameters.Resolution1 = ToleranceTable.Instance.ModelParams.Resolution1;

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using PRIRONOR.DevicePackage.Business;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core.Data;
+using ValueRelease = PRIRONOR.Lars.Core.Data.ValueRelease;
 
 namespace PRIRONOR.Lars.Core.Tests
 {
@@ -78,7 +78,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 case ResponseStatus.Success:
                     // Each Success answer for GetCalibration is one calibration, collected with
                     // the tolerance profiles linked to it.
-                    if (commandResult.ID == CommandID.GetCalibration)
+                    if (commandResult.ID == (int)CommandID.GetCalibration)
                     {
                         CalibrationData calibrationData = new CalibrationData(commandResult.Items);
                         calibrationData.ListLinkedToleranceProfiles.AddRange(GetToleranceProfileIDsLinkedToCalibraion(calibrationData.CalibrationID));
@@ -88,13 +88,13 @@ namespace PRIRONOR.Lars.Core.Tests
                 // CommandExecuted ends the GetCalibration listing; only then is the test
                 // initialized and Start reported.
                 case ResponseStatus.CommandExecuted:
-                    if (commandResult.ID == CommandID.GetCalibration)
+                    if (commandResult.ID == (int)CommandID.GetCalibration)
                     {
                         Result.Initialized = true;
                         Result.Data = testresult;
                         Update(ActivityEventState.Start);
                     }
-                    if (commandResult.ID == CommandID.EndCalibration || commandResult.ID == CommandID.EndLinearity)
+                    if (commandResult.ID == (int)CommandID.EndCalibration || commandResult.ID == (int)CommandID.EndLinearity)
                     {
                         Result.Initialized = true;
                         Result.Data = testresult;
@@ -214,13 +214,13 @@ namespace PRIRONOR.Lars.Core.Tests
             {
                 case ResponseStatus.CommandExecuted:
                     // Both the WPL and the LSE answers are parsed into WeighingSettings.
-                    if (commandResult.ID == CommandID.WPL || commandResult.ID == CommandID.LSE)
+                    if (commandResult.ID == (int)CommandID.WPL || commandResult.ID == (int)CommandID.LSE)
                     {
                         WeighingSettings weighingSettings = new WeighingSettings(commandResult);
                         Result.Data = weighingSettings;
                         Update(ActivityEventState.Updated);
                     }
-                    if (commandResult.ID == CommandID.EndCalibration || commandResult.ID == CommandID.EndLinearity)
+                    if (commandResult.ID == (int)CommandID.EndCalibration || commandResult.ID == (int)CommandID.EndLinearity)
                     {
                         Update(ActivityEventState.End);
                     }
@@ -364,7 +364,7 @@ namespace PRIRONOR.Lars.Core.Tests
         {
             CommandResult commandResult = e.Result.Data as CommandResult;
             // Every DeleteTolerance answer, failed ones too, goes on to define the profile.
-            if (commandResult.ID == CommandID.DeleteTolerance)
+            if (commandResult.ID == (int)CommandID.DeleteTolerance)
             {
                 // reload after deleting the tolerance profile
                 LoadToleranceProfileData();
@@ -377,7 +377,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         base.Command_Updated(sender, e);
                         break;
                     case ResponseStatus.CommandExecuted:
-                        if (commandResult.ID == CommandID.GetToleranceProfileNameList)
+                        if (commandResult.ID == (int)CommandID.GetToleranceProfileNameList)
                         {
                             // After a new profile is defined, its device-assigned number is taken
                             // from the last entry of the reloaded list.
@@ -388,7 +388,7 @@ namespace PRIRONOR.Lars.Core.Tests
                                 return;
                             }
                         }
-                        if (commandResult.ID == CommandID.DefBeginToleranceProfile)
+                        if (commandResult.ID == (int)CommandID.DefBeginToleranceProfile)
                         {
                             if (minweighDataList.Count > 0)
                             {
@@ -416,7 +416,7 @@ namespace PRIRONOR.Lars.Core.Tests
                             }
                             return;
                         }
-                        if (commandResult.ID == CommandID.DefAppWeighingTolerances)
+                        if (commandResult.ID == (int)CommandID.DefAppWeighingTolerances)
                         {
                             // Entries are sent one at a time; the counter being at the last index
                             // (e.g. 2 of 3) marks the end.
@@ -424,7 +424,7 @@ namespace PRIRONOR.Lars.Core.Tests
                             {
                                 if (loadFailed)
                                 {
-                                    ((CommandResult)Result.Data).ID = CommandID.DefBeginToleranceProfile;
+                                    ((CommandResult)Result.Data).ID = (int)CommandID.DefBeginToleranceProfile;
                                     Update(ActivityEventState.Error);
                                 }
                                 else
@@ -440,7 +440,7 @@ namespace PRIRONOR.Lars.Core.Tests
                             }
                             return;
                         }
-                        if (commandResult.ID == CommandID.GetTolerance)
+                        if (commandResult.ID == (int)CommandID.GetTolerance)
                         {
                             Result.Data = commandResult;
                             Update(ActivityEventState.End);
@@ -454,7 +454,7 @@ namespace PRIRONOR.Lars.Core.Tests
                     case ResponseStatus.Canceled:
                         // If the profile definition fails, the entries stored for this profile are
                         // still written, and the run is reported as an error at the end.
-                        if (commandResult.ID == CommandID.DefBeginToleranceProfile)
+                        if (commandResult.ID == (int)CommandID.DefBeginToleranceProfile)
                         {
                             minweighDataList = (List<MinWeighData>)testresult.GetMinWeighDataOfToleranceProfile(toleranceProfileID);
                             loadFailed = true;

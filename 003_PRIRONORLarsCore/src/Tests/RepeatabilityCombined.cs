@@ -5,7 +5,6 @@ using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.Lars.Common;
 
 
 namespace PRIRONOR.Lars.Core.Tests
@@ -23,6 +22,12 @@ namespace PRIRONOR.Lars.Core.Tests
             InvalidTargetABA = 3,
             InvalidTargetAbs = 4,
             InvalidNumbeOfWeighings = 5,
+            // Other spellings the callers use, with the values of the members they name.
+            InvalidStabTime = InvalidStabilizationTime,
+            InvalidTargetRepABA = InvalidTargetABA,
+            InvalidTargetRepABS = InvalidTargetAbs,
+            NominalLoadInvalid = InvalidNominalWeight,
+            NumberOfWeighingsInvalid = InvalidNumbeOfWeighings,
         }
 
         private RepeatabilityCombinedTestResult repeatabilityResult;

@@ -3,6 +3,7 @@ using System.Threading;
 
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
+using Timeout = PRIRONOR.DevicePackage.Kernel.Timeout;
 using PRIRONOR.DevicePackage.Task;
 
 namespace PRIRONOR.Lars.Core.Tests
@@ -52,7 +53,7 @@ namespace PRIRONOR.Lars.Core.Tests
     }
 
     public RepeatabilityInternalTest()
-      : base(GetWeightMode.ImmediateInDisplayUnit, autoGetAtStart: false)
+      : base(GetWeightMode.ImmediateInDisplayUnit, autoDoor: false)
     {
       this.TestResult = this.testResult = new RepeatabilityInternalTestResult();
       this.parametersHaveBeenSet = false;

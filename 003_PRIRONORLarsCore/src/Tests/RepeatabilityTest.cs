@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.DevicePackage.DataTypes;
-using PRIRONOR.DevicePackage.SICS;
 
 namespace PRIRONOR.Lars.Core.Tests
 {

@@ -195,8 +195,8 @@ namespace PRIRONOR.Lars.Core.Tests
             {
                 if (ToleranceTable.Instance.ModelParams != null && ToleranceTable.Instance.ModelParams.Sensitivity != null)
                 {
-                    this.testResult.TestParameters.Tolerance = ToleranceTable.Instance.ModelParams.Sensitivity.Tolerance;
-                    this.testResult.TestParameters.ReferenceWeight = new Weight(ToleranceTable.Instance.ModelParams.Sensitivity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
+                    this.testResult.TestParameters.Tolerance = (double)ToleranceTable.Instance.ModelParams.Sensitivity.Tolerance;
+                    this.testResult.TestParameters.ReferenceWeight = new Weight((double)ToleranceTable.Instance.ModelParams.Sensitivity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
                     this.testResult.Precision = this.testResult.TestParameters.ReferenceWeight.Precision;
                     this.testResult.TestParameters.Unit = ToleranceTable.Instance.ModelParams.Unit;
                     this.testResult.TestParameters.Resolution1 = ToleranceTable.Instance.ModelParams.Resolution1;

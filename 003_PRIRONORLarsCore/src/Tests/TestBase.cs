@@ -4,7 +4,6 @@ using System.Globalization;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.SINumerics;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Adjustment;
@@ -19,6 +18,15 @@ namespace PRIRONOR.Lars.Core.Tests
     /// </summary>
     public class TestBase : Activity, ISupportManualDoor
     {
+        /// <summary>Positions of the test parameters in the arguments of a Prepare call, after the function</summary>
+        public enum TestPrepIndexes
+        {
+            Reference = 1,
+            ConventionalReference = 2,
+            StabilizationTime = 3,
+            TargetError = 4
+        }
+
         /// <summary>Indicates the way the weight is retreived from the balance</summary>
         public enum GetWeightMode
         {

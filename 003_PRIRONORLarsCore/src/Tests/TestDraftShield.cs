@@ -1,8 +1,6 @@
 using System.Diagnostics;
-using PRIRONOR.DevicePackage.Net.ServiceHandlers;
 using PRIRONOR.DevicePackage.Kernel;
 using System.Timers;
-using PRIRONOR.DevicePackage.Net.Bit;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.DevicePackage.Devices;
@@ -109,7 +107,7 @@ namespace PRIRONOR.Lars.Core.Tests
                     CommandResult x = e.Result.Data as CommandResult;
                     // Completion is reported only for a CLOSE_SHIELD answer; other ids are
                     // ignored, though the command has already been ended.
-                    if (x.ID == CommandID.CLOSE_SHIELD)
+                    if (x.ID == (int)CommandID.CLOSE_SHIELD)
                     {
                         Result.State = ActivityEventState.COMPLETED;
                         Update();
@@ -233,7 +231,7 @@ namespace PRIRONOR.Lars.Core.Tests
                     CommandResult x = e.Result.Data as CommandResult;
                     // Answers are matched on CLOSE_SHIELD because that is the id this activity
                     // sends.
-                    if (x.ID == CommandID.CLOSE_SHIELD)
+                    if (x.ID == (int)CommandID.CLOSE_SHIELD)
                     {   
                         Result.State = ActivityEventState.COMPLETED;
                         Update();

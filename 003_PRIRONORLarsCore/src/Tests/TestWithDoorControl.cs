@@ -114,7 +114,7 @@ namespace PRIRONOR.Lars.Core.Tests
 		public bool SetPositionOfDraftShield(bool open, bool manual)
         {
             // An empty command name means the protocol has no door movement command.
-            if (!string.IsNullOrEmpty(DeviceContext.Protocol.GetCommandName(BuildInCommandID.SET_DOOR_MOVEMENT)))
+            if (!string.IsNullOrEmpty(DeviceContext.Protocol.GetCommandName((CommandID)BuildInCommandID.SET_DOOR_MOVEMENT)))
             {
 				if (manual)
 				{
@@ -154,7 +154,7 @@ namespace PRIRONOR.Lars.Core.Tests
 		/// </summary>
 		public bool SetPositionOfDraftShield(bool open, int position)
 		{
-			if (!string.IsNullOrEmpty(DeviceContext.Protocol.GetCommandName(BuildInCommandID.SET_DOOR_MOVEMENT)))
+			if (!string.IsNullOrEmpty(DeviceContext.Protocol.GetCommandName((CommandID)BuildInCommandID.SET_DOOR_MOVEMENT)))
 			{
 				CommandArgs args = null;
 

@@ -106,8 +106,8 @@ namespace PRIRONOR.Lars.Core.Tests
                 if (ToleranceTable.Instance.ModelParams != null && ToleranceTable.Instance.ModelParams.Repeatability != null)
                 {
 
-                    testResult.TestParameters.ReferenceWeight = new Weight(ToleranceTable.Instance.ModelParams.Repeatability.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
-                    testResult.TestParameters.Tolerance = ToleranceTable.Instance.ModelParams.Repeatability.Tolerance;
+                    testResult.TestParameters.ReferenceWeight = new Weight((double)ToleranceTable.Instance.ModelParams.Repeatability.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
+                    testResult.TestParameters.Tolerance = (double)ToleranceTable.Instance.ModelParams.Repeatability.Tolerance;
                     testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
                     testResult.TestParameters.Unit = ToleranceTable.Instance.ModelParams.Unit;
                     testResult.TestParameters.Resolution1 = ToleranceTable.Instance.ModelParams.Resolution1;

@@ -3,30 +3,12 @@ using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.TypeDefinition;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Devices.Common;
 using PRIRONOR.DevicePackage.Devices.Lotus;
 using PRIRONOR.DevicePackage.Devices.Tigris;
 using PRIRONOR.DevicePackage.Devices.Taurus;
-using PRIRONOR.DevicePackage.Devices.MicroMedic;
-using PRIRONOR.DevicePackage.Context;
 
 namespace PRIRONOR.Lars.Core.Data.TDNRUtils
-{  
-	public enum TDLoaderStatus
-	{
-		Nil,
-		FinishedWithOK,
-		FinishedWithError,
-		WriteTD,
-		ReadClass,
-		WriteTDStarted,
-		WriteType,
-		WriteTDNR,
-		RestartBalanceXP0701,
-		RestartBalanceXP0400
-
-	}
-
+{
 	public class TDLoader : Activity
     {
         private TDLoaderResult loaderResult;

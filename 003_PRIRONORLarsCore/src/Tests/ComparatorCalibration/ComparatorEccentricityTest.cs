@@ -3,7 +3,6 @@ using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.Lars.Core.Kernel;
 using PRIRONOR.Lars.Core.Tests;
 
 namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
@@ -169,11 +168,10 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                 // stays uninitialized, so the next call tries setup again.
                 if (ToleranceTable.Instance.ModelParams != null && ToleranceTable.Instance.ModelParams.Eccentricity != null)
                 {
-                    this.testResult.TestParameters.ReferenceWeight = new Weight(
-                        ToleranceTable.Instance.ModelParams.Eccentricity.ReferenceWeight,
+                    this.testResult.TestParameters.ReferenceWeight = new Weight((double)ToleranceTable.Instance.ModelParams.Eccentricity.ReferenceWeight,
                         ToleranceTable.Instance.ModelParams.Unit,
                         ToleranceTable.Instance.ModelParams.Resolution1);
-                    this.testResult.TestParameters.Tolerance = ToleranceTable.Instance.ModelParams.Eccentricity.Tolerance;
+                    this.testResult.TestParameters.Tolerance = (double)ToleranceTable.Instance.ModelParams.Eccentricity.Tolerance;
                     this.testResult.Precision = this.testResult.TestParameters.ReferenceWeight.Precision;
                     this.testResult.TestParameters.Unit = ToleranceTable.Instance.ModelParams.Unit;
                     this.testResult.TestParameters.Resolution1 = ToleranceTable.Instance.ModelParams.Resolution1;
@@ -190,7 +188,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         case RangeType.DualRange:
                             // On a dual-range model a reference weight above Capacity2 uses
                             // Resolution1; at or below it uses Resolution2.
-                            if (this.testResult.TestParameters.ReferenceWeight.Value > ToleranceTable.Instance.ModelParams.Capacity2)
+                            if (this.testResult.TestParameters.ReferenceWeight.Value > (double)ToleranceTable.Instance.ModelParams.Capacity2)
                                 this.testResult.NER = Utilities.GetNumberOfDecimalsFromPrecision(ToleranceTable.Instance.ModelParams.Resolution1);
                             else
                                 this.testResult.NER = Utilities.GetNumberOfDecimalsFromPrecision(ToleranceTable.Instance.ModelParams.Resolution2);

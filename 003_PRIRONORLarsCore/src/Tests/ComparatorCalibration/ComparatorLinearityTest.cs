@@ -4,9 +4,6 @@ using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.Lars.Core.Reports;
-using PRIRONOR.Lars.Core.Tests.Common;
-using PRIRONOR.Lars.Core.Tests.Support;
 
 namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 {
@@ -23,7 +20,11 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
             InvalidStabilizationTime,
             InvalidTargetDiff,
             InvalidTargetAbs,
-            InvalidNumbeOfWeighings
+            InvalidNumbeOfWeighings,
+            // Other spellings the callers use, with the values of the members they name.
+            INVALID_STAB_TIME = InvalidStabilizationTime,
+            INVALID_TARGET = InvalidTargetAbs,
+            TEST_WEIGHT_INVALID = InvalidNominalWeight,
         }
 
         #region Event Handlers

@@ -3,8 +3,6 @@ using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.Lars.Core.Interfaces;
-using PRIRONOR.Lars.Dal;
 
 namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 {
@@ -37,6 +35,12 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
             InvalidTargetDiff = 3,
             InvalidTargetAbs = 4,
             InvalidNumbeOfWeighings = 5,
+            // Names the callers use, numbered on from the members above.
+            ConventionalWeightIsEmpty,
+            SpecificationIsEmpty,
+            StabilizationTimeIsEmpty,
+            // Other spellings the callers use, with the values of the members they name.
+            NominalWeightInvalid = InvalidNominalWeight,
         };
 
         public override void End()

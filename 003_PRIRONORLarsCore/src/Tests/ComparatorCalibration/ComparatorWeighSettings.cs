@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.Lars.Core.ArmService;
-using PRIRONOR.Lars.Core.Core;
 
 namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 {
@@ -24,9 +23,9 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void SetPropertyValue<T>(string propertyName, ref T propertyField, T value)
+        protected void SetPropertyValue<T>(string name, ref T backingField, T newValue)
         {
-            this.SetPropertyValue<T>(propertyName, ref propertyField, value, false);
+            this.SetPropertyValue<T>(name, ref backingField, newValue, false);
         }
 
         protected void SetPropertyValue<T>(string propertyName, ref T propertyField, T value, bool forceChangedEvent)

@@ -5,7 +5,6 @@ using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Devices.Tigris;
-using PRIRONOR.DevicePackage.Data;
 
 namespace PRIRONOR.Lars.Core.Tests.MinWeigh
 {
@@ -41,7 +40,12 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
           SwitchToServiceMode,
           LoadSuccess,
           WaitForRestart,
-          EndRestart
+          EndRestart,
+          // Other spellings the callers use, with the values of the members they name.
+          MESSAGE_LOAD_START = WaitForRestart,
+          MESSAGE_END = EndRestart,
+          MESSAGE_LOAD_SUCC = LoadSuccess,
+          MESSAGE_LOAD_UNLOCK = SwitchToServiceMode,
         }
 
         public LoadDataMessage Message { get; set; }

@@ -13,6 +13,15 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         StartSwitchMode,
         EndSwitchMode,
         SetupFilters,
-        HideDoorway
+        HideDoorway,
+        // Names the callers use, numbered on from the members above.
+        CalculatedNominalInfo,
+        CloseDialog,
+        SettingsLoaded,
+        UpdateBalanceConfigurationPage,
+        UpdateLoadCellData,
+        // Other spellings the callers use, with the values of the members they name.
+        LockSetting = SettingsLock,
+        UpdateFilters = SetupFilters,
     }
 }

@@ -2,9 +2,6 @@ using System;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.Lars.Core.LarsObjects;
-using PRIRONOR.DevicePackage.Data;
-using PRIRONOR.DevicePackage.Data.Result;
 
 namespace PRIRONOR.Lars.Core.Tests.MinWeigh
 {

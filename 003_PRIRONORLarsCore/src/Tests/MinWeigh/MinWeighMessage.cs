@@ -13,6 +13,8 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         MinWeighStartActivate,
         MinWeighStartDeactivate,
         EnableDisableMethod,
-        UpdateMethods
+        UpdateMethods,
+        // Names the callers use, numbered on from the members above.
+        MinWeighCommandSent,
     }
 }

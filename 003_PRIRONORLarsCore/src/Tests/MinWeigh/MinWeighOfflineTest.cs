@@ -1,6 +1,4 @@
 using PRIRONOR.DevicePackage.IO;
-using PRIRONOR.Lars.Core.LarsObjects;
-using PRIRONOR.DevicePackage.Data;
 using PRIRONOR.DevicePackage.Devices;
 
 namespace PRIRONOR.Lars.Core.Tests.MinWeigh

@@ -654,11 +654,11 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             switch (MinWeighBalanceData.RangeType)
             {
                 case RangeType.SingleRange:
-                    readability = MinWeighBalanceData.Repeatability1;
+                    readability = (double)MinWeighBalanceData.Repeatability1;
                     break;
 
                 case RangeType.DeltaRange:
-                    readability = MinWeighBalanceData.Repeatability2;
+                    readability = (double)MinWeighBalanceData.Repeatability2;
                     break;
 
                 case RangeType.DualRange:
@@ -669,10 +669,10 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                     // total above MaxCapacity2 uses Repeatability1, otherwise Repeatability2.
                     // Example: MaxCapacity2 = 50, tare 40 and minimum weight 15 make 55, so
                     // Repeatability1 applies.
-                    if (tare+minWeigh> MinWeighBalanceData.MaxCapacity2)
-                        readability = MinWeighBalanceData.Repeatability1;
+                    if (tare+minWeigh> (double)MinWeighBalanceData.MaxCapacity2)
+                        readability = (double)MinWeighBalanceData.Repeatability1;
                     else
-                        readability = MinWeighBalanceData.Repeatability2;
+                        readability = (double)MinWeighBalanceData.Repeatability2;
                     break;
 
                 default:
@@ -701,10 +701,10 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             switch (MinWeighBalanceData.RangeType)
             {
                 case RangeType.SingleRange:
-                    return Utilities.GetPrecision(MinWeighBalanceData.Repeatability1);
+                    return Utilities.GetPrecision((double)MinWeighBalanceData.Repeatability1);
 
                 case RangeType.DeltaRange:
-                    return Utilities.GetPrecision(MinWeighBalanceData.Repeatability2);
+                    return Utilities.GetPrecision((double)MinWeighBalanceData.Repeatability2);
 
                 case RangeType.DualRange:
                     double total;
@@ -721,10 +721,10 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
 
                     // The threshold rule is the same as in GetPoint4dBasedOnRangeType, so
                     // resolution and the 0.4-digit limit use the same range.
-                    if (total > MinWeighBalanceData.MaxCapacity2)
-                        return Utilities.GetPrecision(MinWeighBalanceData.Repeatability1);
+                    if (total > (double)MinWeighBalanceData.MaxCapacity2)
+                        return Utilities.GetPrecision((double)MinWeighBalanceData.Repeatability1);
                     else
-                        return Utilities.GetPrecision(MinWeighBalanceData.Repeatability2);
+                        return Utilities.GetPrecision((double)MinWeighBalanceData.Repeatability2);
 
                 default:
                     break;

@@ -1,8 +1,6 @@
 using System;
-using PRIRONOR.DevicePackage.Controls;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.DoorControl;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Devices.Tigris;

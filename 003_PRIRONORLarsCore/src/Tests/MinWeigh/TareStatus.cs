@@ -13,12 +13,12 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         WaitingForConfirmation = 5,
         SampleLimitReached = 6,
         ProcessIsLocked = 7,
-        // Names the callers use, numbered on from the members above.
-        SampleLoad,
-        ConditionalSampleTare,
-        SampleTare,
-        Complete,
-        Questions,
-        None,
+        // Other spellings the callers use, with the values of the members they name.
+        SampleLoad = WaitingForLoad,
+        ConditionalSampleTare = WaitingForPreTare,
+        SampleTare = WaitingForTare,
+        Complete = SampleLimitReached,
+        Questions = ProcessIsLocked,
+        None = Idle,
     }
 }

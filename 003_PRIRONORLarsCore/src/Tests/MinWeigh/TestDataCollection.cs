@@ -1,4 +1,3 @@
-using PRIRONOR.Lars.Core.Tests.WeightLossPattern;
 using System.Collections.ObjectModel;
 
 namespace PRIRONOR.Lars.Core.Tests.MinWeigh

@@ -9,10 +9,9 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         USPZeroPointOneRounded = 0,
         USPZeroPointOneZeroRounded = 1,
         MinWeigh = 2,
-        // Names the callers use, numbered on from the members above.
-        EMPE,
-        USP,
         // Other spellings the callers use, with the values of the members they name.
+        EMPE = MinWeigh,
+        USP = USPZeroPointOneZeroRounded,
         Min = MinWeigh,
     }
 }

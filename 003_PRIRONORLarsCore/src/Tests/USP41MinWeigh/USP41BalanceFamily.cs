@@ -20,5 +20,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         XS_XP_Precision = 11,
         Marco_Polo_Plus = 12,
         Anytype = 13,
+        // Names the callers use, numbered on from the members above.
+        TigrisGwp = 14,
     }
 }

@@ -13,7 +13,13 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         StartSwitchMode,
         EndSwitchMode,
         SetupFilters,
-        HideDoorway
+        HideDoorway,
+        // Names the callers use, numbered on from the members above.
+        LoadedSettings,
+        Start,
+        UpdateAfterLoadPreSettings,
+        UpdateBalanceInfo,
+        UpdaterelErrorDP,
 
     }
 }

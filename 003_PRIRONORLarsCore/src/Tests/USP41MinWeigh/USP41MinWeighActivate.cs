@@ -1,5 +1,4 @@
 using System;
-using PRIRONOR.Lars.Core.Tests.OIML;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;

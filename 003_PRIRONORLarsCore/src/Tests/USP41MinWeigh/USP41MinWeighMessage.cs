@@ -13,6 +13,8 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         MinWeighStartActivate,
         MinWeighStartDeactivate,
         EnableDisableMethod,
-        UpdateMethods
+        UpdateMethods,
+        // Names the callers use, numbered on from the members above.
+        Usp41CommandSent,
     }
 }

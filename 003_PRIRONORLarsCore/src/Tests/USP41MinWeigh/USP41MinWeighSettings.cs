@@ -1,8 +1,6 @@
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.Lars.Core.ArmService;
-using PRIRONOR.Lars.Core.DbService.DB;
 using PRIRONOR.Lars.Core.DSMTools;
-using PRIRONOR.Lars.Core.Logger;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -1177,6 +1175,9 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         }
 
         private double[] smallestNetWeight;
+        private int[] tareDecimalPlaces;
+        private int[] minWeightDecimalPlaces;
+        private int[] smallestnetweightDecimalPlaces;
 
         public double SmallestNetWeight1
         {

@@ -7,6 +7,15 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
     {
         Tare1 = 0,
         Tare2 = 1,
-        Tare3 = 2
+        Tare3 = 2,
+        // Other spellings the callers use, with the values of the members they name.
+        BaseTare = Tare1,
+        MainTare = Tare1,
+        LowRange = Tare1,
+        MiddleRange = Tare2,
+        HighRange = Tare3,
+        Minimum = Tare1,
+        Group1 = Tare1,
+        GroupI = Tare1,
     }
 }

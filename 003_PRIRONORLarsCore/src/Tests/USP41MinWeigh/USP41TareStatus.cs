@@ -13,12 +13,12 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         WaitingForConfirmation = 5,
         SampleLimitReached = 6,
         ProcessIsLocked = 7,
-        // Names the callers use, numbered on from the members above.
-        Testing,
-        TareReady,
-        PreTare,
-        Ready,
-        Empty,
-        Finished,
+        // Other spellings the callers use, with the values of the members they name.
+        Testing = WaitingForLoad,
+        TareReady = WaitingForTare,
+        PreTare = WaitingForPreTare,
+        Ready = SampleLimitReached,
+        Empty = Idle,
+        Finished = ProcessIsLocked,
     }
 }

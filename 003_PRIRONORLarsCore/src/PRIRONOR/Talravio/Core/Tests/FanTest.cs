@@ -1,13 +1,11 @@
 using System.Diagnostics;
 using PRIRONOR.DevicePackage.Kernel;
 using Cmd = PRIRONOR.DevicePackage.Kernel.CommandID;
-using DevState = PRIRONOR.DevicePackage.Kernel.DevicePackageConstState;
 using DevFun = PRIRONOR.DevicePackage.Kernel.DevicePackageFunction;
 using Error = PRIRONOR.DevicePackage.Kernel.DevicePackageError;
-using Txn = PRIRONOR.DevicePackage.Kernel.DevicePackageTransaction;
 using PRIRONOR.DevicePackage.Task;
 
-namespace PRIRONOR.Talravio.Core.Tests
+namespace PRIRONOR.Lars.Core.Tests
 {
     /// <summary>
     /// State 0 waits for the mode read; state 1 follows the auto-off request, and only then are

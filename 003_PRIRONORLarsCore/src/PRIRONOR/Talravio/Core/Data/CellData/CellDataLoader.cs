@@ -7,9 +7,10 @@ using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.Talravio.Core.DSMTools;
+using PRIRONOR.Lars.Core.DSMTools;
+using Errors = PRIRONOR.DevicePackage.Kernel.DevicePackageError;
 
-namespace PRIRONOR.Talravio.Core.Data.CellData
+namespace PRIRONOR.Lars.Core.Data.CellData
 {
     /// <summary>
     /// Загрузка файла Cell Data

@@ -1,0 +1,22 @@
+namespace PRIRONOR.Lars.Core.Adjustment
+{
+    /// <summary>
+    /// Constants of the calibration documentation.
+    /// </summary>
+    public static class CalDocConstants
+    {
+        /// <summary>
+        /// Steps of a calibration as the result reports them; 0 to 4 are the device's own step
+        /// numbers (one load present, bad load, empty, goods needed, finished).
+        /// </summary>
+        public enum CalibStates
+        {
+            CalibWeightLoad1 = 0,
+            CalibWrongLoad = 1,
+            CalibEmpty = 2,
+            CalibAddLoad = 3,
+            CalibFinished = 4,
+            CalibTare = 5
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using PRIRONOR.DevicePackage.DataTypes;
+using PRIRONOR.Lars.Core;
+using PRIRONOR.Lars.Core.Tests.MinWeigh;
+using Xunit;
+
+namespace LARSII.Tests.LarsCore
+{
+    public class MinWeighSettingsTests
+    {
+        [Fact]
+        public void DualRangeLimitIsFourTenthsOfTheRangeTheLoadFallsIn()
+        {
+            MinWeighSettings settings = new MinWeighSettings(true);
+            settings.Unit = Unit.Gram;
+            settings.MinWeighBalanceData.RangeType = RangeType.DualRange;
+            settings.MinWeighBalanceData.MaxCapacity2 = 50m;
+            settings.MinWeighBalanceData.Repeatability1 = 0.01m;
+            settings.MinWeighBalanceData.Repeatability2 = 0.001m;
+            settings.SetMinWeighValue(TareGroup.Tare1, 15);
+            settings.SetTareValue(TareGroup.Tare1, 40);
+            settings.SetMinWeighValue(TareGroup.Tare2, 15);
+            settings.SetTareValue(TareGroup.Tare2, 10);
+
+            // 40 g + 15 g is above MaxCapacity2: the first range, 0.4 x 0.01 g.
+            Assert.Equal(0.004, settings.GetPoint4dBasedOnRangeType(TareGroup.Tare1), 10);
+            Assert.Equal(2, settings.GetResolutionForTareAndMinWeight(TareGroup.Tare1));
+            Assert.Equal(0.0004, settings.GetPoint4dBasedOnRangeType(TareGroup.Tare2), 10);
+            Assert.Equal(3, settings.GetResolutionForTareAndMinWeight(TareGroup.Tare2));
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using LARSII.Language;
+using PRIRONOR.DevicePackage.Devices;
+using PRIRONOR.DevicePackage.Kernel;
+using Xunit;
+
+namespace LARSII.Tests.LarsII
+{
+    /// <summary>
+    /// The service report as Read data fills it: a new report for the device, one entry per data
+    /// item, saved to a file and opened again. The report header asks the DSM agent stand-in for
+    /// the DSM version and the technician.
+    /// </summary>
+    [Collection("DSM agent")]
+    public class ServiceReportTests
+    {
+        [Fact]
+        public void ReportOfADeviceReadIsSavedAndOpenedAgain()
+        {
+            LanguageHelper.LoadLanguageXML("English");
+            DeviceManager.Instance.CreateVirtualDevice("XPE205");
+            ServiceReport report = ServiceReport.Instance;
+            report.WebBrowser = new WebBrowser();
+            ServiceReport.Reset();
+
+            ServiceReport.AppendeNewReport();
+            report.Update(new DataItem(DataID.SensorSerialNumberArea1, "B123456789", DataItemState.OK));
+            Assert.True(report.Modified);
+
+            string file = Path.Combine(Path.GetTempPath(), "LarsServiceReportTest.xml");
+            report.FileName = file;
+            report.Save(false);
+            Assert.False(report.Modified);
+
+            XmlDocument saved = new XmlDocument();
+            saved.Load(file);
+            Assert.Equal("B123456789", saved.SelectSingleNode("mainreport/servicereport1/snr/SensorSerialNumberArea1//value").InnerText);
+
+            ServiceReport.Reset();
+            Assert.Equal(0, report.GetXMLDocumentChildrenCount());
+            report.OpenServiceReportFile(file);
+            Assert.Equal(1, report.GetXMLDocumentChildrenCount());
+            Assert.Equal(file, report.FileName);
+
+            // A later item goes into the opened report, not into a new one.
+            report.Update(new DataItem(DataID.ModelNumberArea1, "XPE205", DataItemState.OK));
+            report.Save(false);
+            saved.Load(file);
+            Assert.Equal(1, saved.DocumentElement.ChildNodes.Count);
+            File.Delete(file);
+        }
+    }
+}

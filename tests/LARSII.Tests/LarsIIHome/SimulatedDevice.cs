@@ -1,0 +1,48 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+
+namespace LARSII.Tests.LarsIIHome
+{
+    /// <summary>
+    /// The simulated device of stubs/SimDevice, started for one test on a free port of 127.0.0.1
+    /// as a device of the given family, and ended with it.
+    /// </summary>
+    internal sealed class SimulatedDevice : IDisposable
+    {
+        private readonly Process process;
+
+        public int Port { get; private set; }
+
+        public SimulatedDevice(string family)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            string exe = Path.Combine(root, "stubs", "SimDevice", "bin", "Debug", "SimDevice.exe");
+            ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2}", exe, Port, family));
+            start.UseShellExecute = false;
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            process = Process.Start(start);
+            // Its first line says that it listens.
+            process.StandardOutput.ReadLine();
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+            process.Dispose();
+        }
+    }
+}
