@@ -9,7 +9,7 @@ using Timeout = PRIRONOR.DevicePackage.Kernel.Timeout;
 namespace PRIRONOR.Lars.Core
 {
     /// <summary>
-    /// Looks for devices on every port (the serial ports, or the configured Ethernet link) and
+    /// Looks for devices on the configured Ethernet link and
     /// reports each one that answers I2 with an Updated notice (Data: its name; the active
     /// params name its port). Execute(port) then takes the chosen port and reports Finished.
     /// </summary>
@@ -35,11 +35,10 @@ namespace PRIRONOR.Lars.Core
                 return true;
             }
             myInterface = DeviceManager.Instance.Interface;
-            if (activeParams.SerialInterfaceMode == SerialInterfaceMode.EthernetPort)
-                ports.Enqueue(activeParams.PortName);
-            else
-                foreach (string port in SerialPort.GetPortNames())
-                    ports.Enqueue(port);
+            // The connect wizard starts this for an Ethernet link only; as IdentifyDevice does,
+            // the link is put in Ethernet mode first (the program configures it for serial).
+            activeParams.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
+            ports.Enqueue(activeParams.PortName);
             myInterface.StringReceived += StringReceivedHandler;
             timeout = Timeout.CreateTimeout(ReplyTimeout);
             timeout.TimeoutHandler += TimeoutHandler;

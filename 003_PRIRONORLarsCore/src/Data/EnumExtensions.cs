@@ -32,7 +32,7 @@ namespace PRIRONOR.Lars.Core.Data
             }
         }
 
-        public static ComboBoxItem[] GetComboBoxItemsForEnum(Type theEnum)
+        public static ComboBoxItem[] GetComboBoxItemsForEnum(this Type theEnum)
         {
             List<ComboBoxItem> enumItems = new List<ComboBoxItem>();
             // A non-enum type yields an empty array, not an exception.

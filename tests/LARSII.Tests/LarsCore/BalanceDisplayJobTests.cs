@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Windows.Forms;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
 using LARSII.Tests.DevicePackage;
@@ -19,13 +18,7 @@ namespace LARSII.Tests.LarsCore
         {
             using (LoopbackDevice device = new LoopbackDevice(line => line == command ? reply : "ES"))
             {
-                SerialInterfaceParams p = new SerialInterfaceParams();
-                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
-                p.EthernetIPAddress = "127.0.0.1";
-                p.EthernetPort = device.Port;
-                DeviceManager.Instance.InitInterface(p);
-                Assert.True(DeviceManager.Instance.Interface.OpenConnection());
-                LarsApplication.Instance.InitDevice(Platforms.SICSBalance);
+                TestBalance.Connect(device);
 
                 BalanceDisplayData shown = null;
                 ManualResetEvent updated = new ManualResetEvent(false);

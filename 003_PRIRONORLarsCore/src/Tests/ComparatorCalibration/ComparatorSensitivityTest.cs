@@ -27,6 +27,10 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
             parametersHaveBeenSet = false;
         }
 
+        /// <summary>Custom errors of a failed stabilization and of weight settings that do not compare; the comparator screen hands them to its generic error handling.</summary>
+        public const int CustomErrorStabilizationFailure = -2;
+        public const int CustomErrorWeightSettingCompareFailure = -3;
+
         public enum FunctionError
         {
             InvalidNominalWeight = 0,
