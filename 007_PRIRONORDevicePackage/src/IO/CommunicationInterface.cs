@@ -49,12 +49,13 @@ namespace PRIRONOR.DevicePackage.IO
         UVIGalileo = 11,
         DandRefractometer = 12,
         Density = 13,
-        Digi3400 = 14,
         Galileo = 15,
-        Key2Gen = 16,
-        MteHPanda = 17,
         // Other spellings the callers use, with the values of the members they name.
         Titrator = Titration,
+        // The device types that IdentifyDevice identifies a balance on (the others are pinned to USB).
+        Digi3400 = Serial,
+        Key2Gen = SerialAuto,
+        MteHPanda = Ethernet,
         UVVis = UVVIS,
     }
 

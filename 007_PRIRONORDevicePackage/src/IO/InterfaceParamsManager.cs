@@ -284,9 +284,9 @@ namespace PRIRONOR.DevicePackage.IO
         /// <returns>Required from this point parameter set.</returns>
         public SerialInterfaceParams GetActiveParams()
         {
-            // Returns the chosen preset itself, not the activeParams copy. It is null until
-            // GetNextParamsSet or GetParamsSet has picked a set.
-            return activeParamPointer;
+            // Returns the chosen preset itself, not the activeParams copy; until GetNextParamsSet
+            // or GetParamsSet has picked a set, the active params.
+            return activeParamPointer ?? activeParams;
         }
 
         /// <summary>

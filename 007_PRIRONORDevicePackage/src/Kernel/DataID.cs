@@ -896,7 +896,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     ProcedureUniversalWithWash,
     ProductType,
     ProgrammingCode,
-    ProtectServiceMenu,
     PumpBothLifetimeResult,
     PumpBothStatus,
     PumpLeftLifetimeResult,
@@ -1006,6 +1005,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     MinweighBalanceFilterSetting,
     // Other spellings of the members above, with their values. They stay last, so the
     // implicit numbering above is not disturbed; new members go before this block.
+    ProtectServiceMenu = ServiceMenuLockStatus,
     ServiceProvider1 = ServiceProviderAddress1,
     BalanceNumber = SystemNumberBalance,
     EvaluationUnitNumber = SystemNumberTerminal,
