@@ -11,10 +11,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.Lars.Core.LarsCore.Core;
-using PRIRONOR.Lars.Usp41Certificate.SslCertificates;
-using PRIRONOR.ModernTimes.Core.LarsCore.Licensing;
-using PRIRONOR.ModernTimes.Core.LarsCore.Modules;
 using DevExpress.XtraWizard;
 
 namespace LARSII

@@ -48,7 +48,7 @@ namespace LARSII
             string downFileType = string.Empty;
             switch (e.Result.State)
             {
-                case ActivityEventState.Completed:
+                case ActivityEventState.Error:
                     this.timer1.Stop();
 
                     switch (e.Result.Error)
@@ -128,7 +128,7 @@ namespace LARSII
                     this.timer1.Start();
                     break;
 
-                case ActivityEventState.NotifyFinished:
+                case ActivityEventState.Completed:
                     this.timer1.Stop();
                     progressBar1.Style = ProgressBarStyle.Blocks;
                     XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDP_REQUESTEDFILESQUEUEDFORDOWNLOAD"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -1,6 +1,3 @@
-using MTLarsRemoteService;
-using PRIRONOR.Lars.Usp41Certificate;
-using PRIRONOR.DevicePackage.Messaging;
 using LARSII;
 using PRIRONOR.DevicePackage.Kernel;
 

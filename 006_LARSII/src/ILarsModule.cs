@@ -2,8 +2,6 @@ namespace LARSII
 {
 	using System.Windows.Forms;
 
-	using PRIRONOR.Lars.Comm;
-	using MT.Scale;
 
 	/// <summary>
 	/// Defines method and properties needed for a Launcher to manage a module.

@@ -15,25 +15,15 @@ using DevExpress.XtraBars.Ribbon;
 
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Devices.Units;
-using PRIRONOR.DevicePackage.Helper;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Mio;
-using PRIRONOR.DevicePackage.TerminalInterface;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Balance;
-using PRIRONOR.Lars.Core.CertificatePrint;
 using PRIRONOR.Lars.Core.Data;
-using PRIRONOR.Lars.Core.DevelopmentTools;
 using PRIRONOR.Lars.Core.DSMTools;
 using PRIRONOR.Lars.Core.Maintenance;
-using PRIRONOR.Lars.Core.TerminalInterface;
 using PRIRONOR.ModernTimes;
 using LARSII.Language;
 using LARSII.Modules;
-using LARSII.Platforms;
 using LARSII.Properties;
-using LARSII.Terminal;
 
 namespace LARSII
 {
@@ -967,7 +957,7 @@ namespace LARSII
 				return;
 			}
 
-			ShowModule(new ProductConfiguration(), "{0}: Product Configuration;dataPage");
+			ShowModule(new Modules.ProductConfiguration(), "{0}: Product Configuration;dataPage");
 		}
 		#endregion private methods
 	}

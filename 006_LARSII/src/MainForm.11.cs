@@ -9,12 +9,10 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using LARSII.Modules;
-using LARSII.Temperature;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Adjustment;
-using PRIRONOR.Lars.Usp41Certificate;
 using PRIRONOR.ModernTimes;
 using PRIRONOR.Workflow;
 
@@ -22,62 +20,6 @@ namespace LARSII
 {
     public partial class MainForm : RibbonForm
     {
-        // Fields
-        private WorkflowList workflowList;
-        private bool resetServiceReport;
-        private bool restartAfterESD;
-        private WorkflowTask currentTask;
-        private DevExpress.XtraBars.Ribbon.RibbonPage homePage;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup homePageDevice;
-        private DevExpress.XtraBars.Ribbon.RibbonPage workflowPage;
-        private DevExpress.XtraBars.Ribbon.RibbonPage maintainPage;
-        private DevExpress.XtraBars.Ribbon.RibbonPage dataPage;
-        private DevExpress.XtraBars.Ribbon.RibbonPage adjustPage;
-        private DevExpress.XtraBars.Ribbon.RibbonPage testPage;
-        private DevExpress.XtraBars.BarButtonItem maintainBatteryExpDate;
-        private DevExpress.XtraBars.BarButtonItem maintainDefaultLanguage;
-        private DevExpress.XtraBars.BarButtonItem maintainLastServiceDate;
-        private DevExpress.XtraBars.BarButtonItem maintainNextServiceDate;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup maintainPageModify;
-        private DevExpress.XtraBars.BarButtonItem maintainServiceProvider;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup maintainPageAddOns;
-        private DevExpress.XtraBars.BarButtonItem dataSerialNumber;
-        private DevExpress.XtraBars.BarButtonItem dataSystemNumbers;
-        private DevExpress.XtraBars.BarButtonItem dataCell;
-        private DevExpress.XtraBars.BarButtonItem dataTypeDefinition;
-        private DevExpress.XtraBars.BarButtonItem dataThermalOverload;
-        private DevExpress.XtraBars.BarButtonItem dataUnderloadLimit;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup dataPageModify;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup dataPageAnalyzer;
-        private DevExpress.XtraBars.BarButtonItem adjustEccentricity;
-        private DevExpress.XtraBars.BarButtonItem adjustStandard;
-        private DevExpress.XtraBars.BarButtonItem adjustSensor;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup adjustPageTasks;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup testPageTasks;
-        private DevExpress.XtraBars.BarButtonItem testSensitivity;
-        private DevExpress.XtraBars.BarButtonItem testLinearityAbsolute;
-        private DevExpress.XtraBars.BarButtonItem testLinearityDifferential;
-        private DevExpress.XtraBars.Ribbon.RibbonPage toolsPage;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup toolsPageConfiguration;
-        private DevExpress.XtraBars.BarButtonItem homeSwitchMode;
-        private DevExpress.XtraBars.BarButtonItem maintainUserDataRestore;
-        private DevExpress.XtraBars.BarButtonItem maintainUserDataBackup;
-        private DevExpress.XtraBars.BarButtonItem linearization3Pt;
-        private DevExpress.XtraBars.BarButtonItem linearization5Pt;
-        private DevExpress.XtraBars.BarButtonItem generalLinearization;
-        private DevExpress.XtraBars.BarButtonItem toolsDownloadData;
-        private DevExpress.XtraBars.BarButtonItem dataProductConfiguration;
-        private DevExpress.XtraBars.BarButtonItem maintainEnterComment;
-        private DevExpress.XtraBars.BarButtonItem writeServiceData;
-        private BarButtonItem testButtonEccentricity;
-        private BarButtonItem adjustTemperatureCalibration;
-        private BarButtonItem ModernTimesDiagnostics;
-        private RibbonPage manualOperationsPage;
-        private RibbonPageGroup manualOps;
-        System.Timers.Timer reconnectTimer;
-        private Dictionary<string, bool> availableModule;
-        private BarSubItem testRepeatabilityMenu;
-
         /// <summary>
         /// Rebuilds the module availability map from the current ribbon state, so it must run after
         /// the ribbon visibility has been set. Every name gets a false entry first, so an item
@@ -252,17 +194,15 @@ namespace LARSII
         /// </summary>
         private void InitializeWorkflows()
         {
-            var path = Application.ExecutablePath;
-            // Cuts the path at the last backslash to keep only the folder. This assumes a
-            // Windows-style path.
-            path = path.Substring(0, path.LastIndexOf(@"\"));
+            // The folder of the program.
+            var path = Path.GetDirectoryName(Application.ExecutablePath);
             string[] workflows;
 
             try
             {
                 // GetFiles throws when the folder does not exist; that case reaches the catch
                 // below and hides the page.
-                workflows = System.IO.Directory.GetFiles(String.Format(@"{0}\Data\Workflows", path), "*.xml");
+                workflows = System.IO.Directory.GetFiles(Path.Combine(path, "Data", "Workflows"), "*.xml");
 
                 int i = 0;
 

@@ -7,52 +7,24 @@ using System.Management;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
+using LARSII.Language;
 using Microsoft.Win32;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 
-using PRIRONOR.DevicePackage.MD19Package.MD19.XP1002;
-using PRIRONOR.DevicePackage.MD19Package.MD19.XP3102;
-using PRIRONOR.DevicePackage.MD19Package.MD19.XP3102.Sequence;
 
-using PRIRONOR.DevicePackage.Computer;
-using PRIRONOR.DevicePackage.DeviceInformation;
-using PRIRONOR.DevicePackage.DeviceManager;
-using PRIRONOR.DevicePackage.DeviceManager.Devices;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Maintain;
-using PRIRONOR.DevicePackage.Packages;
-using PRIRONOR.DevicePackage.SmartSensInterface;
 
-using PRIRONOR.DevicePackage.Sensors.LevelSensor;
-using PRIRONOR.DevicePackage.Tasks;
 
-using PRIRONOR.Lars.Controls;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Act;
-using PRIRONOR.Lars.Core.Act.Modules;
-using PRIRONOR.Lars.Core.Act.SetupWizard;
-using PRIRONOR.Lars.Core.Act.TempCwk;
-using PRIRONOR.Lars.Core.Act.Update;
 using PRIRONOR.Lars.Core.Adjustment;
-using PRIRONOR.Lars.Core.AdjustmentData;
-using PRIRONOR.Lars.Core.Common;
-using PRIRONOR.Lars.Core.Common.Results;
 using PRIRONOR.Lars.Core.Data;
-using PRIRONOR.Lars.Core.Data.Common;
-using PRIRONOR.Lars.Core.EccentricityCalculationModules;
-using PRIRONOR.Lars.Core.Files;
-using PRIRONOR.Lars.Core.Setup;
 
-using LARSII.FirmwareUpdate;
-using LARSII.Language;
 using LARSII.Modules;
-using LARSII.Setup;
 using System.Security.Cryptography;
 
-using PRIRONOR.Lars.Usp41Certificate;
 using PRIRONOR.Workflow;
 
 using LarsCore = PRIRONOR.Lars.Core;
@@ -374,7 +346,7 @@ namespace LARSII
                         if (!CheckCurrentDevice()) return;
                         if (!CheckOpenModule()) return;
 
-                        lastModule = ShowModule(new ProductConfiguration(), "{0}: {1};dataPage;dataProductConfiguration");
+                        lastModule = ShowModule(new Modules.ProductConfiguration(), "{0}: {1};dataPage;dataProductConfiguration");
 
                         if (lastModule != null) lastModule.ModuleClosed += new ModuleClosedNotification(this.WorkflowTask_ModuleCompleted);
                         break;

@@ -8,6 +8,7 @@ using System.Media;
 using System.Management;
 using System.Messaging;
 
+using LARSII.Language;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -21,36 +22,19 @@ using mtw = PRIRONOR.Workflow;
 
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Collisions;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Data.MIDAS;
-using PRIRONOR.DevicePackage.Uld;
-using PRIRONOR.DevicePackage.Tables;
-using PRIRONOR.DevicePackage.Repository;
 using PRIRONOR.DevicePackage.Task;
 
 
 
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Control;
-using PRIRONOR.Lars.Core.Wizard;
 using PRIRONOR.Lars.Core.Maintenance;
-using PRIRONOR.Lars.Core.Uld;
-using PRIRONOR.Lars.Core.Patterns;
 
-using PRIRONOR.Lars.Usp41Certificate;
 
-using LARSII.Language;
 using LARSII.Modules;
-using LARSII.Modules.Usp41;
 using LARSII.Modules.Rallara;
-using LARSII.Modules.ModernTimes;
 
 using LARSII.Wizard;
-using LARSII.Wizard.Commands;
-using LARSII.Database;
-using LARSII.Module.Hub;
-using LARSII.ToleranceEditor;
 
 namespace LARSII
 {
@@ -281,7 +265,6 @@ namespace LARSII
         /// <summary>
         /// Delegate used to marshal UpdateModuleLabel onto the UI thread.
         /// </summary>
-        delegate void DelUpdateModuleLabel(string label);
         /// <summary>
         /// Sets the title label to the formatted label and the module page caption to the text
         /// after the first colon. With no colon, IndexOf returns -1, so the whole text is used.
@@ -372,7 +355,6 @@ namespace LARSII
         #endregion TestUspOnline_ItemClick
 
         #region TestUspOnline
-        delegate void delTestUspOnline();
         /// <summary>
         /// Continuation of the online USP41 start, which may be called from the command thread,
         /// hence the Invoke. The guards are repeated because the UI state may have changed while

@@ -10,25 +10,15 @@ using LARSII;
 using LARSII.Language;
 using LARSII.Modules;
 using LARSII.Modules.Rallara;
-using LARSII.Modules.Standard;
-using LARSII.Modules.TIMED;
-using LARSII.Terminal;
-using PRIRONOR.DevicePackage.Apex;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Adjustment;
-using PRIRONOR.Lars.Core.Analysis;
-using PRIRONOR.Lars.Core.AXISComm;
-using PRIRONOR.Lars.Core.Codes;
-using PRIRONOR.Lars.Core.Conexcel;
 using PRIRONOR.Lars.Core.DSMTools;
 using PRIRONOR.Lars.Core.Maintenance;
 using PRIRONOR.Lars.Core.Tests;
-using PRIRONOR.Lars.Sound;
-using PRIRONOR.Lars.Usp41Certificate;
 using PRIRONOR.ModernTimes;
 using DevExpress.XtraTab;
 
@@ -383,7 +373,7 @@ namespace LARSII
 
             // Null device type data becomes an empty string. An empty or "ES" type hides password
             // reset.
-            string deviceType = (MT.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(MT.DevicePackage.Kernel.DataID.DATA_DEVICE_TYPE_ID).Data ?? string.Empty).ToString();
+            string deviceType = (PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(PRIRONOR.DevicePackage.Kernel.DataID.DATA_DEVICE_TYPE_ID).Data ?? string.Empty).ToString();
             if (deviceType == string.Empty || deviceType == "ES")
             {
                 maintainPasswordReset.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -598,13 +588,13 @@ namespace LARSII
                 {
                     // This call is a keep-alive poll. Its result is not used; an exception from it
                     // reaches the catch, which drops the connection.
-                    string service = MT.Lars.Core.Tests.Galileo.Instance.GetServiceState().ToString();
+                    string service = PRIRONOR.Lars.Core.Tests.Galileo.Instance.GetServiceState().ToString();
                 }
                 else
                 {
                     StopGalileoTimer();
                     this.GalileoInstance.Disconnect();
-                    MT.DevicePackage.Devices.DeviceManager.Instance.Interface.OpenConnection();
+                    PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Interface.OpenConnection();
                 }
 
             }
@@ -615,7 +605,7 @@ namespace LARSII
                 // GALILEO function.
                 StopGalileoTimer();
                 this.GalileoInstance.Disconnect();
-                MT.DevicePackage.Devices.DeviceManager.Instance.Interface.OpenConnection();
+                PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Interface.OpenConnection();
 
                 SelectedFunction = "GALILEO";
                 DisplayErrorMessage();
@@ -700,7 +690,7 @@ namespace LARSII
         /// <summary>
         /// Determines if the given device is either an AT.T00/LOT/LO5/LORIG or MA./DA./DV.
         /// </summary>
-        private bool IsMassComparatorBalance(Device theDevice)
+        private bool IsMassComparatorBalance(PRIRONOR.DevicePackage.Devices.Device theDevice)
         {
             // see if the device is an AT.T00/LOT/LO5/LORIG etc.
             bool isSpecialMassComparator = false;
@@ -723,7 +713,7 @@ namespace LARSII
             else
             {
                 // its a virtual device being added, so we have to check the master device type as well
-                string masterDevType = MT.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.MasterDeviceType;
+                string masterDevType = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.MasterDeviceType;
                 string[] specialMassComparators = new string[] { "PR", "UM" };
                 foreach (string item in specialMassComparators)
                 {
@@ -758,11 +748,11 @@ namespace LARSII
                 command.End();
             }
 
-            if (MT.DevicePackage.Devices.DeviceManager.Instance.Interface.Connected)
+            if (PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Interface.Connected)
             {
-                command = new MT.DevicePackage.Task.ExecuteCommand();
-                command.Updated += new MT.DevicePackage.Kernel.ActivityUpdatedEventHandler(command_Updated);
-                command.Execute(MT.DevicePackage.Kernel.CommandID.CMD_ID_EXIT, null);
+                command = new PRIRONOR.DevicePackage.Task.ExecuteCommand();
+                command.Updated += new PRIRONOR.DevicePackage.Kernel.ActivityUpdatedEventHandler(command_Updated);
+                command.Execute(PRIRONOR.DevicePackage.Kernel.CommandID.CMD_ID_EXIT, null);
             }
         }
         #endregion
@@ -893,9 +883,9 @@ namespace LARSII
         /// Compares the instrument's reported service mode with DeviceManager.ServiceModeStatus. On
         /// a mismatch, it starts a 500 ms one-shot timer that calls ReadData.
         /// </summary>
-        private void DaVinciServiceModeCheck_Updated(object sender, MT.DevicePackage.Kernel.UpdatedEventArgs e)
+        private void DaVinciServiceModeCheck_Updated(object sender, PRIRONOR.DevicePackage.Kernel.UpdatedEventArgs e)
         {
-            MT.DevicePackage.Kernel.CommandResult result = e.Result.Data as MT.DevicePackage.Kernel.CommandResult;
+            PRIRONOR.DevicePackage.Kernel.CommandResult result = e.Result.Data as PRIRONOR.DevicePackage.Kernel.CommandResult;
             // Unsubscribes before the result is checked, so a response for another command ID
             // still removes this handler.
             daVinciServiceModeCheck.Updated -= DaVinciServiceModeCheck_Updated;

@@ -15,17 +15,9 @@ using DevExpress.XtraBars.Docking;
 
 using PRIRONOR.Workflow;
 using PRIRONOR.DevicePackage;
-using PRIRONOR.DevicePackage.Central;
-using PRIRONOR.DevicePackage.Data;
 
-using PRIRONOR.ModernTimes.AFeM;
-using PRIRONOR.ModernTimes.Axia;
-using PRIRONOR.ModernTimes.Compare;
-using PRIRONOR.ModernTimes.Electronic;
-using PRIRONOR.ModernTimes.General;
 
 using DevExpress.XtraBars.Docking.Helpers;
-using LARSII.Diagnostics;
 using System.Messaging;
 
 

@@ -1,17 +1,11 @@
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Usp41Certificate;
-using PRIRONOR.Lars.Workflow;
-using PRIRONOR.Lars.Workflow.Template;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.ModernTimes.MetrologyServices;
 using LARSII.Language;
-using LARSII.ModuleGuide;
 using System;
 using System.Timers;
 using System.Diagnostics;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using PRIRONOR.Lars.LarsUpdate;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraLayout;

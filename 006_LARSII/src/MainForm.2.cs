@@ -17,18 +17,9 @@ using DevExpress.Utils;
 using PRIRONOR.Lars.Core;
 using LARSII.Language;
 using PRIRONOR.Lars.Core.DSMTools;
-using PRIRONOR.DevicePackage.Text;
-using PRIRONOR.DevicePackage.Interfaces;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage;
-using PRIRONOR.Lars.TermDSM.Dialogs;
-using PRIRONOR.Lars.Usp41Certificate;
-using PRIRONOR.Workflow.Helpers;
-using PRIRONOR.DevicePackage.Communications.Protocol;
-using PRIRONOR.ModernTimesService;
-using PRIRONOR.Lars.TermDSM;
-using LARSII.Core;
 
 namespace LARSII
 {
@@ -69,7 +60,7 @@ namespace LARSII
                 {
                     // The file name is set before the logger is registered as a trace client, so
                     // traffic from the first trace always has a target file under the data folder.
-                    Logger.Instance.LogCommFileName = LarsApplication.DataFolderRoot + "\\LarsComm.Log";
+                    Logger.Instance.LogCommFileName = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "LarsComm.Log");
                     // Registration happens on every activation and removal on every deactivation,
                     // keeping one registration per active period. This assumes
                     // DeviceManager.Instance.Interface is not null when the shortcut is pressed.

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using DevExpress.Data.Helpers;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
-using LARSII.Datepicker;
 using LARSII.Properties;
 using LARSII.Wizard;
 using PRIRONOR.ModernTimes;
@@ -12,123 +11,6 @@ namespace LARSII
 {
     public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm
     {
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup homePageClipboard;
-        DevExpress.XtraBars.BarButtonItem homeProtectMode;
-        DevExpress.XtraBars.BarButtonItem homeTerminal;
-        DevExpress.XtraBars.BarButtonItem homeBalanceDisplay;
-
-        DevExpress.XtraBars.Ribbon.RibbonPage workflowPage;
-
-        DevExpress.XtraBars.Ribbon.RibbonPage adjustPage;
-
-        DevExpress.XtraBars.Ribbon.RibbonPage testPage;
-
-        DevExpress.XtraBars.BarButtonItem maintainBatteryExpDate;
-        DevExpress.XtraBars.BarButtonItem maintainDefaultLanguage;
-        DevExpress.XtraBars.BarButtonItem maintainLastServiceDate;
-        DevExpress.XtraBars.BarButtonItem maintainNextServiceDate;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup maintainPageModify;
-        DevExpress.XtraBars.BarButtonItem maintainServiceProvider;
-
-        DevExpress.XtraBars.BarButtonItem dataClearTempCount;
-        DevExpress.XtraBars.BarButtonItem dataClearWeightCount;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup maintainPageAddOns;
-        DevExpress.XtraBars.BarButtonItem dataSerialNumber;
-        DevExpress.XtraBars.BarButtonItem dataINR;
-        DevExpress.XtraBars.BarButtonItem dataSystemNumbers;
-        DevExpress.XtraBars.BarButtonItem dataCell;
-        DevExpress.XtraBars.BarButtonItem dataTypeDefinition;
-        DevExpress.XtraBars.BarButtonItem dataThermalOverload;
-        DevExpress.XtraBars.BarButtonItem dataUnderloadLimit;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup dataPageAnalyzer;
-
-        DevExpress.XtraBars.BarButtonItem adjustEccentricity;
-        DevExpress.XtraBars.BarButtonItem adjustStandard;
-        DevExpress.XtraBars.BarButtonItem adjustSensitivityInternal;
-        DevExpress.XtraBars.BarButtonItem adjustSensitivityExternal;
-        DevExpress.XtraBars.BarButtonItem adjustSensor;
-
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup testPageTasks;
-
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup testPageMinWeigh;
-        DevExpress.XtraBars.BarButtonItem testSensitivity;
-        DevExpress.XtraBars.BarButtonItem testDeviceTemp;
-
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup testPageCommands;
-        DevExpress.XtraBars.BarButtonItem testMinWeighOffline;
-        DevExpress.XtraBars.BarButtonItem testMinWeighOnline;
-
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup testPageFireFox;
-
-        DevExpress.XtraBars.BarButtonItem dataClearTempData;
-        DevExpress.XtraBars.BarButtonItem toolsLiveUpdate;
-        DevExpress.XtraBars.BarButtonItem toolsHistory;
-        DevExpress.XtraBars.BarButtonItem toolsTestEquipment;
-        DevExpress.XtraBars.BarButtonItem homeSwitchMode;
-        DevExpress.XtraBars.BarSubItem adjustSensitivity;
-        DevExpress.XtraBars.BarButtonItem dataClearCounters;
-        DevExpress.XtraBars.BarSubItem maintainPasswordReset;
-        DevExpress.XtraBars.BarSubItem homeShowHistories;
-        DevExpress.XtraBars.BarSubItem maintainUserData;
-        DevExpress.XtraBars.BarButtonItem toolsLanguageDeutsch;
-        DevExpress.XtraBars.BarButtonItem toolsLanguageFrancais;
-        DevExpress.XtraBars.BarButtonItem toolsLanguageEspanol;
-        DevExpress.XtraBars.BarButtonItem statusCalibrationMotorDown;
-        DevExpress.XtraBars.BarButtonItem statusDoorOpen;
-        DevExpress.XtraBars.BarButtonItem dataSelectableCalibration;
-        DevExpress.XtraBars.BarSubItem dataUnits;
-        DevExpress.XtraBars.BarSubItem adjustLinearity;
-        DevExpress.XtraBars.BarButtonItem linearization3Pt;
-        DevExpress.XtraBars.BarButtonItem linearization5Pt;
-        DevExpress.XtraBars.BarButtonItem generalLinearization;
-        DevExpress.XtraBars.BarButtonItem dataServiceIcon;
-        DevExpress.XtraBars.BarButtonItem maintainServiceInterval;
-        DevExpress.XtraBars.BarButtonItem toolsDownloadData;
-        DevExpress.XtraBars.BarButtonItem dataProductConfiguration;
-        DevExpress.XtraBars.BarButtonItem dataTolerances;
-        DevExpress.XtraBars.BarButtonItem maintainEnterComment;
-        DevExpress.XtraBars.BarButtonItem writeServiceData;
-        DevExpress.XtraBars.BarSubItem maintainLoadFirmware;
-        DevExpress.XtraBars.BarButtonItem maintainLoadBalanceSoftware;
-        DevExpress.XtraBars.BarButtonItem maintainLoadTerminalSoftware;
-        DevExpress.XtraBars.BarButtonItem maintainLaunchELoader;
-        DevExpress.XtraBars.BarButtonItem statusCalibrationMotorUp;
-        DevExpress.XtraBars.BarButtonItem statusDoorClose;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageComparators;
-        DevExpress.XtraBars.BarSubItem internalCalibration;
-
-        DevExpress.XtraBars.BarSubItem testDoors;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup testPageUSP41;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup toolsWeightSet;
-        DevExpress.XtraBars.BarButtonItem testUspOnline;
-        DevExpress.XtraBars.BarButtonItem testUspOffline;
-        
-        DevExpress.XtraBars.BarButtonItem ModernTimesArm;
-        DevExpress.XtraBars.BarButtonItem ModernTimesSmartSensTowerLift;
-        DevExpress.XtraBars.BarButtonItem ModernTimesCoverUp;
-        DevExpress.XtraBars.BarButtonItem ModernTimesBarCodeReader;
-        DevExpress.XtraBars.BarButtonItem ModernTimesRFIDReader;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup ModernTimesBase;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup ModernTimesDrives;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup ModernTimesSensors;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup ModernTimesPeripherals;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup ModernTimesOptions;
-        DevExpress.XtraBars.BarButtonItem ModernTimesDiagnostics;
-        DevExpress.XtraBars.Ribbon.RibbonPage manualOperationsPage;
-        DevExpress.XtraBars.BarSubItem dataBalanceFilterSettings;
-        DevExpress.XtraBars.Ribbon.RibbonPage manualAdjustmentPage;
-        DevExpress.XtraBars.BarButtonItem dataESD;
-        DevExpress.XtraBars.BarButtonItem MaintainCreatePasswordKey;
-        DevExpress.XtraBars.BarButtonItem ModernTimesOven;
-        DevExpress.XtraBars.BarButtonItem ModernTimesGasFlow;
-        DevExpress.XtraBars.Ribbon.RibbonPageGroup ModernTimesKF;
-        DevExpress.XtraBars.BarButtonItem ManualOpsOvenFan;
-        DevExpress.XtraBars.BarButtonItem ManualOpsStopValve;
-        DevExpress.XtraBars.BarButtonItem ManualOpsAirPump;
-        DevExpress.XtraBars.BarButtonItem ManualOpsHeatingTube;
-        DevExpress.XtraBars.BarButtonItem AdjustRotationPosition;
-        DevExpress.XtraBars.BarButtonItem AdjustGasFlow;
-        DevExpress.XtraBars.BarButtonItem dataBalanceSettingsReport;
 
         /// <summary>
         /// precision meter use for performing calibration, other modules shall not have acess to controls

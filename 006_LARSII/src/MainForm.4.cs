@@ -6,15 +6,12 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
 
 using LARSII;
-using LARSII.Kernel;
 using LARSII.Language;
 using PRIRONOR.ModernTimes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Events;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Gui.Util;
-using LARSII.Modules.Service;
 
 
 namespace LARSII

@@ -1,33 +1,24 @@
 using System;
 using System.Windows.Forms;
 
+using LARSII.Language;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns.Serialization;
 
 using PRIRONOR.Workflow;
-using PRIRONOR.Workflow.Client.Components;
-using PRIRONOR.Workflow.Adjustments;
-using PRIRONOR.Workflow.Transactions;
-using PRIRONOR.Workflow.Maintenance;
 
 using PRIRONOR.ModernTimes;
 
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Devices.Local;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.UI;
-using PRIRONOR.DevicePackage.Usp41Procedure;
-using PRIRONOR.DevicePackage.Usp41Procedure.Messages;
 using PRIRONOR.DevicePackage.Devices.Taurus;
 
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.DSMTools;
-using PRIRONOR.Lars.Usp41Certificate;
 
-using LARSII.Language;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraWizard;
@@ -37,7 +28,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
 using System.Messaging;
-using System.ServiceProcess;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Net.Sockets;

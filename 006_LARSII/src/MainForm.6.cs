@@ -110,7 +110,7 @@ namespace LARSII
             {
                 Language.LanguageHelper.HelpReference = "lars5qpg.htm";
             }
-            else if (module.GetType() == typeof(Modules.LoadFirmware))
+            else if (module.GetType() == typeof(Modules.FlashLoaderModule))
             {
                 Language.LanguageHelper.HelpReference = "lars7hwz.htm";
             }
@@ -1013,7 +1013,7 @@ namespace LARSII
         {
             // Saves the report under <DataFolderRoot>\ServiceReport\UploadOnly and creates that
             // folder when it is missing.
-            string path = PRIRONOR.Lars.Core.LarsApplication.DataFolderRoot + "\\ServiceReport" + "\\UploadOnly";
+            string path = System.IO.Path.Combine(PRIRONOR.Lars.Core.LarsApplication.DataFolderRoot, "ServiceReport", "UploadOnly");
 
             try
             {
@@ -1032,7 +1032,7 @@ namespace LARSII
 
             // The file name is changed on the shared report instance, so later saves go to the
             // UploadOnly folder unless it is set again.
-            ServiceReport.Instance.FileName = path + "\\" + ServiceReport.Instance.SuggestedFileName;
+            ServiceReport.Instance.FileName = System.IO.Path.Combine(path, ServiceReport.Instance.SuggestedFileName);
             ServiceReport.Instance.Save(); 
         }
 

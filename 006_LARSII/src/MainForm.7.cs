@@ -16,16 +16,10 @@ using System.Timers;
 using LARSII.Language;
 using LARSII.Modules;
 using LARSII.Properties;
-using LARSII.Utilities;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Devices.ModernTimes;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Communication;
 using PRIRONOR.Lars.Core.Data;
 using PRIRONOR.Lars.Core.DSMTools;
-using PRIRONOR.Lars.Core.ILSInterface;
-using PRIRONOR.Lars.Core.Communication.Constants;
-using PRIRONOR.Lars.Core.Properties;
 using PRIRONOR.Lars.Core.Tests;
 
 using PRIRONOR.DevicePackage;
@@ -284,7 +278,7 @@ namespace LARSII
 
                             };
                             args.Text = LanguageHelper.GetCaption("IDP_TEMPCONTROLPARAMETERMISSING");
-                            args.Caption = LarsII.Language.LanguageHelper.LarsII;
+                            args.Caption = LARSII.Language.LanguageHelper.LarsII;
                             args.Buttons = new System.Windows.Forms.DialogResult[]
 							{
 						    System.Windows.Forms.DialogResult.OK,
@@ -581,7 +575,7 @@ namespace LARSII
             }
 
             ShowModule(new TypeDefinition(), "{0}: {1};dataPage;dataTypeDefinition");
-            lastModuleShown.ModuleClosed += new ModuleClosedNotification(DataTypeDefinition_ModuleClosed);
+            ((ILarsModule)lastModuleShown).ModuleClosed += new ModuleClosedNotification(DataTypeDefinition_ModuleClosed);
         }
 
         private void ToolsDeviceInterface_ItemClick(object sender, ItemClickEventArgs e)
@@ -742,7 +736,7 @@ namespace LARSII
 
                 // The handler is added after ShowModule, on lastModuleShown, so that field must
                 // point to the TigrisCellData just shown.
-                lastModuleShown.ModuleClosed += new ModuleClosedNotification(DataCell_ModuleClosed);
+                ((ILarsModule)lastModuleShown).ModuleClosed += new ModuleClosedNotification(DataCell_ModuleClosed);
             }
         }
 

@@ -4,7 +4,6 @@ namespace LARSII
    using System.IO;
    using System.Windows.Forms;
    using PRIRONOR.DevicePackage;
-   using PRIRONOR.DevicePackage.Hardware;
    using PRIRONOR.DevicePackage.IO;
    using PRIRONOR.DevicePackage.Kernel;
    using PRIRONOR.DevicePackage.Task;
@@ -619,16 +618,17 @@ namespace LARSII
 			Activity service = (LarsApplication.Instance.StartService(this, LarsServiceId.PasswordResetTerminal));
 			LanguageHelper.HelpReference = "lars8j05.htm";
 
-			// Each click adds a new anonymous handler. On Finished it clears only the local it
-			// captured for that call.
-			LarsApplication.Instance.ServiceNotify += new ServiceNotification(delegate(object sender_, ServiceNotificationEventArgs e_)
+			// Each click adds a new anonymous handler. When the service has stopped it clears only the
+			// local it captured for that call.
+			LarsApplication.Instance.ServiceNotify += new ServiceNotification(delegate(object sender_, UpdatedEventArgs e_)
 			{
-				switch (e_.NotificationType)
+				switch (e_.Result.State)
 				{
-					case ServiceNotificationType.Finished:
+					case ActivityEventState.Stopped:
 						service = null;
 						break;
 				}
+				return true;
 			});
 
 			// Execute runs after the handler is attached, so a Finished notification raised during
@@ -648,14 +648,15 @@ namespace LARSII
 			Activity service = (LarsApplication.Instance.StartService(this, LarsServiceId.PasswordResetAdmin));
 			LanguageHelper.HelpReference = "lars8j05.htm";
 
-			LarsApplication.Instance.ServiceNotify += new ServiceNotification(delegate(object sender_, ServiceNotificationEventArgs e_)
+			LarsApplication.Instance.ServiceNotify += new ServiceNotification(delegate(object sender_, UpdatedEventArgs e_)
 			{
-				switch (e_.NotificationType)
+				switch (e_.Result.State)
 				{
-					case ServiceNotificationType.Finished:
+					case ActivityEventState.Stopped:
 						service = null;
 						break;
 				}
+				return true;
 			});
 
 			service.Execute();
@@ -673,14 +674,15 @@ namespace LARSII
 			Activity service = (LarsApplication.Instance.StartService(this, LarsServiceId.PasswordResetBridge));
 			LanguageHelper.HelpReference = "lars8j05.htm";
 
-			LarsApplication.Instance.ServiceNotify += new ServiceNotification(delegate(object sender_, ServiceNotificationEventArgs e_)
+			LarsApplication.Instance.ServiceNotify += new ServiceNotification(delegate(object sender_, UpdatedEventArgs e_)
 			{
-				switch (e_.NotificationType)
+				switch (e_.Result.State)
 				{
-					case ServiceNotificationType.Finished:
+					case ActivityEventState.Stopped:
 						service = null;
 						break;
 				}
+				return true;
 			});
 
 			service.Execute();
@@ -738,7 +740,7 @@ namespace LARSII
 				// reset.
 				if (dryerTypeItem.Data.ToString().StartsWith("FF.") || dryerTypeItem.Data.ToString().StartsWith("FB."))
 				{
-					ShowModule(new FirefoxClearCounters(), "{0}: {1};dataPage;dataClearCounters");
+					ShowModule(new Modules.FirefoxClearCounters(), "{0}: {1};dataPage;dataClearCounters");
 					return;
 				}
 			}

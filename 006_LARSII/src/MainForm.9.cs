@@ -4,27 +4,16 @@ using System.Windows.Forms;
 using System.Data;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Maintenance;
-using PRIRONOR.Lars.Core.General;
-using PRIRONOR.Lars.Core.Logger;
-using PRIRONOR.Lars.Core.CustomReporting;
-using PRIRONOR.Lars.Core.Exceptions;
-using PRIRONOR.Lars.Core.Logger.ApplicationLogger;
 using PRIRONOR.Lance.Platform.Services;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.DevicePackage.Lance;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Devices.Taurus;
-using PRIRONOR.DevicePackage.Devices.SelectableIndicators;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.Lars.Access;
 using System.Diagnostics;
 using System.Threading;
 using LARSII.Wizard;
 using LARSII.Language;
-using LANCECORELIB;
-using MTComWin;
-using LarsModem;
 
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -385,7 +374,7 @@ namespace LARSII
 
             if (success && PRIRONOR.ModernTimes.ModernTimesTest.Instance.InstrumentInfo.success)
             {
-                ModernTimesFunction.AddInstrumentInfoToServiceReport();
+                Modules.ModernTimesFunction.AddInstrumentInfoToServiceReport();
                 // msg is cleared after the info is added; if diagnostics fails next, msg is set
                 // again there.
                 msg = string.Empty;
@@ -399,7 +388,7 @@ namespace LARSII
 
             if (success && PRIRONOR.ModernTimes.ModernTimesTest.Instance.DiagnosticsResult.success)
             {
-                ModernTimesFunction.AddDiagnosticsResultToServiceReport();
+                Modules.ModernTimesFunction.AddDiagnosticsResultToServiceReport();
                 msg = string.Empty;
             }
 
@@ -443,7 +432,7 @@ namespace LARSII
             if (ServiceReport.Instance.FileName == null || ServiceReport.Instance.FileName == string.Empty)
             {
                 SaveFileDialog dialog1 = new SaveFileDialog();
-                dialog1.InitialDirectory = LarsApplication.DataFolderRoot + "\\ServiceReport";
+                dialog1.InitialDirectory = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport");
                 dialog1.Filter = "LARS service report (*.xml)|*.xml|All files (*.*)|*.*";
                 dialog1.FilterIndex = 0;
                 dialog1.FileName = ServiceReport.Instance.SuggestedFileName;
@@ -496,7 +485,7 @@ namespace LARSII
 
             SaveFileDialog dialog1 = new SaveFileDialog();
 
-            dialog1.InitialDirectory = LarsApplication.DataFolderRoot + "\\ServiceReport\\";
+            dialog1.InitialDirectory = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport");
             dialog1.Filter = "Lars service report (*.xml)|*.xml|All files (*.*)|*.*";
             dialog1.FilterIndex = 0;
             dialog1.FileName = ServiceReport.Instance.SuggestedFileName;
@@ -593,12 +582,31 @@ namespace LARSII
         }
         #endregion
 
-        private string origHeader;
-        private string origFooter;
 
         private void FilePrintSetup_ItemClick(object sender, ItemClickEventArgs e)
         {
             ServiceReport.Instance.WebBrowser.ShowPageSetupDialog();
+        }
+
+        /// <summary>
+        /// Prints the service report shown in the web browser, with margins the printer can
+        /// print and the report name and page numbers in header and footer; the user's own header
+        /// and footer are written back afterwards.
+        /// </summary>
+        private void FilePrint_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            AdjustPageMargins();
+            MainForm_PrintTemplateInstantiation(sender);
+            try
+            {
+                ServiceReport.Instance.WebBrowser.ShowPrintDialog();
+            }
+            finally
+            {
+                Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\MICROSOFT\Internet Explorer\PageSetup");
+                key.SetValue("header", origHeader ?? string.Empty);
+                key.SetValue("footer", origFooter ?? string.Empty);
+            }
         }
 
         #region HomeProtectMode_ItemClick
@@ -632,7 +640,6 @@ namespace LARSII
 
         #region Balance Display
         #region HomeBalanceDisplay_ItemClick
-        private delegate void DelHomeBalanceDisplay_ItemClick(object sender, ItemClickEventArgs e);
 
         private void OnBalanceDisplayClosed(object sender, System.EventArgs e)
         {

@@ -12,29 +12,17 @@ using System.Messaging;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Guidance;
-using PRIRONOR.DevicePackage.GUIControl;
 using PRIRONOR.DevicePackage.Task;
-using PRIRONOR.DevicePackage.Maintain;
 
-using PRIRONOR.DevicePackage.Devices.Balance;
-using PRIRONOR.DevicePackage.Devices.Balance.Remote;
 
-using PRIRONOR.DevicePackage.Devices.MagWin;
-using PRIRONOR.DevicePackage.Devices.Rallara;
-using PRIRONOR.DevicePackage.Devices.Panther;
-using PRIRONOR.DevicePackage.Devices.Platform20;
 using PRIRONOR.DevicePackage.Devices.Tigris;
-using PRIRONOR.DevicePackage.Upload;
 
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Registry;
 
 using PRIRONOR.Workflow;
 using DevExpress.XtraBars;
 using PRIRONOR.ModernTimes;
 
-using LARSII.Communication;
 
 #endregion
 
@@ -590,10 +578,10 @@ namespace LARSII
                 return;
             CommandResult commandResult = e.Result.Data as CommandResult;
 
-            // A failed Tigris system-info reply is treated like a failed status query. It marks
-            // the feature unavailable but still starts the timer, so the user gets the error
-            // message.
-            if (commandResult.ID == (int)CommandID.ReadStatusSpecialFunctions || commandResult.ID == (int)CommandID.ReadStatus2 || (commandResult.ID == (int)CommandID.SystemInfoTigris && commandResult.Status == ResponseStatus.Failure))
+            // The status replies of the minweigh and USP starts. A failed Tigris system-info reply
+            // is treated like a failed status query. It marks the feature unavailable but still
+            // starts the timer, so the user gets the error message.
+            if (commandResult.ID == (int)CommandID.ReadStatusSpecialFunctions || commandResult.ID == (int)CommandID.ReadStatus2 || commandResult.ID == (int)CommandID.CHECK_SERVICE_MODE || commandResult.ID == (int)CommandID.CHECK_STATUS_PARAMETERS || (commandResult.ID == (int)CommandID.SystemInfoTigris && commandResult.Status == ResponseStatus.Failure))
             {
                 if (commandResult.Status == ResponseStatus.Failure)
                     MinWeighOrUSPAvailable = false;
@@ -647,7 +635,6 @@ namespace LARSII
             }
         }
 
-        delegate void delDisplayErrorMessage();
         private void DisplayErrorMessage()
         {
             // This can be called from the timer thread. Message boxes have to be shown on the UI
@@ -670,7 +657,6 @@ namespace LARSII
             }         
         }
 
-        delegate void delTestMinWeighOnline();
         private void TestMinWeighOnline()
         {
             if (this.InvokeRequired)
@@ -772,50 +758,6 @@ namespace LARSII
             return true;
         }
 
-        delegate void delTestUspOnline();
-        private void TestUspOnline()
-        {
-            if (this.InvokeRequired)
-            {
-                this.Invoke(new delTestUspOnline(TestUspOnline), new object[] { });
-            }
-            else
-            {
-                if (CheckIfWorkflowIsActive()) return;
-                if (!CheckOpenModule()) return;
-
-                if (DeviceManager.Instance.ServiceModeStatus)
-                {
-                    IdentifyDeviceAndGetData getdata = new IdentifyDeviceAndGetData();
-                    Wizard.WizardController wizard = new Wizard.WizardController();
-                    wizard = new Wizard.WizardController();
-                    wizard.SetForm(getdata);
-                    wizard.AddPanel(new Modules.SwitchModeModule(wizard, true, true));
-                    wizard.AddPanel(new Modules.GetDataModule(wizard));
-                    wizard.StartWizard();
-                    getdata.Visible = false;
-
-                    getdata.ShowDialog(this);
-
-                    if (DeviceManager.Instance.CurrentDevice != null)
-                    {
-                        string balance = DeviceManager.Instance.GetDeviceTypeName();
-                        statusBalanceType.Caption = LARSII.Language.LanguageHelper.GetCaption(statusBalanceType.Name) + balance;
-                    }
-                    else
-                    {
-                        statusBalanceType.Caption = LARSII.Language.LanguageHelper.GetCaption(statusBalanceType.Name);
-                        statusMode.Caption = "Mode:";
-                    }
-                }
-                // Unlike the minweigh path, the USP module is opened even when the wizard left no
-                // current device.
-                ShowItemsOnLevel();
-                ShowModule(new Modules.USP41MinWeighModule(), "{0}: Minweigh-Online;testPage");
-                LarsApplication.Instance.ServiceNotify += new ServiceNotification(MinWeighAndUSPInitializedNotification);
-            }
-        }
-
         /// <summary>
         /// Restarts the balance display when the min weigh module is closed.
         /// </summary>
@@ -857,7 +799,7 @@ namespace LARSII
             // A missing file name is not rejected by the dialog. It is left to
             // OpenServiceReportFile to handle.
             openFileDialog.CheckFileExists = false;
-            openFileDialog.InitialDirectory = LarsApplication.DataFolderRoot + "\\ServiceReport\\";
+            openFileDialog.InitialDirectory = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport");
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {

@@ -20,32 +20,17 @@ using DevExpress.XtraTab;
 
 // DevPackage
 using PRIRONOR.DevicePackage;
-using PRIRONOR.DevicePackage.Attribute;
-using PRIRONOR.DevicePackage.ChannelProtocol;
-using PRIRONOR.DevicePackage.Datatype;
-using PRIRONOR.DevicePackage.Datatype.InmotionMessageContent;
-using PRIRONOR.DevicePackage.EventArgType;
 using PRIRONOR.DevicePackage.Task;
 
 // Using Lars Core
-using PRIRONOR.Lars.Core.Adjustments;
-using PRIRONOR.Lars.Core.Calculations;
-using PRIRONOR.Lars.Core.Hal;
 using PRIRONOR.Lars.Core.Tests;
-using PRIRONOR.Lars.Core.Tests.InmotionMessageContent;
-using PRIRONOR.Lars.Core.Tests.USP41Certification;
-using PRIRONOR.Lars.Core.Utilities;
 
 // Using Workflow
 using PRIRONOR.Workflow;
 
 // Using LARSII
-using Common = PRIRONOR.DevicePackage.Common;
 using LARSII.Modules;
-using LARSII.Utilities;
-using PRIRONOR.ModernTimes.Task;
 using System.Threading;
-using PRIRONOR.Lars.Core.Service;
 using System.Windows.Forms.VisualStyles;
 using System.Linq;
 using DevExpress.XtraEditors.DXErrorProvider;
@@ -102,7 +87,7 @@ namespace LARSII
 		#endregion Balancedisaply members
 
 		#region Workflow members
-		private System.Collections.Generic.List<PRIRONOR.Workflow.WorkflowItem> workflowItems;
+		private System.Collections.Generic.List<PRIRONOR.Workflow.WorkflowItem> workflowItems = new System.Collections.Generic.List<PRIRONOR.Workflow.WorkflowItem>();
 		private System.Collections.ArrayList languageXMLs;
 		private string moduleTitle;
 		private PRIRONOR.Workflow.WorkflowList workflowList;
@@ -491,6 +476,8 @@ namespace LARSII
 			}
 			// Fill language items
 			this.FillLanguageItems();
+			// Fill the Workflow page from the workflow files
+			this.InitializeWorkflows();
 
 			// Init terminal module
 				terminalModule = new Modules.Terminal(PRIRONOR.Lars.Core.LarsApplication.Instance, this);

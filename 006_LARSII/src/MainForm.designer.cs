@@ -10,24 +10,12 @@ using PRIRONOR.Workflow;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Devices.Interface;
-using PRIRONOR.DevicePackage.Devices.Platform;
-using PRIRONOR.DevicePackage.Devices.Device;
-using PRIRONOR.DevicePackage.Devices.Rallara;
-using PRIRONOR.DevicePackage.Devices.Panther;
-using PRIRONOR.DevicePackage.Devices.Felis;
-using PRIRONOR.DevicePackage.Devices.Lynx;
 using DevExpress.LookAndFeel;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.DevicePackage.Device;
 using LARSII.Language;
-using PRIRONOR.DevicePackage.Devices.Wxc;
-using LARSII.Modules.Katniss;
-using PRIRONOR.DevicePackage.Devices.Katniss;
 using DevExpress.XtraBars;
 using System.Threading;
 using LARSII.Wizard;
-using PRIRONOR.DevicePackage.Devices.Andes;
 
 namespace LARSII
 {

@@ -5,11 +5,7 @@ using System.Xml.XPath;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.Lars.Core.Common;
-using PRIRONOR.Lars.Local;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.DevicePackage.GUI;
-using PRIRONOR.DevicePackage.Helpers;
 using PRIRONOR.Lars.Core.DSMTools;
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.ModernTimes;
@@ -23,7 +19,7 @@ namespace LARSII
             // The folder name is built from the suggested report file name without its extension,
             // placed under the application's data root.
             string fileNameWithoutExt = System.IO.Path.GetFileNameWithoutExtension(this.SuggestedFileName);
-            string deviceReportFolder = LarsApplication.DataFolderRoot + @"\ServiceReport\" + fileNameWithoutExt;
+            string deviceReportFolder = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", fileNameWithoutExt);
             // LastIndexOf searches the whole path, so this cuts at the last underscore of the
             // combined string, not just of the file name. For example, a name like
             // "Report_ABC_123.xml" gives the folder "...\ServiceReport\Report_ABC". If there is no
@@ -396,6 +392,30 @@ namespace LARSII
 
                 case DataID.ModernTimesAdjustment:
                     return ReportHeaderBlock.ModernTimesAdjustment;
+
+                // The autosampler's identity and what its diagnostics found, then its component
+                // tests by ribbon group.
+                case DataID.EXT1Type: case DataID.EXT1SerialNr: case DataID.EXT1SWVersion: case DataID.EXT1HWVersion:
+                case DataID.EXT1RackDetected: case DataID.EXT1SlotATowerDetected: case DataID.EXT1SlotBTowerDetected:
+                case DataID.EXT1SlotAArmDetected: case DataID.EXT1SlotBArmDetected: case DataID.EXT1BoardinOptionSlot0:
+                case DataID.EXT1BoardinOptionSlot1: case DataID.EXT1KFFunctionBoardDetected: case DataID.EXT1OvenPowerBoardDetected:
+                    return ReportHeaderBlock.ModernTimesType;
+                case DataID.EXT1PowerSupplyTest: case DataID.EXT1USBTest: case DataID.EXT1LEDStatusIndicatorAndBeeperTest:
+                    return ReportHeaderBlock.ModernTimesBasicTest;
+                case DataID.EXT1TestRackDetected: case DataID.EXT1TestTowerA: case DataID.EXT1TestTowerB: case DataID.EXT1TestArmA: case DataID.EXT1TestArmB:
+                    return ReportHeaderBlock.ModernTimesDrivesTest;
+                case DataID.EXT1TestRackPosition: case DataID.EXT1TestBeakerDetectionTowerA: case DataID.EXT1TestBeakerDetectionTowerB:
+                case DataID.EXT1TestSmartSensTowerA: case DataID.EXT1TestSmartSensTowerB:
+                    return ReportHeaderBlock.ModernTimesSensorTest;
+                case DataID.EXT1TestStirrer1: case DataID.EXT1TestStirrer2: case DataID.EXT1TestStirrer3: case DataID.EXT1TestStirrer4:
+                case DataID.EXT1TestStirrer5: case DataID.EXT1TestStirrer6: case DataID.EXT1TestPump1: case DataID.EXT1TestPump2:
+                case DataID.EXT1TestPump3: case DataID.EXT1TestPump4: case DataID.EXT1TestPump5: case DataID.EXT1TestPump6:
+                    return ReportHeaderBlock.ModernTimesPeripheralTest;
+                case DataID.EXT1TestCoverUp1: case DataID.EXT1TestCoverUp2: case DataID.EXT1TestCoverUp3: case DataID.EXT1TestCoverUp4:
+                case DataID.EXT1TestBarcodeReader1: case DataID.EXT1TestBarcodeReader2: case DataID.EXT1TestSmartSample1: case DataID.EXT1TestSmartSample2:
+                    return ReportHeaderBlock.ModernTimesOptionTest;
+                case DataID.EXT1TempMeasured: case DataID.EXT1FlowRate:
+                    return ReportHeaderBlock.ModernTimesKFTest;
 
                 // Several device identity values share the single Type section.
                 case DataID.DeviceType:

@@ -2,23 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
+using LARSII.Language;
 using PRIRONOR.Workflow;
-using PRIRONOR.Workflow.ApplicationIntegration.TaskObjects;
-using PRIRONOR.Workflow.ApplicationIntegration;
 using PRIRONOR.ModernTimes;
 using PRIRONOR.Lars.Core;using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Lars.Core.Maintenance;
 using PRIRONOR.Lars.Core.Adjustment;
-using PRIRONOR.Lars.PCBAAJ;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Devices.ATC;
-using PRIRONOR.DevicePackage.Devices.Basic;
-using PRIRONOR.DevicePackage.Devices.Module;
-using PRIRONOR.DevicePackage.Devices.Communication;
-using PRIRONOR.DevicePackage.Devices.Communication.RS232;
 using PRIRONOR.DevicePackage.Kernel;
 
-using LARSII.Language;
 
 
 namespace LARSII

@@ -3,9 +3,7 @@ using System.Xml;
 using System.Windows.Forms;
 
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.DeviceReports;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Exceptions;
 
 using PRIRONOR.Lars.Core;
 using PRIRONOR.ModernTimes;
@@ -13,6 +11,7 @@ using PRIRONOR.ModernTimes;
 using System.Globalization;
 using LARSII.Language;
 using PRIRONOR.DevicePackage;
+using DeviceAdapter;
 
 
 namespace LARSII
@@ -22,33 +21,6 @@ namespace LARSII
     /// </summary>
     public partial class ServiceReport
     {
-        #region Fields
-
-        /// <summary>
-        /// Created on first access through Instance and kept for the life of the process.
-        /// </summary>
-        private static ServiceReport _instance = null;
-
-        #endregion
-
-        #region Properties
-
-        /// <summary>
-        /// Gets the only instance of ServiceReport
-        /// </summary>
-        public static ServiceReport Instance
-        {
-            get
-            {
-                if ( _instance == null )
-                {
-                    _instance = new ServiceReport();
-                }
-                return _instance;
-            }
-        }
-
-        #endregion
         #region Xml Dom handling
         //---------------------------------------------------
 

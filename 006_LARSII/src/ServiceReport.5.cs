@@ -14,15 +14,11 @@ using AD = PRIRONOR.Lars.Core.Adjustment;
 using LANG = LARSII.Language;
 using System.Reflection;
 using LARSII.Reports;
-using LARSII.Wizards;
 using PRIRONOR.Lance.Platform;
-using LARSII.Workflow;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.Devices.XCH;
-using LARSII.ModernTimes;
 using PRIRONOR.ModernTimes;
 using PRIRONOR.Lars.Core.Adjustment;
 using PRIRONOR.Lars.Core.Tests;
@@ -1142,19 +1138,19 @@ namespace LARSII
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.ServiceDate_Tips_date);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.ServiceDate_Tips_date);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.NextServiceDate_Tips_date);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.NextServiceDate_Tips_date);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.Technician_Tips_string);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.Technician_Tips_string);
 								node4.AppendChild(node5);
 								break;
 							case DeviceHistoryMode.CalIntern:
@@ -1162,31 +1158,31 @@ namespace LARSII
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.SoftwareDesignation);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.SoftwareDesignation);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.SoftwareProofNumber);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.SoftwareProofNumber);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.SoftwareVersion);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.SoftwareVersion);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.DateTime_PocketBalance);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.DateTime_PocketBalance);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.SoftwareImplementedThrough);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.SoftwareImplementedThrough);
 								node4.AppendChild(node5);
 								break;
 							case DeviceHistoryMode.CalUni:
@@ -1194,79 +1190,79 @@ namespace LARSII
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.CalibrationMethod_Tips_string);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.CalibrationMethod_Tips_string);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.CalibrationMethod_Tips_Trigger);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.CalibrationMethod_Tips_Trigger);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.DateTime_PocketBalance);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.DateTime_PocketBalance);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.RS);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.RS);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.RS2);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.RS2);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.calReferenceWeight);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.calReferenceWeight);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.DeviationFactor);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.DeviationFactor);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.Weighing_Mode);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.Weighing_Mode);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.Speed);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.Speed);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 														     "col",
 															 string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.Release);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.Release);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.AutoZero);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.AutoZero);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.RunningTimeSinceStartUp);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.RunningTimeSinceStartUp);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.Justification);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.Justification);
 								node4.AppendChild(node5);
 								// The cast assumes every CalUni and CalIntUni history arrives as a
 								// CalibrationHistoryResult. The inclination column is added only
@@ -1277,7 +1273,7 @@ namespace LARSII
 									node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																  "col",
 																  string.Empty);
-									node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.LevelSensorState);
+									node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.LevelSensorState);
 									node4.AppendChild(node5);
 								}
 								// Only the CalUni mode has a technician column, so CalIntUni rows
@@ -1287,7 +1283,7 @@ namespace LARSII
 									node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																  "col",
 																  string.Empty);
-									node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.Technician_Tips_string);
+									node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.Technician_Tips_string);
 									node4.AppendChild(node5);
 								}
 								break;
@@ -1295,43 +1291,43 @@ namespace LARSII
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.number);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.number);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.DateTime_PocketBalance);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.DateTime_PocketBalance);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.CleaningUserName);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.CleaningUserName);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.UserID);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.UserID);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.AdjustmentAdmin_Tips_string);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.AdjustmentAdmin_Tips_string);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.VY);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.VY);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.ChangedValue);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.ChangedValue);
 								node4.AppendChild(node5);
 								break;
 							case DeviceHistoryMode.TempAdjCalIntern:
@@ -1340,67 +1336,67 @@ namespace LARSII
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjSrcDate_TipsB_date);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjSrcDate_TipsB_date);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjSrcTime_TipsB_string);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjSrcTime_TipsB_string);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjTarget1_TipsB_temperature);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjTarget1_TipsB_temperature);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjtime1_TipsB_string);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjtime1_TipsB_string);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjTarget2_TipsB_temperature);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjTarget2_TipsB_temperature);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjtime2_TipsB_string);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjtime2_TipsB_string);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjValueMP1_TipsB_temperature);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjValueMP1_TipsB_temperature);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															 "col",
 															 string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjValueMP2_TipsB_temperature);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjValueMP2_TipsB_temperature);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjValueMP3_TipsB_temperature);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjValueMP3_TipsB_temperature);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjValueMP4_TipsB_temperature);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.TempAdjValueMP4_TipsB_temperature);
 								node4.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "col",
 															  string.Empty);
-								node5.InnerText = this.GetHistoryColumnText(MA.HistoryColumnHeader.CleaningUserName);
+								node5.InnerText = GetHistoryColumnText(MA.HistoryColumnHeader.CleaningUserName);
 								node4.AppendChild(node5);
 								break;
 						}

@@ -6,16 +6,10 @@ using PRIRONOR.Lars.Core.Tests;
 using LARSII.Language;
 using LARSII.Reports;
 using LARSII.Modules;
-using PRIRONOR.Lars.VWService;
 using PRIRONOR.Lars.Core.ArmService;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.Lars.Core.DSM.Binding.V2;
-using PRIRONOR.DevicePackage.Windows;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.DSMTools;
-using PRIRONOR.Lars.Core.VW;
-using PRIRONOR.Lars.Core.DM_WDM.Data;
-using PRIRONOR.Lars.Core.Tools;
 using System.Xml;
 
 
@@ -214,7 +208,7 @@ namespace LARSII
 
             XmlNode header = null;
             XmlAttribute attribute = null;
-            Device device = null;
+            PRIRONOR.Lars.Core.ArmService.Device device = null;
             DataItem dataItem = null;
  
             // Any exception while the header is being built, including a failed device lookup or

@@ -6,7 +6,6 @@ using LARSII.Language;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.Lars.Usp41Certificate;
 using System.Windows.Forms;
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Lars.Core.Tests.ComparatorCalibration;
@@ -734,6 +733,70 @@ namespace LARSII
 			xmlParent.AppendChild(xmlChild);
 
 			return xmlParent;
+		}
+
+		/// <summary>
+		/// The comparator sensitivity test (SensitivityComWW): one row per weighing with the
+		/// readings without (A) and with (B) the reference weight and their difference, then the
+		/// reference weight, deviation, sensitivity offset, specification and result.
+		/// </summary>
+		private XmlNode CreateReportSensitivity2(DataItem item, string textForLabel)
+		{
+			XmlNode xmlParent = myDoc.CreateNode(XmlNodeType.Element, "test", string.Empty);
+			XmlAttribute xmlAttribute = myDoc.CreateAttribute("sensitivitytest2");
+			xmlAttribute.Value = "yes";
+			xmlParent.Attributes.Append(xmlAttribute);
+			xmlAttribute = myDoc.CreateAttribute("text");
+			xmlAttribute.Value = textForLabel;
+			xmlParent.Attributes.Append(xmlAttribute);
+
+			// Throws InvalidCastException if item.Data is not a ComparatorSensitivityTestResult.
+			var testResult = (ComparatorSensitivityTestResult)item.Data;
+
+			XmlNode xmlChild = myDoc.CreateNode(XmlNodeType.Element, "mode", string.Empty);
+			xmlChild.InnerText = GetOperatingModeForServiceReport();
+			xmlParent.AppendChild(xmlChild);
+			xmlChild = myDoc.CreateNode(XmlNodeType.Element, "date", string.Empty);
+			xmlChild.InnerText = testResult.StartDateTime.ToShortDateString();
+			xmlParent.AppendChild(xmlChild);
+			xmlChild = myDoc.CreateNode(XmlNodeType.Element, "starttime", string.Empty);
+			xmlChild.InnerText = testResult.StartDateTime.ToLongTimeString();
+			xmlParent.AppendChild(xmlChild);
+
+			for (int i = 0; i < testResult.Difference.Count; i++)
+			{
+				xmlChild = myDoc.CreateNode(XmlNodeType.Element, "sample", string.Empty);
+				AppendTextNode(xmlChild, "nr", (i + 1).ToString());
+				AppendTextNode(xmlChild, "withoutrefweight", testResult.GetReadingA(i).ToString());
+				AppendTextNode(xmlChild, "withrefweight", testResult.GetReadingB(i).ToString());
+				AppendTextNode(xmlChild, "difference", Statistics.Format(testResult.Difference[i], testResult.NER));
+				xmlParent.AppendChild(xmlChild);
+			}
+
+			AppendTextNode(xmlParent, "refweight", testResult.ReferenceWeight.ToString()).Attributes.Append(CreateTextAttribute("Reference Weight"));
+			if (!testResult.TestAborted)
+			{
+				AppendTextNode(xmlParent, "deviation", Statistics.Format(testResult.Deviation, testResult.NER)).Attributes.Append(CreateTextAttribute(LanguageHelper.GetCaption("IDS_DEVIATION")));
+				AppendTextNode(xmlParent, "sensitivityoffset", testResult.GetSensitivityOffsetAsString()).Attributes.Append(CreateTextAttribute(LanguageHelper.GetCaption("IDS_SENSITIVITYOFFSET")));
+			}
+			AppendTextNode(xmlParent, "tolerance", testResult.GetSpecificationAsString()).Attributes.Append(CreateTextAttribute("Specification"));
+			AppendTextNode(xmlParent, "testresult", testResult.TestAborted ? "Aborted" : (testResult.Passed ? LanguageHelper.GetCaption("ttPassed") : LanguageHelper.GetCaption("ttFailed"))).Attributes.Append(CreateTextAttribute("Test Result"));
+			return xmlParent;
+		}
+
+		private XmlNode AppendTextNode(XmlNode parent, string name, string text)
+		{
+			XmlNode node = myDoc.CreateNode(XmlNodeType.Element, name, string.Empty);
+			node.InnerText = text;
+			parent.AppendChild(node);
+			return node;
+		}
+
+		private XmlAttribute CreateTextAttribute(string text)
+		{
+			XmlAttribute attribute = myDoc.CreateAttribute("text");
+			attribute.Value = text;
+			return attribute;
 		}
 
 		#endregion

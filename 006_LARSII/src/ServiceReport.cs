@@ -13,7 +13,6 @@ using System.Reflection;
 using PRIRONOR.ModernTimes;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.UtilitiesService;
-using PRIRONOR.Lars.Core.BackgroundDataBroker;
 
 namespace LARSII
 {
@@ -21,6 +20,7 @@ namespace LARSII
     {
         #region SingletonImplementation
         private static ServiceReport instance;
+        private static object syncLock = new object();
 
         private ServiceReport()
         {
@@ -733,6 +733,166 @@ namespace LARSII
             // Cleared only after writing, certificate creation and the optional upload have all
             // returned, so an exception on the way leaves Modified as it was.
             Modified = false;
+        }
+
+        /// <summary>
+        /// Opens a saved report for viewing: it becomes the document, its last report the current
+        /// one, and the window shows it. A file that is missing or no report leaves the empty
+        /// document and says so.
+        /// </summary>
+        public void OpenServiceReportFile(string fileName)
+        {
+            XmlDocument doc = new XmlDocument();
+            try
+            {
+                doc.Load(fileName);
+            }
+            catch (Exception)
+            {
+                doc = null;
+            }
+            if (doc == null || doc.DocumentElement == null || doc.DocumentElement.Name != "mainreport")
+            {
+                MessageBox.Show(LanguageHelper.GetCaption("IDP_FILECANNOTOPEN") + "\r\n" + fileName, LanguageHelper.LarsII);
+                return;
+            }
+
+            // The document holds no XML declaration; Save writes one, so it is dropped here.
+            if (doc.FirstChild is XmlDeclaration)
+            {
+                doc.RemoveChild(doc.FirstChild);
+            }
+            myDoc = doc;
+            xmlRoot = myDoc.DocumentElement;
+            reportCounter = (short)xmlRoot.ChildNodes.Count;
+            xmlCurrentReportNode = xmlRoot.LastChild ?? xmlRoot;
+            FileName = fileName;
+            Modified = false;
+            OutputToWindow();
+        }
+
+        /// <summary>
+        /// Shows the document in the web browser, turned into HTML by ServiceReport.xslt. Callers
+        /// on other threads are passed to the browser's thread.
+        /// </summary>
+        public void OutputToWindow(object state = null)
+        {
+            if (WebBrowser == null)
+            {
+                return;
+            }
+            if (WebBrowser.InvokeRequired)
+            {
+                WebBrowser.Invoke(new Action<object>(OutputToWindow), state);
+                return;
+            }
+            StringWriter html = new StringWriter();
+            myXslTrans.Transform(myDoc, null, html);
+            WebBrowser.DocumentText = html.ToString();
+        }
+
+        /// <summary>
+        /// A resource embedded in the program under LARSII.Resources, such as ServiceReport.xslt.
+        /// </summary>
+        private static Stream GetResourceStream(string name)
+        {
+            return Assembly.GetExecutingAssembly().GetManifestResourceStream("LARSII.Resources." + name);
+        }
+
+        /// <summary>
+        /// Caption of a history column, from the language key "col" and the column name; the column
+        /// name when the language has none.
+        /// </summary>
+        public static string GetHistoryColumnText(PRIRONOR.Lars.Core.Maintenance.HistoryColumnHeader header)
+        {
+            string key = "col" + header;
+            string text = LanguageHelper.GetCaption(key);
+            return text == key ? header.ToString() : text;
+        }
+
+        /// <summary>
+        /// An adjustment notice: AdjustmentNeeded gets a row of its own in the adjustments section
+        /// each time, the ModernTimes adjustments fill their row of the autosampler adjustment.
+        /// </summary>
+        private void ProcessAdjustment(DataItem item)
+        {
+            if (item.ID == DataID.AdjustmentNeeded)
+            {
+                InsertIntoNode(ReportHeaderBlock.Adjustments, item, GetLabel(item), GetValue(item), true);
+            }
+            else
+            {
+                InsertIntoNode(ReportHeaderBlock.ModernTimesAdjustment, item, GetLabel(item), string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// When the cell item id could not be read, the cell's sticker data that the device holds is
+        /// written into the cell section instead.
+        /// </summary>
+        private void ProcessStickers(DataID id)
+        {
+            Device device = DeviceManager.Instance.CurrentDevice;
+            if (device == null)
+            {
+                return;
+            }
+            foreach (DataID sticker in new DataID[] { DataID.Prescaler, DataID.TemperatureCompensation, DataID.ForceAdjustment, DataID.TauCorrection })
+            {
+                DataItem stickerItem = device.GetDataFromDataBlock(sticker);
+                if (stickerItem != null && stickerItem.Status == DataItemState.OK)
+                {
+                    InsertIntoNode(GetReportHeaderBlock(id), stickerItem, GetLabel(stickerItem), GetValue(stickerItem));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Path of a block's section below the current report node.
+        /// </summary>
+        private string GetCurrentPathForSpecificBlock(ReportHeaderBlock block)
+        {
+            return GetHeaderForHeaderBlock(block);
+        }
+
+        /// <summary>
+        /// Row label of an autosampler axis adjustment.
+        /// </summary>
+        private string GetLabelNameForInMotionAdjustment(ModernTimesAdjustmentID id)
+        {
+            switch (id)
+            {
+                case ModernTimesAdjustmentID.TowerAdjustment: return "Tower Adjustment";
+                case ModernTimesAdjustmentID.Tower_A: return "Tower A";
+                case ModernTimesAdjustmentID.Tower_B: return "Tower B";
+                case ModernTimesAdjustmentID.RackArmAdjustment: return "Rack and Arm Adjustment";
+                case ModernTimesAdjustmentID.Rack: return "Rack";
+                case ModernTimesAdjustmentID.Arm_A: return "Arm A";
+                case ModernTimesAdjustmentID.Arm_B: return "Arm B";
+                default: return id.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Label of an application activation counter, by the application's number.
+        /// </summary>
+        private string GetApplicationName(int application)
+        {
+            return string.Format("Application {0}", application);
+        }
+
+        /// <summary>
+        /// Extends text by the caption of the adjustment that the item's result holds, e.g.
+        /// "Standard Adjustment".
+        /// </summary>
+        private string ExpandAdjustmentBlock(string text, DataItem dataItem)
+        {
+            PRIRONOR.Lars.Core.Adjustment.AdjustmentResult result = dataItem.Data as PRIRONOR.Lars.Core.Adjustment.AdjustmentResult;
+            if (result != null)
+            {
+                text += result.AdjustmentType + " ";
+            }
+            return text + "Adjustment";
         }
     }
 }

@@ -16,7 +16,7 @@ using PRIRONOR.Lars.Core.Data.Godot;
 
 namespace LARSII
 {
-    public class Utilities
+    public class Utilities : PRIRONOR.DevicePackage.Kernel.Utilities
     {
         [DllImport("user32.dll")]
         static extern int MessageBeep(uint n);

@@ -161,7 +161,6 @@ namespace LARSII
             // 
             // messageQueue1
             // 
-            this.messageQueue1.MessageReadPropertyFilter.LookupId = true;
             this.messageQueue1.SynchronizingObject = this;
             // 
             // MainForm

@@ -24,13 +24,14 @@ namespace PRIRONOR.ModernTimes
         Rack,
         Arm_A,
         Arm_B,
-        // Names the callers use, numbered on from the members above.
-        ArmAOutAdjustment,
-        ArmBOutAdjustment,
-        MODERN_TIMES_MECHANICS_AdjustID,
-        MODERN_TIMES_MECHANICS_Z1_ADJUST_VALUE,
-        MODERN_TIMES_MECHANICS_Z2_ADJUST_VALUE,
-        RackCWAdjustment,
+        // Names the callers use for the rows above: the arm and rack motors the rack and arm
+        // adjustment saves, and the tower adjustment with its two lift motors.
+        ArmAOutAdjustment = Arm_A,
+        ArmBOutAdjustment = Arm_B,
+        MODERN_TIMES_MECHANICS_AdjustID = TowerAdjustment,
+        MODERN_TIMES_MECHANICS_Z1_ADJUST_VALUE = Tower_A,
+        MODERN_TIMES_MECHANICS_Z2_ADJUST_VALUE = Tower_B,
+        RackCWAdjustment = Rack,
     }
 
     public enum ModernTimesTestType
@@ -66,7 +67,6 @@ namespace PRIRONOR.ModernTimes
         RackDriveMotorAdjustment,
         SemiAutoTowerAdjustment,
         SemiAutoTowerArmAdjustment,
-        SmartSample,
         notInMotion,
         // Other spellings the callers use, with the values of the members they name.
         OvenTest = Oven,
@@ -79,6 +79,7 @@ namespace PRIRONOR.ModernTimes
         MtOvenFan = OvenFan,
         Rack_Detection = RackDetection,
         USB_Test = USB,
+        SmartSample = RFIDReader,
     }
 
     /// <summary>
@@ -93,5 +94,11 @@ namespace PRIRONOR.ModernTimes
         public bool passed;
         public string Target;
         public string Actual;
+
+        /// <summary>The reading taken, as the service report shows it.</summary>
+        public override string ToString()
+        {
+            return Actual;
+        }
     }
 }

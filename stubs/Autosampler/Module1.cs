@@ -5,6 +5,9 @@
 // memories, sensors, RFID and RS232 readers, oven, gas flow, identity and service dates), answers the
 // adapter's calls from it, and sends the replies and completion messages the device would send.
 // The autosampler sits on the COM port named by the appSettings key "AutosamplerComPort".
+// What a user does at the autosampler is typed on the console the program was started from:
+// "rack off" / "rack on" takes the rack (full of beakers) off and puts it back (a test sets
+// Module1.RackPresent); "smartsens A" / "smartsens B" triggers the SmartSens sensor of a tower.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -18,7 +21,32 @@ public static unsafe class Module1
     /// <summary>COM port the simulated autosampler is plugged into; null: none.</summary>
     public static string ComPort = ConfigurationManager.AppSettings["AutosamplerComPort"];
 
+    /// <summary>Whether the rack sits on the autosampler; the user takes it off and puts it back.</summary>
+    public static volatile bool RackPresent = true;
+
+    static Module1()
+    {
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+            {
+                if (line.Trim() == "rack off") RackPresent = false;
+                else if (line.Trim() == "rack on") RackPresent = true;
+                else if (line.Trim().StartsWith("smartsens ")) TriggerSmartSens(line.Trim().EndsWith("B") ? 1u : 0u);
+            }
+        }) { IsBackground = true }.Start();
+    }
+
     private static readonly Dictionary<IntPtr, Autosampler> objects = new Dictionary<IntPtr, Autosampler>();
+
+    /// <summary>The user touches the SmartSens sensor of a tower (0 A, 1 B): each connected autosampler reports it.</summary>
+    public static void TriggerSmartSens(uint tower)
+    {
+        lock (objects)
+            foreach (Autosampler s in objects.Values.Distinct().Where(a => a.connected))
+                s.Reply(500, 20, tower);
+    }
 
     private static Autosampler sim(void* nativeObject)
     {
@@ -230,6 +258,7 @@ public static unsafe class Module1
         lock (s)
         {
             s.liftPosition[tower] = position;
+            s.liftHomed[tower] = false;
             if (position == 0) s.liftDmm[tower] = (int) dmm;
             s.Reply(293, 20, tower, position, dmm);
             s.Reply(466, 150, tower, position, (uint) s.liftDmm[tower]);
@@ -289,7 +318,7 @@ public static unsafe class Module1
     public static void getRackType(void* adapter, out string uid, out int type, out int family, out int valid)
     {
         Autosampler s = sim(adapter);
-        uid = s.rackUid; type = s.rackType; family = 0; valid = s.rackPresent ? 1 : 0;
+        uid = s.rackUid; type = s.rackType; family = 0; valid = RackPresent ? 1 : 0;
     }
 
     public static void setRackType(void* adapter, int type) { sim(adapter).rackType = type; sim(adapter).Reply(405, 20, (uint) type); }
@@ -297,12 +326,12 @@ public static unsafe class Module1
     public static void getRackInfo(void* adapter, uint mode, out int beakers, out int reachable, out int rows, out int rfid, out int barcode, out uint height, out uint volume, out int status)
     {
         Autosampler s = sim(adapter);
-        beakers = s.rackPresent ? 12 : 0; reachable = beakers; rows = 1; rfid = 0; barcode = 0;
-        height = s.beakerHeight; volume = 100; status = s.rackPresent ? 1 : 0;
+        beakers = RackPresent ? 12 : 0; reachable = beakers; rows = 1; rfid = 0; barcode = 0;
+        height = s.beakerHeight; volume = 100; status = RackPresent ? 1 : 0;
     }
 
-    public static uint getRackPresent(void* adapter) { return sim(adapter).rackPresent ? 1u : 0u; }
-    public static bool getBeakerPresent(void* adapter, uint tower) { return sim(adapter).beaker != 0; }
+    public static uint getRackPresent(void* adapter) { return RackPresent ? 1u : 0u; }
+    public static bool getBeakerPresent(void* adapter, uint tower) { return RackPresent; }
 
     // channels
     public static void setChannelState(void* adapter, uint channel, bool on)
@@ -345,8 +374,8 @@ public static unsafe class Module1
     public static void getOptions(void* adapter, out int available, out int slot0, out int slot1, out int revision0, out int revision1, out int pumps, out int stirrers, out int coverUps)
     {
         Autosampler s = sim(adapter);
-        available = 1 | 2 | 4 | 8; slot0 = 1; slot1 = 0; revision0 = 2; revision1 = 0;
-        pumps = s.oneWireType.Keys.Count(c => c >= 1 && c <= 12) / 2;
+        available = 1 | 2 | 4 | 8; slot0 = 1; slot1 = 2; revision0 = 2; revision1 = 1;
+        pumps = s.oneWireType.Keys.Count(c => c >= 1 && c <= 12); // channels: a and b of each pump
         stirrers = s.oneWireType.Keys.Count(c => c >= 16 && c <= 21);
         coverUps = s.oneWireType.Keys.Count(c => c >= 32 && c <= 36);
     }
@@ -405,13 +434,13 @@ public static unsafe class Module1
         s.Reply(399, 20, command, 0);
     }
 
-    /// <summary>The gas flows that the pumps on the KF air-pump channels (one-wire type 6) drive at their set speed.</summary>
+    /// <summary>The gas flow (mL/min) that the pumps on the KF air-pump channels (one-wire type 6) drive at their set speed (tenths of mL/min).</summary>
     public static void getGasFlow(void* adapter, out float average, out float raw, out float pwm)
     {
         Autosampler s = sim(adapter);
         uint speed;
         average = raw = s.channelOn.Where(c => c.Value && s.oneWireType.TryGetValue(c.Key, out uint type) && type == 6)
-            .Sum(c => s.channelSpeed.TryGetValue(c.Key, out speed) ? (float) speed : 0f);
+            .Sum(c => s.channelSpeed.TryGetValue(c.Key, out speed) ? speed / 10f : 0f);
         pwm = Math.Min(1f, average / 150f);
     }
 
@@ -425,9 +454,9 @@ public static unsafe class Module1
         public uint platform = 1, size = 1, type = 3, hwMajor = 2, hwMinor = 1, titrationHead = 1, beaker, beakerHeight = 1000, ovenState = 1;
         public int productionSite = 1, productionYear = 2017, productionWeek = 44, rackType = 1;
         public uint[] serviceDates = { 15012024, 15012025 }; // DDMMYYYY: last, next
-        public bool rackPresent = true;
         public int[] position = new int[5], reportedPosition = new int[5], liftDmm = new int[2];
         public uint[] liftPosition = new uint[2];
+        public bool[] liftHomed = { true, true };
         public int[,] towers = { { 1, 2, 0 }, { 1, 2, 1 } };
         public float ovenStart = 25, ovenTarget = 25, ovenSlope = 1;
         public DateTime ovenStartTime = DateTime.UtcNow;
@@ -436,21 +465,55 @@ public static unsafe class Module1
         public Dictionary<uint, bool> channelOn = new Dictionary<uint, bool>();
         public Dictionary<uint, uint> oneWireType = new Dictionary<uint, uint>
         {
-            { 1, 2 }, { 2, 2 }, { 3, 2 }, { 4, 2 }, { 16, 1 }, { 17, 1 }, { 22, 256 }, { 23, 256 }, { 24, 256 }, { 25, 256 }, { 26, 256 }, { 27, 256 }, { 32, 256 },
+            { 1, 2 }, { 2, 2 }, { 16, 1 }, { 17, 1 }, { 22, 256 }, { 23, 256 }, { 24, 256 }, { 25, 256 }, { 26, 256 }, { 27, 256 }, { 32, 256 },
+            { 40, 256 }, { 41, 256 }, { 42, 256 }, { 43, 256 },
+            { 65, 256 }, { 158, 6 }, { 160, 5 }, // KF parts: heating tube, air pump (gas flow), stop valve
         };
         private readonly Dictionary<string, byte[]> memories = new Dictionary<string, byte[]>();
         private readonly Dictionary<uint, Queue<byte>> loops = new Dictionary<uint, Queue<byte>>();
         public readonly List<(uint cmd, uint[] parameters, DateTime due)> outbox = new List<(uint, uint[], DateTime)>();
 
-        /// <summary>Sensor 4 is the rack's home light barrier: the home flag covers the first 300 steps of a turn and darkens it there. Values set by a test command stand until reset.</summary>
+        /// <summary>Sensor 4 is the rack's home light barrier: the home flag covers the first 300 steps of a turn and darkens it there. Sensors 0/1 and 6/8 are the lift and rotation sensors of towers A/B, 5/7 the arms' home sensors, 91-112 the channels' voltages. Values set by a test command stand until reset.</summary>
         public int Sensor(uint sensor)
         {
             if (sensors.TryGetValue(sensor, out int value)) return value;
             if (sensor == 4) return ((position[0] % 12040) + 12040) % 12040 < 300 ? 0 : 1;
+            if (sensor == 0 || sensor == 1) return liftHomed[sensor] || liftPosition[sensor] == 17 ? 1 : 0; // lift at its upper end (home or machine-part position)
+            if (sensor == 6 || sensor == 8) return liftHomed[sensor == 6 ? 0 : 1] ? 0 : 1;                   // tower turned out of its home rotation
+            if (sensor == 5 || sensor == 7) return position[sensor == 5 ? 1 : 3] > 0 ? 1 : 0;               // arm swung out of its home position
+            if (sensor >= 91 && sensor <= 112) return Voltage(sensor);
             if (sensor == 13) return 24000; // supply voltage, mV
             if (sensor == 14) return 350;   // supply current, mA
             return sensor >= 28 && sensor <= 37 ? 1 : 0; // motor drivers and port expanders answer
         }
+
+        /// <summary>
+        /// What the voltage sensor (ADC, mV) of a channel reads. A pump's a channel drives the pump
+        /// up to 23 V with its speed; its b channel has no speed control; a pump a channel typed as
+        /// a speed-regulated pump (SPR, type 2) is read on the b sensor. A stirrer runs up to 18.4 V
+        /// with its speed. A cover-up reads 12 V with its lift magnet and 23.5 V with its
+        /// electromagnet switched on (sensors 58.. and 54..).
+        /// </summary>
+        private int Voltage(uint sensor)
+        {
+            if (sensor >= 109)
+            {
+                uint coverUp = sensor - 109;
+                return Set(58 + coverUp) ? 12000 : Set(54 + coverUp) ? 23500 : 0;
+            }
+            if (sensor >= 103)
+                return On(16 + sensor - 103) ? (int) (184 * Speed(16 + sensor - 103)) : 0;
+            uint channel = sensor - 90;
+            if (channel % 2 == 1)
+                return On(channel) && !Spr(channel) ? (int) (4800 + 182 * Speed(channel)) : 0;
+            if (On(channel)) return 23000;
+            return On(channel - 1) && Spr(channel - 1) ? (int) (1446 + 71.5 * Speed(channel - 1)) : 0;
+        }
+
+        private bool Set(uint sensor) { return sensors.TryGetValue(sensor, out int value) && value != 0; }
+        private bool On(uint channel) { return channelOn.TryGetValue(channel, out bool on) && on; }
+        private uint Speed(uint channel) { return channelSpeed.TryGetValue(channel, out uint speed) ? speed : 100; }
+        private bool Spr(uint channel) { return oneWireType.TryGetValue(channel, out uint type) && type == 2; }
 
         public void Move(uint motor, int target) { position[motor] = target; }
 
@@ -459,6 +522,7 @@ public static unsafe class Module1
             position = new int[5];
             liftPosition = new uint[2];
             liftDmm = new int[2];
+            liftHomed = new[] { true, true };
             state = 3;
         }
 

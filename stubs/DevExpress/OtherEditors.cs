@@ -174,6 +174,8 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemPictureEdit Properties { get { return (RepositoryItemPictureEdit)properties; } }
 
+        public Image Image { get { return EditValue as Image; } set { EditValue = value; } }
+
         internal override void UpdateDisplay()
         {
             if (pictureBox != null) pictureBox.Image = EditValue as Image;

@@ -451,7 +451,7 @@ namespace inMotionService
         eInMotionPumpTestMode_modeExtended = 3,
         eInMotionPumpTestMode_all = 4,
         eInMotionPumpTestMode_MAX = 5,
-        EInMotionPumpTestMode_OneWire = 6
+        EInMotionPumpTestMode_OneWire = eInMotionPumpTestMode_all
     };
 
     public enum EInMotionStirrer

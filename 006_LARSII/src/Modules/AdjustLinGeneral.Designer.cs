@@ -263,7 +263,7 @@ namespace LARSII.Modules
 			// 
 			// imageEvent
 			// 
-			this.imageEvent.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageEvent.ImageStream")));
+			this.imageEvent.Images.AddRange(new System.Drawing.Image[] { LARSII.Properties.Resources.Info_16x16, LARSII.Properties.Resources.Passed_16x16, LARSII.Properties.Resources.Warning_32x32, LARSII.Properties.Resources.Failed_16x16 });
 			this.imageEvent.TransparentColor = System.Drawing.Color.Transparent;
 			this.imageEvent.Images.SetKeyName(0, "Event_Info.png");
 			this.imageEvent.Images.SetKeyName(1, "Event_Check.png");

@@ -14,6 +14,7 @@ using DevExpress.Utils;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.ArmService;
 using PRIRONOR.Lars.Core.DSMTools;
+using DSMTools = PRIRONOR.Lars.Core.DSMTools;
 using PRIRONOR.DevicePackage.Kernel;
 
 

@@ -11,7 +11,6 @@ using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.ArmService;
 using PRIRONOR.Lars.Core.DSMTools;
-using PRIRONOR.Lars.Core.Utilities;
 
 namespace LARSII.Modules
 {

@@ -495,7 +495,7 @@ namespace LARSII.Modules
 			}
 			else
 			{
-				WeighComPrompt weighComPrompt = new WeighComPrompt(getConfirmation: true);
+				WeighComPrompt weighComPrompt = new WeighComPrompt(true);
 				weighComPrompt.Text = LanguageHelper.GetCaption("testComparatorEccentricity");
 				// Continue sets the draft shield with false, after a plain Capture set it with
 				// true.
@@ -692,7 +692,7 @@ namespace LARSII.Modules
 						Weight weight = this.result.WeightValues[i];
 						if (weight != null)
 						{
-							text += weight.ToString(bType: false);
+							text += weight.ToString(false);
 						}
 						else
 						{
@@ -704,7 +704,7 @@ namespace LARSII.Modules
 						Weight weight2 = this.result.WeightValues[i];
 						if (weight2 != null)
 						{
-							text += weight2.ToString(bType: false);
+							text += weight2.ToString(false);
 						}
 						else
 						{

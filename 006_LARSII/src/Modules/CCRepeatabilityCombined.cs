@@ -6,30 +6,14 @@ using DevExpress.XtraBars;
 using DevExpress.XtraWizard;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
-using MT.Cydania.LabReport;
-using MT.Cydania.BatchInterface;
-using MT.Cydania.DataService;
-using MT.Cydania.DeviceInterface;
-using MT.Cydania.Helpers;
-using MT.Cydania.InstrumentInformation;
-using MT.Cydania.LabReport.Reporting;
-using MT.Cydania.LabReport.ViewerControl;
-using MT.Cydania.LabReport.ViewerControl.TwainControl;
-using MT.Cydania.PrintLabelSystem;
-using MT.Cydania.WizardTemplate;
-using MT.Cydania.Workflow;
 
 using LARSII;
 using LARSII.Language;
-using LARSII.Dialogs;
 using LARSII.Properties;
 
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.ModernTimes;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Workflow;
-using PRIRONOR.Lars.Core.Advanced;
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Workflow;
 
@@ -371,12 +355,12 @@ namespace LARSII.Modules
 			{
 				// NominalLoad validates and takes the typed values. On false, nothing else runs,
 				// and the error notification has already shown the message and focused the field.
-				if (!Activity.Execute(RepeatabilityCombinedTest.Function.NominalLoad, this.wcNominalWeighValue.Text, 
+				if (!Activity.Execute(DevicePackageFunction.SetParameters, this.wcNominalWeighValue.Text, 
 					this.wcStabTimeValue.Text,this.wcTargetRepABAValue.Text, this.wcTargetRepAbsValue.Text, this.wcNumberOfWeighingsValue.Text))
 				{
 					return;
 				}
-                executed = Activity.Execute(RepeatabilityCombinedTest.Function.Begin);
+                executed = Activity.Execute(DevicePackageFunction.Execute);
 
 				buttonNext.Text = LanguageHelper.GetCaption("buttonNext");
 
@@ -400,7 +384,7 @@ namespace LARSII.Modules
 					return;
 				}
 
-				executed = Activity.Execute(RepeatabilityCombinedTest.Function.Measure);
+				executed = Activity.Execute(DevicePackageFunction.Execute);
 			}
 			else
 			{
@@ -703,7 +687,7 @@ namespace LARSII.Modules
 				// same step can be retried.
 				if (pdlg.ShowDialog(this) == DialogResult.Cancel)
 				{
-					Activity.Execute(RepeatabilityCombinedTest.Function.Cancel, false);
+					Activity.Execute(DevicePackageFunction.GetWeight, false);
 					buttonNext.Enabled = true;
 					this.SetWaitState(false);
 					return;
@@ -714,7 +698,7 @@ namespace LARSII.Modules
 
 			// Reached only after the operator confirms the prompt. The finished and cancelled
 			// paths return before it.
-			Activity.Execute(RepeatabilityCombinedTest.Function.Cancel, true);	
+			Activity.Execute(DevicePackageFunction.GetWeight, true);	
 		}
 
 		private void OnStart(object sender, EventArgs e)

@@ -7,14 +7,10 @@ using DevExpress.XtraEditors.DXErrorProvider;
 
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.DataTypes;
-using PRIRONOR.DevicePackage.Device;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.System;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
 
-using PRIRONOR.Lib.MtCustomEvents;
-using PRIRONOR.Lib.MassComparatorCertificate;
 
 using DevExpress.XtraEditors;
 
@@ -503,7 +499,7 @@ namespace LARSII.Modules {
                     table += "<td style=\"border-color: black; border-style:solid; border-width: 1;\">\r\n";
                     if (comma) {
                         Weight reading = result.GetReadingA(i / 2);
-                        Precision printPrecision = reading.Precision;
+                        int printPrecision = reading.Precision;
                         if (reading != null) {
                             table += reading.ToString(false);
                         } else {
@@ -516,7 +512,7 @@ namespace LARSII.Modules {
                     table += "<td style=\"border-color: black; border-style:solid; border-width: 1;\">\r\n";
                     if (!comma) {
                         Weight reading = result.GetReadingB(i / 2);
-                        Precision printPrecision = reading.Precision;
+                        int printPrecision = reading.Precision;
                         if (reading != null) {
                             table += reading.ToString(false);
                         } else {

@@ -12,31 +12,10 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTab;
 using LARSII.Language;
-using LARSII.Network;
-using LARSII.StorageService;
-using LARSII.Utility;
-using LARSII.Workflow.Base;
-using MT.Common;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Data.Process.Device;
-using PRIRONOR.Lars.Core.Data.Settings;
-using PRIRONOR.Lars.Core.Data.Settings.Configuration;
-using PRIRONOR.Lars.Core.Data.Settings.Device;
-using PRIRONOR.Lars.Core.Data.Settings.Process;
-using PRIRONOR.Lars.Core.Data.Test.ComparatorWeigh;
-using PRIRONOR.Lars.Core.Data.Test.Device;
-using PRIRONOR.Lars.Core.Report;
 using PRIRONOR.Lars.Core.Tests.ComparatorCalibration;
-using PRIRONOR.Lars.Core.Tests.CommonInterfaces;
-using PRIRONOR.Lars.Core.Tests.Eccentricity;
-using PRIRONOR.Lars.Core.Tests.Linearity;
-using PRIRONOR.Lars.Core.Tests.Repeatability;
-using PRIRONOR.Lars.Core.Tests.Sensitivity;
-using PRIRONOR.Lars.Core.Weight;
-using PRIRONOR.Lars.Remote;
-using PRIRONOR.Workflow.CommonInterface;
 
 namespace LARSII.Modules
 {

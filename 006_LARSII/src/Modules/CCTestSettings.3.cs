@@ -19,7 +19,7 @@ namespace LARSII.Modules
         {
             // The tolerance table values are taken to be in grams. For example, with toUnit
             // Milligram, a reference weight of 0.5 g is shown as 500.
-            const Unit fromUnit = Unit.Gram;
+            Unit fromUnit = Unit.Gram;
             Settings.ABANominalWeight = ConvertToDisplayUnit( ToleranceTable.Instance.ModelParams.Repeatability.ReferenceWeight.ToString(), fromUnit, toUnit );
             // The ABA target uses its own plus tolerance when one is set. Otherwise it falls back
             // to the general repeatability tolerance, the same value used for the absolute target

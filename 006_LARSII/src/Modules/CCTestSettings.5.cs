@@ -34,8 +34,6 @@ namespace LARSII.Modules
         private static ObjectCollection weighingModeItems1 = new ObjectCollection("WeighingMode", new string[] { "Universal", "Dosing", "Sensor mode", "Checkweighing" });
         private static ObjectCollection weighingModeItems2 = new ObjectCollection("WeighingMode", new string[] { "Universal", "Dosing", "Sensor mode", "Checkweighing", "Dynamic" });
         private delegate void DelEnableReadOnlyParameters();
-        private delegate void DelListAllowedUnits(uint Units);
-        private delegate void Del_SetToUI(string cmd, string value);
 
         #region enums
 

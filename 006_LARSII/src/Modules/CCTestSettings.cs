@@ -9,12 +9,8 @@ using PRIRONOR.DevicePackage.DataTypes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
-using DataRecord = PRIRONOR.DevicePackage.DataRecord;
 using LARSII.Language;
 using LARSII.Modules;
-using LARSII.Settings;
-using LARSII.InstrumentComm;
-using PRIRONOR.ModernTimes.Function;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Devices;
 using System.Xml.Schema;
@@ -22,7 +18,6 @@ using DevExpress.XtraEditors.Repository;
 using LARSII.Properties;
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Lars.Core.DSMTools;
-using PRIRONOR.Lars.Core.Support;
 using PRIRONOR.Lars.Core.Tests.ComparatorCalibration;
 using PRIRONOR.Lars.Core.ArmService;
 
@@ -30,6 +25,42 @@ namespace LARSII.Modules
 {
     public partial class CCTestSettings : LarsModuleBase
     {
+        private readonly CCCertificate certificate;
+        private bool readOnce = true;
+        private bool getBalanceDataSuccess;
+        private bool enableUnit;
+        private Unit displayUnit;
+        private string cmd;
+        private string value;
+        private readonly Queue<CommandID> param = new Queue<CommandID>();
+        private readonly PRIRONOR.DevicePackage.Task.ExecuteCommand command = new PRIRONOR.DevicePackage.Task.ExecuteCommand();
+        private readonly System.ComponentModel.BindingList<PRIRONOR.Lars.Core.TestWeightSet> weightSet;
+
+        public event EventHandler SettingsLockChanged;
+        public event EventHandler RepeatabilityTestChanged;
+
+        /// <summary>
+        /// Settings page of the comparator calibration: the settings are shared with the test pages,
+        /// and unlocking them starts a new certificate.
+        /// </summary>
+        public CCTestSettings(CCSettings settings, CCCertificate certificate)
+        {
+            this.Settings = settings;
+            this.certificate = certificate;
+            this.weightSet = PRIRONOR.Lars.Core.TestWeight.ReadWeightSets(PRIRONOR.Lars.Core.LarsApplication.DataFolderRoot + "\\Data\\WeightSet.xml");
+            InitializeComponent();
+            TranslateComboBoxEditItems();
+            InitializeBalanceFamily();
+            LoadTestParametersFromToleranceTable();
+            InitializeTests();
+        }
+
+        protected CCSettings Settings { get; set; }
+
+        protected BaseControl[] LastActiveControls { get; set; }
+
+        protected bool DoNotProcess { get; set; }
+
         #region UI Handles
 
         protected void ToggleTerminalBridgeOptions(bool visibleState)
@@ -288,8 +319,8 @@ namespace LARSII.Modules
             textEditManufacturer.Text = Settings.CCOnlineTestResult.ComparatorWeighSettings.Manufacturer;
             // Terminal-and-bridge balances need all four terminal and bridge entries. Every other
             // balance needs at least one of the three serial numbers.
-            if (Settings.CCOnlineTestResult.ComparatorWeighSettings.BalanceFamily == BalanceFamily.XPR_XPE_TerminalBridge ||
-                (Settings.CCOnlineTestResult.ComparatorWeighSettings.BalanceFamily == BalanceFamily.XSR_XPR_TerminalBridge &&
+            if (Settings.CCOnlineTestResult.ComparatorWeighSettings.BalanceFamily == (int)BalanceFamily.XPR_XPE_TerminalBridge ||
+                (Settings.CCOnlineTestResult.ComparatorWeighSettings.BalanceFamily == (int)BalanceFamily.XSR_XPR_TerminalBridge &&
                     Settings.CCOnlineTestResult.ComparatorWeighSettings.Balance.StartsWith("XSR")))
             {
                 isOkToLock &=
@@ -513,8 +544,8 @@ namespace LARSII.Modules
 
             try
             {
-                List<Device> deviceList = DSMInfo.GetListOfDevices(snr);
-                Device device = null;
+                List<PRIRONOR.Lars.Core.ArmService.Device> deviceList = DSMInfo.GetListOfDevices(snr);
+                PRIRONOR.Lars.Core.ArmService.Device device = null;
 
 
                 if (deviceList != null && deviceList.Count > 0)
@@ -618,7 +649,7 @@ namespace LARSII.Modules
                 this.checkButtonSettingsUnlock.Image = Resources.Protect_16x16;
                 checkButtonSettingsUnlock.Text = LanguageHelper.GetCaption("checkButtonSettingsLock");
                 Settings.CCOnlineTestResult.ComparatorWeighSettings.SettingsLocked = true;
-                ao(sender, e);
+                SettingsLockChangedEventHandler(sender, e);
                 ServiceReport.Instance.CCSettings = Settings;
 
             }
@@ -654,7 +685,7 @@ namespace LARSII.Modules
                     Settings.CCOnlineTestResult.ComparatorWeighSettings.SettingsLocked = false;
                     // Clear repeatability tests and certificate
                     this.InitializeTests();
-                    ao(sender, e);
+                    SettingsLockChangedEventHandler(sender, e);
                     ServiceReport.Instance.ComparatorCalibrationIsAdded = false;
 
                     if (certificate != null)

@@ -9,14 +9,8 @@ using System.Windows.Forms;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
-using PRIRONOR.DevicePackage.Calibration;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Parameters;
-using PRIRONOR.DevicePackage.Parameters.Enums;
 
-using PRIRONOR.Lars.Core.Configuration.UspPrinter;
-using PRIRONOR.Lars.Core.Devices;
-using PRIRONOR.Lars.Core.Configuration.UspProtocols;
 using PRIRONOR.Lars.Core;
 
 using DevExpress.XtraEditors;

@@ -5,7 +5,6 @@ using PRIRONOR.Lars.Core.Data;
 
 using DevExpress.XtraEditors;
 using LARSII.Language;
-using PRIRONOR.Lars.Core.Utilities;
 
 namespace LARSII.Modules
 {

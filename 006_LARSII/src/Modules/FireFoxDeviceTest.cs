@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using LARSII.Controls;
 using LARSII.Language;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.DevicePackage.Kernel;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
-using PRIRONOR.Lars.Core.Forms;
 
 namespace LARSII.Modules
 {

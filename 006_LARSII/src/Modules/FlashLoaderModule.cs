@@ -6,7 +6,6 @@ using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Forms;
 using PRIRONOR.Lars.Core.Maintenance;
 using LARSII.Language;
 

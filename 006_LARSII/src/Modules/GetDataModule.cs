@@ -79,7 +79,7 @@ namespace LARSII.Modules
 		{
 			switch(e.Result.State)
 			{
-				case ActivityEventState.Waiting:
+				case ActivityEventState.Busy:
 					DataItem di = ((DataResult)e.Result.Data).DataItem;
 					
 					// Null items and items with Error status are never reported.
@@ -245,7 +245,7 @@ namespace LARSII.Modules
 				}
 				break;
 
-				case ActivityEventState.End:
+				case ActivityEventState.Done:
 					{
 						// Service mode rules: Sub is off, Tester is on only with an SM500
 						// cassette, and Multitester, Indy and InMotion are left unchanged. Every

@@ -3,15 +3,9 @@ using System.Windows.Forms;
 using LARSII.Language;
 using DevExpress.LookAndFeel;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Kernel.Measurement;
-using PRIRONOR.DevicePackage.Kernel.Settings;
-using PRIRONOR.DevicePackage.Kernel.Io;
-using PRIRONOR.DevicePackage.Kernel.Tests;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
 
-using ProductId = PRIRONOR.Lars.Core.ProductId;
-using ErrorCode = PRIRONOR.Lars.Core.ErrorCode;
 
 namespace LARSII.Modules {
     public partial class HeaterTest : LarsModuleBase {
@@ -41,7 +35,7 @@ namespace LARSII.Modules {
             // Stopping first makes this a one-shot tick, so the service is started and executed
             // only once, about 100 ms after initialization.
             this.Timer.Stop();
-            this.Activity = LarsApplication.Instance.StartService(this, (LarsServiceId)PRIRONOR.Lars.Core.LarsServiceId.HeaterTest);
+            this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.FireFoxHeaterTest);
             this.Activity.Execute();
         }
 
@@ -52,16 +46,11 @@ namespace LARSII.Modules {
         protected override bool OnServiceNotification(object sender, UpdatedEventArgs e) {
             HeaterTestResult result = e.Result.Data as HeaterTestResult;
             switch(e.Result.State) {
-                case (ActivityEventState)PRIRONOR.Lars.Core.ActivityEventState.CurrentTemperature:
-                    // This label shows the target temperature, the same one the slider handler
-                    // writes.
-                    this.currentTemp.Text = result.TargetTemperature.ToString() + " °C";
-                    break;
-                case (ActivityEventState)PRIRONOR.Lars.Core.ActivityEventState.DeviceTemperature:
+                case ActivityEventState.Success:
                     this.tempTemperature.Text = Statistics.Format(result.DeviceTemperatureResult.Temperature, result.DeviceTemperatureResult.Resolution);
                     this.tempTemperature.Text += " °C";
                     break;
-                case (ActivityEventState)PRIRONOR.Lars.Core.ActivityEventState.HeaterEnabled:
+                case ActivityEventState.Updated:
                     if(result.Activated) {
                         // The slider stays locked while heating so the target shown matches the
                         // one sent at start.
@@ -77,7 +66,7 @@ namespace LARSII.Modules {
                         this.buttonStart.Image = global::LARSII.Properties.Resources.Next_16x16;
                     }
                     break;
-                case (ActivityEventState)PRIRONOR.Lars.Core.ActivityEventState.ActivityDone:
+                case ActivityEventState.Done:
                     return base.OnServiceNotification(sender, e);
                 default:
                     // Let UI protection test errors

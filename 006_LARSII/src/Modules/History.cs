@@ -6,11 +6,6 @@ namespace LARSII.Modules
 	using System.Drawing;
 	using System.Windows.Forms;
 	using DevExpress.XtraEditors;
-	using PRIRONOR.Lars.Api;
-	using PRIRONOR.Lars.Data;
-	using PRIRONOR.Lars.Users;
-	using PRIRONOR.Lars.Workflows;
-    using PRIRONOR.Lars.ObjectModel;
 
 	public class History : XtraUserControl, ILarsModule
     {

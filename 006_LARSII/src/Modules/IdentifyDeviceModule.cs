@@ -6,10 +6,10 @@ using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel ;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Task;
+using DeviceState = PRIRONOR.DevicePackage.Task.IdentifyDeviceState;
 
 using LARSII.Language;
 using LARSII.Properties;
-using LARSII.Utility;
 using LARSII.Wizard;
 
 using DevExpress.XtraEditors;
@@ -69,7 +69,7 @@ namespace LARSII.Modules
 		}
 		private bool OnServiceNotification(object sender,UpdatedEventArgs e)
 		{
-			// Null unless Data is an IdentifyDeviceResult. Started, Denied and Ended return before
+			// Null unless Data is an IdentifyDeviceResult. Started, Error and TimedOut return before
 			// it is read. Every other state must carry one, because result.State is read below.
 			PRIRONOR.DevicePackage.Task.IdentifyDeviceResult result = e.Result.Data as PRIRONOR.DevicePackage.Task.IdentifyDeviceResult;
 
@@ -83,9 +83,9 @@ namespace LARSII.Modules
 
 			//ERROR CONNECTING USER MODE
             //连接设备错误
-			if (e.Result.State == ActivityEventState.Denied)
+			if (e.Result.State == ActivityEventState.Error)
 			{
-                // On Denied, Data must be the message string shown in the box below.
+                // On Error, Data is the message string shown in the box below.
                 messageToUser.Text = "Connecting to device."; //IDS_UI_CONNECTINGTODEVICE
 
                 // The service is ended and the handler removed before leaving the wizard and
@@ -102,7 +102,7 @@ namespace LARSII.Modules
 
             //ERROR NO RESPONSE
             //连接结束
-			if (e.Result.State == ActivityEventState.Ended)
+			if (e.Result.State == ActivityEventState.TimedOut)
 			{
 				think.LarsApplication.Instance.EndCurrentService();
 				think.LarsApplication.Instance.ServiceNotify -= new think.ServiceNotification(this.OnServiceNotification);

@@ -7,7 +7,6 @@ using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Task;
 using LARSII.Language;
 using LARSII.Properties;
-using LARSII.Utility;
 using LARSII.Wizard;
 using System.Collections.Generic;
 using DevExpress.XtraEditors;

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using LARSII.Language;
-using LARSII.Collections;
-using LARSII.Dialogs;
 using LARSII.Properties;
 
 using PRIRONOR.DevicePackage.Kernel;

@@ -23,16 +23,7 @@ using System.Diagnostics;
 
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
-using PRIRONOR.Lars.Core.Barcode;
-using PRIRONOR.Lars.Core.Wireless;
-using PRIRONOR.Lars.Core.LADbs;
-using PRIRONOR.Lars.Core.Rfid;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Balance;
-using PRIRONOR.DevicePackage.Balance.Capabilities;
-using PRIRONOR.DevicePackage.Printer;
-using PRIRONOR.DevicePackage.Printer.Capabilities;
-using PRIRONOR.DevicePackage.Imager;
 
 namespace LARSII.Modules
 {

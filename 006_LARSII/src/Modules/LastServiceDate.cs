@@ -5,6 +5,7 @@ namespace LARSII.Modules
     using LARSII.Language;
     using PRIRONOR.DevicePackage.Kernel;
     using PRIRONOR.Lars.Core;
+    using PRIRONOR.Lars.Core.Data;
     using PRIRONOR.Lars.Core.Maintenance;
     using PRIRONOR.ModernTimes;
     using System;
@@ -73,8 +74,8 @@ namespace LARSII.Modules
             if (base.Initialize())
             {
                 // The argument-less Execute right after starting the service is what produces the
-                // Idle notification that fills both fields.
-                base.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.ServiceInterval);
+                // Complete notification that fills both fields.
+                base.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.LastServiceDate);
                 base.Activity.Execute(new object[0]);
                 this.buttonCancel.Text = LanguageHelper.GetCaption("buttonCancel");
                 return true;
@@ -88,8 +89,8 @@ namespace LARSII.Modules
             ActivityEventState state = e.Result.State;
             switch (state)
             {
-                case ActivityEventState.Idle:
-                    // Idle brings the current date and a proposed new date. The null test is on
+                case ActivityEventState.Complete:
+                    // Complete brings the current date and a proposed new date. The null test is on
                     // the raw result, so the data must be a DateDataResult.
                     if (e.Result.Data != null)
                     {
@@ -99,9 +100,9 @@ namespace LARSII.Modules
                     }
                     return true;
 
-                // Processing with data means the write succeeded. When hosted from the combo the
+                // Successful with data means the write succeeded. When hosted from the combo the
                 // module stays open, so Cancel is relabelled Close.
-                case ActivityEventState.Processing:
+                case ActivityEventState.Successful:
                     if (e.Result.Data != null)
                     {
                         ServiceReport.Instance.Update(data.Data);
@@ -115,12 +116,11 @@ namespace LARSII.Modules
                     return true;
 
                 case ActivityEventState.Progress:
-                case ActivityEventState.Complete:
                     break;
 
                 // Error notifications return true so the base handler never sees them. An error
-                // code not listed gets no message. Progress, Complete and other states fall
-                // through to the base.
+                // code not listed gets no message. Progress and other states fall through to the
+                // base.
                 default:
                     if (state == ActivityEventState.Error)
                     {

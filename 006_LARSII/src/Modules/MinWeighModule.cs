@@ -11,12 +11,8 @@ using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
-using MT.Kernel.FileSystem;
-using PRIRONOR.Lars.Auxiliaries;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
-using PRIRONOR.Lars.Kernel;
-using TestMode = PRIRONOR.Lars.Core.Tests.MinWeigh.TestMode;
 using Timeout = PRIRONOR.DevicePackage.Kernel.Timeout;
 
 namespace LARSII.Modules

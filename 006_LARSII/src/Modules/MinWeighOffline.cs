@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LARSII.Language;
-using LARSII.Tests;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
 
 // ReSharper disable once CheckNamespace

@@ -412,25 +412,25 @@ namespace LARSII.Modules
                     para.Add(PRIRONOR.ModernTimes.ModernTimesAdjustmentID.RackArmAdjustment);
                     para.Add("OK");
                     ServiceReport.Instance.Update(
-                        new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.ADJUSTMENTRESULTS, para));
+                        new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.ModernTimesAdjustment, para));
 
                     para.Clear();
                     para.Add(PRIRONOR.ModernTimes.ModernTimesAdjustmentID.ArmAOutAdjustment);
                     para.Add(PRIRONOR.ModernTimes.ModernTimesTest.Instance.GetMotorAdjustmentValue((uint)PRIRONOR.ModernTimes.MTMechMotors.ARM_A_OUT).ToString());
                     ServiceReport.Instance.Update(
-                        new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.ADJUSTMENTRESULTS, para));
+                        new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.ModernTimesAdjustment, para));
 
                     para.Clear();
                     para.Add(PRIRONOR.ModernTimes.ModernTimesAdjustmentID.ArmBOutAdjustment);
                     para.Add(PRIRONOR.ModernTimes.ModernTimesTest.Instance.GetMotorAdjustmentValue((uint)PRIRONOR.ModernTimes.MTMechMotors.ARM_B_OUT).ToString());
                     ServiceReport.Instance.Update(
-                        new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.ADJUSTMENTRESULTS, para));
+                        new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.ModernTimesAdjustment, para));
 
                     para.Clear();
                     para.Add(PRIRONOR.ModernTimes.ModernTimesAdjustmentID.RackCWAdjustment);
                     para.Add(PRIRONOR.ModernTimes.ModernTimesTest.Instance.GetMotorAdjustmentValue((uint)PRIRONOR.ModernTimes.MTMechMotors.RACK_CW).ToString());
                     ServiceReport.Instance.Update(
-                        new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.ADJUSTMENTRESULTS, para));
+                        new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.ModernTimesAdjustment, para));
                     
                     // This caption carries its own {0}, which is filled with the text "Rack and
                     // Arm".

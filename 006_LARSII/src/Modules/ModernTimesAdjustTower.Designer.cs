@@ -206,15 +206,15 @@ namespace LARSII.Modules
 					data.Clear();
 					data.Add((ModernTimesAdjustmentID)ModernTimesAdjustmentID.MODERN_TIMES_MECHANICS_AdjustID);
 					data.Add("OK");
-					ServiceReport.Instance.Update(new DataItem(DataID.MODERN_TIMES_DATA_ID_SERVICEREPORT, data));
+					ServiceReport.Instance.Update(new DataItem(DataID.ModernTimesAdjustment, data));
 					data.Clear();
 					data.Add((ModernTimesAdjustmentID)ModernTimesAdjustmentID.MODERN_TIMES_MECHANICS_Z1_ADJUST_VALUE);
 					data.Add(ModernTimesTest.Instance.GetMotorAdjustmentValue(2).ToString());
-					ServiceReport.Instance.Update(new DataItem(DataID.MODERN_TIMES_DATA_ID_SERVICEREPORT, data));
+					ServiceReport.Instance.Update(new DataItem(DataID.ModernTimesAdjustment, data));
 					data.Clear();
 					data.Add((ModernTimesAdjustmentID)ModernTimesAdjustmentID.MODERN_TIMES_MECHANICS_Z2_ADJUST_VALUE);
 					data.Add(ModernTimesTest.Instance.GetMotorAdjustmentValue(4).ToString());
-					ServiceReport.Instance.Update(new DataItem(DataID.MODERN_TIMES_DATA_ID_SERVICEREPORT, data));
+					ServiceReport.Instance.Update(new DataItem(DataID.ModernTimesAdjustment, data));
 
 					string strSuccess = string.Format(LanguageHelper.GetCaption("ID_MSG_ADJUSTMENTSAVESUCCESS"), "Tower");
 					XtraMessageBox.Show(this, strSuccess, LanguageHelper.LarsII, MessageBoxButtons.OK);

@@ -2,27 +2,14 @@ using System;
 using System.Linq;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using PRIRONOR.DevicePackage.Configuration;
-using PRIRONOR.DevicePackage.CF.Decimal;
 using DevExpress.XtraEditors.ViewInfo;
 using PRIRONOR.DevicePackage.Kernel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using PRIRONOR.DevicePackage.CF;
-using PRIRONOR.DevicePackage.CF.String;
-using PRIRONOR.DevicePackage.Logic.Automation;
-using PRIRONOR.DevicePackage.Logic.Instruction;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.DevicePackage.CF.Bool;
-using PRIRONOR.DevicePackage.Logic.Preparation;
-using PRIRONOR.DevicePackage.Configuration.Methods;
-using PRIRONOR.DevicePackage.LARS;
 using inMotionService;
 using PRIRONOR.Workflow;
-using PRIRONOR.DevicePackage.Logic.Device;
 using System.Threading;
-using PRIRONOR.Workflow.Error;
-using PRIRONOR.Workflow.Report;
 using PRIRONOR.ModernTimes;
 
 namespace LARSII.Modules

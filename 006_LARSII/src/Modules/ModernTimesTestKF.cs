@@ -231,7 +231,7 @@ namespace LARSII.Modules
                 // report is written before DoTest(false) below, because that call replaces the
                 // result field with the stop call's result.
                 result.Actual = string.Format("{0:0.0} °C", currentValue);
-                DataItem item = new DataItem(DataID.Report_DI_221_ModernTimes_Freezer_Reading_last,
+                DataItem item = new DataItem(DataID.EXT1TempMeasured,
                     result,
                     DataItemState.Report);
                 // Actual is never empty here, so whether the report is updated depends on Target
@@ -244,7 +244,7 @@ namespace LARSII.Modules
             else if (TestType == ModernTimesTestType.GasFlowTest)
             {
                 result.Actual = string.Format("{0:0.0} mL/min", currentValue);
-                DataItem item = new DataItem(DataID.Report_DI_223_ModernTimes_GasFlow_Reading_last,
+                DataItem item = new DataItem(DataID.EXT1FlowRate,
                     result,
                     DataItemState.Report);
                 if ((!string.IsNullOrEmpty(result.Actual)) && (!string.IsNullOrEmpty(result.Target)))

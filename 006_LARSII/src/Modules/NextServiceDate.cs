@@ -7,6 +7,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraWizard;
 
 using PRIRONOR.Lars.Core;
+using PRIRONOR.Lars.Core.Data;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core.Maintenance;
@@ -109,14 +110,14 @@ namespace LARSII.Modules
             DateDataResult dateResult = e.Result.Data as DateDataResult;
             switch(e.Result.State)
             {
-                case ActivityEventState.Configured:
+                case ActivityEventState.Completed:
                     // Unless read-only, this re-applies the radio choice, which also resets the
                     // editor to one year from now.
                     if(!data.SetReadOnlyMode)
                         RdEnabled_CheckedChanged(this, new EventArgs());
                     this.labelCurrent.Text = dateResult.Date.ToLongDateString();
                        break;
-                case ActivityEventState.Completed:
+                case ActivityEventState.Successful:
                     // The service report is updated before the module may close and before the
                     // change is logged.
                     ServiceReport.Instance.Update(dateResult.Data);

@@ -38,6 +38,10 @@ namespace LARSII.Modules
 
             // Hide the Cancel Button.
             buttonCancel.Visible = false;
+
+            // Opened on its own, the page queries the device when shown; the combo calls
+            // StartFunction instead.
+            this.Load += (sender, e) => { if (!this.startFromCombo) this.Initialize(); };
         }
 
         protected override bool OnServiceNotification(object sender, UpdatedEventArgs e)
@@ -47,7 +51,7 @@ namespace LARSII.Modules
 
             switch (e.Result.State)
             {
-                case ActivityEventState.Activity:
+                case ActivityEventState.Completed:
                     // Index 0 is "Enabled" and 1 is "Disabled", matching the item order in
                     // InitializeComponent.
                     if ( data.EnabledStatus == true )
@@ -55,7 +59,12 @@ namespace LARSII.Modules
                     else
                         radioGroup1.SelectedIndex = 1;
                     break;
-                case ActivityEventState.Completed:
+                case ActivityEventState.Successfull:
+                    // Opened on its own, the page closes once the device took the setting.
+                    if (!this.startFromCombo)
+                    {
+                        this.Close(ModuleCloseMethod.Ok);
+                    }
                     break;
                 default:
                     return base.OnServiceNotification(sender, e);
@@ -79,7 +88,7 @@ namespace LARSII.Modules
 		private void ButtonSet_Click(object sender, EventArgs e)
 		{
             // Sends true only for "Enabled". "Disabled" or no selection (-1) sends false.
-            Activity.Execute(DevicePackageFunction.SetServiceIcon, (radioGroup1.SelectedIndex == 0));
+            Activity.Execute(DevicePackageFunction.Activate, (radioGroup1.SelectedIndex == 0));
 		}
 
 		protected override void TranslateControls()

@@ -75,7 +75,7 @@ namespace LARSII.Modules
             this.buttonLoadOnly.Enabled = false;
              // True makes the success handler skip the text file and the certificate.
              mbLoadEx = true;
-             Activity.Execute(LoadDataIntoBalance.OF_LOAD_ONLY);
+             Activity.Execute(DevicePackageFunction.Test);
         }
 
         private void ButtonLoadWithCertificate_Click(object sender, EventArgs e)
@@ -101,7 +101,7 @@ namespace LARSII.Modules
 
             // False makes the success handler also create the text file and the certificate.
             mbLoadEx = false;
-            Activity.Execute(LoadDataIntoBalance.OF_LOAD_ONLY); // LoadOnly
+            Activity.Execute(DevicePackageFunction.Test); // LoadOnly
         }
 
         private bool TestPassed ( TareGroup tareGroup )
@@ -212,7 +212,7 @@ namespace LARSII.Modules
                                 tareCertificate.GenerateCertificate();
 
                             // The service event is logged for both kinds of load.
-                            Report.ServiceEventsReport.Instance.WriteReport_MinWeighloaded(testResult);
+                            ServiceEventsReport.Instance.WriteReport_MinWeighloaded(testResult);
                              
                             break;
                     }

@@ -7,13 +7,10 @@ namespace LARSII.Modules
     using LARSII.Language;
     using LARSII.Properties;
     using PRIRONOR.DevicePackage.DataTypes;
-    using PRIRONOR.DevicePackage.Kernel.Settings;
-    using PRIRONOR.DevicePackage.Kernel.Utilities;
+    using static PRIRONOR.DevicePackage.Kernel.Utilities;
     using PRIRONOR.Lars.Core;
     using PRIRONOR.Lars.Core.ArmService;
     using PRIRONOR.Lars.Core.DSMTools;
-    using PRIRONOR.Lars.Core.FormProxy;
-    using PRIRONOR.Lars.Core.ReportEngine;
     using PRIRONOR.Lars.Core.Tests.MinWeigh;
     using System;
     using System.Collections;
@@ -663,7 +660,7 @@ namespace LARSII.Modules
                 this.checkButtonSettingsUnlock.Image = LARSII.Properties.Resources.Protect_16x16;
                 this.checkButtonSettingsUnlock.Text = LanguageHelper.GetCaption("checkButtonSettingsLock");
                 Settings.SettingsLocked = true;
-                this.checkedChanged.Invoke(sender, e);
+                this.SettingsLockChanged.Invoke(sender, e);
             }
             else
             {
@@ -679,7 +676,7 @@ namespace LARSII.Modules
                 this.checkButtonSettingsUnlock.Image = LARSII.Properties.Resources.Unprotect_16x16;
                 this.checkButtonSettingsUnlock.Text = LanguageHelper.GetCaption("checkButtonSettingsUnlock");
                 Settings.SettingsLocked = false;
-                this.checkedChanged.Invoke(sender, e);
+                this.SettingsLockChanged.Invoke(sender, e);
             }
 
             // Both pages stay editable only while the button is unchecked, which means while the

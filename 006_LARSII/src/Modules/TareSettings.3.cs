@@ -7,8 +7,7 @@ using DevExpress.XtraEditors.Controls;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Kernel.Utilities;
-using PRIRONOR.DevicePackage.UserInput;
+using static PRIRONOR.DevicePackage.Kernel.Utilities;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
 using System.Windows.Forms;
@@ -147,14 +146,14 @@ namespace LARSII.Modules
         }
 
         /// <summary>
-        /// Forwards the lock change to whoever subscribed to settingsLockChanged. Nothing is raised
+        /// Forwards the lock change to whoever subscribed to SettingsLockChanged. Nothing is raised
         /// when there are no subscribers.
         /// </summary>
         private void SettingsLockChangedEventHandler(object sender, EventArgs e)
         {
-            if (settingsLockChanged != null)
+            if (SettingsLockChanged != null)
             {
-                settingsLockChanged(sender, e);
+                SettingsLockChanged(sender, e);
             }
         }
 
@@ -491,7 +490,7 @@ namespace LARSII.Modules
         {
             double value = 0;
             
-            if (Settings.TestType == TestType.EMPE)
+            if (Settings.TestType == (int)TestType.EMPE)
             {
                 value = Settings.GetPoint4dBasedOnRangeType(tareGroup);
             }
@@ -509,7 +508,7 @@ namespace LARSII.Modules
             comboBoxEditTestType.Enabled = enabled;
             comboBoxEditAsLeftAsFound.Enabled = enabled;
             
-            if (enabled && Settings.TestType < TestType.EMPE)
+            if (enabled && Settings.TestType < (int)TestType.EMPE)
             {
                 enabled = false;
             }

@@ -168,7 +168,7 @@ namespace LARSII.Modules
 
             // The MinWeigh test type is offered only when the technician is allowed service
             // reports of that kind; otherwise the combo keeps just the designer items.
-            if (DSMTools.Technician.Instance.ServiceReportMinWeighAllowed)
+            if (PRIRONOR.Lars.Core.DSMTools.Technician.Instance.ServiceReportMinWeighAllowed)
                 comboBoxEditTestType.Properties.Items.Add(new MinWeighTestType(TestType.MinWeigh, "MinWeigh"));
 
             // Masks use the saved application culture, so dates display and parse in that culture

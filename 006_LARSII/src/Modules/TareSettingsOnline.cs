@@ -8,11 +8,9 @@ using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Sop.CustomObjects;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
 using PRIRONOR.DevicePackage.Devices;
 using LARSII.Language;
-using PRIRONOR.Lars.Core.Security;
 
 namespace LARSII.Modules
 {
@@ -1020,11 +1018,11 @@ namespace LARSII.Modules
 			{	
 				//For Tigris always change method name when changing test type
 				switch (((MinWeighTestType)comboBoxEditTestType.SelectedItem).TestType){
-					case MinWeighTestType.MinWeigh:
-					case MinWeighTestType.Special:
+					case TestType.USPZeroPointOneRounded:
+					case TestType.USPZeroPointOneZeroRounded:
 						textEditMethodName.Text = "USP";
 						break;
-					case MinWeighTestType.ISO:
+					case TestType.MinWeigh:
 						textEditMethodName.Text = "MinWeigh";
 						break;
 				}

@@ -8,7 +8,6 @@ using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using LARSII.BalanceServices;
 using LARSII.Language;
 using LARSII.Properties;
 

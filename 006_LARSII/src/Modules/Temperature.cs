@@ -221,7 +221,7 @@ namespace LARSII.Modules
             // refused with a beep.
             if (e.NewValue.ToString().Length > 8)
             {
-                Utilities.Beep();
+                LARSII.Utilities.Beep();
                 e.Cancel = true;
             }
         }

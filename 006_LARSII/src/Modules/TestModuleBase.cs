@@ -2,16 +2,9 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.Lars.WeighingData;
-using PRIRONOR.DevicePackage.State;
-using PRIRONOR.DevicePackage.Util;
-using PRIRONOR.DevicePackage.Server;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Repository;
 using LARSII.Properties;
-using LARSII.Globalization;
 using LARSII.Language;
-using PRIRONOR.DevicePackage.Command;
 using System.Threading;
 using DevExpress.XtraEditors;
 

@@ -6,8 +6,6 @@ using System.Drawing;
 
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
-using PRIRONOR.Lars.Core.Settings;
-using PRIRONOR.Lars.Reports;
 using PRIRONOR.DevicePackage.Kernel;
 using LARSII.Language;
 

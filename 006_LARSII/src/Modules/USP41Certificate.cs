@@ -352,9 +352,9 @@ namespace LARSII.Modules
                 xmlWriter.WriteEndDocument();
                 xmlWriter.Close();
 
-                // The XML name is kept in xmlFileName for CreateWithDSM. The
-                // ServiceReport\MinWeigh folder is not created here, so it has to exist already.
+                // The XML name is kept in xmlFileName for CreateWithDSM.
                 xmlFileName = LarsApplication.DataFolderRoot + "\\ServiceReport\\MinWeigh";
+                Directory.CreateDirectory(xmlFileName);
                 xmlFileName += "\\" + GetSuggestedFileName() + ".xml";
 
                 StreamWriter theStreamWriter = new StreamWriter(xmlFileName, false, System.Text.Encoding.UTF8);
@@ -1213,6 +1213,7 @@ namespace LARSII.Modules
             uspCertificate.NextCalibrationDateSpecified = true;
 
             String certificateDataFilepath = LarsApplication.DataFolderRoot + "\\ServiceReport\\MinWeigh";
+            Directory.CreateDirectory(certificateDataFilepath);
             // The name carries its own timestamp, taken at click time.
             certificateDataFilepath += "\\" + GetSuggestedFileName() + ".xml";
 

@@ -744,7 +744,7 @@ namespace LARSII.Modules
 
 		private void SwitchToUserMode()
 		{
-			Device device = DeviceManager.Instance.CurrentDevice;
+			PRIRONOR.DevicePackage.Devices.Device device = DeviceManager.Instance.CurrentDevice;
 				
 			// A new timeout is created on every switch. Removing the handler before adding it
 			// keeps at most one subscription of Timeout_Timeout.

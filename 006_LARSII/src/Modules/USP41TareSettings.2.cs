@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
 using PRIRONOR.DevicePackage.DataTypes;
-using PRIRONOR.DevicePackage.DataTypes.BalanceInfo;
 using System.Linq.Expressions;
 using System.Diagnostics.CodeAnalysis;
 

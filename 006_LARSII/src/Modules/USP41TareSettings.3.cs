@@ -10,11 +10,8 @@ using DevExpress.XtraEditors.Repository;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 
-using LARSII.Event;
 using LARSII.Language;
 using LARSII.Properties;
-using LARSII.Services;
-using LARSII.Utils;
 
 namespace LARSII.Modules
 {

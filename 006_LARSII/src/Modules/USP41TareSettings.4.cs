@@ -5,14 +5,12 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 
-using PRIRONOR.DevicePackage.Device;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
 using LARSII.Language;
 using PRIRONOR.Lars.Usp41Certificate;
-using LARSII.Color;
 
 namespace LARSII.Modules
 {

@@ -6,20 +6,15 @@ namespace LARSII.Modules
 	using System.Resources;
 
 	using PRIRONOR.Lars.Core;
-	using PRIRONOR.Lars.Core.Dsm.WeigherService;
 	using PRIRONOR.Lars.Core.DSMTools;
-	using PRIRONOR.Lars.Core.MViewTools;
 	using PRIRONOR.Lars.Core.ArmService;
 	using PRIRONOR.Lars.Core.Tests.MinWeigh;
 
 	using LARSII.Language;
-	using LARSII.DSMTools;
-	using LARSII.Classes;
 
 	using PRIRONOR.DevicePackage;
-	using PRIRONOR.DevicePackage.Types;
 	using PRIRONOR.DevicePackage.Kernel;
-	using PRIRONOR.DevicePackage.Kernel.Utilities;
+	using static PRIRONOR.DevicePackage.Kernel.Utilities;
 
 	using DevExpress.XtraEditors;
 	using DevExpress.XtraEditors.Controls;
@@ -30,22 +25,10 @@ namespace LARSII.Modules
 
 	public partial class USP41TareSettings : LarsModuleBase
 	{
-		public event EventHandler NumberOfTaresChanged
-		{
-			add { bf += value; }
-			remove { bf -= value; }
-		}
-
-		public event EventHandler SettingsLockChanged
-		{
-			add { bg += value; }
-			remove { bg -= value; }
-		}
-
 		public event EventHandler AccuracyTestSelectionChanged
 		{
-			add { bh += value; }
-			remove { bh -= value; }
+			add { TestSelectionChanged += value; }
+			remove { TestSelectionChanged -= value; }
 		}
 
 		void TranslateComboBoxEditItems()
@@ -119,7 +102,7 @@ namespace LARSII.Modules
 				this.uspCertificate.ServiceToolVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 				this.uspCertificate.SetDevice(this.Settings.Device, "", "", Settings.TerminalSerial);
 
-				Customer customer = DsmService.Instance.ArmClient.GetCustomerById(Settings.Device.CustomerId);
+				PRIRONOR.Lars.Core.ArmService.Customer customer = DsmService.Instance.ArmClient.GetCustomerById(Settings.Device.CustomerId);
 				this.uspCertificate.SetCustomer(customer);
 
 				WeightEquipment we = new WeightEquipment();
@@ -196,7 +179,7 @@ namespace LARSII.Modules
 				this.checkButtonSettingsUnlock.Image = Properties.Resources.Protect_16x16;
 				this.checkButtonSettingsUnlock.Text = LanguageHelper.GetCaption("checkButtonSettingsLock");
 				this.Settings.SettingsLocked = true;
-				this.bg.Invoke(sender, e);
+				this.SettingsLockChanged.Invoke(sender, e);
 			}
 			else
 			{
@@ -212,7 +195,7 @@ namespace LARSII.Modules
 				this.checkButtonSettingsUnlock.Image = Properties.Resources.Unprotect_16x16;
 				this.checkButtonSettingsUnlock.Text = LanguageHelper.GetCaption("checkButtonSettingsUnlock");
 				this.Settings.SettingsLocked = false;
-				this.bg.Invoke(sender, e);
+				this.SettingsLockChanged.Invoke(sender, e);
 			}
 
 			this.EnableBalanceConfigurationPageControls(!this.checkButtonSettingsUnlock.Checked);
@@ -223,8 +206,8 @@ namespace LARSII.Modules
 
 		private bool AccuracyTestIsDone()
 		{
-			if (Settings.DoLinearity && Settings.LinearityTestStatus != PRIRONOR.Lars.Core.Tests.USP41MinWeigh.TestStatus.NotDone
-				|| !Settings.DoLinearity && Settings.SensitivityTestStatus != PRIRONOR.Lars.Core.Tests.USP41MinWeigh.TestStatus.NotDone)
+			if (Settings.DoLinearity && Settings.LinearityTestStatus != PRIRONOR.Lars.Core.Tests.USP41MinWeigh.USP41AccuracyTestStatus.NotDone
+				|| !Settings.DoLinearity && Settings.SensitivityTestStatus != PRIRONOR.Lars.Core.Tests.USP41MinWeigh.USP41AccuracyTestStatus.NotDone)
 				return true;
 
 			return false;

@@ -6,28 +6,10 @@ namespace LARSII.Modules
 	using System.IO;
 	using System.Windows.Forms;
 	using DevExpress.XtraEditors.DXErrorProvider;
-	using LARSII.Workflow;
-	using PRIRONOR.Lars.AutoGenerationAction;
-	using PRIRONOR.Lars.Documents.WorkflowAction;
-	using MT.Singularity.Presentation.UserManagement;
-	using PRIRONOR.Lars.Applications;
-	using PRIRONOR.Lars.StandardParts;
-	using PRIRONOR.Lars.Domain.Workflow;
-	using PRIRONOR.Lars.StandardParts.Actions;
 	using PRIRONOR.Lars.Usp41Certificate;
-	using MT.Singularity.Collections;
-	using MT.Singularity.Exceptions;
-	using MT.Singularity.Logging;
-	using MT.Singularity.Presentation;
-	using MT.Singularity.Presentation.Commands;
-	using MT.Singularity.Presentation.Communication;
-	using MT.Singularity.Runtime;
-	using MT.Singularity.Serialization;
-	using PRIRONOR.Workflow.Extensions;
 	using System.Messaging;
 	using DevExpress.XtraEditors.Repository;
 	using File = System.IO.File;
-	using PRIRONOR.Lars.TareTest;
 
 	public partial class USP41TareSettings : LarsModuleBase
 	{

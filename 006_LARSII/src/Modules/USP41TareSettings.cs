@@ -277,6 +277,7 @@ namespace LARSII.Modules
             Settings.TestType = 2;
 
             // Copy values for the selected tests from the fixed setting
+            AccuracyTestSelection.Instance.GetTechnicianSettings();
             Settings.DoEccentricity = AccuracyTestSelection.Instance.EccentricitySelected;
             Settings.DoLinearity = AccuracyTestSelection.Instance.LinearitySelected;
             Settings.UseCMV = false;

@@ -4,6 +4,7 @@ using PRIRONOR.DevicePackage.Kernel;
 using DevExpress.XtraEditors;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
+using USP41MinWeigh = PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
 using PRIRONOR.Lars.Usp41Certificate;
 using System;
 using System.Collections;
@@ -604,6 +605,14 @@ namespace LARSII.Modules
             return false;
         }
 
+        private void Timer_Tick(object sender, EventArgs e)
+        {
+            // One tick only: the service starts once the page is shown.
+            this.timer1.Stop();
+            Activity = LarsApplication.Instance.StartService(this, LarsServiceId.USP41LinearityAbsoluteTest);
+            Activity.Execute();
+        }
+
         /// <summary>
         /// Starts the online test. With manual entry, a failed tare stops the start before the
         /// linearity function runs.
@@ -954,7 +963,7 @@ namespace LARSII.Modules
                 DialogResult result = XtraMessageBox.Show(this.ParentForm, LanguageHelper.GetCaption("IDS_APPENDOUTPUT"), LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 if (result == DialogResult.Yes)
                 {
-                    PRIRONOR.DevicePackage.Kernel.DataItem resultDataItem = new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.Lars.Core.Lars.ServiceResultDataID, testResult, PRIRONOR.DevicePackage.Kernel.DataItemState.Modified);
+                    PRIRONOR.DevicePackage.Kernel.DataItem resultDataItem = new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.LinearityAbsoluteStandard, testResult, PRIRONOR.DevicePackage.Kernel.DataItemState.Modified);
                     ServiceReport.Instance.Update(resultDataItem);
                 }
             }

@@ -11,14 +11,11 @@ using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Maintenance;
 using PRIRONOR.DevicePackage;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.DataStorage;
 using PRIRONOR.DevicePackage.DataTypes;
 
 using LARSII;
 using LARSII.Language;
 using LARSII.Properties;
-using LARSII.Utilities;
-using LARSII.Controls;
 
 namespace LARSII.Modules
 {

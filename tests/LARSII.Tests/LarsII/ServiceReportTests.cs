@@ -26,7 +26,7 @@ namespace LARSII.Tests.LarsII
             ServiceReport.Reset();
 
             ServiceReport.AppendeNewReport();
-            report.Update(new DataItem(DataID.SensorSerialNumberArea1, "B123456789", DataItemState.OK));
+            report.Update(new DataItem(DataID.SerialNumber, "B123456789", DataItemState.OK));
             Assert.True(report.Modified);
 
             string file = Path.Combine(Path.GetTempPath(), "LarsServiceReportTest.xml");
@@ -36,7 +36,7 @@ namespace LARSII.Tests.LarsII
 
             XmlDocument saved = new XmlDocument();
             saved.Load(file);
-            Assert.Equal("B123456789", saved.SelectSingleNode("mainreport/servicereport1/snr/SensorSerialNumberArea1//value").InnerText);
+            Assert.Equal("B123456789", saved.SelectSingleNode("mainreport/servicereport1/snr//value").InnerText);
 
             ServiceReport.Reset();
             Assert.Equal(0, report.GetXMLDocumentChildrenCount());
@@ -45,7 +45,7 @@ namespace LARSII.Tests.LarsII
             Assert.Equal(file, report.FileName);
 
             // A later item goes into the opened report, not into a new one.
-            report.Update(new DataItem(DataID.ModelNumberArea1, "XPE205", DataItemState.OK));
+            report.Update(new DataItem(DataID.SerialNumberMainPCBA, "P00112233", DataItemState.OK));
             report.Save(false);
             saved.Load(file);
             Assert.Equal(1, saved.DocumentElement.ChildNodes.Count);

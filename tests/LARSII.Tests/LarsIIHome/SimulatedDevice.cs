@@ -38,6 +38,15 @@ namespace LARSII.Tests.LarsIIHome
             process.StandardOutput.ReadLine();
         }
 
+        /// <summary>Puts a load (in grams) on the pan, as typed on the device's console.</summary>
+        public void SetLoad(double grams)
+        {
+            process.StandardInput.WriteLine(grams.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            process.StandardInput.Flush();
+            // The device reads its console in its own time; a reading asked for at once could still see the old load.
+            System.Threading.Thread.Sleep(300);
+        }
+
         public void Dispose()
         {
             process.Kill();

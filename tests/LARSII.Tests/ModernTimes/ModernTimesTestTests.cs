@@ -30,7 +30,7 @@ namespace LARSII.Tests.ModernTimes
             InMotionDiagnosticsResults result = ModernTimesTest.Instance.DiagnosticsResult;
             Assert.True(result.L6470_X_available && result.L6470_Z2_available && result.PCA9575_Y1_available);
             Assert.True(result.functionOptionBoard1_available);
-            Assert.False(result.dataOptionBoard_available);
+            Assert.True(result.dataOptionBoard_available);
             Assert.Equal(2u, result.nrOfPumps);
             Assert.Equal(2u, result.nrOfStirrers);
             Assert.True(result.towerAType.towerAvailable);

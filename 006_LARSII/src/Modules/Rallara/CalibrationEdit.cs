@@ -8,7 +8,6 @@ using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Data;
-using PRIRONOR.Lars.Core.Math;
 using PRIRONOR.Lars.Core.Tests;
 
 namespace LARSII.Modules.Rallara

@@ -6,12 +6,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using PRIRONOR.Lars.Core.Data;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.DevicePackage.Settings;
 
 namespace LARSII.Modules.Rallara
 {
 	using PRIRONOR.DevicePackage.Devices;
 	using PRIRONOR.DevicePackage.Kernel;
+	using ValueRelease = PRIRONOR.Lars.Core.Data.ValueRelease;
 
 	public class CalibrationEditWeighingSettings : DevExpress.XtraEditors.XtraUserControl
 	{

@@ -7,14 +7,9 @@ using DevExpress.XtraEditors;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Data;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.Lars.Core.Tests.TestSettings;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.Lars.Core.Tests;
 using LARSII.Language;
-using LARSII.Assistants;
-using LARSII.Assistants.Commands;
-using LARSII.Forms;
-using LARSII.Plugins.Reports;
 
 namespace LARSII.Modules.Rallara
 {

@@ -86,7 +86,7 @@ namespace LARSII.Modules.Rallara
                 case ActivityEventState.Completed:
                     XtraMessageBox.Show(this, Language.LanguageHelper.GetCaption("WeighingSettingsLoadedSuccessfullyToServiceProfile"),
                                         Language.LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    this.Close(Modules.ModuleCloseMethod.Ok);
+                    this.Close(ModuleCloseMethod.Ok);
                     break;
 
                 // Successful and Progress are consumed without action. Any other state goes to the

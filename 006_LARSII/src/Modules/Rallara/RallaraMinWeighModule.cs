@@ -3,13 +3,12 @@ using System.Windows.Forms;
 using DevExpress.XtraWizard;
 
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
-using PRIRONOR.ModernTimes.Tools;
 using LARSII.Modules.Rallara.RallaraMinWeighModules;
 using DevExpress.XtraTab;
 
 namespace LARSII.Modules.Rallara
 {
-    class RallaraMinWeighModule : LARSII.MinWeighModule
+    class RallaraMinWeighModule : LARSII.Modules.MinWeighModule
     {
         public RallaraMinWeighModule()
         {

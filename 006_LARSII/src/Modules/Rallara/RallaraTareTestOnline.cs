@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
-using PRIRONOR.Lars.Core.Tests.TraceConfig;
-using PRIRONOR.Lars.Core.Tests.TraceData;
 
 namespace LARSII.Modules.Rallara
 {
@@ -25,7 +23,7 @@ namespace LARSII.Modules.Rallara
             End();
             // Subscribed before the service starts, so its first notifications reach the handler.
             LarsApplication.Instance.ServiceNotify += new ServiceNotification(OnServiceNotification);
-            this.Activity = LarsApplication.Instance.StartService(this, LarsServiceOld.Impl.Synerex.TareTest);
+            this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.RallaraTareTestOnline);
             this.Activity.Execute(this.Settings, TareGroup, testResult);
         }
     }

@@ -1,7 +1,6 @@
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
 using PRIRONOR.Lars.Usp41Certificate;
-using PRIRONOR.Lars.Core.Tests.USP41Linearity;
 using System.Windows.Forms;
 
 

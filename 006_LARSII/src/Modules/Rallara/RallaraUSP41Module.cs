@@ -31,7 +31,7 @@ namespace LARSII.Modules.Rallara
             this.pageSettings.Controls.Add(pageTareSettings);
 
             this.pageCertificate.Controls.Clear();
-            this.pageTareCertificate.CertificateOnlineClosed -= new LARSII.Modules.ModuleClosedNotification(this.pageTareCertificate_CertificateOnlineClosed);
+            this.pageTareCertificate.CertificateOnlineClosed -= new LARSII.ModuleClosedNotification(this.pageTareCertificate_CertificateOnlineClosed);
             RallaraUSP41Certificate pageTareCertificate = new RallaraUSP41Certificate(this.testResult, this.testDataCollection, this.uspCertificate);
             // The certificate is always run online.
             pageTareCertificate.IsOnLineMode = true;

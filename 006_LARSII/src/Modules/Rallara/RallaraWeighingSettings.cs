@@ -13,6 +13,7 @@ using LARSII.Language;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.Kernel;
 using ComboBoxItem = PRIRONOR.Lars.Core.Data.ComboBoxItem;
+using ValueRelease = PRIRONOR.Lars.Core.Data.ValueRelease;
 
 namespace LARSII.Modules.Rallara
 {

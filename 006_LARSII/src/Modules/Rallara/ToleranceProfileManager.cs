@@ -5,7 +5,6 @@ namespace LARSII.Modules.Rallara
     using System.Windows.Forms;
     using DevExpress.XtraEditors;
     using DevExpress.XtraTab;
-    using DevPack;
     using PRIRONOR.DevicePackage;
     using PRIRONOR.DevicePackage.DataTypes;
     using PRIRONOR.DevicePackage.Kernel;

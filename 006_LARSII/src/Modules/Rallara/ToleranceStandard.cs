@@ -6,7 +6,6 @@ namespace LARSII.Modules.Rallara
     using PRIRONOR.DevicePackage.Kernel;
     using PRIRONOR.Lars.Core;
     using PRIRONOR.Lars.Core.Data;
-    using PRIRONOR.Lars.Core.Services;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

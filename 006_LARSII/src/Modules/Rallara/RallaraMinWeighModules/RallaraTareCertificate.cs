@@ -1,11 +1,10 @@
 using System.Windows.Forms;
 
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
-using PRIRONOR.ModernTimes.Tools;
 
 namespace LARSII.Modules.Rallara.RallaraMinWeighModules
 {
-    public class RallaraTareCertificate : LARSII.TareCertificateOnline
+    public class RallaraTareCertificate : LARSII.Modules.TareCertificateOnline
     {
         /// <summary>
         /// The base certificate builds its controls from the shared test result and data
