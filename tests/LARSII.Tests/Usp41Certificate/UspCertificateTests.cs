@@ -1,10 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.ServiceModel;
 using System.Xml.Linq;
 using PRIRONOR.Lars.Core.DSMTools;
 using PRIRONOR.Lars.Usp41Certificate;
@@ -13,31 +9,9 @@ using ArmDevice = PRIRONOR.Lars.Core.ArmService.Device;
 
 namespace LARSII.Tests.Usp41Certificate
 {
-    /// <summary>Starts the DSM agent stand-in on a free port of 127.0.0.1 with its shipped data and points the program's clients at it.</summary>
-    public sealed class DsmAgentFixture : IDisposable
-    {
-        readonly Process agent;
-
-        public DsmAgentFixture()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "DsmAgent", "bin", "Debug", "DsmAgent.exe"));
-            agent = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
-            agent.StandardOutput.ReadLine();
-            DsmService.Instance.ArmClient.Endpoint.Address = new EndpointAddress("http://127.0.0.1:" + port + "/ArmService");
-            DsmService.Instance.UtilitiesClient.Endpoint.Address = new EndpointAddress("http://127.0.0.1:" + port + "/UtilitiesService");
-        }
-
-        public void Dispose()
-        {
-            agent.Kill();
-        }
-    }
-
-    public class UspCertificateTests : IClassFixture<DsmAgentFixture>
+    // Shares the DSM agent stand-in that the "DSM agent" collection (Dsm/DsmServiceTests.cs) starts.
+    [Collection("DSM agent")]
+    public class UspCertificateTests
     {
         [Fact]
         public void TestSelectionIsReadFromTheTechniciansRights()
