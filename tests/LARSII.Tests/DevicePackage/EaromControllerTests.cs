@@ -30,7 +30,7 @@ namespace LARSII.Tests.DevicePackage
             hex.GetIHexLine(ref record, 0, 0, 1);
             dump.Append(record);
 
-            using (LoopbackDevice device = new LoopbackDevice(line => line == "PEW" ? dump.ToString() : "ES"))
+            using (LoopbackDevice device = new LoopbackDevice(line => line == "PER" ? dump.ToString() : "ES"))
             {
                 SerialInterfaceParams p = new SerialInterfaceParams();
                 p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
