@@ -29,7 +29,7 @@ namespace PRIRONOR.Lars.Core
         public HooverWriter(string inFilePath)
         {
             // A backslash is appended, so the path given must not already end with one.
-            fullPath = inFilePath + "\\";
+            fullPath = inFilePath + Path.DirectorySeparatorChar;
         }
 
         #endregion

@@ -135,7 +135,7 @@ namespace LARSII
          // 2) Manual input
          //
          string root = PRIRONOR.Lars.Core.LarsApplication.DataFolderRoot;
-         string fileModelLink = root + @"\Data\General\GodotTolerances.xml";
+         string fileModelLink = Path.Combine(root, "Data", "General", "GodotTolerances.xml");
 
          try
          {
@@ -753,7 +753,7 @@ namespace LARSII
       {
          // The log goes to the process working directory, not the executable folder, so its
          // location depends on how the program was started.
-         string filePath = Directory.GetCurrentDirectory() + @"\LARSII.log";
+         string filePath = Path.Combine(Directory.GetCurrentDirectory(), "LARSII.log");
          // The two header lines are written only when the file is new; later runs only append.
          if (File.Exists(filePath) == false)
          {

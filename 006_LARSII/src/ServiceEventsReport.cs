@@ -46,7 +46,7 @@ namespace LARSII
             // ApplicationData is the per-user roaming folder, so each Windows user keeps their own
             // reports.
             string strServiceEventsFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            strServiceEventsFolder += "\\Synerex Alnolor\\DSM\\Lars II\\ServiceEvents";
+            strServiceEventsFolder += Path.DirectorySeparatorChar + Path.Combine("Synerex Alnolor", "DSM", "Lars II", "ServiceEvents");
 
             return strServiceEventsFolder;
         }
@@ -206,7 +206,7 @@ namespace LARSII
                 // resolves against the root of the current drive.
                 strPath = string.Empty; // if can't create folder revert to simple filename and will be in root level of c
             }
-            string strFullPath = strPath + "\\" + strFile;
+            string strFullPath = strPath + Path.DirectorySeparatorChar + strFile;
 
             // Run the local report file write function
             eResult returnValue = WriteReport_ServiceEventsFileLocalReport(strFullPath, strContents);

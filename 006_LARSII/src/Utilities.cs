@@ -50,7 +50,7 @@ namespace LARSII
             else
             {
                 // Make sure the storage folder exists
-                int pos = path.LastIndexOf('\\');
+                int pos = path.LastIndexOf(Path.DirectorySeparatorChar);
                 // A separator at position 0, or no separator at all, means there is no folder part
                 // to check. In that case saving goes ahead without prompting.
                 if (pos > 0)

@@ -47,9 +47,9 @@ namespace PRIRONOR.Lars.Core.DSMTools
 		/// These are appended to LarsApplication.DataFolderRoot and followed directly by the file
 		/// name, so they start and end with a separator.
 		/// </summary>
-		private const string Local_CellDataPath = "\\Data\\CellData\\";
-        private const string Local_AnalogPCBAC = "\\Data\\AnalogPCBAC\\";
-        private const string Local_ProductConfigPath = "\\Data\\General\\ProductConditionFiles\\";
+		private static readonly string Local_CellDataPath = System.IO.Path.DirectorySeparatorChar + System.IO.Path.Combine("Data", "CellData") + System.IO.Path.DirectorySeparatorChar;
+        private static readonly string Local_AnalogPCBAC = System.IO.Path.DirectorySeparatorChar + System.IO.Path.Combine("Data", "AnalogPCBAC") + System.IO.Path.DirectorySeparatorChar;
+        private static readonly string Local_ProductConfigPath = System.IO.Path.DirectorySeparatorChar + System.IO.Path.Combine("Data", "General", "ProductConditionFiles") + System.IO.Path.DirectorySeparatorChar;
 
         //Private Properties
         private DownloadDataResult activityResult;

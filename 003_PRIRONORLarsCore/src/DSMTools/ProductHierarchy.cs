@@ -19,7 +19,7 @@ namespace PRIRONOR.Lars.Core.DSMTools
         /// Relative to the installation path returned by DSMInfo.GetDSMInstallationPath, which is
         /// given a trailing backslash before this is appended.
         /// </summary>
-        private const string ProductHierarchyFolder = "Lars II\\Data\\General\\ProductHierarchy\\";
+        private static readonly string ProductHierarchyFolder = Path.Combine("Lars II", "Data", "General", "ProductHierarchy") + Path.DirectorySeparatorChar;
 
         /// <summary>
         /// This method converts the device name to a family id that can be used to set access rights for 
@@ -71,9 +71,9 @@ namespace PRIRONOR.Lars.Core.DSMTools
 
             // Get the device manual folder from the local registry
             string larsManualFolder = DSMInfo.GetDSMInstallationPath();
-            if (!larsManualFolder.EndsWith("\\"))
+            if (!larsManualFolder.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                larsManualFolder += "\\";
+                larsManualFolder += Path.DirectorySeparatorChar;
             }
 
             string fileName = "LabTecMasterProductHierarchy.xml";
@@ -312,7 +312,7 @@ namespace PRIRONOR.Lars.Core.DSMTools
                     // This writes to the path built from TechnicianID, while the document was
                     // loaded by the DSM user name; the file is overwritten as Windows-1252 text
                     // holding the encrypted XML.
-                    StreamWriter sw = new StreamWriter(DSMInfo.GetDSMInstallationPath() + "\\config\\" +
+                    StreamWriter sw = new StreamWriter(Path.Combine(DSMInfo.GetDSMInstallationPath(), "config") + Path.DirectorySeparatorChar +
                         DSMInfo.TechnicianID + ".xml", false, System.Text.Encoding.GetEncoding("Windows-1252"));
                     string encXml = DSMInfo.EncryptString(xml);
                     sw.Write(encXml);

@@ -55,11 +55,11 @@ namespace PRIRONOR.Lars.Core.Data
         public void Initialize()
         {
             string installPath = DSMTools.DSMInfo.GetDSMInstallationPath();
-            if (!installPath.EndsWith(@"\"))
+            if (!installPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                installPath += @"\";
+                installPath += Path.DirectorySeparatorChar;
             }
-            installPath += @"Lars II\Data\General\DeviceTypeNameResolution\";
+            installPath += Path.Combine("Lars II", "Data", "General", "DeviceTypeNameResolution") + Path.DirectorySeparatorChar;
 
             string[] installPathFiles = null;
             string finalFileName = String.Empty;

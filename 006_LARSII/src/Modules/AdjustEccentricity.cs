@@ -42,7 +42,7 @@ namespace LARSII.Modules
             {
                 lines[i] = Positions[i].PadRight(8) + (weights[i] != null && weights[i].Valid ? weights[i].ToString(false) : string.Empty);
             }
-            lines[Positions.Length] = LanguageHelper.GetCaption("IDS_MAXDEVIATION") + ": " + result.GetEccentricLoadDeviation(true)
+            lines[Positions.Length] = LanguageHelper.GetCaption("IDS_MAXDEVIATION") + ": " + result.GetEccentricLoadDeviation(result.CenterValue != null && result.CenterValue.Unit != null)
                 + "  (" + LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.TestParameters.Tolerance + ")";
             this.SetLines(lines);
             if (result.CurrentSample.CenterWeight != null && result.CurrentSample.CenterWeight.Valid)

@@ -86,7 +86,7 @@ namespace LARSII.Modules
 
         private void BrowseForBalanceConfigurationFile()
         {
-            localDownloadPath = "\\Data\\";
+            localDownloadPath = Path.DirectorySeparatorChar + "Data" + Path.DirectorySeparatorChar;
 
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Filter = "Balance Settings Configuration Files (*.xml)|*.xml|All files (*.*)|*.*";

@@ -59,7 +59,7 @@ namespace LARSII.Modules
         /// <returns></returns>
         public string GetXMLDataPath()
         {
-            string xmlData = @"C:\LARS_II\ServiceReport\MassComparator\";
+            string xmlData = Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MassComparator") + Path.DirectorySeparatorChar;
             if (!Directory.Exists(xmlData))
                 Directory.CreateDirectory(xmlData);
 

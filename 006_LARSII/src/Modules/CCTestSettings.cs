@@ -47,7 +47,7 @@ namespace LARSII.Modules
         {
             this.Settings = settings;
             this.certificate = certificate;
-            this.weightSet = PRIRONOR.Lars.Core.TestWeight.ReadWeightSets(PRIRONOR.Lars.Core.LarsApplication.DataFolderRoot + "\\Data\\WeightSet.xml");
+            this.weightSet = PRIRONOR.Lars.Core.TestWeight.ReadWeightSets(System.IO.Path.Combine(PRIRONOR.Lars.Core.LarsApplication.DataFolderRoot, "Data", "WeightSet.xml"));
             InitializeComponent();
             TranslateComboBoxEditItems();
             InitializeBalanceFamily();

@@ -759,7 +759,7 @@ namespace LARSII.Modules
 		{
 			SaveFileDialog dlg = new SaveFileDialog();
 			// The dialog opens in the History folder under the application data root.
-			dlg.InitialDirectory = LarsApplication.DataFolderRoot + "\\Data\\History";
+			dlg.InitialDirectory = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "History");
 			dlg.Filter = "History file (*.txt)|*.txt|All files (*.*)|*.*" ;
 			dlg.FilterIndex = 0;
 			dlg.FileName = string.Empty;

@@ -455,11 +455,11 @@ namespace LARSII.Modules
                 openFileDialog1.InitialDirectory= PRIRONOR.Lars.Core.DSMTools.DSMInfo.GetDSMInstallationPath();
                 // For example, "C:\DSM" becomes "C:\DSM\" and then "C:\DSM\Lars
                 // II\Data\BalanceSW".
-                if (!openFileDialog1.InitialDirectory.EndsWith("\\"))
+                if (!openFileDialog1.InitialDirectory.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                 {
-                    openFileDialog1.InitialDirectory += "\\";
+                    openFileDialog1.InitialDirectory += System.IO.Path.DirectorySeparatorChar;
                 }
-                openFileDialog1.InitialDirectory += "Lars II\\Data\\BalanceSW";
+                openFileDialog1.InitialDirectory += System.IO.Path.Combine("Lars II", "Data", "BalanceSW");
             }
             catch
             {

@@ -411,7 +411,7 @@ namespace LARSII.Modules
 
         private bool SaveTestReports(string filename, byte[] data)
         {
-            string path = @"C:\LARS_II\ServiceReport\";
+            string path = Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport") + Path.DirectorySeparatorChar;
             string instrumentData = string.Empty;
 
             // The folder name is serial_family_type_DDMMYYYY, built from the first module's

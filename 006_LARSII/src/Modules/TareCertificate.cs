@@ -174,20 +174,20 @@ namespace LARSII.Modules
         {
             // Get the path for storing data to be passed to LPBM.exe
             string dataFilepath = DSMInfo.STMPath;
-            if (!dataFilepath.EndsWith("\\"))
+            if (!dataFilepath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                dataFilepath += "\\";
+                dataFilepath += Path.DirectorySeparatorChar;
             }
 
             // The text file has a fixed name, so each run replaces the previous data file.
-            dataFilepath += @"Lars II\MinWeigh";
+            dataFilepath += Path.Combine("Lars II", "MinWeigh");
             if (!Directory.Exists(dataFilepath))
             {
                 // Create folder if not exist
                 Directory.CreateDirectory(dataFilepath);
             }
 
-            dataFilepath += "\\MinWeighData.txt";
+            dataFilepath += Path.DirectorySeparatorChar + "MinWeighData.txt";
 
             return dataFilepath;
         }
@@ -354,9 +354,9 @@ namespace LARSII.Modules
                 xmlWriter.Close();
 
                 // The XML name is kept in xmlFileName for CreateWithDSM.
-                xmlFileName = LarsApplication.DataFolderRoot + "\\ServiceReport\\MinWeigh";
+                xmlFileName = Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh");
                 Directory.CreateDirectory(xmlFileName);
-                xmlFileName += "\\" + GetSuggestedFileName() + ".xml";
+                xmlFileName += Path.DirectorySeparatorChar + GetSuggestedFileName() + ".xml";
 
                 StreamWriter theStreamWriter = new StreamWriter(xmlFileName, false, System.Text.Encoding.UTF8);
                 theStreamWriter.Write(sb.ToString());

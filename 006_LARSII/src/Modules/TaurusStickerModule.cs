@@ -19,7 +19,7 @@ namespace LARSII.Modules
 		/// The leading and trailing backslashes are needed because this is appended to
 		/// DataFolderRoot by string concatenation.
 		/// </summary>
-		private string localDownloadPath = "\\Data\\CellData\\";
+		private string localDownloadPath = Path.DirectorySeparatorChar + Path.Combine("Data", "CellData") + Path.DirectorySeparatorChar;
 
 		private string pathName;
 		private DateTime EndDateTime;

@@ -54,10 +54,10 @@ namespace LARSII.Modules
             lines[0] = "Reference: " + result.TestParameters.ReferenceWeight;
             for (int i = 0; i < Positions.Length; i++)
             {
-                lines[i + 1] = Positions[i].PadRight(12) + (i == 0 ? result.CenterValue.ToString(false) : result.GetWeight(i - 1));
+                lines[i + 1] = Positions[i].PadRight(12) + (i == 0 ? (result.CenterValue != null ? result.CenterValue.ToString(false) : string.Empty) : result.GetWeight(i - 1));
             }
-            lines[Positions.Length + 1] = LanguageHelper.GetCaption("IDS_MAXDEVIATION") + ": " + result.GetEccentricLoadDeviation(true)
-                + "  (" + LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(true) + ")";
+            lines[Positions.Length + 1] = LanguageHelper.GetCaption("IDS_MAXDEVIATION") + ": " + result.GetEccentricLoadDeviation(result.CenterValue != null && result.CenterValue.Unit != null)
+                + "  (" + LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(result.CenterValue != null && result.CenterValue.Unit != null) + ")";
             this.SetLines(lines);
             if (e.Result.State == ActivityEventState.Passed)
             {

@@ -66,7 +66,7 @@ namespace LARSII.Modules
                     + result.WithRefWeight[i].ToString(false).PadLeft(12) + result.GetDeviationAsString(i).PadLeft(12);
             }
             lines[result.Difference.Count] = LanguageHelper.GetCaption("IDS_UI_LINDEVIATION") + ": " + result.GetLinearityDeviationAsString()
-                + "  (" + LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(true) + ")";
+                + "  (" + LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(result.Unit != null) + ")";
             this.SetLines(lines);
             if (e.Result.State == ActivityEventState.Finished)
             {

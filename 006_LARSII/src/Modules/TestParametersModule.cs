@@ -45,7 +45,7 @@ namespace LARSII.Modules
         {
             teDeviceType.Text += " " + deviceType;
             var folder = LarsApplication.DataFolderRoot;
-            var toleranceFilePath = folder + @"\Data\General\GodotTolerances.xml";
+            var toleranceFilePath = System.IO.Path.Combine(folder, "Data", "General", "GodotTolerances.xml");
             tolerances = new TolerancesDefinition(masterDeviceType, toleranceFilePath);
 
             // Without model data, the grid shows the tolerances exactly as the constructor built
@@ -105,7 +105,7 @@ namespace LARSII.Modules
         {
             var folder = LarsApplication.DataFolderRoot;
             // Must stay the same path the load handler reads, or edits go to a different file.
-            var toleranceFilePath = folder + @"\Data\General\GodotTolerances.xml";
+            var toleranceFilePath = System.IO.Path.Combine(folder, "Data", "General", "GodotTolerances.xml");
             // The file is written before the set is made active; if saving throws, ToleranceTable
             // keeps its old values and the module stays open. Relies on the load handler having
             // created tolerances.

@@ -114,7 +114,7 @@ namespace LARSII.Modules
                 lines[i] = (i + 1).ToString().PadLeft(2) + "  " + result.EmptyWeight[i].ToString(false).PadLeft(12)
                     + result.LoadWeight[i].ToString(false).PadLeft(12) + result.GetDifferenceAsString(i).PadLeft(12);
             }
-            lines[result.Difference.Count] = "s = " + result.GetStdDeviationAsString(true) + "  (" + LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(true) + ")";
+            lines[result.Difference.Count] = "s = " + result.GetStdDeviationAsString(result.Unit != null) + "  (" + LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(result.Unit != null) + ")";
             this.SetLines(lines);
             if (e.Result.State == ActivityEventState.Ended)
             {

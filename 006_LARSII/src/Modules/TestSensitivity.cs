@@ -71,7 +71,7 @@ namespace LARSII.Modules
                 "Load:      " + result.WithLoad,
                 LanguageHelper.GetCaption("IDS_DIFFERENCE") + ": " + result.GetDifferenceAsString(),
                 LanguageHelper.GetCaption("IDS_DEVIATION") + ": " + result.GetDeviationAsString(),
-                LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(true));
+                LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(result.Unit != null));
             if (e.Result.State == ActivityEventState.Passed)
             {
                 this.ShowPassed(result.Passed);

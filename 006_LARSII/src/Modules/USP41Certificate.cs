@@ -173,20 +173,20 @@ namespace LARSII.Modules
         {
             // Get the path for storing data to be passed to LPBM.exe
             string dataFilepath = DSMInfo.STMPath;
-            if (!dataFilepath.EndsWith("\\"))
+            if (!dataFilepath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                dataFilepath += "\\";
+                dataFilepath += Path.DirectorySeparatorChar;
             }
 
             // The text file has a fixed name, so each run replaces the previous data file.
-            dataFilepath += @"Lars II\MinWeigh";
+            dataFilepath += Path.Combine("Lars II", "MinWeigh");
             if (!Directory.Exists(dataFilepath))
             {
                 // Create folder if not exist
                 Directory.CreateDirectory(dataFilepath);
             }
 
-            dataFilepath += "\\MinWeighData.txt";
+            dataFilepath += Path.DirectorySeparatorChar + "MinWeighData.txt";
 
             return dataFilepath;
         }
@@ -353,9 +353,9 @@ namespace LARSII.Modules
                 xmlWriter.Close();
 
                 // The XML name is kept in xmlFileName for CreateWithDSM.
-                xmlFileName = LarsApplication.DataFolderRoot + "\\ServiceReport\\MinWeigh";
+                xmlFileName = Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh");
                 Directory.CreateDirectory(xmlFileName);
-                xmlFileName += "\\" + GetSuggestedFileName() + ".xml";
+                xmlFileName += Path.DirectorySeparatorChar + GetSuggestedFileName() + ".xml";
 
                 StreamWriter theStreamWriter = new StreamWriter(xmlFileName, false, System.Text.Encoding.UTF8);
                 theStreamWriter.Write(sb.ToString());
@@ -1212,10 +1212,10 @@ namespace LARSII.Modules
             uspCertificate.NextCalibrationDate = this.dateEditExpiryDate.DateTime;
             uspCertificate.NextCalibrationDateSpecified = true;
 
-            String certificateDataFilepath = LarsApplication.DataFolderRoot + "\\ServiceReport\\MinWeigh";
+            String certificateDataFilepath = Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh");
             Directory.CreateDirectory(certificateDataFilepath);
             // The name carries its own timestamp, taken at click time.
-            certificateDataFilepath += "\\" + GetSuggestedFileName() + ".xml";
+            certificateDataFilepath += Path.DirectorySeparatorChar + GetSuggestedFileName() + ".xml";
 
             // Write out the certificate data
             uspCertificate.CreateXmlFile(certificateDataFilepath);

@@ -107,7 +107,7 @@ namespace LARSII.Modules
 			uspCertificate = new UspCertificate();
 
 			// The weight sets are read once, at construction, from this fixed path.
-			WeightSet = TestWeight.ReadWeightSets("C:\\LARS_II\\Data\\WeightSet.xml");
+			WeightSet = TestWeight.ReadWeightSets(System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml"));
 			eccentricityTestResult = new USP41EccentricityTestResult();
 			linearityTestResult = new USP41LinearityAbsoluteTestResult();
 			sensitivityTestResult = new USP41LinearityAbsoluteTestResult();

@@ -74,7 +74,7 @@ namespace LARSII.Modules
             eccentricityTestResult = new USP41EccentricityTestResult();
             linearityTestResult = new USP41LinearityAbsoluteTestResult();
             sensitivityTestResult = new USP41LinearityAbsoluteTestResult();
-            WeightSet = PRIRONOR.Lars.Core.TestWeight.ReadWeightSets("C:\\LARS_II\\Data\\WeightSet.xml");
+            WeightSet = PRIRONOR.Lars.Core.TestWeight.ReadWeightSets(System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml"));
 
             // Init repeatability flags
             testResult.MinWeighSettings.RepeatabilityAtLeastOneDone = new bool[3];

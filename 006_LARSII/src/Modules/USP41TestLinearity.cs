@@ -854,9 +854,9 @@ namespace LARSII.Modules
                             }
                         }
 
-                        LinearityTestConfig.Instance.ReadXmlFile("C:\\LARS_II\\Data\\Usp41LinTestConfig.xml");
+                        LinearityTestConfig.Instance.ReadXmlFile(System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "Usp41LinTestConfig.xml"));
                         LinearityTestConfig.Instance.SaveTestPoints(Settings.Serial, Settings.Balance, loadValues);
-                        LinearityTestConfig.Instance.WriteXmlFile("C:\\LARS_II\\Data\\Usp41LinTestConfig.xml");
+                        LinearityTestConfig.Instance.WriteXmlFile(System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "Usp41LinTestConfig.xml"));
 
                         SaveLinearityTestToUspCertificate();
 
@@ -1414,9 +1414,9 @@ namespace LARSII.Modules
                         loadValues.Add(load.Value);
                     }
 
-                    LinearityTestConfig.Instance.ReadXmlFile("C:\\LARS_II\\Data\\Usp41LinTestConfig.xml");
+                    LinearityTestConfig.Instance.ReadXmlFile(System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "Usp41LinTestConfig.xml"));
                     LinearityTestConfig.Instance.SaveTestPoints(Settings.Serial, Settings.Balance, loadValues);
-                    LinearityTestConfig.Instance.WriteXmlFile("C:\\LARS_II\\Data\\Usp41LinTestConfig.xml");
+                    LinearityTestConfig.Instance.WriteXmlFile(System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "Usp41LinTestConfig.xml"));
 
                     //Lock some parameters
                     buttonNext.Enabled = false;
@@ -1476,7 +1476,7 @@ namespace LARSII.Modules
             List<double> loadValues = new List<double>();
             List<double> fixValues = new List<double>();
 
-            if (LinearityTestConfig.Instance.ReadXmlFile("C:\\LARS_II\\Data\\Usp41LinTestConfig.xml"))
+            if (LinearityTestConfig.Instance.ReadXmlFile(System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "Usp41LinTestConfig.xml")))
             {
                 if (LinearityTestConfig.Instance.LoadTestPoints(Settings.BridgeSerial, Settings.Balance, loadValues, rowCnt))
                 {

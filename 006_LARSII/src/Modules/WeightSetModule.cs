@@ -18,7 +18,7 @@ namespace LARSII.Modules {
 	/// </summary>
 	public partial class WeightSetModule : LarsModuleBase {
 		#region Field Variables
-		private const string FILENAME = @"C:\LARS_II\Data\WeightSet.xml";
+		private static readonly string FILENAME = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
 		private const string XMLROOTATTRIB = "LarsWeights";
 
 		private BindingList<TestWeightSet> bindWeightSets = new BindingList<TestWeightSet>();

@@ -12,10 +12,10 @@ using Xunit;
 namespace LARSII.Tests.Dsm
 {
     /// <summary>
-    /// Starts the DSM agent stand-in (stubs/DsmAgent) on a free 127.0.0.1 port, serving a copy of its
-    /// files, and points the program's DSM clients (configured in LARSII.Tests.dll.config) at it. The
-    /// clients are static and keep the first address, so every test class that reaches the DSM joins
-    /// the collection "DSM agent" and shares this one agent.
+    /// Starts the DSM agent stand-in (stubs/DsmAgent) on the 127.0.0.1 port the program's DSM clients
+    /// are configured with (LARSII.Tests.dll.config), serving a copy of its files. The clients are
+    /// static, so every test class that reaches the DSM joins the collection "DSM agent" and shares
+    /// this one agent.
     /// </summary>
     [CollectionDefinition("DSM agent")]
     public class DsmAgentCollection : ICollectionFixture<DsmAgentFixture>
@@ -36,15 +36,12 @@ namespace LARSII.Tests.Dsm
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            // The port of the clients' configured address (127.0.0.1), so that a test outside this
+            // collection that reaches the DSM first still finds this agent.
+            int port = DsmService.Instance.ArmClient.Endpoint.Address.Uri.Port;
             agent = Process.Start(new ProcessStartInfo("mono", "\"" + stub + "/DsmAgent.exe\" " + port + " \"" + Folder + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             agent.StandardOutput.ReadLine();
-            DsmService.Instance.ArmClient.Endpoint.Address = new EndpointAddress("http://127.0.0.1:" + port + "/ArmService");
-            DsmService.Instance.UtilitiesClient.Endpoint.Address = new EndpointAddress("http://127.0.0.1:" + port + "/UtilitiesService");
         }
 
         public void Dispose()

@@ -109,7 +109,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         [Fact]
         public void SerialNumberIsWrittenAndReadBack()
         {
-            using (SimulatedDevice device = new SimulatedDevice("Taurus"))
+            using (SimulatedDevice device = new SimulatedDevice("Tigris"))
             {
                 using (Session session = new Session(device))
                 {
