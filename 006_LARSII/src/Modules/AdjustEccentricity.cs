@@ -33,8 +33,10 @@ namespace LARSII.Modules
             {
                 return;
             }
-            int step = result.TestState == EccentricityAdjustmentState.Initial ? 0 : (int)result.TestState - 1;
-            this.labelPrompt.Text = LanguageHelper.GetCaption("IDS_LOADTESTWEIGHT") + " " + Positions[step % Positions.Length]
+            // The service reports a weighing before it moves its state on, so the state still
+            // names the position just weighed; the next one is the following entry.
+            int step = (int)result.TestState % Positions.Length;
+            this.labelPrompt.Text = LanguageHelper.GetCaption("IDS_LOADTESTWEIGHT") + " " + Positions[step]
                 + " (" + (result.SampleIndex + 1) + ")";
             Weight[] weights = { result.CenterValue, result.LeftWeight, result.RearWeight, result.RightWeight, result.FrontWeight, result.CenterWeight };
             string[] lines = new string[Positions.Length + 1];

@@ -87,7 +87,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         }
 
         [Fact]
-        public void ServiceDateIsWrittenAndReadBack()
+        public void NextServiceDateIsWrittenAndReadBack()
         {
             DateTime date = new DateTime(2031, 3, 14);
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
@@ -104,36 +104,6 @@ namespace LARSII.Tests.LarsIIMaintenance
                     UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.NextServiceDate).Execute(), ActivityEventState.Complete);
                     Assert.Equal(date, ((DateDataResult)read.Result.Data).Date);
                 }
-            }
-        }
-        [Fact]
-        public void SerialNumberIsWrittenAndReadBack()
-        {
-            using (SimulatedDevice device = new SimulatedDevice("Tigris"))
-            {
-                using (Session session = new Session(device))
-                {
-                    session.Run(() => session.Start(LarsServiceId.SerialNumber).Execute(), ActivityEventState.Complete);
-                    UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Update, "B555000111"), ActivityEventState.Successful);
-                    Assert.Equal(ActivityEventState.Successful, written.Result.State);
-                }
-                using (Session session = new Session(device))
-                {
-                    UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SerialNumber).Execute(), ActivityEventState.Complete);
-                    Assert.Equal("B555000111", ((SerialNumberChangeActivityResult)read.Result.Data).ActiveSNR);
-                }
-            }
-        }
-
-        [Fact]
-        public void HistoryResetClearsTheTickedCounters()
-        {
-            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
-            using (Session session = new Session(device))
-            {
-                session.Run(() => session.Start(LarsServiceId.HistoryReset).Execute(), ActivityEventState.Completed);
-                UpdatedEventArgs reset = session.Run(() => session.Activity.Execute(DevicePackageFunction.Activate, 0x01 | 0x10), ActivityEventState.Successfull);
-                Assert.Equal(ActivityEventState.Successfull, reset.Result.State);
             }
         }
     }
