@@ -60,7 +60,7 @@ namespace PRIRONOR.Lars.Core.Data
                 // Only the key press counter gets -1 when its cached item is empty. The other
                 // counters keep their type defaults: 0 for the integers, null or default for the
                 // reference types.
-                DataItem item = myDevice.GetDataFromDataBlock(DataID.KeyingInstance);
+                DataItem item = myDevice.GetDataFromDataBlock(DataID.NumberOfKeyPresses);
                 if (item.Status != DataItemState.Empty)
                 {
                     activityResult.NumberOfKeyPresses = (int)item.Data;
@@ -69,29 +69,29 @@ namespace PRIRONOR.Lars.Core.Data
                 {
                     activityResult.NumberOfKeyPresses = -1;
                 }
-                item = myDevice.GetDataFromDataBlock(DataID.NumberOfMovementAdjustmentCounter);
+                item = myDevice.GetDataFromDataBlock(DataID.CalibrationWeightMovements);
                 if (item.Status != DataItemState.Empty)
                 {
                     activityResult.NumberOfCalibrationWeightMovements = (int)item.Data;
                 }
-                item = myDevice.GetDataFromDataBlock(DataID.TotalOperatingTimeInMinutesInstance);
+                item = myDevice.GetDataFromDataBlock(DataID.OperatingTime);
                 if (item.Status != DataItemState.Empty)
                 {
                     activityResult.TotalOperatingTime = (OperatingTime)item.Data;
                 }
-                item = myDevice.GetDataFromDataBlock(DataID.TotalLoadWeighedInstance);
+                item = myDevice.GetDataFromDataBlock(DataID.LoadWeighed);
                 if (item.Status != DataItemState.Empty)
                 {
                     activityResult.TotalLoadWeighed = (Weight)item.Data;
                 }
-                item = myDevice.GetDataFromDataBlock(DataID.TotalNumberOfWeighingsInstance);
+                item = myDevice.GetDataFromDataBlock(DataID.Weighings);
                 if (item.Status != DataItemState.Empty)
                 {
                     activityResult.TotalNumberOfWeighings = (int)item.Data;
                 }
                 // The "backlight operating time" field is filled from the time-in-weighing-range-2
                 // item. The same pairing is used when reading and when resetting.
-                item = myDevice.GetDataFromDataBlock(DataID.TotalTimeInWeighingRange2_10e);
+                item = myDevice.GetDataFromDataBlock(DataID.BacklightOperatingTime);
                 if (item.Status != DataItemState.Empty)
                 {
                     activityResult.TotalBacklightOperatingTime = (OperatingTime)item.Data;
@@ -174,29 +174,29 @@ namespace PRIRONOR.Lars.Core.Data
             switch (activityResult.HistoryResetMode)
             {
                 case HistoryResetMode.KeyPress:
-                    readItem = DataID.KeyingInstance;
+                    readItem = DataID.NumberOfKeyPresses;
                     break;
                 case HistoryResetMode.CalibrationWeightMovements:
-                    readItem = DataID.NumberOfMovementAdjustmentCounter;
+                    readItem = DataID.CalibrationWeightMovements;
                     break;
                 case HistoryResetMode.OperatingTime:
-                    readItem = DataID.TotalOperatingTimeInMinutesInstance;
+                    readItem = DataID.OperatingTime;
                     break;
 
                 case HistoryResetMode.OperatingHoursSinceLastService:
-                    readItem = DataID.OperatingHoursSinceLastServiceInstance;
+                    readItem = DataID.OperatingHoursSinceLastService;
                     break;
 
                 case HistoryResetMode.LoadWeighed:
-                    readItem = DataID.TotalLoadWeighedInstance;
+                    readItem = DataID.LoadWeighed;
                     break;
 
                 case HistoryResetMode.Weighings:
-                    readItem = DataID.TotalNumberOfWeighingsInstance;
+                    readItem = DataID.Weighings;
                     break;
 
                 case HistoryResetMode.BacklightOperatingTime:
-                    readItem = DataID.TotalTimeInWeighingRange2_10e;
+                    readItem = DataID.BacklightOperatingTime;
                     break;
             }
 
@@ -239,7 +239,7 @@ namespace PRIRONOR.Lars.Core.Data
                         }
                         command = new ExecuteCommand();
                         command.Updated += new ActivityUpdatedEventHandler(CommandUpdatedEventHandler);
-                        return command.Execute(CommandID.ResetKeyingCounter, null);
+                        return command.Execute(CommandID.ResetTotalNumberOfKeyPresses, null);
                     }
                     break;
 
@@ -253,7 +253,7 @@ namespace PRIRONOR.Lars.Core.Data
                         }
                         command = new ExecuteCommand();
                         command.Updated += new ActivityUpdatedEventHandler(CommandUpdatedEventHandler);
-                        return command.Execute(CommandID.ResetCalibrationWeightMovementCounter, null);
+                        return command.Execute(CommandID.ResetTotalNumberOfCalibrationWeightMovements, null);
                     }
                     break;
 
@@ -267,7 +267,7 @@ namespace PRIRONOR.Lars.Core.Data
                         }
                         command = new ExecuteCommand();
                         command.Updated += new ActivityUpdatedEventHandler(CommandUpdatedEventHandler);
-                        return command.Execute(CommandID.ResetOperatingTimeCounter, null);
+                        return command.Execute(CommandID.ResetTotalOperatingTime, null);
                     }
                     break;
                 case HistoryResetMode.OperatingHoursSinceLastService:
@@ -296,7 +296,7 @@ namespace PRIRONOR.Lars.Core.Data
                         }
                         command = new ExecuteCommand();
                         command.Updated += new ActivityUpdatedEventHandler(CommandUpdatedEventHandler);
-                        return command.Execute(CommandID.ResetLoadWeighedCounter, null);
+                        return command.Execute(CommandID.ResetTotalLoadWeighed, null);
                     }
                     break;
 
@@ -310,7 +310,7 @@ namespace PRIRONOR.Lars.Core.Data
                         }
                         command = new ExecuteCommand();
                         command.Updated += new ActivityUpdatedEventHandler(CommandUpdatedEventHandler);
-                        return command.Execute(CommandID.ResetWeighingsCounter, null);
+                        return command.Execute(CommandID.ResetTotalNumberofWeighings, null);
                     }
                     break;
 
@@ -324,7 +324,7 @@ namespace PRIRONOR.Lars.Core.Data
                         }
                         command = new ExecuteCommand();
                         command.Updated += new ActivityUpdatedEventHandler(CommandUpdatedEventHandler);
-                        return command.Execute(CommandID.ResetBacklightOperatingTimeCounter, null);
+                        return command.Execute(CommandID.ResetTotalBacklightOperatingTime, null);
                     }
                     break;
             }
@@ -507,7 +507,7 @@ namespace PRIRONOR.Lars.Core.Data
                             // "MP.005", an unknown-command reply is reported as an error that only
                             // keying is supported. For any other command the update is raised
                             // without changing state, and the sequence stops.
-                            if (commandResult.ID == (int)CommandID.ResetKeyingCounter)
+                            if (commandResult.ID == (int)CommandID.ResetTotalNumberOfKeyPresses)
                             {
                                 DataItem item = myDevice.GetDataFromDataBlock(DataID.ApplicationRevisionNumber);
 

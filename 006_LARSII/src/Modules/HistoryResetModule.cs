@@ -17,8 +17,8 @@ namespace LARSII.Modules
     public class HistoryResetModule : LarsModuleBase
     {
         /// <summary>The counters in list order, with the data they are read from and their reset flag.</summary>
-        private static readonly DataID[] counterData = { DataID.KeyingInstance, DataID.NumberOfMovementAdjustmentCounter,
-            DataID.TotalOperatingTimeInMinutesInstance, DataID.TotalLoadWeighedInstance, DataID.TotalNumberOfWeighingsInstance, DataID.TotalTimeInWeighingRange2_10e };
+        private static readonly DataID[] counterData = { DataID.NumberOfKeyPresses, DataID.CalibrationWeightMovements,
+            DataID.OperatingTime, DataID.LoadWeighed, DataID.Weighings, DataID.BacklightOperatingTime };
         private static readonly string[] counterNames = { "Key presses", "Calibration weight movements", "Operating time", "Load weighed", "Weighings", "Backlight operating time" };
         private static readonly int[] counterFlags = { 0x01, 0x02, 0x04, 0x08, 0x10, 0x20 };
 

@@ -74,6 +74,11 @@ namespace LARSII.Modules
             lines[result.Difference.Count] = LanguageHelper.GetCaption("IDS_UI_LINDEVIATION") + ": " + result.GetLinearityDeviationAsString()
                 + "  (" + LanguageHelper.GetCaption("IDS_UI_SPECIFICATION") + ": " + result.GetSpecificationAsString(result.Unit != null) + ")";
             this.SetLines(lines);
+            if (result.Difference.Count >= result.MaxSamples)
+            {
+                // Every step is weighed; Next evaluates the test (Undo can still take a reading back).
+                this.labelPrompt.Text = LanguageHelper.GetCaption("IDS_MSG_TESTCOMPLETED") + " (" + this.buttonNext.Text + ")";
+            }
             if (e.Result.State == ActivityEventState.Finished)
             {
                 this.labelPrompt.Text = string.Empty;

@@ -1013,7 +1013,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     TypeScale = TypeBalance,
     AnalogPCBAC_Identification = AnalogPCBACIdentification,
     BALANCE_NUMBER = BalanceNumber,
-    SERIAL_NUMBER = SNR,
+    SERIAL_NUMBER = SNRBalance,
     SERVICE_TECHNICIAN = ServiceTechnician,
     TECH_VERSION = TechVersion,
     terminalTest = TerminalTest,

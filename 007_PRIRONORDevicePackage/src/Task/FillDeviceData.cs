@@ -514,7 +514,7 @@ namespace PRIRONOR.DevicePackage.Task
                                 // by a fixed report item. The next queued entry is dropped without
                                 // being checked, and a following InclinoState is dropped too. Peek
                                 // throws if the queue is now empty.
-                                if (di.Status == DataItemState.Absent) // Not supported then use NoAdjustmentInfoAvailable
+                                if (di.Status != DataItemState.Present) // Not supported then use NoAdjustmentInfoAvailable
                                 {
                                     dataID = DataID.Report_NoAdjustmentInfoAvailable;
                                     dataIDQueue.Dequeue();// remove InclinoState info case it is queued

@@ -106,5 +106,40 @@ namespace LARSII.Tests.LarsIIMaintenance
                 }
             }
         }
+
+        [Fact]
+        public void SerialNumberIsWrittenAndReadBack()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Tigris"))
+            {
+                using (Session session = new Session(device))
+                {
+                    session.Run(() => session.Start(LarsServiceId.SerialNumber).Execute(), ActivityEventState.Complete);
+                    UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Update, "B555000111"), ActivityEventState.Successful);
+                    Assert.Equal(ActivityEventState.Successful, written.Result.State);
+                }
+                using (Session session = new Session(device))
+                {
+                    UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SerialNumber).Execute(), ActivityEventState.Complete);
+                    Assert.Equal("B555000111", ((SerialNumberChangeActivityResult)read.Result.Data).BalanceSNR);
+                }
+            }
+        }
+
+        [Fact]
+        public void HistoryResetClearsTheTickedCounters()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Session session = new Session(device))
+            {
+                session.Run(() => session.Start(LarsServiceId.HistoryReset).Execute(), ActivityEventState.Completed);
+                UpdatedEventArgs reset = session.Run(() => session.Activity.Execute(DevicePackageFunction.Activate, 0x01 | 0x10), ActivityEventState.Successfull);
+                Assert.Equal(ActivityEventState.Successfull, reset.Result.State);
+                DeviceManager device_ = DeviceManager.Instance;
+                Assert.Equal(0, device_.CurrentDevice.GetDataFromDataBlock(DataID.NumberOfKeyPresses).Data);
+                Assert.Equal(0, device_.CurrentDevice.GetDataFromDataBlock(DataID.Weighings).Data);
+                Assert.Equal(56, device_.CurrentDevice.GetDataFromDataBlock(DataID.CalibrationWeightMovements).Data);
+            }
+        }
     }
 }
