@@ -20,7 +20,7 @@ namespace LARSII.Modules
 
         protected override DataID ReportID
         {
-            get { return DataID.AdjustmentNeeded; }
+            get { return DataID.AdjustmentsDone; }
         }
 
         /// <summary>True once the adjustment reported its end, successful or not.</summary>

@@ -13,7 +13,7 @@ namespace LARSII.Modules
     /// <summary>
     /// The state BalanceFilterSettings works on, and the filters it offers: one per balance
     /// family, each listing the choices of every setting the family has. The filters are read
-    /// from Data\General\BalanceFilters.xml in the data folder.
+    /// from Data\General\BalanceFilters.xml beside the program, as the workflows are.
     /// </summary>
     public partial class BalanceFilterSettings
     {
@@ -139,7 +139,7 @@ namespace LARSII.Modules
             /// </summary>
             public static List<Filter> LoadAll()
             {
-                string path = Path.Combine(Path.Combine(Path.Combine(LarsApplication.DataFolderRoot, "Data"), "General"), "BalanceFilters.xml");
+                string path = Path.Combine(Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Data"), "General"), "BalanceFilters.xml");
                 if (!File.Exists(path))
                 {
                     return new List<Filter>();

@@ -40,7 +40,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     BadRequest = 24,
     ConditionNotMet = 25,
     DataParseError = 26,
-    DeviceError = 27,
     EndOfHistory = 28,
     Held = 29,
     InMovement = 30,
@@ -80,7 +79,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     Partial = 64,
     Passed = 65,
     PollCIPresp = 66,
-    ProcedureInProgress = 67,
     REJECTED = 68,
     RESPONSE_NAK = 69,
     SecLevelIsLocked = 70,
@@ -132,5 +130,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     TimeoutExpired = TimeoutError,
     Unsuccessful = Error,
     timeout = TimeoutError,
+    ProcedureInProgress = Success,
+    DeviceError = SyntaxError,
   }
 }

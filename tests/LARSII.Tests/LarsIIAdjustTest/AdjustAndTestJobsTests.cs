@@ -1,6 +1,10 @@
 using System;
+using System.IO;
 using System.Threading;
+using System.Xml;
 using System.Windows.Forms;
+using LARSII;
+using LARSII.Language;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
@@ -17,8 +21,9 @@ namespace LARSII.Tests.LarsIIAdjustTest
     /// <summary>
     /// The Test page's metrology tests and an adjustment, run through the services their screens
     /// start, against the simulated balance with a load that meets the tolerance and one that does
-    /// not.
+    /// not. The adjustment's result goes into the service report, whose header asks the DSM agent.
     /// </summary>
+    [Collection("DSM agent")]
     public class AdjustAndTestJobsTests
     {
         /// <summary>The connected balance, its tolerances and a way to run a service step by step.</summary>
@@ -113,6 +118,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
             {
                 LarsApplication.Instance.ServiceNotify -= Notify;
                 LarsApplication.Instance.EndCurrentService();
+                DeviceManager.Instance.ServiceModeStatus = false;
                 DeviceManager.Instance.CloseInterface();
                 DeviceManager.Instance.Reset();
                 ToleranceTable.Instance.Reset();
@@ -230,6 +236,38 @@ namespace LARSII.Tests.LarsIIAdjustTest
 
                 EccentricityAdjustmentResult result = (EccentricityAdjustmentResult)session.Activity.Result.Data;
                 Assert.Equal(passed, result.CurrentSample.Passed);
+            }
+        }
+
+        [Fact]
+        public void InternalAdjustmentIsBracketedByTheCellTemperatureAndGoesIntoTheServiceReport()
+        {
+            using (Session session = new Session())
+            {
+                // Reading the device data leaves the program in service mode, where the internal
+                // adjustment of the standard adjustment screen runs the service command.
+                DeviceManager.Instance.ServiceModeStatus = true;
+                UpdatedEventArgs end = session.Run(() => session.Start(LarsServiceId.InternalAdjustment).Execute(), ActivityEventState.Finished);
+
+                CalibrationResult result = (CalibrationResult)end.Result.Data;
+                Assert.Equal(ActivityEventState.Finished, end.Result.State);
+                Assert.Equal("22.50 °C", result.StartTemperature);
+                Assert.Equal("22.50 °C", result.EndTemperature);
+
+                // OK on the screen files the result in the report's adjustment block.
+                LanguageHelper.LoadLanguageXML("English");
+                ServiceReport report = ServiceReport.Instance;
+                report.WebBrowser = new WebBrowser();
+                ServiceReport.Reset();
+                ServiceReport.AppendeNewReport();
+                report.Update(new DataItem(DataID.AdjustmentsDone, result, DataItemState.Test));
+                string file = Path.Combine(Path.GetTempPath(), "LarsAdjustmentReportTest.xml");
+                report.FileName = file;
+                report.Save(false);
+                XmlDocument saved = new XmlDocument();
+                saved.Load(file);
+                File.Delete(file);
+                Assert.Equal("22.50 °C", saved.SelectSingleNode("mainreport/servicereport1/adjustmentsdone/adjustment[@type='Internal']/starttemp").InnerText);
             }
         }
     }
