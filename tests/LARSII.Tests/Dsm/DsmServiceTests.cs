@@ -65,6 +65,7 @@ namespace LARSII.Tests.Dsm
         [Fact]
         public void ToleranceTableTakesTheLastConfigurationOfTheModel()
         {
+            PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Reset(); // no device left by another test
             ToleranceTable.Instance.Initialize();
 
             Assert.True(ToleranceTable.Instance.GetModelParams("XS205"));
