@@ -47,6 +47,8 @@ namespace SimDevice
         static DateTime loadChanged = DateTime.MinValue;
         static string unit = "g";
         static string sent;   // the name of the command being answered
+        static bool restart;  // a mode switch was answered: the device restarts in the new mode
+        static TcpListener listener;
 
         static int Main(string[] args)
         {
@@ -63,11 +65,12 @@ namespace SimDevice
             LoadTables(Path.Combine(home, "PRIRONOR.DevicePackage.dll"), TablesOf(family));
             LoadStore(storeFile, family);
 
-            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Console.WriteLine("SimDevice: {0} on 127.0.0.1:{1}, {2} commands, {3} stored values",
                 family, port, commands.Count, store.Count);
-            new Thread(() => Serve(listener)) { IsBackground = true }.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
 
             string line;
             while ((line = Console.ReadLine()) != null)
@@ -196,13 +199,36 @@ namespace SimDevice
                 .Where((part, i) => part.Length > 0).ToArray();
         }
 
-        static void Serve(TcpListener listener)
+        static void Serve()
         {
             while (true)
             {
-                TcpClient client = listener.AcceptTcpClient();
+                TcpClient client;
+                try
+                {
+                    client = listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    Thread.Sleep(100);   // restarting: the port refuses connections for a moment
+                    continue;
+                }
                 new Thread(() => Talk(client)) { IsBackground = true }.Start();
             }
+        }
+
+        /// <summary>
+        /// A mode switch restarts the device: the link drops, the port refuses connections for a
+        /// second, and the device comes back in the new mode with its weight settling for a while.
+        /// </summary>
+        static void Restart()
+        {
+            Console.WriteLine("restarting");
+            listener.Stop();
+            Thread.Sleep(1000);
+            lock (sync) { restart = false; loadChanged = DateTime.Now.AddSeconds(5); }
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            listener.Start();
         }
 
         static void Talk(TcpClient client)
@@ -227,6 +253,12 @@ namespace SimDevice
                             Console.WriteLine("< {0}", reply);
                             byte[] bytes = Encoding.ASCII.GetBytes(reply + "\r\n");
                             stream.Write(bytes, 0, bytes.Length);
+                        }
+                        if (restart)
+                        {
+                            client.Close();
+                            Restart();
+                            return;
                         }
                     }
                 }
@@ -294,6 +326,11 @@ namespace SimDevice
                     return Reply(def, "S", new[] { WeightFields(tare) });
                 case "ClearTareValue":
                     tare = 0;
+                    return Reply(def, "A", null);
+                case "SetServiceApplicationStatus":
+                    // The mode query of the Lotus tables tells service mode by 2, the Tigris one by 1.
+                    Write(def, new List<string> { args[0] != "0" && commands.Any(c => c.ID == "GetServiceStatus") ? "2" : args[0] });
+                    restart = true;
                     return Reply(def, "A", null);
             }
 

@@ -545,7 +545,7 @@ namespace PRIRONOR.Lars.Core.Data
         /// <param name="e"></param>
         void GetDataActivityUpdatedHandler(object sender, UpdatedEventArgs e)
         {
-            if (e.Result.State == ActivityEventState.Successfull)
+            if (e.Result.State == ActivityEventState.Done)
             {
                 DataResult dataResult = e.Result.Data as DataResult;
                 if (dataResult != null)

@@ -110,19 +110,16 @@ namespace LARSII.Tests.LarsIIMaintenance
         [Fact]
         public void SerialNumberIsWrittenAndReadBack()
         {
-            using (SimulatedDevice device = new SimulatedDevice("Tigris"))
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Session session = new Session(device))
             {
-                using (Session session = new Session(device))
-                {
-                    session.Run(() => session.Start(LarsServiceId.SerialNumber).Execute(), ActivityEventState.Complete);
-                    UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Update, "B555000111"), ActivityEventState.Successful);
-                    Assert.Equal(ActivityEventState.Successful, written.Result.State);
-                }
-                using (Session session = new Session(device))
-                {
-                    UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SerialNumber).Execute(), ActivityEventState.Complete);
-                    Assert.Equal("B555000111", ((SerialNumberChangeActivityResult)read.Result.Data).BalanceSNR);
-                }
+                UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SerialNumber).Execute(), ActivityEventState.Complete);
+                Assert.Equal("B123456789", ((SerialNumberChangeActivityResult)read.Result.Data).BalanceSNR);
+                UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Update, "B555000111"), ActivityEventState.Successful);
+                Assert.Equal(ActivityEventState.Successful, written.Result.State);
+                // The screen opened again shows the number the device took.
+                read = session.Run(() => session.Start(LarsServiceId.SerialNumber).Execute(), ActivityEventState.Complete);
+                Assert.Equal("B555000111", ((SerialNumberChangeActivityResult)read.Result.Data).BalanceSNR);
             }
         }
 
@@ -132,13 +129,16 @@ namespace LARSII.Tests.LarsIIMaintenance
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
             using (Session session = new Session(device))
             {
+                // The held values come at once; the reset waits for the counters read from the device.
                 session.Run(() => session.Start(LarsServiceId.HistoryReset).Execute(), ActivityEventState.Completed);
+                session.Run(() => true, ActivityEventState.Completed);
                 UpdatedEventArgs reset = session.Run(() => session.Activity.Execute(DevicePackageFunction.Activate, 0x01 | 0x10), ActivityEventState.Successfull);
                 Assert.Equal(ActivityEventState.Successfull, reset.Result.State);
-                DeviceManager device_ = DeviceManager.Instance;
-                Assert.Equal(0, device_.CurrentDevice.GetDataFromDataBlock(DataID.NumberOfKeyPresses).Data);
-                Assert.Equal(0, device_.CurrentDevice.GetDataFromDataBlock(DataID.Weighings).Data);
-                Assert.Equal(56, device_.CurrentDevice.GetDataFromDataBlock(DataID.CalibrationWeightMovements).Data);
+                // What the device answers after the reset: the ticked counters are cleared, the others kept.
+                Device balance = DeviceManager.Instance.CurrentDevice;
+                Assert.Equal(0, balance.GetDataFromDataBlock(DataID.NumberOfKeyPresses).Data);
+                Assert.Equal(0, balance.GetDataFromDataBlock(DataID.Weighings).Data);
+                Assert.Equal(56, balance.GetDataFromDataBlock(DataID.CalibrationWeightMovements).Data);
             }
         }
     }
