@@ -752,7 +752,7 @@ namespace LARSII
             {
                 command = new PRIRONOR.DevicePackage.Task.ExecuteCommand();
                 command.Updated += new PRIRONOR.DevicePackage.Kernel.ActivityUpdatedEventHandler(command_Updated);
-                command.Execute(PRIRONOR.DevicePackage.Kernel.CommandID.CMD_ID_EXIT, null);
+                command.Execute(PRIRONOR.DevicePackage.Kernel.CommandID.StdSetupMassUnit, null);
             }
         }
         #endregion

@@ -125,9 +125,9 @@ namespace LARSII
             // For every device type except these three, the device chosen in the wizard is
             // discarded again. CurrentDevice is then null and the Galileo, ModernTimes or
             // plain-disconnect branches below decide what happens.
-            if (Settings.Default.DeviceType != DeviceType.Digi3400
-                && Settings.Default.DeviceType != DeviceType.MteHPanda
-                && Settings.Default.DeviceType != DeviceType.Key2Gen)
+            if (Settings.Default.DeviceType != DeviceType.Serial
+                && Settings.Default.DeviceType != DeviceType.Ethernet
+                && Settings.Default.DeviceType != DeviceType.SerialAuto)
             {
                 DeviceManager.Instance.Reset();
             }

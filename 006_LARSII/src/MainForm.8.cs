@@ -860,7 +860,7 @@ namespace LARSII
          sip.EthernetIPAddress = sts.Ethernet_IpAddress;
          sip.EthernetPort = sts.Ethernet_Port;
 
-         sip.SerialInterfaceMode = SerialInterfaceMode.CommandResponse;
+         sip.SerialInterfaceMode = sts.DeviceType == DeviceType.Ethernet ? SerialInterfaceMode.EthernetPort : SerialInterfaceMode.CommandResponse;
 
 			//remove previous event subscriptions, otherwise you get duplicated event handlers
 			if (DeviceManager.Instance.Interface != null)

@@ -52,10 +52,6 @@ namespace PRIRONOR.DevicePackage.IO
         Galileo = 15,
         // Other spellings the callers use, with the values of the members they name.
         Titrator = Titration,
-        // The device types that IdentifyDevice identifies a balance on (the others are pinned to USB).
-        Digi3400 = Serial,
-        Key2Gen = SerialAuto,
-        MteHPanda = Ethernet,
         UVVis = UVVIS,
     }
 

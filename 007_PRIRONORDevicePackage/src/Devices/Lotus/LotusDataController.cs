@@ -352,6 +352,7 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
 
             switch (id)
             {
+                case DataID.ServiceMenuLockStatus: commandToIssue = CommandID.SetServiceMenuLock; commandArgs = new CommandArgs((bool)args[0] ? 1 : 0); break;
                 case DataID.TypeBalance:
                 case DataID.TypeBridge: commandToIssue = CommandID.SetDeviceType; commandArgs = new CommandArgs(args[0]); break;
                 case DataID.TypeTerminal: commandToIssue = CommandID.SetTerminalTypeDesignation; commandArgs = new CommandArgs(args[0]); break;
@@ -531,7 +532,6 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                 case DataID.RevisionCellProductTolerance:
                 case DataID.RevisionBridgeProductTolerance:
                 case DataID.RevisionAssortmentTolerance:
-                case DataID.ServiceMenuLockStatus:
                 case DataID.InclinoState:
                 case DataID.StandardCalibrationWeight:
                 case DataID.TotalDoorCycles:

@@ -386,6 +386,10 @@ namespace PRIRONOR.DevicePackage.Devices.Tigris
 
             switch (id)
             {
+                case DataID.ServiceMenuLockStatus:
+                    commandID = CommandID.SetServiceMenuLock;
+                    commandArgs = new CommandArgs((bool)args[0] ? 1 : 0);
+                    break;
                 case DataID.Type:
                 case DataID.TypeBalance:
                 case DataID.TypeBridge:
@@ -486,7 +490,6 @@ namespace PRIRONOR.DevicePackage.Devices.Tigris
                 case DataID.RevisionCellProductTolerance:
                 case DataID.RevisionBridgeProductTolerance:
                 case DataID.RevisionAssortmentTolerance:
-                case DataID.ServiceMenuLockStatus:
                 case DataID.InclinoState:
                     break;
             }
