@@ -4,6 +4,7 @@
 // embedded in PRIRONOR.DevicePackage.dll (the same tables the program builds its commands from):
 // reads return what the store holds, writes change the store, commands without a table entry get ES.
 // The store starts from store.txt beside the program; the load on the pan is typed on the console.
+// A mode switch restarts it as a device does: the link drops, and it comes back in the new mode.
 //
 //   mono SimDevice.exe <port> <family> [store file]
 //

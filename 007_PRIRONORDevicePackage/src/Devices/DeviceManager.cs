@@ -439,6 +439,7 @@ namespace PRIRONOR.DevicePackage.Devices
                 case Platforms.Vulkan:
                 case Platforms.Gobi:
                 case Platforms.GobiBoost:
+                case Platforms.GobiF:
                     CurrentDevice.Initialize(new VulkanProtocol(), new VulkanDataController());
                     CurrentDevice.DeviceInformation.Enqueue(DataID.Type);
                     CurrentDevice.DeviceInformation.Enqueue(DataID.TDNR);

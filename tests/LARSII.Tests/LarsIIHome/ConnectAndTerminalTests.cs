@@ -26,10 +26,30 @@ namespace LARSII.Tests.LarsIIHome
             DeviceManager.Instance.InitInterface(p);
         }
 
-        [Fact]
-        public void ConnectIdentifiesTheDeviceAndReadDataReadsItUntilDisconnect()
+        /// <summary>
+        /// Waits for the event with the message loop running, as in the program, whose idle time
+        /// drives the reading of the device data.
+        /// </summary>
+        private static bool Wait(AutoResetEvent ended, int milliseconds)
         {
-            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            bool set = false;
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            using (ApplicationContext loop = new ApplicationContext())
+            using (System.Windows.Forms.Timer poll = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                poll.Tick += (sender, e) => { set = ended.WaitOne(0); if (set || DateTime.Now > until) loop.ExitThread(); };
+                poll.Start();
+                Application.Run(loop);
+            }
+            return set;
+        }
+
+        [Theory]
+        [InlineData("Lotus", Platforms.Lotus)]
+        [InlineData("Tigris", Platforms.Tigris)]
+        public void ConnectIdentifiesTheDeviceAndReadDataReadsItUntilDisconnect(string family, Platforms platform)
+        {
+            using (SimulatedDevice device = new SimulatedDevice(family))
             using (Control context = new Control())
             {
                 InitInterface(device);
@@ -58,18 +78,23 @@ namespace LARSII.Tests.LarsIIHome
                     identify.DeviceType = DeviceType.Ethernet;
                     identify.TryUserModeSICS = true;
                     identify.Execute();
-                    Assert.True(ended.WaitOne(60000));
+                    Assert.True(Wait(ended, 60000));
                     Assert.Equal(ActivityEventState.Done, end);
                     LarsApplication.Instance.EndCurrentService();
-                    Assert.Equal(Platforms.Lotus, DeviceManager.Instance.GetDevicePlatform());
+                    Assert.Equal(platform, DeviceManager.Instance.GetDevicePlatform());
 
                     // Read data: the service GetDataModule starts; its items go into the report.
                     LarsApplication.Instance.StartService(context, LarsServiceId.GetData).Execute();
-                    Assert.True(ended.WaitOne(60000));
+                    Assert.True(Wait(ended, 60000));
                     Assert.Equal(ActivityEventState.Done, end);
                     LarsApplication.Instance.EndCurrentService();
                     Assert.Contains(items, item => item.ID == DataID.DeviceType && (string)item.Data == "XS204DR");
                     Assert.Equal("XS204DR", DeviceManager.Instance.GetDeviceTypeName());
+
+                    // Protect service menu: the device's lock is switched on.
+                    LarsApplication.Instance.StartService(context, LarsServiceId.ProtectServiceMenu).Execute();
+                    Assert.True(Wait(ended, 20000));
+                    Assert.Equal(ActivityEventState.Done, end);
                 }
                 finally
                 {
