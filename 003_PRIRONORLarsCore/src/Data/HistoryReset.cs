@@ -130,7 +130,7 @@ namespace PRIRONOR.Lars.Core.Data
                 {
                     if ((DevicePackageFunction)args[0] == DevicePackageFunction.Activate)
                     {
-                        activityResult.Flags = (int)args[1];Console.WriteLine("HR activate "+activityResult.HistoryResetMode);
+                        activityResult.Flags = (int)args[1];
                         // A zero mask selects no counter, so it is rejected with an input error
                         // instead of walking all modes for nothing.
                         if (activityResult.Flags == 0)
@@ -457,7 +457,7 @@ namespace PRIRONOR.Lars.Core.Data
 
 
         private void TimeoutEventHandler(object sender, TimeoutEventArgs e)
-        {Console.WriteLine("HR timeout "+activityResult.HistoryResetMode+" "+function+" t"+System.Threading.Thread.CurrentThread.ManagedThreadId);
+        {
             timeout.StopTimeOut();
             GoToNextCounter();
             // Zero is HistoryResetMode.None, meaning the sequence has finished and nothing more is
@@ -479,7 +479,7 @@ namespace PRIRONOR.Lars.Core.Data
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void CommandUpdatedEventHandler(Object sender, UpdatedEventArgs e)
-        {Console.WriteLine("HR cmd "+activityResult.HistoryResetMode+" "+function+" "+e.Result.State+" t"+System.Threading.Thread.CurrentThread.ManagedThreadId);
+        {
             // The command result is used without a null check, so ExecuteCommand is expected to
             // always supply a CommandResult.
             CommandResult commandResult = e.Result.Data as CommandResult;
@@ -544,7 +544,7 @@ namespace PRIRONOR.Lars.Core.Data
         /// <param name="sender"></param>
         /// <param name="e"></param>
         void GetDataActivityUpdatedHandler(object sender, UpdatedEventArgs e)
-        {Console.WriteLine("HR get "+activityResult.HistoryResetMode+" "+function+" "+e.Result.State+" "+(e.Result.Data is DataResult && ((DataResult)e.Result.Data).DataItem!=null ? ((DataResult)e.Result.Data).DataItem.Data : null)+" t"+System.Threading.Thread.CurrentThread.ManagedThreadId);
+        {
             if (e.Result.State == ActivityEventState.Done)
             {
                 DataResult dataResult = e.Result.Data as DataResult;
@@ -566,8 +566,8 @@ namespace PRIRONOR.Lars.Core.Data
                 GoToNextCounter();
 
                 // None after the last mode means the pass is complete, and no further read is
-                // started.
-                if(activityResult.HistoryResetMode != HistoryResetMode.None)
+                // started; nor once a reset pass, started on the pass's Completed, owns the modes.
+                if(activityResult.HistoryResetMode != HistoryResetMode.None && function != DevicePackageFunction.ResetCounter)
                     ReadSelectedCounters();
             }
 
