@@ -259,6 +259,8 @@ public static unsafe class Module1
         {
             s.liftPosition[tower] = position;
             s.liftHomed[tower] = false;
+            if (position == 6) s.position[tower * 2 + 2] = 0;                                     // lift up: Z axis at its home
+            else if (position == 18) s.position[tower * 2 + 2] = Autosampler.BeakerRimSteps(s.beakerHeight); // lift down onto the beaker
             if (position == 0) s.liftDmm[tower] = (int) dmm;
             s.Reply(293, 20, tower, position, dmm);
             s.Reply(466, 150, tower, position, (uint) s.liftDmm[tower]);
@@ -517,9 +519,15 @@ public static unsafe class Module1
 
         public void Move(uint motor, int target) { position[motor] = target; }
 
+        /// <summary>Where a reset parks the rack (steps past the home flag) and the arms (steps out): at beaker one and row one of the rack.</summary>
+        public const int RackAtBeakerOne = 178, ArmAtRowOne = 2000;
+
+        /// <summary>Z steps (20 per 3 dmm, counted down from the lift's home, 201 mm above the rack floor) at which a lowered lift stops, 6 mm over the rim of a beaker of the given height (dmm).</summary>
+        public static int BeakerRimSteps(uint beakerHeight) { return (int) Math.Round((2010 - (int) beakerHeight - 60) * 20 / 3.0); }
+
         public void Reset()
         {
-            position = new int[5];
+            position = new[] { RackAtBeakerOne, ArmAtRowOne, 0, ArmAtRowOne, 0 };
             liftPosition = new uint[2];
             liftDmm = new int[2];
             liftHomed = new[] { true, true };

@@ -61,6 +61,18 @@ namespace LARSII.Tests.LarsIIModernTimes
         }
 
         [Fact]
+        public void RackAdjustmentJoggedFromBeakerOneSavesTheStepsMoved()
+        {
+            Assert.False(ModernTimesTest.Instance.StartXYAdjustment().isSet());
+            for (int i = 0; i < 4; i++)
+                Assert.False(ModernTimesTest.Instance.RackAdjustmentStep(false).error.isSet());
+
+            InMotionError error = ModernTimesTest.Instance.SaveXYAdjustments();
+            Assert.False(error.isSet(), ModernTimesTest.Instance.FormatInMotionError(error));
+            Assert.Equal(12, ModernTimesTest.Instance.GetMotorAdjustmentValue((uint)MTMechMotors.RACK_CW));
+        }
+
+        [Fact]
         public void GasFlowAdjustmentRefusesAWrongMeterReadingAndSavesTheGainOfBothPoints()
         {
             ModernTimesAdjustGasFlow module = new ModernTimesAdjustGasFlow();

@@ -8,6 +8,7 @@ using Xunit;
 namespace LARSII.Tests.ModernTimes
 {
     /// <summary>Runs ModernTimesTest against the simulated autosampler (stubs/Autosampler) on COM7.</summary>
+    [Collection("DSM agent")]
     public class ModernTimesTestTests : IDisposable
     {
         public ModernTimesTestTests()
