@@ -1,9 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.ServiceModel;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.ArmService;
 using PRIRONOR.Lars.Core.DSMTools;
