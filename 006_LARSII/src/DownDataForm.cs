@@ -53,7 +53,7 @@ namespace LARSII
 
                     switch (e.Result.Error)
                     {
-                        case DevicePackageError.CellDataNotFound:
+                        case DevicePackageError.CouldNotFindCellDataFile:
                             progressBar1.Style = ProgressBarStyle.Blocks;
                             XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDP_CELLDATANOTFOUND"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             labelDownloadStatus.Text = string.Empty;
@@ -63,7 +63,7 @@ namespace LARSII
                             mDFSerialNumberEdit.SelectAll();
                             this.ActiveControl = mDFSerialNumberEdit;
                             break;
-                        case DevicePackageError.FileNameNotFound:
+                        case DevicePackageError.DownloadProductCondFilesFailedFileNotAvailable:
                             // Only indexes 1 and 2 set a message; with index 0 the box shows an
                             // empty string.
                             if (radioGroup1.SelectedIndex == 1)
@@ -81,13 +81,13 @@ namespace LARSII
                             mDFSerialNumberEdit.SelectAll();
                             this.ActiveControl = mDFSerialNumberEdit;
                             break;
-                        case DevicePackageError.FileNameRadioGroupNotSelected:
+                        case DevicePackageError.DoesntMake:
                             progressBar1.Style = ProgressBarStyle.Blocks;
                             XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDP_SELECTFILETYPETODOWNLOAD"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             labelDownloadStatus.Text = string.Empty;
                             this.buttonDownload.Enabled = true;
                             break;
-                        case DevicePackageError.UnableToConnectToLarsIIDataServer:
+                        case DevicePackageError.CancelRestoreFactoryDefaultScaleSetup:
                             progressBar1.Style = ProgressBarStyle.Blocks;
                             // Only custom error 1 shows a message; any other value just resets the
                             // status and button.

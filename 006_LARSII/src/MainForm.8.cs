@@ -732,7 +732,7 @@ namespace LARSII
 			if (!this.CheckCurrentDevice() || !CheckOpenModule())
 				return;
 
-			DataItem dryerTypeItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.DryerType);
+			DataItem dryerTypeItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.TechVersion);
 			if (dryerTypeItem.Data != null)
 			{
 				// Dryer type strings starting with "FF." or "FB." select the dedicated counter

@@ -16,6 +16,8 @@ namespace LARSII
 			// The data folder (C:\LARS_II, under Mono LARS_II in the home folder) holds the logs and reports.
 			System.IO.Directory.CreateDirectory(PRIRONOR.Lars.Core.LarsApplication.DataFolderRoot);
 			PRIRONOR.Lars.Core.LarsApplication.Instance.Initialize();
+			// The culture the program started in: the certificates write their dates in it.
+			PRIRONOR.Lars.Core.LarsApplication.SavedCultureInfo = Application.CurrentCulture;
 			Application.Run(new MainForm());
 		}
 	}

@@ -528,8 +528,25 @@ namespace LARSII
                 case DataID.ElectrodeCarriageTestReport:
                 case DataID.SensorDetectTestReport:
                 case DataID.PumpModuleTestReport:
+                case DataID.EccentricityStandard:
+                case DataID.RepeatabilityStandard:
+                case DataID.RepeatabilityLowLoad:
+                case DataID.RepeatabilityComparator:
+                case DataID.RepeatabilityInternalsStd:
+                case DataID.EccentricityComparator:
+                case DataID.LinearityDifferential:
+                case DataID.LinearityAbsoluteStandard:
+                case DataID.Sensitivity:
+                case DataID.LinearityAbsoluteTest:
+                case DataID.TerminalTest:
+                case DataID.DaVinciTerminalTest:
                     return ReportHeaderBlock.TestReports;
 
+                case DataID.RepeatabilityComWW:
+                case DataID.RepeatabilityCombined:
+                case DataID.EccentricityComWW:
+                case DataID.SensitivityComWW:
+                case DataID.LinearityDifferentialComWw:
                 case DataID.ModernTimesComparatorReferenceApplicationTest:
                 case DataID.ModernTimesComparatorFluidRecognitionTest:
                 case DataID.ModernTimesComparatorIntensityMeasurementTest:

@@ -49,6 +49,8 @@ namespace SimDevice
         static string unit = "g";
         static string sent;   // the name of the command being answered
         static bool restart;  // a mode switch was answered: the device restarts in the new mode
+        static int lift;      // the weighing cell's lift: at its upper stop (1), its lower stop (-1) or the middle (0)
+        const double LiftStop = 12.5;   // the stops' distance from the middle, in mm
         static TcpListener listener;
 
         static int Main(string[] args)
@@ -328,6 +330,11 @@ namespace SimDevice
                 case "ClearTareValue":
                     tare = 0;
                     return Reply(def, "A", null);
+                case "ADJUST_UNIT":
+                    lift = Math.Sign(int.Parse(args[2], Inv));
+                    return Reply(def, "A", null);
+                case "REPORT_HEIGHT_STOP_POSITION":
+                    return Reply(def, "A", new[] { args[0] + " " + (lift * LiftStop).ToString("0.00", Inv) });
                 case "SetServiceApplicationStatus":
                     // The mode query of the Lotus tables tells service mode by 2, the Tigris one by 1.
                     Write(def, new List<string> { args[0] != "0" && commands.Any(c => c.ID == "GetServiceStatus") ? "2" : args[0] });

@@ -283,10 +283,10 @@ namespace PRIRONOR.Lars.Core.Adjustment
             Result.Data = calibrationResult;
 
             //Check to see if operation was aborted.
-            if (result.Status == ResponseStatus.Aborted)
+            if (result.Status == ResponseStatus.Aborted || result.Status == ResponseStatus.Success)
             {
-                // The device's abort reply is taken as the normal end of the adjustment, so it is
-                // reported as succeeded and Complete.
+                // The device's "A" end (Success) and its abort reply both end the adjustment; it
+                // is reported as succeeded and Complete.
                 calibrationResult.State = (int)AdjustmentStates.AdjustmentSucceeded;
                 calibrationResult.Prompt = string.Empty;
 

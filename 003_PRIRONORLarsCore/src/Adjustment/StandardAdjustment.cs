@@ -280,9 +280,9 @@ namespace PRIRONOR.Lars.Core.Adjustment
 
             Result.Data = calibrationResult;
 
-            // Abort is the device's normal end here as well, so it is reported as succeeded and
-            // Complete.
-            if (result.Status == ResponseStatus.Aborted)
+            // The device's "A" end (Success) and its abort reply both end the adjustment; it is
+            // reported as succeeded and Complete.
+            if (result.Status == ResponseStatus.Aborted || result.Status == ResponseStatus.Success)
             {
                 calibrationResult.State = (int)AdjustmentStates.AdjustmentSucceeded;
                 calibrationResult.Prompt = string.Empty;

@@ -96,6 +96,7 @@ namespace PRIRONOR.Lars.Core.Data
 
             switch (commandResult.Status)
             {
+                case ResponseStatus.Success:
                 case ResponseStatus.ACCEPTED:
                     this.Update(ActivityEventState.COMPLETED);
                     break;

@@ -6,14 +6,14 @@ using PRIRONOR.DevicePackage.Task;
 namespace PRIRONOR.Lars.Core.Data
 {
     /// <summary>
-    /// Mode 1 reads the selectable units and any other value reads the factory set.
+    /// Mode 0 reads and writes the units selectable as unit 1, mode 1 those of unit 2.
     /// </summary>
     public class SelectableUnitsActivity : GetSetSingleDataActivity
     {
         int mode;
         SelectableUnitsActivityData myResult;
         public SelectableUnitsActivity(int mode)
-            : base(mode == 1 ? DataID.SELECTABLE_UNITS : DataID.FACTORY_SELECTABLE_UNIT)
+            : base(mode == 1 ? DataID.SelectableUnits2 : DataID.SelectableUnits1)
         {
             this.mode = mode;
         }

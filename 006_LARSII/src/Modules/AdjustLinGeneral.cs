@@ -76,7 +76,8 @@ namespace LARSII.Modules
 		protected virtual void StartButton_Click(object sender, EventArgs e)
 		{
 			buttonStart.Enabled = false;
-			Activity.Execute(DevicePackageFunction.PerformFunction);	// confirm Empty weigh
+			// confirm Empty weigh: the 3-point service starts on EnterWeight, the 5-point one on Continue
+			Activity.Execute(this.linearizationType == LinearizationTypes.LinearizationGeneral3Pt ? DevicePackageFunction.EnterWeight : DevicePackageFunction.Continue);
 		}
 
         protected override void OnCancelButtonClick(object sender, EventArgs e)
@@ -564,7 +565,7 @@ namespace LARSII.Modules
 				this.weightAndDeviation.Deviations = weightForm.DeviationValues;
 
 				// If the weights are not accepted, no event follows, so Start stays disabled.
-				bool success = Activity.Execute(DevicePackageFunction.SetLinearizationWeights, this.weightAndDeviation);
+				bool success = Activity.Execute(DevicePackageFunction.SetPoints, this.weightAndDeviation);
                 // if not succeeded no event -> no start button 
                 if(success)
 				    this.buttonStart.Enabled = true;

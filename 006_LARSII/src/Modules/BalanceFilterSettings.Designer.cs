@@ -242,7 +242,7 @@ namespace LARSII.Modules
             this.comboBoxEditUnit.Name = "comboBoxEditUnit";
             this.comboBoxEditUnit.Size = new System.Drawing.Size(200, 20);
             this.comboBoxEditUnit.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
-            this.comboBoxEditUnit.DataBindings.Add("EditValue", this.Settings, "Unit", false, DataSourceUpdateMode.OnPropertyChanged);
+            this.comboBoxEditUnit.DataBindings.Add("EditValue", this.Settings, "Unit", true, DataSourceUpdateMode.OnPropertyChanged, null);
             this.labelWeighingMode.Location = new System.Drawing.Point(10, 256);
             this.labelWeighingMode.Name = "labelWeighingMode";
             this.labelWeighingMode.Text = "Weighing Mode";

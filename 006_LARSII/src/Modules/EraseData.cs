@@ -55,7 +55,7 @@ namespace LARSII.Modules
                 if( PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice != null )
                 {
                     // get the service interface
-                    this.Activity = LarsApplication.Instance.StartService( this, LarsServiceId.Tests );
+                    this.Activity = LarsApplication.Instance.StartService( this, LarsServiceId.FormatApplicationParamStorage );
                     this.Activity.Execute();
                 }
                 return true;

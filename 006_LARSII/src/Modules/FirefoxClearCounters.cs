@@ -73,7 +73,7 @@ namespace LARSII.Modules
             {
                 // This first Execute passes no mask. ButtonStart_Click later sends the selected
                 // counters.
-                Activity = LarsApplication.Instance.StartService(this, LarsServiceId.CounterReset);
+                Activity = LarsApplication.Instance.StartService(this, LarsServiceId.FirefoxClearCounters);
                 Activity.Execute();
 
                 return true;

@@ -31,9 +31,11 @@ namespace LARSII.Modules
             }
             this.labelPrompt.Text = result.HeightStopState.ToString();
             this.SetLines("Upper: " + result.UpperLimit, "Lower: " + result.LowerLimit);
-            if (e.Result.State == ActivityEventState.Finished || e.Result.State == ActivityEventState.Incorrect)
+            // The first notification reports Completed as well, so the end is the middle position reached.
+            bool finished = e.Result.State == ActivityEventState.Finished && result.HeightStopState == HeightStopAdjustmentState._7GotoMiddlePosition;
+            if (finished || e.Result.State == ActivityEventState.Incorrect)
             {
-                this.ShowPassed(e.Result.State == ActivityEventState.Finished);
+                this.ShowPassed(finished);
             }
         }
     }

@@ -21,12 +21,41 @@ namespace LARSII.Modules
         protected override bool OnNext()
         {
             LevelSensitivityAdjustmentResult result = this.ResultData as LevelSensitivityAdjustmentResult;
-            if (result != null && result.TestState == LevelSensitivityAdjustmentState.CheckDeviation)
+            LevelSensitivityAdjustmentState state = result != null ? result.TestState : LevelSensitivityAdjustmentState.Initial;
+            if (state == LevelSensitivityAdjustmentState.CheckDeviation)
             {
                 return this.Activity.Execute(DevicePackageFunction.TestEnd);
             }
-            this.Activity.Execute(DevicePackageFunction.Execute);
-            return this.Activity.Execute(DevicePackageFunction.Init);
+            // Next carries out the step the screen shows. After a zero or a weighing the screen
+            // moves on to the following step; unloading and turning a screw move on by themselves.
+            bool sent = this.Activity.Execute(DevicePackageFunction.Init);
+            switch (state)
+            {
+                case LevelSensitivityAdjustmentState.Initial:
+                case LevelSensitivityAdjustmentState.ZeroCenter:
+                case LevelSensitivityAdjustmentState.ZeroWeight2:
+                case LevelSensitivityAdjustmentState.ZeroWeight3:
+                case LevelSensitivityAdjustmentState.zeroWeight4:
+                case LevelSensitivityAdjustmentState.ZeroWeight5:
+                case LevelSensitivityAdjustmentState.LoadWeight1:
+                case LevelSensitivityAdjustmentState.LoadWeight2:
+                case LevelSensitivityAdjustmentState.LoadWeight3:
+                case LevelSensitivityAdjustmentState.LoadWeight4:
+                case LevelSensitivityAdjustmentState.LoadWeight5:
+                    this.Activity.Execute(DevicePackageFunction.Execute);
+                    break;
+            }
+            return sent;
+        }
+
+        protected override void ShowResult(UpdatedEventArgs e)
+        {
+            base.ShowResult(e);
+            if (e.Result.State == ActivityEventState.Ended)
+            {
+                this.buttonNext.Enabled = false;
+                this.ShowPassed(true);
+            }
         }
 
         protected override string[] ResultLines(AdjustmentResult adjustment)

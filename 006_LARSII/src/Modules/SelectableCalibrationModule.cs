@@ -41,7 +41,7 @@ namespace LARSII.Modules
                 case ActivityEventState.NotExecuted:
                     ShowError(LanguageHelper.GetCaption("msgErrorNotExecute"));
                     break;
-                case ActivityEventState.Read:
+                case ActivityEventState.Complete:
                     csSelection1.Checked = result.ExternalCalibrationPermissible;
                     csSelection2.Checked = result.InternalCalibrationPermissible;
                     csSelection3.Checked = result.FACTPermissible;
@@ -51,7 +51,7 @@ namespace LARSII.Modules
                     csSelection7.Checked = result.PowerOnFactActive;
                     csSelection8.Checked = result.TimeCalibrationPermissible;
                     break;
-                case ActivityEventState.Terminated:
+                case ActivityEventState.Successful:
                     Close(ModuleCloseMethod.Ok);
                     break;
             }    

@@ -10,8 +10,8 @@ namespace LARSII.Modules
 
     /// <summary>
     /// Shows which weighing units the device lets the user select and writes a new choice,
-    /// through the core SelectableUnitsActivity. Mode 0 edits the factory list, mode 1 the
-    /// user's list.
+    /// through the core SelectableUnitsActivity. Mode 0 edits the units of unit 1, mode 1
+    /// those of unit 2.
     /// </summary>
     public class SelectableUnits : LarsModuleBase
     {
@@ -76,7 +76,11 @@ namespace LARSII.Modules
             {
                 return;
             }
-            this.data.ClearEnabledUnits();
+            // Bits of units the list does not show (kilogram, ton, ...) are kept as read.
+            foreach (Units unit in this.listUnits.Items)
+            {
+                this.data.EnabledUnits &= ~(1 << (int)unit);
+            }
             foreach (Units unit in this.listUnits.CheckedItems)
             {
                 this.data.EnableUnit((int)unit);

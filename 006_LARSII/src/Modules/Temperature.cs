@@ -42,7 +42,7 @@ namespace LARSII.Modules
                 // Parse cannot fail here. The regex mask allows digits only, and the 8-character
                 // cap keeps the value at or below 99,999,999, well inside int range. The 0–32000
                 // range is not checked here; the device reports it back as E_OUTOFRANGE.
-                this.Activity.Execute(new object[] { DevicePackageFunction.SetTimeout, int.Parse(this.updateRate.Text) });
+                this.Activity.Execute(new object[] { DevicePackageFunction.SET, int.Parse(this.updateRate.Text) });
             }
         }
 
@@ -164,12 +164,8 @@ namespace LARSII.Modules
             PRIRONOR.Lars.Core.Tests.DeviceTemperatureResult data = e.Result.Data as PRIRONOR.Lars.Core.Tests.DeviceTemperatureResult;
             switch (e.Result.State)
             {
-                case ActivityEventState.Finished:
-                    // Finished carries the device's current timeout, which is shown in the box.
-                    this.updateRate.Text = data.TimeoutInMilliseconds.ToString();
-                    break;
-
-                case ActivityEventState.Progress:
+                case ActivityEventState.Completed:
+                    // Each reading of the service.
                     this.tempTemperature.Text = Statistics.Format(data.Temperature, data.Resolution) + " °C";
                     break;
 

@@ -41,11 +41,11 @@ namespace LARSII.Modules
 
             switch (e.Result.State)
             {
-                case ActivityEventState.Begin:
+                case ActivityEventState.Idle:
 
                     #region Created regular expression for manual entry
 
-                        // The limits are read only on Begin. Until then they stay 0, and
+                        // The limits are read only on Idle, when the service has prepared the test. Until then they stay 0, and
                         // CheckRepeatabilitySettings compares against them.
                         maxCapacity = ToleranceTable.Instance.ModelParams.Capacity1;
                         resolution = this.result.TestParameters.Resolution1;
@@ -137,7 +137,7 @@ namespace LARSII.Modules
                         // An empty specification is sent to the device as "0".
                         spec = "0";
                     }
-                    result = Activity.Execute(DevicePackageFunction.ManualEntry, textEditRefWeight.Text, spec, textEditNumberOfSamples.Text);
+                    result = Activity.Execute(DevicePackageFunction.PrepareTest, textEditRefWeight.Text, spec, textEditNumberOfSamples.Text);
                 }
                 else
                 {
@@ -180,7 +180,7 @@ namespace LARSII.Modules
 
                     if (this.result != null)
                     {
-                        DataItem item = new DataItem(DataID.IDT_BBREPEATABILITY_DATA,
+                        DataItem item = new DataItem(DataID.RepeatabilityLowLoad,
                                                      this.result,
                                                      DataItemState.Test);
                         ServiceReport.Instance.Update(item);
@@ -267,7 +267,7 @@ namespace LARSII.Modules
             #endregion
 
             // The fields are locked only after every check passes. They are re-enabled on the next
-            // Begin notification.
+            // Idle notification.
             textEditRefWeight.Enabled = false;
             textEditSpecification.Enabled = false;
             textEditNumberOfSamples.Enabled = false;

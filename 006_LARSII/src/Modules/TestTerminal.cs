@@ -117,7 +117,7 @@ namespace LARSII.Modules
                     Activity.Result.Error = DevicePackageError.UserCancelled;
                 }
 
-                DataItem item = new DataItem(DataID.IDT_BBTERMINALTEST_DATA, testResult);
+                DataItem item = new DataItem(DataID.DaVinciTerminalTest, testResult);
                 item.Error = Activity.Result.Error;
                 ServiceReport.Instance.Update(item);
             }

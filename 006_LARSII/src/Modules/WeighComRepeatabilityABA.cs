@@ -49,6 +49,13 @@ namespace LARSII.Modules
                 this.parametersSent = true;
                 this.panelParameters.Enabled = false;
             }
+            WeighComRepeatabilityABATestResult result = this.ResultData as WeighComRepeatabilityABATestResult;
+            if (result != null && result.State != WeighComRepeatabilityABAState.Zeroing)
+            {
+                // The weight of the prompt is on the pan: the service takes the next reading.
+                ((WeighComRepeatabilityABATest)this.Activity).SetStateToNextValue();
+                return this.Activity.Execute(DevicePackageFunction.Measure, true);
+            }
             return this.Activity.Execute(DevicePackageFunction.PerformAction);
         }
 

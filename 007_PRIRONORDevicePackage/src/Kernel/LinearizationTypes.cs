@@ -20,14 +20,16 @@ namespace PRIRONOR.DevicePackage.Kernel
     Lin3PtExternal = 8,
     Lin5PtExternal = 9,
     // Names the callers use, numbered on from the members above.
-    FivePointExternalNew,
-    FivePointGain,
-    FivePointLinear,
     None,
-    ThreePointExternalNew,
-    ThreePointGain,
-    ThreePointLinear,
-    // Other spellings the callers use, with the values of the members they name.
+    // Other spellings the callers use, with the values of the members they name. The core names
+    // each linearization service's type twice: LarsApplication (Gain, Linear, ThreePoint, Extern)
+    // and the adjustment that reads it (Hysteresis, External, Internal, ExternalNew).
+    ThreePointGain = LinCalHyst3Pt,
+    FivePointGain = LinCalHyst5Pt,
+    ThreePointLinear = LinCal3Pt,
+    FivePointLinear = LinCal5Pt,
+    ThreePointExternalNew = Lin3PtExternal,
+    FivePointExternalNew = Lin5PtExternal,
     LinearizationGeneral5Pt = Linearization5Pt,
     ThreePoint = Linearization3Pt,
     FivePoint = Linearization5Pt,
@@ -39,13 +41,13 @@ namespace PRIRONOR.DevicePackage.Kernel
     EXT_FS3PT = Lin3PtExternal,
     EXT_FS5PT = Lin5PtExternal,
     FivePointExtern = Lin5PtExternal,
-    FivePointExternal = Lin5PtExternal,
+    FivePointExternal = LinCal5Pt,
     FivePointHysteresis = LinCalHyst5Pt,
     General = LinearizationGeneral,
     INT_FS3PT = Lin3PtInternal,
     ThreePointExtern = Lin3PtExternal,
-    ThreePointExternal = Lin3PtExternal,
+    ThreePointExternal = LinCal3Pt,
     ThreePointHysteresis = LinCalHyst3Pt,
-    ThreePointInternal = Lin3PtInternal,
+    ThreePointInternal = Linearization3Pt,
   }
 }

@@ -1,0 +1,240 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using LARSII.Language;
+using LARSII.Modules;
+using LARSII.Tests.LarsIIHome;
+using PRIRONOR.DevicePackage.Devices;
+using PRIRONOR.DevicePackage.IO;
+using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.DevicePackage.Task;
+using PRIRONOR.Lars.Core;
+using PRIRONOR.Lars.Core.Adjustment;
+using Xunit;
+
+namespace LARSII.Tests.LarsIIAdjustTest
+{
+    /// <summary>
+    /// The Adjust page's screens, opened as the ribbon opens them and driven through their buttons
+    /// against the simulated balance of the family the adjustment is for, to the screen's result.
+    /// </summary>
+    public class AdjustPageTests
+    {
+        /// <summary>A connected balance in service mode and a window that shows one screen.</summary>
+        private sealed class Bench : IDisposable
+        {
+            private readonly Form form = new Form();
+
+            public SimulatedDevice Device { get; private set; }
+
+            /// <summary>The last notification of the service the screen runs.</summary>
+            public UpdatedEventArgs Last { get; private set; }
+
+            public Bench(string family)
+            {
+                LanguageHelper.LoadLanguageXML("English");
+                Device = new SimulatedDevice(family);
+                SerialInterfaceParams p = new SerialInterfaceParams();
+                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
+                p.EthernetIPAddress = "127.0.0.1";
+                p.EthernetPort = Device.Port;
+                DeviceManager.Instance.InitInterface(p);
+                form.Size = new System.Drawing.Size(900, 600);
+                form.Show();
+                LarsApplication.Instance.ServiceNotify += Notify;
+                IdentifyDevice identify = (IdentifyDevice)LarsApplication.Instance.StartService(form, LarsServiceId.IDDevice);
+                identify.DeviceType = DeviceType.Ethernet;
+                identify.TryUserModeSICS = true;
+                identify.Execute();
+                Assert.True(PumpUntil(() => Last != null && Last.Result.State == ActivityEventState.Done));
+                LarsApplication.Instance.EndCurrentService();
+                // The adjustments are offered in service mode, where reading the data leaves the program.
+                DeviceManager.Instance.ServiceModeStatus = true;
+                Last = null;
+            }
+
+            private bool Notify(object sender, UpdatedEventArgs e)
+            {
+                Last = e;
+                return true;
+            }
+
+            public T Open<T>(T screen) where T : Control
+            {
+                screen.Dock = DockStyle.Fill;
+                form.Controls.Add(screen);
+                Assert.True(PumpUntil(() => Last != null));
+                return screen;
+            }
+
+            public static Control Find(Control screen, string name)
+            {
+                return screen.Controls.Find(name, true)[0];
+            }
+
+            public static void Click(Control screen, string button)
+            {
+                ((IButtonControl)Find(screen, button)).PerformClick();
+            }
+
+            /// <summary>Lets the window handle the service's notifications until the condition holds.</summary>
+            public static bool PumpUntil(Func<bool> done)
+            {
+                DateTime until = DateTime.Now.AddSeconds(30);
+                while (!done())
+                {
+                    if (DateTime.Now > until)
+                    {
+                        return false;
+                    }
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                return true;
+            }
+
+            public void Dispose()
+            {
+                LarsApplication.Instance.ServiceNotify -= Notify;
+                LarsApplication.Instance.EndCurrentService();
+                DeviceManager.Instance.ServiceModeStatus = false;
+                DeviceManager.Instance.CloseInterface();
+                DeviceManager.Instance.Reset();
+                Device.Dispose();
+                form.Dispose();
+            }
+        }
+
+        private static bool Passed(Control screen)
+        {
+            return Bench.Find(screen, "labelResult").Text == LanguageHelper.GetCaption("ttPassed");
+        }
+
+        [Fact]
+        public void StandardAdjustmentEndsWhenTheDeviceAnswersItsStartCommand()
+        {
+            using (Bench bench = new Bench("Lotus"))
+            {
+                AdjustStandard screen = bench.Open(new AdjustStandard { Mode = AdjustmentTypes.StandardWeight });
+                Bench.Find(screen, "textEditWeight").Text = "100";
+                Bench.Click(screen, "buttonNext");
+
+                Assert.True(Bench.PumpUntil(() => Passed(screen)));
+                Rainbow2Result result = (Rainbow2Result)bench.Last.Result.Data;
+                Assert.Equal(ActivityEventState.Complete, bench.Last.Result.State);
+                Assert.Equal((int)AdjustmentStates.AdjustmentSucceeded, result.State);
+                Assert.Equal(100, result.AdjustmentWeight);
+                Assert.Equal("22.50 °C", result.StartTemperature);
+            }
+        }
+
+        [Theory]
+        [InlineData(LinearizationTypes.CALHYST3PT, AdjustmentTypes.ThreePointLinCalHyst)]
+        [InlineData(LinearizationTypes.CALHYST5PT, AdjustmentTypes.FivePointLinCalHyst)]
+        [InlineData(LinearizationTypes.CAL3PT, AdjustmentTypes.ThreePointLinCal)]
+        [InlineData(LinearizationTypes.CAL5PT, AdjustmentTypes.FivePointLinCal)]
+        [InlineData(LinearizationTypes.INT_FS3PT, AdjustmentTypes.Lin3PtInternal)]
+        [InlineData(LinearizationTypes.EXT_FS3PT, AdjustmentTypes.Lin3PtExternal)]
+        [InlineData(LinearizationTypes.EXT_FS5PT, AdjustmentTypes.Lin5PtExternal)]
+        public void EachLinearizationButtonRunsItsOwnAdjustmentType(LinearizationTypes button, AdjustmentTypes expected)
+        {
+            using (Bench bench = new Bench("Lotus"))
+            {
+                AdjustLinGeneralRainbow2 screen = bench.Open(new AdjustLinGeneralRainbow2(button));
+                Assert.Equal(expected, ((AdjustmentResult)bench.Last.Result.Data).AdjustmentType);
+                Bench.Click(screen, "buttonNext");
+
+                Assert.True(Bench.PumpUntil(() => Passed(screen)));
+                Assert.Equal((int)AdjustmentStates.Completed, ((AdjustmentResult)bench.Last.Result.Data).State);
+            }
+        }
+
+        [Theory]
+        [InlineData(LinearizationTypes.ThreePoint)]
+        [InlineData(LinearizationTypes.FivePoint)]
+        public void GeneralLinearizationStartsOnTheEmptyPanAndCompletes(LinearizationTypes button)
+        {
+            using (Bench bench = new Bench("Lotus"))
+            {
+                AdjustLinGeneral screen = bench.Open(new AdjustLinGeneral(button));
+                Bench.Click(screen, "buttonStart");
+
+                ListView steps = (ListView)Bench.Find(screen, "algStatusListView");
+                string completed = LanguageHelper.GetCaption("IDS_MSG_LINCOMPLETED");
+                Assert.True(Bench.PumpUntil(() => steps.Items.Cast<ListViewItem>().Any(i => i.Text == completed)));
+                Assert.Equal(ActivityEventState.Complete, bench.Last.Result.State);
+            }
+        }
+
+        [Fact]
+        public void HeightStopAdjustmentReadsBothStopsOfTheLift()
+        {
+            using (Bench bench = new Bench("DaVinci"))
+            {
+                HeightStopAdjust screen = bench.Open(new HeightStopAdjust());
+                Assert.NotEqual(LanguageHelper.GetCaption("ttPassed"), Bench.Find(screen, "labelResult").Text);
+                Bench.Click(screen, "buttonNext");
+
+                Assert.True(Bench.PumpUntil(() => Passed(screen)));
+                HeightStopAdjustmentResult result = (HeightStopAdjustmentResult)bench.Last.Result.Data;
+                Assert.Equal(12.5m, result.UpperLimit);
+                Assert.Equal(-12.5m, result.LowerLimit);
+            }
+        }
+
+        [Fact]
+        public void LevelSensitivityTurnsTheScrewOfTheHeavierSide()
+        {
+            using (Bench bench = new Bench("Lotus"))
+            {
+                LevelSensitivity screen = bench.Open(new LevelSensitivity());
+                // Center, left front and back, right front and back.
+                double[] loads = { 100, 100.002, 100, 100.003, 100 };
+                int weighed = 0;
+                LevelSensitivityAdjustmentResult result = (LevelSensitivityAdjustmentResult)bench.Last.Result.Data;
+                while (bench.Last.Result.State != ActivityEventState.Ended)
+                {
+                    LevelSensitivityAdjustmentState step = result.TestState;
+                    string name = step.ToString();
+                    if (name.StartsWith("LoadWeight"))
+                    {
+                        bench.Device.SetLoad(loads[weighed++]);
+                    }
+                    else if (name.StartsWith("UnloadWeight"))
+                    {
+                        bench.Device.SetLoad(0);
+                    }
+                    Bench.Click(screen, "buttonNext");
+                    Assert.True(Bench.PumpUntil(() => bench.Last.Result.State == ActivityEventState.Ended
+                        || (result.TestState != step && new[] { result.CenterWeight1, result.LeftWeight2, result.LeftWeight3, result.RightWeight4, result.RightWeight5 }.Count(w => w.Valid) == weighed)));
+                }
+
+                Assert.Equal(100.002, result.LeftWeight2.Value, 4);
+                Assert.Equal(Direction.Clockwise, result.LeftScrew);
+                Assert.Equal(Direction.CounterClockwise, result.RightScrew);
+                Assert.True(Passed(screen));
+            }
+        }
+
+        [Theory]
+        [InlineData("25.0", true)]
+        [InlineData("", false)]
+        public void TemperatureCalibrationNeedsTheReferenceTemperature(string reference, bool done)
+        {
+            using (Bench bench = new Bench("FireFox"))
+            {
+                TemperatureCalibration screen = bench.Open(new TemperatureCalibration());
+                Bench.Find(screen, "textEditReferenceTemperature").Text = reference;
+                Bench.Click(screen, "buttonNext");
+
+                Assert.True(Bench.PumpUntil(() => Bench.Find(screen, "labelResult").Text != "----"));
+                TemperatureAdjustmentResult result = (TemperatureAdjustmentResult)bench.Last.Result.Data;
+                Assert.Equal(done, Passed(screen));
+                Assert.Equal(done, result.State == (int)TemperatureAdjustmentState.Done);
+                // A refused reference temperature can be entered again.
+                Assert.Equal(!done, Bench.Find(screen, "buttonNext").Enabled);
+            }
+        }
+    }
+}

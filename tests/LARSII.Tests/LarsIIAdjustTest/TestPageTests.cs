@@ -1,0 +1,347 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using LARSII.Language;
+using LARSII.Modules;
+using LARSII.Tests.Dsm;
+using LARSII.Tests.LarsIIHome;
+using PRIRONOR.DevicePackage.Devices;
+using PRIRONOR.DevicePackage.IO;
+using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.DevicePackage.Task;
+using PRIRONOR.Lars.Core;
+using PRIRONOR.Lars.Core.Data.Godot;
+using PRIRONOR.Lars.Core.Tests;
+using PRIRONOR.Lars.Core.Tests.MinWeigh;
+using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
+using PRIRONOR.Lars.Core.DSMTools;
+using PRIRONOR.Lars.Usp41Certificate;
+using Xunit;
+
+namespace LARSII.Tests.LarsIIAdjustTest
+{
+    /// <summary>
+    /// The Test page's other jobs (low-load and internal repeatability, comparator, moisture analyser,
+    /// terminal, min-weigh and USP41), run through the services and pages their screens start,
+    /// against the simulated balance of the family the job is for. Results go into the service
+    /// report and certificates to the DSM agent.
+    /// </summary>
+    [Collection("DSM agent")]
+    public class TestPageTests
+    {
+        readonly DsmAgentFixture agent;
+
+        public TestPageTests(DsmAgentFixture agent)
+        {
+            this.agent = agent;
+        }
+
+        /// <summary>Clicks the button and closes the message boxes the click opens; returns their texts.</summary>
+        private static List<string> Click(Control button)
+        {
+            List<string> boxes = new List<string>();
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                answer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        boxes.Add(box.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 0) ?? box.Text);
+                        box.Close();
+                    }
+                };
+                answer.Start();
+                ((IButtonControl)button).PerformClick();
+            }
+            return boxes;
+        }
+        /// <summary>The connected balance, its tolerances and a way to run a service step by step.</summary>
+        private sealed class Session : IDisposable
+        {
+            private readonly Control context = new Control();
+            private readonly AutoResetEvent notified = new AutoResetEvent(false);
+            private UpdatedEventArgs last;
+
+            public SimulatedDevice Device { get; private set; }
+
+            public Activity Activity { get; private set; }
+
+            public Session(string family)
+            {
+                Device = new SimulatedDevice(family);
+                SerialInterfaceParams p = new SerialInterfaceParams();
+                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
+                p.EthernetIPAddress = "127.0.0.1";
+                p.EthernetPort = Device.Port;
+                DeviceManager.Instance.InitInterface(p);
+                LarsApplication.Instance.ServiceNotify += Notify;
+                // Connect, as the Home page does before any test.
+                IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
+                identify.DeviceType = DeviceType.Ethernet;
+                identify.TryUserModeSICS = true;
+                Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
+                LarsApplication.Instance.EndCurrentService();
+
+                GodotTolerances tolerances = new GodotTolerances("XS204DR");
+                tolerances.Capacity = 220m;
+                tolerances.Resolution = 0.0001m;
+                tolerances.RangeType = RangeType.SingleRange;
+                tolerances.RepeatabilityReferenceWeight = 100m;
+                tolerances.RepeatabilityTolerance = 0.001m;
+                tolerances.RepeatabilityPoints = 3;
+                tolerances.EccentricityReferenceWeight = 100m;
+                tolerances.EccentricityTolerance = 0.002m;
+                ToleranceTable.Instance.SetModelParams(tolerances);
+            }
+
+            public Activity Start(LarsServiceId service)
+            {
+                Activity = LarsApplication.Instance.StartService(context, service);
+                return Activity;
+            }
+
+            private bool Notify(object sender, UpdatedEventArgs e)
+            {
+                last = e;
+                notified.Set();
+                return true;
+            }
+
+            /// <summary>Runs a step and waits for one of the states it ends in.</summary>
+            public UpdatedEventArgs Run(Func<bool> step, params ActivityEventState[] until)
+            {
+                notified.Reset();
+                last = null;
+                step();
+                DateTime deadline = DateTime.Now.AddSeconds(30);
+                while (DateTime.Now < deadline)
+                {
+                    UpdatedEventArgs e = last;
+                    if (e != null && (Array.IndexOf(until, e.Result.State) >= 0
+                        || e.Result.State == ActivityEventState.Error || e.Result.State == ActivityEventState.Failed))
+                    {
+                        return e;
+                    }
+                    notified.WaitOne(200);
+                }
+                throw new TimeoutException("no " + string.Join("/", until));
+            }
+
+            /// <summary>Puts the load on the pan and sends the service the step that takes the next reading.</summary>
+            public UpdatedEventArgs Weigh(double grams, object[] step, params ActivityEventState[] until)
+            {
+                Device.SetLoad(grams);
+                return Run(() => Activity.Execute(step), until);
+            }
+
+            public void Dispose()
+            {
+                LarsApplication.Instance.ServiceNotify -= Notify;
+                LarsApplication.Instance.EndCurrentService();
+                DeviceManager.Instance.ServiceModeStatus = false;
+                DeviceManager.Instance.CloseInterface();
+                DeviceManager.Instance.Reset();
+                ToleranceTable.Instance.Reset();
+                Device.Dispose();
+                context.Dispose();
+            }
+        }
+
+        private static object[] Step(params object[] args)
+        {
+            return args;
+        }
+
+        /// <summary>The service report with one item filed, as saved.</summary>
+        private static XmlDocument Report(DataID id, object data)
+        {
+            LanguageHelper.LoadLanguageXML("English");
+            ServiceReport report = ServiceReport.Instance;
+            report.WebBrowser = new WebBrowser();
+            ServiceReport.Reset();
+            ServiceReport.AppendeNewReport();
+            report.Update(new DataItem(id, data, DataItemState.Test));
+            string file = Path.Combine(Path.GetTempPath(), "LarsTestPageReport.xml");
+            report.FileName = file;
+            report.Save(false);
+            XmlDocument saved = new XmlDocument();
+            saved.Load(file);
+            File.Delete(file);
+            return saved;
+        }
+
+        [Theory]
+        [InlineData(0.0002, true)]
+        [InlineData(0.0030, false)]
+        public void LowLoadRepeatabilityTakesTheEnteredParametersAndGoesIntoTheReport(double spread, bool passed)
+        {
+            using (Session session = new Session("Lotus"))
+            {
+                // The screen's start: a reading of the empty pan gives the precision, then the service prepares.
+                session.Device.SetLoad(0);
+                session.Run(() => session.Start(LarsServiceId.RepeatabilityLowLoadTest).Execute(), ActivityEventState.Idle);
+                double[] loads = { 10, 10 + spread, 10 - spread };
+                UpdatedEventArgs e = session.Weigh(0, Step(DevicePackageFunction.PrepareTest, "10", "0.001", "3"), ActivityEventState.Started);
+                for (int i = 0; i < loads.Length; i++)
+                {
+                    e = session.Weigh(loads[i], Step(DevicePackageFunction.GetWeight), ActivityEventState.Started, ActivityEventState.Ended);
+                    if (i < loads.Length - 1)
+                    {
+                        e = session.Weigh(0, Step(DevicePackageFunction.GetWeight), ActivityEventState.Started);
+                    }
+                }
+
+                RepeatabilityTestResult result = (RepeatabilityTestResult)e.Result.Data;
+                Assert.Equal(ActivityEventState.Ended, e.Result.State);
+                Assert.Equal(passed, result.Passed);
+                XmlNode test = Report(DataID.RepeatabilityLowLoad, result).SelectSingleNode("//test[@repeatabilitytestlowload='yes']");
+                Assert.NotNull(test);
+            }
+        }
+    
+        [Theory]
+        [InlineData(0.0001, true)]
+        [InlineData(0.0030, false)]
+        public void WeighComRepeatabilityAbaTaresAndJudgesTheDifferencesOfTheTestWeight(double spread, bool passed)
+        {
+            using (Session session = new Session("Lotus"))
+            {
+                session.Device.SetLoad(0);
+                session.Run(() => session.Start(LarsServiceId.WeighComRepeatabilityABATest).Execute(), ActivityEventState.Ready);
+                WeighComRepeatabilityABATest test = (WeighComRepeatabilityABATest)session.Activity;
+                // Nominal weight, stabilization time, target and number of weighings, then the tare.
+                Assert.True(test.Execute(DevicePackageFunction.SetValue, "100", "1", "0.001", "5"));
+                session.Run(() => test.Execute(DevicePackageFunction.PerformAction), ActivityEventState.Incomplete);
+                UpdatedEventArgs e = null;
+                for (int i = 0; i < 11; i++)
+                {
+                    // A B A ... A, as Next on the screen takes each reading.
+                    double load = i % 2 == 0 ? 50 : 100 + (i % 4 == 1 ? spread : -spread);
+                    session.Device.SetLoad(load);
+                    // The reading is immediate: the operator waits out the stabilization time.
+                    Thread.Sleep(1300);
+                    e = session.Run(() => { test.SetStateToNextValue(); return test.Execute(DevicePackageFunction.Measure, true); },
+                        ActivityEventState.Incomplete, ActivityEventState.Finished);
+                }
+
+                WeighComRepeatabilityABATestResult result = (WeighComRepeatabilityABATestResult)e.Result.Data;
+                Assert.Equal(ActivityEventState.Finished, e.Result.State);
+                Assert.Equal(5, result.Difference.Count);
+                Assert.Equal(passed, result.Passed);
+                Assert.NotNull(Report(DataID.RepeatabilityComparator, result).SelectSingleNode("//testreports/*"));
+            }
+        }
+
+        [Theory]
+        [InlineData(0.0010, true)]
+        [InlineData(0.0040, false)]
+        public void ComparatorCornerLoadComparesEachCornerWithTheCentreReadingsAroundIt(double corner, bool passed)
+        {
+            using (Session session = new Session("Lotus"))
+            {
+                session.Run(() => session.Start(LarsServiceId.ComparatorEccentricityTest).Execute(), ActivityEventState.New);
+                // The stabilization time starts the test.
+                session.Run(() => session.Activity.Execute(DevicePackageFunction.DirectCommand, "1"), ActivityEventState.Busy);
+                UpdatedEventArgs e = null;
+                for (int i = 0; i < 9; i++)
+                {
+                    // Centre, front, centre, left, centre, rear, centre, right, centre.
+                    session.Device.SetLoad(i == 3 ? 100 + corner : 100);
+                    Thread.Sleep(1300);
+                    e = session.Run(() => session.Activity.Execute(DevicePackageFunction.GetSample, true), ActivityEventState.Busy, ActivityEventState.WaitingForInteraction);
+                }
+
+                PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorEccentricityTestResult result =
+                    (PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorEccentricityTestResult)e.Result.Data;
+                Assert.Equal(ActivityEventState.WaitingForInteraction, e.Result.State);
+                Assert.Equal(corner, result.MaxDifference, 4);
+                Assert.Equal(passed, result.Passed);
+                Assert.NotNull(Report(DataID.EccentricityComparator, result).SelectSingleNode("//testreports/*"));
+            }
+        }
+
+        [Fact]
+        public void DeviceTemperatureIsReadAtTheIntervalAndRefusesOneOutOfRange()
+        {
+            using (Session session = new Session("Lotus"))
+            {
+                UpdatedEventArgs e = session.Run(() => session.Start(LarsServiceId.TemperatureTestService).Execute(), ActivityEventState.Completed);
+                Assert.Equal(22.5, ((DeviceTemperatureResult)e.Result.Data).Temperature);
+                // Set on the screen: 0 to 32000 ms.
+                e = session.Run(() => session.Activity.Execute(DevicePackageFunction.SET, 40000), ActivityEventState.Error);
+                Assert.Equal(DevicePackageError.ERR_INVALID_PARAMETER, e.Result.Error);
+                Assert.True(session.Activity.Execute(DevicePackageFunction.SET, 500));
+                Assert.Equal(500, ((DeviceTemperatureResult)session.Activity.Result.Data).TimeoutInMilliseconds);
+            }
+        }
+
+        [Fact]
+        public void MinWeighCertificateIsWrittenToItsFolderAndSentToTheDsm()
+        {
+            // The program's start keeps its culture; the certificate page of Test > MinWeigh-Offline, as the module builds it.
+            LarsApplication.SavedCultureInfo = Application.CurrentCulture;
+            MinWeighOfflineTestResult testResult = new MinWeighOfflineTestResult();
+            MinWeighSettings settings = testResult.MinWeighSettings;
+            settings.Serial = "1234567890";
+            settings.Balance = "XS204DR";
+            settings.TestType = 2;
+            settings.Unit = PRIRONOR.DevicePackage.DataTypes.Unit.Gram;
+            settings.MinWeighBalanceData.CustomerName = "C-0001";
+            TareCertificate page = new TareCertificate(settings, new TestDataCollection());
+            using (Form host = new Form())
+            {
+                host.Controls.Add(page.TareCertificatePage);
+                host.Show();
+                Control button = host.Controls.Find("simpleButtonCertificate", true)[0];
+                button.Enabled = true;
+                List<string> boxes = Click(button);
+
+                string folder = Path.Combine(agent.Folder, "servicefiles", "1234567890");
+                string[] sent = Directory.GetFiles(folder, "MWL1234567890_XS204DR_*").Where(f => !f.EndsWith(".documenttype.xml")).ToArray();
+                Assert.Single(sent);
+                Assert.Equal("LARSMW", new XmlDocument { InnerXml = File.ReadAllText(sent[0] + ".documenttype.xml") }.GetElementsByTagName("Code")[0].InnerText);
+                string written = Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh", Path.GetFileName(sent[0]));
+                Assert.Equal("XS204DR", new XmlDocument { InnerXml = File.ReadAllText(written).TrimStart('\uFEFF') }.SelectSingleNode("minweighdata/settings/BalanceType").InnerText);
+                Assert.Single(boxes);
+                File.Delete(written);
+            }
+        }
+    
+        [Fact]
+        public void Usp41CertificateOfTheRepeatabilityResultsIsWrittenAndSentToTheDsm()
+        {
+            // The certificate page of Test > USP41-Offline, as the module builds it; the settings page
+            // takes the device from the DSM and each tare test adds its repeatability result.
+            USP41MinWeighSettings settings = new USP41MinWeighOfflineTestResult().MinWeighSettings;
+            settings.Serial = "1234567890";
+            settings.Balance = "XS204DR";
+            settings.Device = DsmService.Instance.ArmClient.GetDevices("1234567890")[0];
+            UspCertificate certificate = new UspCertificate();
+            certificate.SetDevice(settings.Device, "", "", "");
+            certificate.AddRepeatabilityTest(true, new RepeatabilityTestBase());
+            USP41Certificate page = new USP41Certificate(settings, new USP41TestDataCollection(), certificate);
+            bool closed = false;
+            page.CertificateOfflineClosed += (sender, e) => closed = e.Method == ModuleCloseMethod.Ok;
+            using (Form host = new Form())
+            {
+                host.Controls.Add(page.TareCertificatePage);
+                host.Show();
+                page.Start();
+                Click(host.Controls.Find("simpleButtonCertificate", true)[0]);
+
+                string[] sent = Directory.GetFiles(Path.Combine(agent.Folder, "servicefiles", "1234567890"), "USPL1234567890_XS204DR_*")
+                    .Where(f => !f.EndsWith(".documenttype.xml")).ToArray();
+                Assert.Single(sent);
+                Assert.Contains("<Code>USPL</Code>", File.ReadAllText(sent[0] + ".documenttype.xml"));
+                Assert.Equal("UspCertificate", new XmlDocument { InnerXml = File.ReadAllText(sent[0]).TrimStart('\uFEFF') }.DocumentElement.Name);
+                Assert.True(closed);
+                Assert.True(settings.USP41CertificateCreated);
+                File.Delete(Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh", Path.GetFileName(sent[0])));
+            }
+        }
+    }
+}

@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using LARSII.Modules;
+using LARSII.Tests.Dsm;
+using PRIRONOR.DevicePackage.Devices;
+using PRIRONOR.DevicePackage.IO;
+using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.DevicePackage.Task;
+using PRIRONOR.Lars.Core;
+using Xunit;
+
+namespace LARSII.Tests.LarsIIHome
+{
+    /// <summary>
+    /// Home ▸ Download data against the DSM agent stand-in.
+    /// </summary>
+    [Collection("DSM agent")]
+    public class DownloadDataTests
+    {
+        readonly DsmAgentFixture agent;
+
+        public DownloadDataTests(DsmAgentFixture agent)
+        {
+            this.agent = agent;
+        }
+
+        /// <summary>
+        /// Runs the message loop until the condition holds, closing every message box the
+        /// dialog opens; returns their captions.
+        /// </summary>
+        internal static List<string> Pump(Func<bool> done, Form owner, int milliseconds)
+        {
+            List<string> boxes = new List<string>();
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                answer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != owner && f.Modal).ToList())
+                    {
+                        boxes.Add(box.Text);
+                        box.Close();
+                    }
+                };
+                answer.Start();
+                while (!done() && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            }
+            return boxes;
+        }
+
+        [Theory]
+        [InlineData("1234567890", true)]
+        [InlineData("1299990000", false)]
+        public void DownloadDataFetchesTheLatestCellDataFileOfTheSerialNumber(string serialNumber, bool onServer)
+        {
+            // The new layout's folder is named by characters 3 to 6 of a serial that starts with a digit.
+            string folder = Path.Combine(agent.Folder, "files", "Lars2", "Data", "ProductSpecificData", "CellData", "3456");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "1234567890-LoadCell-20190101120000.txt"), "old");
+            File.WriteAllText(Path.Combine(folder, "1234567890-LoadCell-20240301120000.txt"), "cell data");
+            string local = Path.Combine(LarsApplication.DataFolderRoot, "Data", "CellData", "1234567890-LoadCell-20240301120000.txt");
+            File.Delete(local);
+
+            using (DownDataForm form = new DownDataForm())
+            {
+                form.Show();
+                form.Controls.Find("mDFSerialNumberEdit", true)[0].Text = serialNumber;
+                Control download = form.Controls.Find("buttonDownload", true)[0];
+                ((Button)download).PerformClick();
+                // The button comes back when the download failed; the dialog closes when it was queued.
+                List<string> boxes = Pump(() => download.Enabled || !form.Visible, form, 30000);
+
+                if (onServer)
+                {
+                    Assert.Equal("cell data", File.ReadAllText(local));
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                    File.Delete(local);
+                }
+                else
+                {
+                    // A message says so, and the dialog stays open to take another serial number.
+                    Assert.Single(boxes);
+                    Assert.True(download.Enabled && form.Visible);
+                    form.Close();
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The status bar's door and calibration motor buttons, the Tools page's Hoover, against the
+    /// simulated balance.
+    /// </summary>
+    public class BalanceToolsTests
+    {
+        /// <summary>
+        /// Starts the service as MainForm's handlers do and runs the message loop until it ends;
+        /// returns the state it ended in.
+        /// </summary>
+        internal static ActivityEventState Run(Control context, LarsServiceId id, int milliseconds, params object[] args)
+        {
+            ActivityEventState end = ActivityEventState.None;
+            ServiceNotification notify = (sender, e) =>
+            {
+                if (e.Result.State == ActivityEventState.ExecuteSuccessful || e.Result.State == ActivityEventState.ExecuteFault || e.Result.State == ActivityEventState.Error)
+                    end = e.Result.State;
+                return true;
+            };
+            LarsApplication.Instance.ServiceNotify += notify;
+            try
+            {
+                LarsApplication.Instance.StartService(context, id).Execute(args);
+                DownloadDataTests.Pump(() => end != ActivityEventState.None, null, milliseconds);
+            }
+            finally
+            {
+                LarsApplication.Instance.ServiceNotify -= notify;
+                LarsApplication.Instance.EndCurrentService();
+            }
+            return end;
+        }
+
+        /// <summary>Connects and identifies the device, as Home ▸ Connect does.</summary>
+        internal static void Connect(SimulatedDevice device, Control context)
+        {
+            SerialInterfaceParams p = new SerialInterfaceParams();
+            p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
+            p.EthernetIPAddress = "127.0.0.1";
+            p.EthernetPort = device.Port;
+            DeviceManager.Instance.InitInterface(p);
+            ActivityEventState end = ActivityEventState.None;
+            ServiceNotification notify = (sender, e) =>
+            {
+                if (e.Result.State == ActivityEventState.Done || e.Result.State == ActivityEventState.Error)
+                    end = e.Result.State;
+                return true;
+            };
+            LarsApplication.Instance.ServiceNotify += notify;
+            IdentifyDevice identify = (IdentifyDevice)LarsApplication.Instance.StartService(context, LarsServiceId.IDDevice);
+            identify.DeviceType = DeviceType.Ethernet;
+            identify.TryUserModeSICS = true;
+            identify.Execute();
+            DownloadDataTests.Pump(() => end != ActivityEventState.None, null, 60000);
+            LarsApplication.Instance.ServiceNotify -= notify;
+            LarsApplication.Instance.EndCurrentService();
+            Assert.Equal(ActivityEventState.Done, end);
+        }
+
+        internal static void Disconnect()
+        {
+            DeviceManager.Instance.CloseInterface();
+            DeviceManager.Instance.Reset();
+        }
+
+        [Fact]
+        public void DoorAndCalibrationMotorButtonsMoveTheBalance()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Control context = new Control())
+            {
+                context.CreateControl();
+                try
+                {
+                    Connect(device, context);
+                    foreach (LarsServiceId id in new[] { LarsServiceId.DoorOpen, LarsServiceId.DoorClose, LarsServiceId.CalMotorDown, LarsServiceId.CalMotorUp })
+                    {
+                        Assert.Equal(ActivityEventState.ExecuteSuccessful, Run(context, id, 20000));
+                    }
+                }
+                finally
+                {
+                    Disconnect();
+                }
+            }
+        }
+    }
+
+    /// <summary>Tools ▸ Weight Set: the test weight sets the technician carries.</summary>
+    public class WeightSetTests
+    {
+        [Fact]
+        public void WeightSetEditorSavesANewSetThatTheTestsReadBack()
+        {
+            string file = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
+            string kept = File.Exists(file) ? File.ReadAllText(file) : null;
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.Delete(file);
+            try
+            {
+                using (Form form = new Form())
+                {
+                    WeightSetModule module = new WeightSetModule();
+                    form.Controls.Add(module);
+                    form.Show();
+                    ((Button)module.Controls.Find("simpleButtonAddWeightSet", true)[0]).PerformClick();
+                    DataGridView sets = (DataGridView)module.Controls.Find("dgvWeightSet", true)[0];
+                    sets.EndEdit();
+                    sets.Rows[0].Cells[1].Value = "WS-1";
+                    sets.Rows[0].Cells[2].Value = "C-77";
+                    sets.Rows[0].Cells[3].Value = "Metric";
+                    ((Button)module.Controls.Find("simpleButtonAddWeight", true)[0]).PerformClick();
+                    ((Button)module.Controls.Find("buttonSaveToXml", true)[0]).PerformClick();
+                    DownloadDataTests.Pump(() => File.Exists(file), form, 5000);
+                }
+
+                TestWeightSet set = Assert.Single(TestWeight.ReadWeightSets(file));
+                Assert.Equal("WS-1", set.WeightSetNumber);
+                Assert.Equal("C-77", TestWeight.GetCertificateNumber("WS-1"));
+                Assert.Equal("1 mg", Assert.Single(set.Weights).Nominal);
+            }
+            finally
+            {
+                File.Delete(file);
+                if (kept != null)
+                    File.WriteAllText(file, kept);
+            }
+        }
+    }
+}
