@@ -82,7 +82,7 @@ namespace DevExpress.XtraEditors
             }
             editValue = value;
             if (updateDisplay) UpdateDisplay();
-            OnEditValueChanged();
+            if (!properties.IsLoading) OnEditValueChanged();
             return true;
         }
 

@@ -44,6 +44,9 @@ namespace DevExpress.XtraEditors.Repository
             OnChanged();
         }
 
+        /// <summary>Between BeginInit and EndInit: the editor raises no change events.</summary>
+        internal bool IsLoading { get { return initCount > 0; } }
+
         internal void OnChanged()
         {
             if (initCount > 0) return;

@@ -354,10 +354,10 @@ namespace SimDevice
                 Write(def, args);
                 return Reply(def, "A", null);
             }
-            // Actions: the reply carries what the store holds under the reply's name, or echoes the arguments.
+            // Actions: the reply carries what the store holds under the line as sent or the reply's name, or echoes the arguments.
             List<string> held;
             string replyName = Split(def.Responses.FirstOrDefault() ?? def.Syntax).FirstOrDefault() ?? "";
-            if (replyName != Split(def.Syntax)[0] && store.TryGetValue(replyName, out held))
+            if (store.TryGetValue(key, out held) || replyName != Split(def.Syntax)[0] && store.TryGetValue(replyName, out held))
                 return Reply(def, "A", held);
             return Reply(def, "A", args.Count > 0 ? new[] { string.Join(" ", args) } : null);
         }
@@ -392,7 +392,7 @@ namespace SimDevice
 
         static bool IsWrite(string id)
         {
-            return Regex.IsMatch(id, "^(Set|Reset[A-Z]|Clear|Format|Edit|Add|Delete|Modify)");
+            return Regex.IsMatch(id, "^(Set|Cset|Reset[A-Z]|Clear|Format|Edit|Add|Delete|Modify)");
         }
 
         /// <summary>
@@ -407,7 +407,7 @@ namespace SimDevice
             {
                 // A reset: the counter it clears reads back as zero.
                 string readKey = store.Keys.FirstOrDefault(k => k == name);
-                if (readKey != null && def.ID.StartsWith("Reset"))
+                if (readKey != null && (def.ID.StartsWith("Reset") || def.ID.StartsWith("Cset")))
                     store[readKey] = new List<string> { "0" };
                 return;
             }

@@ -97,7 +97,7 @@ namespace LARSII.Modules
 
             switch (e.Result.State)
             {
-                case ActivityEventState.Started:
+                case ActivityEventState.Idle:
                     // The door and hours rows start hidden, so Started shows the not-available
                     // label and disables Reset unless a Success has already made one of them
                     // visible.
@@ -108,7 +108,7 @@ namespace LARSII.Modules
                         buttonReset.Enabled = false;
                     }
                     break;
-                case ActivityEventState.Success:
+                case ActivityEventState.UsageDataChanged:
                     if (res.Mode == FirefoxClearCountersResultMode.DoorCycles)  //Door cycle
                     {
                         checkEditDoorCycles.Visible = true;
@@ -218,7 +218,7 @@ namespace LARSII.Modules
 
                         break;
                     }
-                case ActivityEventState.Failed:
+                case ActivityEventState.ErrorOccurred:
                     string strError = string.Empty;
                     switch (e.Result.Error)
                     {
@@ -264,7 +264,7 @@ namespace LARSII.Modules
 
                     }
                     break;
-                case ActivityEventState.Notification:
+                case ActivityEventState.DataChangesAccepted:
                     {
                         if (res.Mode == FirefoxClearCountersResultMode.DoorCycles)  //Door cycle
                         {
@@ -368,7 +368,7 @@ namespace LARSII.Modules
                 return;
             }
 
-            Activity.Execute(DevicePackageFunction.CounterReset, p);
+            Activity.Execute(DevicePackageFunction.Ready, p);
         }
 
         protected override void TranslateControls()

@@ -31,6 +31,9 @@ namespace LARSII.Tests.LarsIIAdjustTest
             /// <summary>The last notification of the service the screen runs.</summary>
             public UpdatedEventArgs Last { get; private set; }
 
+            /// <summary>Its state as notified; the result it carries goes on changing on the device's thread.</summary>
+            public ActivityEventState State { get; private set; }
+
             public Bench(string family)
             {
                 LanguageHelper.LoadLanguageXML("English");
@@ -47,7 +50,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 identify.DeviceType = DeviceType.Ethernet;
                 identify.TryUserModeSICS = true;
                 identify.Execute();
-                Assert.True(PumpUntil(() => Last != null && Last.Result.State == ActivityEventState.Done));
+                Assert.True(PumpUntil(() => Last != null && State == ActivityEventState.Done));
                 LarsApplication.Instance.EndCurrentService();
                 // The adjustments are offered in service mode, where reading the data leaves the program.
                 DeviceManager.Instance.ServiceModeStatus = true;
@@ -57,6 +60,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
             private bool Notify(object sender, UpdatedEventArgs e)
             {
                 Last = e;
+                State = e.Result.State;
                 return true;
             }
 
@@ -96,7 +100,11 @@ namespace LARSII.Tests.LarsIIAdjustTest
 
             public void Dispose()
             {
-                LarsApplication.Instance.ServiceNotify -= Notify;
+                // The screen was not closed through the main window, so it still listens, as does the bench.
+                foreach (Delegate listener in LarsApplication.Instance.GetServiceNotifyInvocationList() ?? new Delegate[0])
+                {
+                    LarsApplication.Instance.ServiceNotify -= (ServiceNotification)listener;
+                }
                 LarsApplication.Instance.EndCurrentService();
                 DeviceManager.Instance.ServiceModeStatus = false;
                 DeviceManager.Instance.CloseInterface();
@@ -122,7 +130,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
 
                 Assert.True(Bench.PumpUntil(() => Passed(screen)));
                 Rainbow2Result result = (Rainbow2Result)bench.Last.Result.Data;
-                Assert.Equal(ActivityEventState.Complete, bench.Last.Result.State);
+                Assert.Equal(ActivityEventState.Complete, bench.State);
                 Assert.Equal((int)AdjustmentStates.AdjustmentSucceeded, result.State);
                 Assert.Equal(100, result.AdjustmentWeight);
                 Assert.Equal("22.50 °C", result.StartTemperature);
@@ -163,7 +171,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 ListView steps = (ListView)Bench.Find(screen, "algStatusListView");
                 string completed = LanguageHelper.GetCaption("IDS_MSG_LINCOMPLETED");
                 Assert.True(Bench.PumpUntil(() => steps.Items.Cast<ListViewItem>().Any(i => i.Text == completed)));
-                Assert.Equal(ActivityEventState.Complete, bench.Last.Result.State);
+                Assert.Equal(ActivityEventState.Complete, bench.State);
             }
         }
 
@@ -193,7 +201,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 double[] loads = { 100, 100.002, 100, 100.003, 100 };
                 int weighed = 0;
                 LevelSensitivityAdjustmentResult result = (LevelSensitivityAdjustmentResult)bench.Last.Result.Data;
-                while (bench.Last.Result.State != ActivityEventState.Ended)
+                while (bench.State != ActivityEventState.Ended)
                 {
                     LevelSensitivityAdjustmentState step = result.TestState;
                     string name = step.ToString();
@@ -206,7 +214,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                         bench.Device.SetLoad(0);
                     }
                     Bench.Click(screen, "buttonNext");
-                    Assert.True(Bench.PumpUntil(() => bench.Last.Result.State == ActivityEventState.Ended
+                    Assert.True(Bench.PumpUntil(() => bench.State == ActivityEventState.Ended
                         || (result.TestState != step && new[] { result.CenterWeight1, result.LeftWeight2, result.LeftWeight3, result.RightWeight4, result.RightWeight5 }.Count(w => w.Valid) == weighed)));
                 }
 

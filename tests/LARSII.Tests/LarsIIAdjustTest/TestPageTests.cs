@@ -25,10 +25,10 @@ using Xunit;
 namespace LARSII.Tests.LarsIIAdjustTest
 {
     /// <summary>
-    /// The Test page's other jobs (low-load and internal repeatability, comparator, moisture analyser,
-    /// terminal, min-weigh and USP41), run through the services and pages their screens start,
-    /// against the simulated balance of the family the job is for. Results go into the service
-    /// report and certificates to the DSM agent.
+    /// The Test page's other jobs (low-load repeatability, device temperature, the comparator tests and
+    /// certificate, the min-weigh and USP41 certificates), run through the services and pages their
+    /// screens start, against the simulated balance. Results go into the service report and
+    /// certificates to the DSM agent.
     /// </summary>
     [Collection("DSM agent")]
     public class TestPageTests
@@ -40,7 +40,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
             this.agent = agent;
         }
 
-        /// <summary>Clicks the button and closes the message boxes the click opens; returns their texts.</summary>
+        /// <summary>Clicks the button and closes the message boxes the click opens; returns their captions.</summary>
         private static List<string> Click(Control button)
         {
             List<string> boxes = new List<string>();
@@ -50,7 +50,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 {
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
-                        boxes.Add(box.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 0) ?? box.Text);
+                        boxes.Add(box.Text);
                         box.Close();
                     }
                 };
@@ -59,6 +59,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
             }
             return boxes;
         }
+
         /// <summary>The connected balance, its tolerances and a way to run a service step by step.</summary>
         private sealed class Session : IDisposable
         {
@@ -341,6 +342,37 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Assert.True(closed);
                 Assert.True(settings.USP41CertificateCreated);
                 File.Delete(Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh", Path.GetFileName(sent[0])));
+            }
+        }
+    
+        [Fact]
+        public void ComparatorCertificateIsWrittenToItsFolderAndSentToTheDsm()
+        {
+            // The certificate page of Test > Comparator calibration certificate, as CCModule builds it;
+            // the settings page fills in the comparator.
+            CCSettings settings = new CCSettings();
+            settings.CCOnlineTestResult.ComparatorWeighSettings.Serial = "1234567890";
+            settings.CCOnlineTestResult.ComparatorWeighSettings.Balance = "XP26003L";
+            settings.CCOnlineTestResult.ComparatorWeighSettings.Device = DsmService.Instance.ArmClient.GetDevices("1234567890")[0];
+            settings.CCOnlineTestResult.ComparatorWeighSettings.ComparatorBalanceData.CustomerName = settings.CCOnlineTestResult.ComparatorWeighSettings.Device.CustomerId;
+            settings.CCOnlineTestResult.ComparatorWeighSettings.ComparatorBalanceData.ModelName = "XP26003L";
+            settings.WeightSet = new TestWeightSet { WeightSetNumber = "WS-1", Class = "E2", DateOfIssue = "2026-01-05", CalibrationDueDate = "2027-01-05" };
+            CCCertificate page = new CCCertificate(settings);
+            using (Form host = new Form())
+            {
+                host.Controls.Add(page);
+                host.Show();
+                // Entering the certificate tab starts the page.
+                page.Start();
+                List<string> boxes = Click(host.Controls.Find("simpleButtonCertificate", true)[0]);
+
+                string[] sent = Directory.GetFiles(Path.Combine(agent.Folder, "servicefiles", "1234567890"), "MCL1234567890_XP26003L_*")
+                    .Where(f => !f.EndsWith(".documenttype.xml")).ToArray();
+                Assert.Single(sent);
+                Assert.Contains("<Code>MassComparator</Code>", File.ReadAllText(sent[0] + ".documenttype.xml"));
+                Assert.Equal("MassComparatorCertificate", new XmlDocument { InnerXml = File.ReadAllText(sent[0]).TrimStart('\uFEFF') }.DocumentElement.Name);
+                Assert.Single(boxes);
+                File.Delete(Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MassComparator", Path.GetFileName(sent[0])));
             }
         }
     }

@@ -32,7 +32,7 @@ namespace LARSII.Tests.LarsIIHome
         /// Runs the message loop until the condition holds, closing every message box the
         /// dialog opens; returns their captions.
         /// </summary>
-        internal static List<string> Pump(Func<bool> done, Form owner, int milliseconds)
+        internal static List<string> Pump(Func<bool> done, Form owner, int milliseconds, Action act = null)
         {
             List<string> boxes = new List<string>();
             DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
@@ -47,6 +47,8 @@ namespace LARSII.Tests.LarsIIHome
                     }
                 };
                 answer.Start();
+                if (act != null)
+                    act();
                 while (!done() && DateTime.Now < until)
                 {
                     Application.DoEvents();
@@ -96,8 +98,7 @@ namespace LARSII.Tests.LarsIIHome
     }
 
     /// <summary>
-    /// The status bar's door and calibration motor buttons, the Tools page's Hoover, against the
-    /// simulated balance.
+    /// The status bar's door and calibration motor buttons against the simulated balance.
     /// </summary>
     public class BalanceToolsTests
     {
@@ -174,6 +175,8 @@ namespace LARSII.Tests.LarsIIHome
                     {
                         Assert.Equal(ActivityEventState.ExecuteSuccessful, Run(context, id, 20000));
                     }
+                    // Door Open Left: the door's position goes with the command.
+                    Assert.Equal(ActivityEventState.ExecuteSuccessful, Run(context, LarsServiceId.DoorOpen, 20000, 2));
                 }
                 finally
                 {
@@ -200,15 +203,17 @@ namespace LARSII.Tests.LarsIIHome
                     WeightSetModule module = new WeightSetModule();
                     form.Controls.Add(module);
                     form.Show();
-                    ((Button)module.Controls.Find("simpleButtonAddWeightSet", true)[0]).PerformClick();
-                    DataGridView sets = (DataGridView)module.Controls.Find("dgvWeightSet", true)[0];
-                    sets.EndEdit();
-                    sets.Rows[0].Cells[1].Value = "WS-1";
-                    sets.Rows[0].Cells[2].Value = "C-77";
-                    sets.Rows[0].Cells[3].Value = "Metric";
-                    ((Button)module.Controls.Find("simpleButtonAddWeight", true)[0]).PerformClick();
-                    ((Button)module.Controls.Find("buttonSaveToXml", true)[0]).PerformClick();
-                    DownloadDataTests.Pump(() => File.Exists(file), form, 5000);
+                    DownloadDataTests.Pump(() => File.Exists(file), form, 5000, () =>
+                    {
+                        ((Button)module.Controls.Find("simpleButtonAddWeightSet", true)[0]).PerformClick();
+                        DataGridView sets = (DataGridView)module.Controls.Find("dgvWeightSet", true)[0];
+                        sets.EndEdit();
+                        sets.Rows[0].Cells[1].Value = "WS-1";
+                        sets.Rows[0].Cells[2].Value = "C-77";
+                        sets.Rows[0].Cells[3].Value = "Metric";
+                        ((Button)module.Controls.Find("simpleButtonAddWeight", true)[0]).PerformClick();
+                        ((Button)module.Controls.Find("buttonSaveToXml", true)[0]).PerformClick();
+                    });
                 }
 
                 TestWeightSet set = Assert.Single(TestWeight.ReadWeightSets(file));

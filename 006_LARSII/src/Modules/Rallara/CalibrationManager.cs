@@ -42,7 +42,7 @@ namespace LARSII.Modules.Rallara
                 return false;
 
             // Get the required informations...                     
-            this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.LarsCalibrationSettingsGetterService);
+            this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.RallaraCalibration);
             this.Activity.Execute();
             
             return true;           

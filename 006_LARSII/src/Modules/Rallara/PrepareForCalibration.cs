@@ -55,7 +55,7 @@ namespace LARSII.Modules.Rallara
             if (ok)
             {
                 // Start the service to gether Calibration list and min weigh data collected for 350 requirement
-                this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.DaVinciManager);
+                this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.RallaraPrepCalibration);
                 this.Activity.Execute();
             }
 

@@ -44,7 +44,7 @@ namespace LARSII.Modules.Rallara
             if (base.Initialize() == true)
             {
                 // The service's progress comes back through OnServiceNotification.
-                this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.DaVinciToleranceManagerService);
+                this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.RallaraToleranceProfile);
                 this.Activity.Execute();
                 return true;
             }

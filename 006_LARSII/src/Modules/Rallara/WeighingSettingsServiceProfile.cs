@@ -40,7 +40,7 @@ namespace LARSII.Modules.Rallara
             if (ok)
             {
                 // Start the service
-                this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.WeighingSettings); 
+                this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.RallaraWeighingSettings); 
                 this.Activity.Execute();
             }
 
