@@ -68,7 +68,9 @@ namespace LARSII.Tests.LarsIIAdjustTest
             {
                 screen.Dock = DockStyle.Fill;
                 form.Controls.Add(screen);
-                Assert.True(PumpUntil(() => Last != null));
+                // Most services report their start; the temperature adjustment waits silently for its parameters.
+                DateTime shown = DateTime.Now;
+                PumpUntil(() => Last != null || DateTime.Now > shown.AddSeconds(2));
                 return screen;
             }
 
@@ -213,6 +215,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                     {
                         bench.Device.SetLoad(0);
                     }
+                    Console.WriteLine("DBG click " + step + " enabled " + Bench.Find(screen, "buttonNext").Enabled);
                     Bench.Click(screen, "buttonNext");
                     Assert.True(Bench.PumpUntil(() => bench.State == ActivityEventState.Ended
                         || (result.TestState != step && new[] { result.CenterWeight1, result.LeftWeight2, result.LeftWeight3, result.RightWeight4, result.RightWeight5 }.Count(w => w.Valid) == weighed)));

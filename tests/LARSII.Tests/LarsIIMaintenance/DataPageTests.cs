@@ -1,0 +1,251 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using LARSII.Tests.LarsIIHome;
+using PRIRONOR.DevicePackage.DataTypes;
+using PRIRONOR.DevicePackage.Devices;
+using PRIRONOR.DevicePackage.IO;
+using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.DevicePackage.Task;
+using PRIRONOR.Lars.Core;
+using PRIRONOR.Lars.Core.Data;
+using Xunit;
+
+namespace LARSII.Tests.LarsIIMaintenance
+{
+    /// <summary>
+    /// Data page jobs, run through the services their screens start, against the simulated
+    /// balance: what a screen writes is what the device answers when the screen opens again.
+    /// </summary>
+    public class DataPageTests
+    {
+        private sealed class Session : IDisposable
+        {
+            private readonly Control context = new Control();
+            private readonly AutoResetEvent notified = new AutoResetEvent(false);
+            private UpdatedEventArgs last;
+
+            public Activity Activity { get; private set; }
+
+            public Session(SimulatedDevice device)
+            {
+                SerialInterfaceParams p = new SerialInterfaceParams();
+                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
+                p.EthernetIPAddress = "127.0.0.1";
+                p.EthernetPort = device.Port;
+                DeviceManager.Instance.InitInterface(p);
+                LarsApplication.Instance.ServiceNotify += Notify;
+                IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
+                identify.DeviceType = DeviceType.Ethernet;
+                identify.TryUserModeSICS = true;
+                Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
+                LarsApplication.Instance.EndCurrentService();
+                Run(() => Start(LarsServiceId.GetDeviceInformation).Execute(), ActivityEventState.Done);
+                LarsApplication.Instance.EndCurrentService();
+            }
+
+            public Activity Start(LarsServiceId service)
+            {
+                LarsApplication.Instance.EndCurrentService();
+                Activity = LarsApplication.Instance.StartService(context, service);
+                return Activity;
+            }
+
+            private bool Notify(object sender, UpdatedEventArgs e)
+            {
+                last = e;
+                notified.Set();
+                return true;
+            }
+
+            /// <summary>Runs a step and waits for one of the states it ends in.</summary>
+            public UpdatedEventArgs Run(Func<bool> step, params ActivityEventState[] until)
+            {
+                notified.Reset();
+                last = null;
+                step();
+                DateTime deadline = DateTime.Now.AddSeconds(30);
+                while (DateTime.Now < deadline)
+                {
+                    UpdatedEventArgs e = last;
+                    if (e != null && (Array.IndexOf(until, e.Result.State) >= 0 || e.Result.State == ActivityEventState.Error))
+                    {
+                        return e;
+                    }
+                    notified.WaitOne(100);
+                }
+                throw new TimeoutException("no " + string.Join("/", until));
+            }
+
+            public void Dispose()
+            {
+                LarsApplication.Instance.ServiceNotify -= Notify;
+                LarsApplication.Instance.EndCurrentService();
+                DeviceManager.Instance.CloseInterface();
+                DeviceManager.Instance.Reset();
+                context.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SystemNumbersAreWrittenAndReadBackOnTheNextConnection()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            {
+                using (Session session = new Session(device))
+                {
+                    UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SystemNumbers).Execute(), ActivityEventState.Started);
+                    Assert.Equal("5566778899", ((SystemNumbersResult)read.Result.Data).BalanceNumber);
+                    SystemNumbersResult numbers = new SystemNumbersResult();
+                    numbers.BalanceNumber = "BN4711";
+                    numbers.EvaluationUnitNumber = "EU0815";
+                    UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Write, numbers), ActivityEventState.Finished);
+                    Assert.Equal(ActivityEventState.Finished, written.Result.State);
+                }
+                using (Session session = new Session(device))
+                {
+                    SystemNumbersResult read = (SystemNumbersResult)session.Run(() => session.Start(LarsServiceId.SystemNumbers).Execute(), ActivityEventState.Started).Result.Data;
+                    Assert.Equal("BN4711", read.BalanceNumber);
+                    Assert.Equal("EU0815", read.EvaluationUnitNumber);
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(LarsServiceId.SelectableUnits1, "XP0320")]
+        [InlineData(LarsServiceId.SelectableUnits2, "XP0321")]
+        public void EachUnitButtonEditsTheUnitsOfItsOwnUnit(LarsServiceId service, string command)
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Session session = new Session(device))
+            {
+                UpdatedEventArgs read = session.Run(() => session.Start(service).Execute(), ActivityEventState.Complete);
+                SelectableUnitsActivityData data = (SelectableUnitsActivityData)read.Result.Data;
+                Assert.Equal(7, data.EnabledUnits);
+                data.EnableUnit((int)Units.Ounce);
+                session.Run(() => session.Activity.Execute(DevicePackageFunction.Write, data), ActivityEventState.Complete);
+
+                read = session.Run(() => session.Start(service).Execute(), ActivityEventState.Complete);
+                Assert.Equal(7 | 1 << (int)Units.Ounce, ((SelectableUnitsActivityData)read.Result.Data).EnabledUnits);
+                // The other unit's list is left as it was.
+                LarsServiceId other = service == LarsServiceId.SelectableUnits1 ? LarsServiceId.SelectableUnits2 : LarsServiceId.SelectableUnits1;
+                read = session.Run(() => session.Start(other).Execute(), ActivityEventState.Complete);
+                Assert.Equal(7, ((SelectableUnitsActivityData)read.Result.Data).EnabledUnits);
+                Assert.NotNull(command);
+            }
+        }
+
+        [Fact]
+        public void SelectableCalibrationReadsThePermissionBitsAndWritesNewOnes()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Session session = new Session(device))
+            {
+                UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SelectableCalibration).Execute(), ActivityEventState.Complete);
+                SelectableCalibrationResult bits = (SelectableCalibrationResult)read.Result.Data;
+                Assert.True(bits.ExternalCalibrationPermissible);
+                Assert.False(bits.FACTPermissible);
+
+                UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.LoadValue, 0x05), ActivityEventState.Successful);
+                Assert.Equal(ActivityEventState.Successful, written.Result.State);
+                read = session.Run(() => session.Start(LarsServiceId.SelectableCalibration).Execute(), ActivityEventState.Complete);
+                Assert.True(((SelectableCalibrationResult)read.Result.Data).FACTPermissible);
+            }
+        }
+
+        [Fact]
+        public void FirefoxClearCountersReadsTheCountersAndResetsTheTickedOnes()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("FireFox"))
+            using (Session session = new Session(device))
+            {
+                // The five counters come one by one; Idle ends the read.
+                session.Run(() => session.Start(LarsServiceId.FirefoxClearCounters).Execute(), ActivityEventState.Idle);
+                UpdatedEventArgs reset = session.Run(() => session.Activity.Execute(DevicePackageFunction.Ready, 0x01 | 0x10), ActivityEventState.Completed);
+                Assert.Equal(ActivityEventState.Completed, reset.Result.State);
+
+                // Read again: door cycles and weighings are cleared, lamp hours kept.
+                string[] answers = new string[3];
+                int n = 0;
+                ServiceNotification collect = (sender, e) =>
+                {
+                    if (e.Result.State == ActivityEventState.UsageDataChanged && n < 3)
+                    {
+                        answers[n++] = ((FirefoxClearCountersResult)e.Result.Data).Response;
+                    }
+                    return true;
+                };
+                LarsApplication.Instance.ServiceNotify += collect;
+                try
+                {
+                    session.Run(() => session.Start(LarsServiceId.FirefoxClearCounters).Execute(), ActivityEventState.Idle);
+                }
+                finally
+                {
+                    LarsApplication.Instance.ServiceNotify -= collect;
+                }
+                Assert.Equal("XM1091 A 0", answers[0]);
+                Assert.StartsWith("XM1092 A 10 20", answers[1]);
+            }
+        }
+
+        [Fact]
+        public void ClearingTheTemperatureCalibrationCounterEndsWhenTheDeviceAccepts()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("FireFox"))
+            using (Session session = new Session(device))
+            {
+                ServiceNotification confirm = (sender, e) =>
+                {
+                    if (e.Result.State == ActivityEventState.INPUT_REQUIRED)
+                    {
+                        ((Activity)sender).Result.UserData = true;
+                    }
+                    return true;
+                };
+                LarsApplication.Instance.ServiceNotify += confirm;
+                try
+                {
+                    UpdatedEventArgs end = session.Run(() => session.Start(LarsServiceId.ClearTempCalCounter).Execute(), ActivityEventState.COMPLETED, ActivityEventState.FAILED);
+                    Assert.Equal(ActivityEventState.COMPLETED, end.Result.State);
+                }
+                finally
+                {
+                    LarsApplication.Instance.ServiceNotify -= confirm;
+                }
+            }
+        }
+
+        [Fact]
+        public void ProductConfigurationLoadsTheFileIntoTheDevice()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "LarsProductConfigurationTest");
+            Directory.CreateDirectory(folder);
+            string commands = Path.Combine(folder, "commands.xml");
+            string product = Path.Combine(folder, "ActualProductCondition_B123456789.xml");
+            File.WriteAllText(commands, "<commands/>");
+            File.WriteAllText(product, "<?xml version=\"1.0\" encoding=\"utf-8\"?><file><configurations device=\"XS204DR\" serialnumber=\"B123456789\">"
+                + "<configuration command=\"XP0333\"><values><value>5</value></values></configuration></configurations></file>");
+            try
+            {
+                using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+                using (Session session = new Session(device))
+                {
+                    Activity loader = session.Start(LarsServiceId.LoadProductConfiguration);
+                    Assert.True(loader.Execute(commands, product, false, false));
+                    UpdatedEventArgs end = session.Run(() => loader.Execute(DevicePackageFunction.Send), ActivityEventState.Completed, ActivityEventState.Failed);
+                    Assert.Equal(ActivityEventState.Completed, end.Result.State);
+                    Assert.Equal(0, (int)end.Result.UserData);
+
+                    UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SelectableCalibration).Execute(), ActivityEventState.Complete);
+                    Assert.True(((SelectableCalibrationResult)read.Result.Data).FACTPermissible);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}

@@ -1,0 +1,190 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using LARSII.Tests.LarsIIHome;
+using PRIRONOR.DevicePackage.Devices;
+using PRIRONOR.DevicePackage.IO;
+using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.DevicePackage.Task;
+using PRIRONOR.Lars.Core;
+using PRIRONOR.Lars.Core.Data;
+using PRIRONOR.Lars.Core.Maintenance;
+using Xunit;
+
+namespace LARSII.Tests.LarsIIMaintenance
+{
+    /// <summary>
+    /// The Maintenance page's screens, run through the services they start and the calls they
+    /// make on them, against the simulated balance of the family each job is for.
+    /// </summary>
+    public class MaintenancePageTests
+    {
+        /// <summary>A connection as Home > Connect makes it, and the notifications of the running service.</summary>
+        private sealed class Session : IDisposable
+        {
+            private readonly Control context = new Control();
+            private readonly AutoResetEvent notified = new AutoResetEvent(false);
+            private UpdatedEventArgs last;
+
+            public Activity Activity { get; private set; }
+
+            public Session(SimulatedDevice device)
+            {
+                SerialInterfaceParams p = new SerialInterfaceParams();
+                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
+                p.EthernetIPAddress = "127.0.0.1";
+                p.EthernetPort = device.Port;
+                DeviceManager.Instance.InitInterface(p);
+                LarsApplication.Instance.ServiceNotify += Notify;
+                IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
+                identify.DeviceType = DeviceType.Ethernet;
+                identify.TryUserModeSICS = true;
+                Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
+                LarsApplication.Instance.EndCurrentService();
+                Run(() => Start(LarsServiceId.GetDeviceInformation).Execute(), ActivityEventState.Done);
+                LarsApplication.Instance.EndCurrentService();
+            }
+
+            public Activity Start(LarsServiceId service)
+            {
+                Activity = LarsApplication.Instance.StartService(context, service);
+                return Activity;
+            }
+
+            private bool Notify(object sender, UpdatedEventArgs e)
+            {
+                // The ClearUserPassword screen answers the activity's question to send the command.
+                if (e.Result.State == ActivityEventState.Start)
+                {
+                    ((Activity)sender).Result.Data = true;
+                }
+                last = e;
+                notified.Set();
+                return true;
+            }
+
+            /// <summary>Runs a step and waits for one of the states it ends in.</summary>
+            public UpdatedEventArgs Run(Func<bool> step, params ActivityEventState[] until)
+            {
+                notified.Reset();
+                last = null;
+                step();
+                DateTime deadline = DateTime.Now.AddSeconds(60);
+                while (DateTime.Now < deadline)
+                {
+                    UpdatedEventArgs e = last;
+                    if (e != null && (Array.IndexOf(until, e.Result.State) >= 0 || e.Result.State == ActivityEventState.Error))
+                    {
+                        return e;
+                    }
+                    notified.WaitOne(200);
+                }
+                throw new TimeoutException("no " + string.Join("/", until));
+            }
+
+            public void Dispose()
+            {
+                LarsApplication.Instance.ServiceNotify -= Notify;
+                LarsApplication.Instance.EndCurrentService();
+                DeviceManager.Instance.CloseInterface();
+                DeviceManager.Instance.Reset();
+                context.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// BatteryExpire and LastServiceDate: the screen reads the date, Load writes the chosen one,
+        /// and the next connection reads it back. The last service date is a Tigris job: the Lotus
+        /// controller reads no ServiceDate, which the core activity asks for on that family.
+        /// </summary>
+        [Theory]
+        [InlineData("Lotus", LarsServiceId.BatteryChange)]
+        [InlineData("Tigris", LarsServiceId.LastServiceDate)]
+        public void DateIsWrittenAndReadBack(string family, LarsServiceId service)
+        {
+            DateTime date = new DateTime(2029, 7, 21);
+            using (SimulatedDevice device = new SimulatedDevice(family))
+            {
+                using (Session session = new Session(device))
+                {
+                    Assert.Equal(ActivityEventState.Complete, session.Run(() => session.Start(service).Execute(), ActivityEventState.Complete).Result.State);
+                    UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Write, date), ActivityEventState.Successful);
+                    Assert.Equal(ActivityEventState.Successful, written.Result.State);
+                }
+                using (Session session = new Session(device))
+                {
+                    UpdatedEventArgs read = session.Run(() => session.Start(service).Execute(), ActivityEventState.Complete);
+                    Assert.Equal(date, ((DateDataResult)read.Result.Data).Date);
+                }
+            }
+        }
+
+        /// <summary>DefaultLanguage: the default language and the one selected are read, Load writes the selection.</summary>
+        [Fact]
+        public void DefaultLanguageIsReadAndWritten()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Session session = new Session(device))
+            {
+                UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.DefaultLanguage).Execute(), ActivityEventState.Partial);
+                DefaultLanguageResult language = (DefaultLanguageResult)read.Result.Data;
+                Assert.Equal(ActivityEventState.Partial, read.Result.State);
+                Assert.Equal("English", language.SupportedLanguages[0].Name);
+                Assert.Equal(1, language.SelectedLanguage);
+                UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Update, 1), ActivityEventState.Successful);
+                Assert.Equal(ActivityEventState.Successful, written.Result.State);
+            }
+        }
+
+        /// <summary>ServiceProvider: the technician's name is read, Load writes the new one, the next connection reads it.</summary>
+        [Fact]
+        public void ServiceTechnicianIsWrittenAndReadBack()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            {
+                using (Session session = new Session(device))
+                {
+                    UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.ServiceProvider).Execute(), ActivityEventState.Started);
+                    ServiceProviderData data = (ServiceProviderData)read.Result.Data;
+                    Assert.Equal("J. Smith", data.ServiceTechnician.Trim('"'));
+                    data.ServiceTechnician = "Jones";
+                    UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Function, data), ActivityEventState.Finished);
+                    Assert.Equal(ActivityEventState.Finished, written.Result.State);
+                }
+                using (Session session = new Session(device))
+                {
+                    UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.ServiceProvider).Execute(), ActivityEventState.Started);
+                    Assert.Equal("Jones", ((ServiceProviderData)read.Result.Data).ServiceTechnician.Trim('"'));
+                }
+            }
+        }
+
+        /// <summary>ClearUserPassword: once confirmed, the clear command goes to the device and the job is done.</summary>
+        [Fact]
+        public void UserPasswordIsCleared()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Session session = new Session(device))
+            {
+                UpdatedEventArgs done = session.Run(() => session.Start(LarsServiceId.ClearPasswordAndId).Execute(), ActivityEventState.Done);
+                Assert.Equal(ActivityEventState.Done, done.Result.State);
+            }
+        }
+
+        /// <summary>ServiceIcon: the icon's setting is read, Set writes the other one, and it is read back.</summary>
+        [Fact]
+        public void ServiceIconIsSwitchedOff()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Session session = new Session(device))
+            {
+                UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.QuerryServiceIcon).Execute(), ActivityEventState.Completed);
+                Assert.True(((ServiceIconStatusResult)read.Result.Data).EnabledStatus);
+                UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Activate, false), ActivityEventState.Successfull);
+                Assert.Equal(ActivityEventState.Successfull, written.Result.State);
+                read = session.Run(() => session.Start(LarsServiceId.QuerryServiceIcon).Execute(), ActivityEventState.Completed);
+                Assert.False(((ServiceIconStatusResult)read.Result.Data).EnabledStatus);
+            }
+        }
+    }
+}
