@@ -150,10 +150,10 @@ namespace SimDevice
             return text;
         }
 
-        /// <summary>A syntax token as a pattern: literal text, with %s %d %f %m standing for a value.</summary>
+        /// <summary>A syntax token as a pattern: literal text, with %s %d %f %m standing for a value; a quoted "%s" keeps its quotes.</summary>
         static Regex TokenPattern(string token)
         {
-            string p = Regex.Replace(Regex.Escape(token), "%[sdfmc](=[^ ]*)?", "(.+)");
+            string p = Regex.Replace(Regex.Escape(token.Replace("\"%s\"", "%s")), "%[sdfmc](=[^ ]*)?", "(.+)");
             return new Regex("^" + p + "$");
         }
 

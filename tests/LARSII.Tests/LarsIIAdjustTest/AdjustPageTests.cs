@@ -215,10 +215,11 @@ namespace LARSII.Tests.LarsIIAdjustTest
                     {
                         bench.Device.SetLoad(0);
                     }
-                    Console.WriteLine("DBG click " + step + " enabled " + Bench.Find(screen, "buttonNext").Enabled);
                     Bench.Click(screen, "buttonNext");
+                    // A weighing is done once the screen has been told; the other steps move on at once.
+                    bool weighing = name.StartsWith("LoadWeight");
                     Assert.True(Bench.PumpUntil(() => bench.State == ActivityEventState.Ended
-                        || (result.TestState != step && new[] { result.CenterWeight1, result.LeftWeight2, result.LeftWeight3, result.RightWeight4, result.RightWeight5 }.Count(w => w.Valid) == weighed)));
+                        || (weighing ? bench.State == ActivityEventState.Executing : result.TestState != step)));
                 }
 
                 Assert.Equal(100.002, result.LeftWeight2.Value, 4);

@@ -3,7 +3,6 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using LARSII.Tests.LarsIIHome;
-using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
@@ -113,9 +112,9 @@ namespace LARSII.Tests.LarsIIMaintenance
         }
 
         [Theory]
-        [InlineData(LarsServiceId.SelectableUnits1, "XP0320")]
-        [InlineData(LarsServiceId.SelectableUnits2, "XP0321")]
-        public void EachUnitButtonEditsTheUnitsOfItsOwnUnit(LarsServiceId service, string command)
+        [InlineData(LarsServiceId.SelectableUnits1)]
+        [InlineData(LarsServiceId.SelectableUnits2)]
+        public void EachUnitButtonEditsTheUnitsOfItsOwnUnit(LarsServiceId service)
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
             using (Session session = new Session(device))
@@ -132,7 +131,6 @@ namespace LARSII.Tests.LarsIIMaintenance
                 LarsServiceId other = service == LarsServiceId.SelectableUnits1 ? LarsServiceId.SelectableUnits2 : LarsServiceId.SelectableUnits1;
                 read = session.Run(() => session.Start(other).Execute(), ActivityEventState.Complete);
                 Assert.Equal(7, ((SelectableUnitsActivityData)read.Result.Data).EnabledUnits);
-                Assert.NotNull(command);
             }
         }
 

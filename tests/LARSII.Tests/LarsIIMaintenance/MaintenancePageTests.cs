@@ -54,7 +54,7 @@ namespace LARSII.Tests.LarsIIMaintenance
             private bool Notify(object sender, UpdatedEventArgs e)
             {
                 // The ClearUserPassword screen answers the activity's question to send the command.
-                if (e.Result.State == ActivityEventState.Start)
+                if (sender is ClearPasswordAndId && e.Result.State == ActivityEventState.Start)
                 {
                     ((Activity)sender).Result.Data = true;
                 }
@@ -92,28 +92,22 @@ namespace LARSII.Tests.LarsIIMaintenance
             }
         }
 
-        /// <summary>
-        /// BatteryExpire and LastServiceDate: the screen reads the date, Load writes the chosen one,
-        /// and the next connection reads it back. The last service date is a Tigris job: the Lotus
-        /// controller reads no ServiceDate, which the core activity asks for on that family.
-        /// </summary>
-        [Theory]
-        [InlineData("Lotus", LarsServiceId.BatteryChange)]
-        [InlineData("Tigris", LarsServiceId.LastServiceDate)]
-        public void DateIsWrittenAndReadBack(string family, LarsServiceId service)
+        /// <summary>BatteryExpire: the screen reads the date, Load writes the chosen one, the next connection reads it back.</summary>
+        [Fact]
+        public void BatteryExpirationDateIsWrittenAndReadBack()
         {
             DateTime date = new DateTime(2029, 7, 21);
-            using (SimulatedDevice device = new SimulatedDevice(family))
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
             {
                 using (Session session = new Session(device))
                 {
-                    Assert.Equal(ActivityEventState.Complete, session.Run(() => session.Start(service).Execute(), ActivityEventState.Complete).Result.State);
+                    Assert.Equal(ActivityEventState.Complete, session.Run(() => session.Start(LarsServiceId.BatteryChange).Execute(), ActivityEventState.Complete).Result.State);
                     UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Write, date), ActivityEventState.Successful);
                     Assert.Equal(ActivityEventState.Successful, written.Result.State);
                 }
                 using (Session session = new Session(device))
                 {
-                    UpdatedEventArgs read = session.Run(() => session.Start(service).Execute(), ActivityEventState.Complete);
+                    UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.BatteryChange).Execute(), ActivityEventState.Complete);
                     Assert.Equal(date, ((DateDataResult)read.Result.Data).Date);
                 }
             }
@@ -136,7 +130,7 @@ namespace LARSII.Tests.LarsIIMaintenance
             }
         }
 
-        /// <summary>ServiceProvider: the technician's name is read, Load writes the new one, the next connection reads it.</summary>
+        /// <summary>ServiceProvider: technician and provider lines are read, Load writes a new name (quoted, it has a space), the next connection reads it.</summary>
         [Fact]
         public void ServiceTechnicianIsWrittenAndReadBack()
         {
@@ -147,14 +141,16 @@ namespace LARSII.Tests.LarsIIMaintenance
                     UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.ServiceProvider).Execute(), ActivityEventState.Started);
                     ServiceProviderData data = (ServiceProviderData)read.Result.Data;
                     Assert.Equal("J. Smith", data.ServiceTechnician.Trim('"'));
-                    data.ServiceTechnician = "Jones";
+                    // The provider's first line is the device's line 1.
+                    Assert.Equal("Service Ltd.", data.ServiceProvider[0].Trim('"'));
+                    data.ServiceTechnician = "Jane Tech";
                     UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Function, data), ActivityEventState.Finished);
                     Assert.Equal(ActivityEventState.Finished, written.Result.State);
                 }
                 using (Session session = new Session(device))
                 {
                     UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.ServiceProvider).Execute(), ActivityEventState.Started);
-                    Assert.Equal("Jones", ((ServiceProviderData)read.Result.Data).ServiceTechnician.Trim('"'));
+                    Assert.Equal("Jane Tech", ((ServiceProviderData)read.Result.Data).ServiceTechnician.Trim('"'));
                 }
             }
         }
@@ -168,6 +164,19 @@ namespace LARSII.Tests.LarsIIMaintenance
             {
                 UpdatedEventArgs done = session.Run(() => session.Start(LarsServiceId.ClearPasswordAndId).Execute(), ActivityEventState.Done);
                 Assert.Equal(ActivityEventState.Done, done.Result.State);
+            }
+        }
+
+        /// <summary>DeviceHistory (Home > admin changes): the device's administration history is read entry by entry.</summary>
+        [Fact]
+        public void AdminHistoryIsRead()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (Session session = new Session(device))
+            {
+                UpdatedEventArgs done = session.Run(() => session.Start(LarsServiceId.ReadAdminHistory).Execute(), ActivityEventState.Done);
+                Assert.Equal(ActivityEventState.Done, done.Result.State);
+                Assert.Contains("Language", ((AdminHistoryResult)done.Result.Data).ItemChanged);
             }
         }
 

@@ -1192,9 +1192,10 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                 case DataID.ServiceProviderAddress6:
                 case DataID.ServiceProviderAddress7:
                 case DataID.ServiceProviderAddress8:
-                    // The address number in item 2 selects the target item, so each reply line is
-                    // stored against its own address, whichever address was requested.
-                    this.CurrentDataItem = (DataID)(78 + int.Parse(result.Items[2].Item));
+                    // The address number in item 2 (1-based, as the writer sends it) selects the
+                    // target item, so each reply line is stored against its own address, whichever
+                    // address was requested.
+                    this.CurrentDataItem = (DataID)((int)DataID.ServiceProviderAddress1 - 1 + int.Parse(result.Items[2].Item));
                     if (result.ID == 378)
                     {
                         string tmp = Utilities.RemoveEnclosingQuotes(result.Items[3].Item);
