@@ -918,7 +918,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     RomVersion,
     SELECTABLE_UNITS,
     SERVICE_MODE_ACTIVE,
-    SERVICE_TECHNICIAN_COMMENT,
     STABILITY_SETTING,
     STARWorkflowStatus,
     SUNLabelsCertificateEnabled,
@@ -1007,6 +1006,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     // implicit numbering above is not disturbed; new members go before this block.
     ProtectServiceMenu = ServiceMenuLockStatus,
     ServiceProvider1 = ServiceProviderAddress1,
+    SERVICE_TECHNICIAN_COMMENT = Comment,
     BalanceNumber = SystemNumberBalance,
     EvaluationUnitNumber = SystemNumberTerminal,
     OperatingHoursSinceService = OperatingHoursSinceLastService,

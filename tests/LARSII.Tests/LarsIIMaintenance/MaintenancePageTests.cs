@@ -197,3 +197,41 @@ namespace LARSII.Tests.LarsIIMaintenance
         }
     }
 }
+
+namespace LARSII.Tests.LarsIIMaintenance
+{
+    using System.IO;
+    using System.Windows.Forms;
+    using LARSII.Language;
+    using PRIRONOR.DevicePackage.Devices;
+    using PRIRONOR.DevicePackage.Kernel;
+    using PRIRONOR.Lars.Core.Maintenance;
+    using Xunit;
+
+    /// <summary>EnterCommentModule: OK puts the technician's comment into the service report, which is saved with it.</summary>
+    [Collection("DSM agent")]
+    public class EnterCommentTests
+    {
+        [Fact]
+        public void CommentGoesIntoTheSavedReport()
+        {
+            LanguageHelper.LoadLanguageXML("English");
+            DeviceManager.Instance.CreateVirtualDevice("XPE205");
+            ServiceReport report = ServiceReport.Instance;
+            report.WebBrowser = new WebBrowser();
+            ServiceReport.Reset();
+            ServiceReport.AppendeNewReport();
+
+            TechnicianComment comment = new TechnicianComment();
+            comment.Comment = "Pan support replaced";
+            report.Update(new DataItem(DataID.SERVICE_TECHNICIAN_COMMENT, comment, DataItemState.Modified));
+
+            string file = Path.Combine(Path.GetTempPath(), "LarsCommentTest.xml");
+            report.FileName = file;
+            report.Save(false);
+            Assert.Contains("Pan support replaced", File.ReadAllText(file));
+            File.Delete(file);
+            ServiceReport.Reset();
+        }
+    }
+}
