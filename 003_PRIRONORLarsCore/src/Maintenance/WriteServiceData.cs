@@ -150,8 +150,8 @@ namespace PRIRONOR.Lars.Core.Maintenance
 
         private bool FindNextTargetToWrite()
         {
-            // Only the lowest remaining flag is written now; each handler clears its flag on
-            // Terminated and calls this again for the next.
+            // Only the lowest remaining flag is written now; each handler clears its flag when its
+            // write has ended and calls this again for the next.
             if ((targets & WriteServiceDataTargets.LastServiceDate) != 0)
             {
                 activityResult.CurrentState = WriteServiceDataResult.WriteServiceDataState.SetLastServiceDate;
@@ -167,7 +167,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
             if ((targets & WriteServiceDataTargets.DefaultLanguage) != 0)
             {
                 activityResult.CurrentState = WriteServiceDataResult.WriteServiceDataState.SetDefaultLanguage;
-                defaultLanguage.Execute(DevicePackageFunction.Preparing7, activityResult.DefaultLanguageResult.SelectedLanguage);
+                defaultLanguage.Execute(DevicePackageFunction.Update, activityResult.DefaultLanguageResult.SelectedLanguage);
                 return true;
             }
             // Technician and provider are written through the same activity, but as separate steps
@@ -177,7 +177,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 activityResult.CurrentState = WriteServiceDataResult.WriteServiceDataState.SetServiceProviderData;
                 activityResult.ServiceProviderData.ServiceTechnicianSupported = true;
                 activityResult.ServiceProviderData.ServiceProviderSupported = false;
-                serviceProvider.Execute(DevicePackageFunction.Preparing7, activityResult.ServiceProviderData);
+                serviceProvider.Execute(DevicePackageFunction.Function, activityResult.ServiceProviderData);
                 return true;
             }
             if ((targets & WriteServiceDataTargets.ServiceProvider) != 0)
@@ -185,7 +185,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 activityResult.CurrentState = WriteServiceDataResult.WriteServiceDataState.SetServiceProviderData;
                 activityResult.ServiceProviderData.ServiceTechnicianSupported = false;
                 activityResult.ServiceProviderData.ServiceProviderSupported = true;
-                serviceProvider.Execute(DevicePackageFunction.Preparing7, activityResult.ServiceProviderData);
+                serviceProvider.Execute(DevicePackageFunction.Function, activityResult.ServiceProviderData);
                 return true;
             }
             return false;
@@ -195,7 +195,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
         {
             if (activityResult.CurrentState == WriteServiceDataResult.WriteServiceDataState.GetLastServiceDate)
             {
-                if (e.Result.State == ActivityEventState.Preliminary)
+                if (e.Result.State == ActivityEventState.Complete)
                 {
                     activityResult.LastServiceDateResult = (DateDataResult)e.Result.Data;
                     Update(ActivityEventState.Preliminary);
@@ -213,12 +213,12 @@ namespace PRIRONOR.Lars.Core.Maintenance
             }
             else if (activityResult.CurrentState == WriteServiceDataResult.WriteServiceDataState.SetLastServiceDate)
             {
-                if (e.Result.State == ActivityEventState.Failed)
+                if (e.Result.State == ActivityEventState.Error)
                 {
                     Result.Error = e.Result.Error;
                     Update(ActivityEventState.Failed);
                 }
-                else if (e.Result.State == ActivityEventState.Terminated)
+                else if (e.Result.State == ActivityEventState.Successful)
                 {
                     // When no higher flag is left the mask is below the next flag, so this was the
                     // last write and the whole activity is Terminated.
@@ -242,7 +242,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
         {
             if (activityResult.CurrentState == WriteServiceDataResult.WriteServiceDataState.GetNextServiceDate)
             {
-                if (e.Result.State == ActivityEventState.Preliminary)
+                if (e.Result.State == ActivityEventState.Complete)
                 {
                     activityResult.NextServiceDateResult = (DateDataResult)e.Result.Data;
                     Update(ActivityEventState.Preliminary);
@@ -259,12 +259,12 @@ namespace PRIRONOR.Lars.Core.Maintenance
             }
             else if (activityResult.CurrentState == WriteServiceDataResult.WriteServiceDataState.SetNextServiceDate)
             {
-                if (e.Result.State == ActivityEventState.Failed)
+                if (e.Result.State == ActivityEventState.Error)
                 {
                     Result.Error = e.Result.Error;
                     Update(ActivityEventState.Failed);
                 }
-                else if (e.Result.State == ActivityEventState.Terminated)
+                else if (e.Result.State == ActivityEventState.Successful)
                 {
                     if ((int)targets < (int)WriteServiceDataTargets.DefaultLanguage)
                     {
@@ -292,12 +292,12 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 {
                     switch (e.Result.State)
                     {
-                        case ActivityEventState.Preliminary:
-                        case ActivityEventState.Successful:
+                        case ActivityEventState.Complete:
+                        case ActivityEventState.Partial:
                             Update(ActivityEventState.Preliminary);
-                            // Only Successful moves on to the provider data; Preliminary only
-                            // passes the language on.
-                            if (e.Result.State == ActivityEventState.Successful)
+                            // Only Partial (the selected language, the last read) moves on to the
+                            // provider data; Complete only passes the language on.
+                            if (e.Result.State == ActivityEventState.Partial)
                             {
                                 activityResult.CurrentState = WriteServiceDataResult.WriteServiceDataState.GetServiceProviderData;
                                 serviceProvider.Execute();
@@ -317,12 +317,12 @@ namespace PRIRONOR.Lars.Core.Maintenance
             // language has changed the state.
             if (activityResult.CurrentState == WriteServiceDataResult.WriteServiceDataState.SetDefaultLanguage)
             {
-                if (e.Result.State == ActivityEventState.Failed)
+                if (e.Result.State == ActivityEventState.Error)
                 {
                     Result.Error = e.Result.Error;
                     Update(ActivityEventState.Failed);
                 }
-                else if (e.Result.State == ActivityEventState.Terminated)
+                else if (e.Result.State == ActivityEventState.Successful)
                 {
                     if ((int)targets < (int)WriteServiceDataTargets.ServiceTechnician)
                     {
@@ -357,7 +357,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 {
                     switch (e.Result.State)
                     {
-                        case ActivityEventState.Preliminary:
+                        case ActivityEventState.Started:
                             Update(ActivityEventState.Preliminary);
                             break;
                     }
@@ -371,12 +371,12 @@ namespace PRIRONOR.Lars.Core.Maintenance
             else if (activityResult.CurrentState == WriteServiceDataResult.WriteServiceDataState.SetServiceTechnician ||
                 activityResult.CurrentState == WriteServiceDataResult.WriteServiceDataState.SetServiceProviderData)
             {
-                if (e.Result.State == ActivityEventState.Failed)
+                if (e.Result.State == ActivityEventState.Error)
                 {
                     Result.Error = e.Result.Error;
                     Update(ActivityEventState.Failed);
                 }
-                else if (e.Result.State == ActivityEventState.Terminated)
+                else if (e.Result.State == ActivityEventState.Finished)
                 {
                     // Provider data is written last, so its Terminated ends the activity and no
                     // further target is sought.

@@ -94,7 +94,7 @@ namespace PRIRONOR.Lars.Core.Tests
                     {
                         // The data block supplies which command reads the current weighing
                         // settings, so this class does not name that command itself.
-                        DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.GetDeviceCommands);
+                        DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsGetCommand);
                         CommandID id = (CommandID)property.Data;
                         command.Execute(id, null);
                     }
@@ -109,7 +109,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         //For compatibility with r850 and RB-2, so they filter out the settings in unavailable modes
                         CommandArgs commandArgument = new CommandArgs((int)settings.WeighingMode, (int)settings.WeighingEnvironment, (int)settings.ValueRelease, (int)settings.AutoZero, (int)settings.Readability);
 
-                        DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ApplyService);
+                        DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsSetCommand);
                         CommandID weighingSettingsId = (CommandID)property.Data;
                         command.Execute(weighingSettingsId, commandArgument);
                     }
@@ -155,7 +155,7 @@ namespace PRIRONOR.Lars.Core.Tests
             // maximum capacity is read next.
             if (extraActivityForLFTDevices.GetType() == typeof(GetServiceWeighingSettingsSelectableItems))
             {
-                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.GetDeviceCommands);
+                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsGetCommand);
                 id = (CommandID)property.Data;
             }
             else if (extraActivityForLFTDevices.GetType() == typeof(GetSelectableUnits))
@@ -268,7 +268,7 @@ namespace PRIRONOR.Lars.Core.Tests
 
                         command.Execute(CommandID.GetToleranceProfiles, null);
                     }
-                    else if (response.ID == (int)CommandID.APPLYWEIGHINGSETTINGS || response.ID == (int)CommandID.APPLYWEIGHINGSETTINGSWS)
+                    else if (response.ID == (int)CommandID.SetServiceWeighingSettings || response.ID == (int)CommandID.SetServiceWeighingSettingsXM1084)
                     {
                         Update(ActivityEventState.Finished);
                     }
@@ -287,7 +287,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         testresult.BalanceSelectableUnits = uint.Parse(response.Items[2].Item);
                         command.Execute(CommandID.GetMaximumCapacity, null);
                     }
-                    else if (response.ID == (int)CommandID.GetCurrentWeighingSettings || response.ID == (int)CommandID.GetWeighingSettingsWS)
+                    else if (response.ID == (int)CommandID.GetServiceWeighingSettings || response.ID == (int)CommandID.GetServiceWeighingSettingsXM1084)
                     {
                         testresult.ServiceWeighingSettings = new Data.WeighingSettings(response);
                         command.Execute(CommandID.GetSelectableUnits, null);

@@ -50,7 +50,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 command = new ExecuteCommand();
                 command.Updated += new ActivityUpdatedEventHandler(Command_Updated);
 
-                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.GetDeviceCommands);
+                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsGetCommand);
                 CommandID id = (CommandID)property.Data;
                 command.Execute(id, null);
             }
@@ -67,7 +67,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 
                 CommandArgs commadArguemnt = new CommandArgs((int)originalWeighingSettings.WeighingMode, (int)originalWeighingSettings.WeighingEnvironment, (int)originalWeighingSettings.ValueRelease, autoZeroID, (int)originalWeighingSettings.Readability);
 
-                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ApplyService);
+                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsSetCommand);
                 CommandID id = (CommandID)property.Data;
                 command.Execute(id, commadArguemnt);
             }
@@ -111,14 +111,14 @@ namespace PRIRONOR.Lars.Core.Tests
             }
             else {
 
-                if (response.ID == (int)CommandID.GetCurrentWeighingSettings || response.ID == (int)CommandID.GetWeighingSettingsWS)
+                if (response.ID == (int)CommandID.GetServiceWeighingSettings || response.ID == (int)CommandID.GetServiceWeighingSettingsXM1084)
                 {
                     originalWeighingSettings = new Data.WeighingSettings(response);
 
                     this.Result.Initialized = true;
                     //We are interested in capturing only the result values, not the result data (updated in the Update() method due to EndOfDialog)
                 }
-                else if (response.ID == (int)CommandID.APPLYWEIGHINGSETTINGS || response.ID == (int)CommandID.APPLYWEIGHINGSETTINGSWS)
+                else if (response.ID == (int)CommandID.SetServiceWeighingSettings || response.ID == (int)CommandID.SetServiceWeighingSettingsXM1084)
                 {
                     if (response.Status == ResponseStatus.EndOfDialog)
                     {

@@ -49,7 +49,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 command = new ExecuteCommand();
                 command.Updated += new ActivityUpdatedEventHandler(Command_Updated);
 
-                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.GetDeviceCommands);
+                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsGetCommand);
                 CommandID id = (CommandID)property.Data;
                 command.Execute(id, null);
             }
@@ -64,7 +64,7 @@ namespace PRIRONOR.Lars.Core.Tests
 
                 CommandArgs commadArguemnt = new CommandArgs((int)originalWeighingSettings.WeighingMode, environmentID, (int)originalWeighingSettings.ValueRelease, (int)originalWeighingSettings.AutoZero, (int)originalWeighingSettings.Readability);
 
-                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ApplyService);
+                DataItem property = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsSetCommand);
                 CommandID id = (CommandID)property.Data;
                 command.Execute(id, commadArguemnt);
             }
@@ -85,14 +85,14 @@ namespace PRIRONOR.Lars.Core.Tests
                 Update();
             }
             else {
-                if (response.ID == (int)CommandID.GetCurrentWeighingSettings || response.ID == (int)CommandID.GetWeighingSettingsWS)
+                if (response.ID == (int)CommandID.GetServiceWeighingSettings || response.ID == (int)CommandID.GetServiceWeighingSettingsXM1084)
                 {
                     originalWeighingSettings = new Data.WeighingSettings(response);
 
                     this.Result.Initialized = true;
                     //We are interested in capturing only the result values, not the result data (updated in the Update() method due to EndOfDialog)
                 }
-                else if (response.ID == (int)CommandID.APPLYWEIGHINGSETTINGS || response.ID == (int)CommandID.APPLYWEIGHINGSETTINGSWS)
+                else if (response.ID == (int)CommandID.SetServiceWeighingSettings || response.ID == (int)CommandID.SetServiceWeighingSettingsXM1084)
                 {
                     if (response.Status == ResponseStatus.EndOfDialog)
                     {

@@ -5,6 +5,7 @@ namespace LARSII.Modules
     using System.Windows.Forms;
     using DevExpress.XtraEditors;
     using LARSII.Language;
+    using PRIRONOR.DevicePackage.Devices;
     using PRIRONOR.DevicePackage.Kernel;
     using PRIRONOR.DevicePackage.TypeDefinition;
     using PRIRONOR.Lars.Core;
@@ -119,8 +120,22 @@ namespace LARSII.Modules
                 return;
             }
 
+            // The definition is checked against the balance, which takes it into its data block
+            // for the loader; the type name stays the balance's own.
+            DevicePackageError error = DevicePackageError.NoError;
+            DevicePackageError error2 = DevicePackageError.NoError;
+            bool disconnect = false;
+            typeDefinition.TargetDevice = TargetDevice.WorkOrder;
+            string typeName = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.Type).Data as string ?? string.Empty;
+            if (new TDCompatibilityTester().CheckTDCompatibility(typeDefinition, typeName, ref error, ref error2, ref disconnect) == TDTrafficLight.Red)
+            {
+                this.ShowErrorMessage(error);
+                return;
+            }
+
             this.buttonLoad.Enabled = false;
-            this.Activity.Execute(typeDefinition, true);
+            // The balance is left connected; the screen's owner resets it when the screen closes.
+            this.Activity.Execute(typeDefinition, false);
         }
 
         private void TypeDefinition_Load(object sender, EventArgs e)

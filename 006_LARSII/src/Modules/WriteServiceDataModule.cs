@@ -93,7 +93,7 @@ namespace LARSII.Modules
 				// Get and Update
                 switch( e.Result.State)
                 {
-                    case ActivityEventState.Completed:
+                    case ActivityEventState.Preliminary:
                         if( result.CurrentState == WriteServiceDataResult.WriteServiceDataState.ReadingLastServiceDate)
                         {
 							lastServiceDate.Value = result.LastServiceDateResult.Date;
@@ -167,8 +167,8 @@ namespace LARSII.Modules
                         break;
 					
 					// Set
-					case ActivityEventState.Failed:
-					case ActivityEventState.Error:
+					case ActivityEventState.Successful:
+					case ActivityEventState.Terminated:
 						switch( result.CurrentState)
 						{
 							case WriteServiceDataResult.WriteServiceDataState.WritingLastServiceDate:
@@ -209,7 +209,7 @@ namespace LARSII.Modules
 						}
 						
 						// Completed
-						if( e.Result.State == ActivityEventState.Error)
+						if( e.Result.State == ActivityEventState.Terminated)
 						{
 							XtraMessageBox.Show( base.ParentForm, LanguageHelper.GetCaption("ID_MSG_OPERATIONSUCCESSFUL"), LanguageHelper.LarsII);
 
@@ -218,9 +218,9 @@ namespace LARSII.Modules
 						}
 						break;
 					
-					// If a read is cancelled, its check box and editor are disabled, so a value
+					// If a read fails, its check box and editor are disabled, so a value
 					// that was never read cannot be written back.
-					case ActivityEventState.Cancelling:
+					case ActivityEventState.Failed:
 						switch( result.CurrentState)
 						{
 							case WriteServiceDataResult.WriteServiceDataState.ReadingLastServiceDate:
@@ -341,7 +341,7 @@ namespace LARSII.Modules
 			// that case, but this check keeps a click from sending an empty request.
 			if( target != 0)
 			{
-				Activity.Execute( DevicePackageFunction.Write, target, param);
+				Activity.Execute( DevicePackageFunction.WriteServiceData, target, param);
 			}
 		}
         /// <summary>

@@ -53,9 +53,7 @@ namespace PRIRONOR.DevicePackage.Devices
         // Names the callers use, numbered on from the members above.
         Bridge,
         TaurusScale,
-        TigrisMp2000,
         IND930,
-        LotusMp2000,
         TIG,
         MarcoPolo,
         MarcoPolo_T64,
@@ -69,7 +67,6 @@ namespace PRIRONOR.DevicePackage.Devices
         DaVinci_48,
         ModernTimes,
         NEON_23,
-        TaurusMp1000,
         Vulkan2,
         Winter,
         CCE,
@@ -269,6 +266,9 @@ namespace PRIRONOR.DevicePackage.Devices
         YKA3Generic,
         // Other spellings the callers use, with the values of the members they name.
         LOTUS = Lotus,
+        TigrisMp2000 = Tigris,
+        LotusMp2000 = Lotus,
+        TaurusMp1000 = Taurus,
         PhMeter = PHMeter,
         Vulcan = Vulkan,
     }

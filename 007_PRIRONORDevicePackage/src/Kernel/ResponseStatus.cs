@@ -83,7 +83,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     RESPONSE_NAK = 69,
     SecLevelIsLocked = 70,
     Started = 71,
-    SuccessContinued = 72,
     SystemError = 73,
     Unready = 74,
     UserBreak = 75,
@@ -97,6 +96,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     NotOk = 83,
     // Other spellings the callers use, with the values of the members they name.
     Responding = MoreResponsesPending,
+    SuccessContinued = MoreResponsesPending,
     Completed = Success,
     OK = Success,
     Failure = Error,

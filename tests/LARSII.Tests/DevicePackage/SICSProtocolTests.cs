@@ -46,7 +46,7 @@ namespace LARSII.Tests.DevicePackage
             protocol.Initialize();
 
             Assert.Equal("S", protocol.GetCommandString(CommandID.SendStableWeight, null));
-            Assert.Equal("XM1014 2 Lab", protocol.GetCommandString(CommandID.SetServiceProviderAddress, new CommandArgs(2, "Lab")));
+            Assert.Equal("XM1014 2 \"Lab\"", protocol.GetCommandString(CommandID.SetServiceProviderAddress, new CommandArgs(2, "Lab")));
             Assert.Throws<ArgumentException>(() => protocol.GetCommandString(CommandID.SetWeighingMode, new CommandArgs(2L)));
         }
 

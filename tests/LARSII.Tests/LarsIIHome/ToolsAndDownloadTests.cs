@@ -71,7 +71,9 @@ namespace LARSII.Tests.LarsIIHome
             string local = Path.Combine(LarsApplication.DataFolderRoot, "Data", "CellData", "1234567890-LoadCell-20240301120000.txt");
             File.Delete(local);
 
+            PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Reset(); // no device left by another test
             using (DownDataForm form = new DownDataForm())
+            try
             {
                 form.Show();
                 form.Controls.Find("mDFSerialNumberEdit", true)[0].Text = serialNumber;
@@ -91,8 +93,13 @@ namespace LARSII.Tests.LarsIIHome
                     // A message says so, and the dialog stays open to take another serial number.
                     Assert.Single(boxes);
                     Assert.True(download.Enabled && form.Visible);
-                    form.Close();
                 }
+            }
+            finally
+            {
+                // Closing releases the form's service, so no later test gets its notifications.
+                if (!form.IsDisposed)
+                    form.Close();
             }
         }
     }

@@ -259,18 +259,19 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             {
                 case TDLoaderStatus.WriteTD:
                 {
-                    if ((e.Result.State == ActivityEventState.OK) || (e.Result.State == ActivityEventState.PartOK))
+                    // The writer reports Busy for each line of the definition and Done after the last.
+                    if ((e.Result.State == ActivityEventState.Busy) || (e.Result.State == ActivityEventState.Done))
                     {
                         this.loaderResult.Flags = 2;
                         this.Update(ActivityEventState.OK);
                     }
-                    // PartOK raises flag 2 and then either moves on to write the type data or,
+                    // Done raises flag 2 and then either moves on to write the type data or,
                     // when no type write starts, leaves finished set so every later update is
                     // ignored. Error always ends the load.
-                    if ((e.Result.State == ActivityEventState.PartOK) || (e.Result.State == ActivityEventState.Error))
+                    if ((e.Result.State == ActivityEventState.Done) || (e.Result.State == ActivityEventState.Error))
                     {
                         this.finished = true;
-                        if (e.Result.State == ActivityEventState.PartOK)
+                        if (e.Result.State == ActivityEventState.Done)
                         {
                             //--TIGRIS---------------------//IDTN
                             if ((DeviceManager.Instance.CurrentDevice.BasePlatform == Platforms.TigrisMp2000) && (this.WriteData(DataID.IDTN, null)))
