@@ -72,6 +72,9 @@ namespace LARSII.Tests.LarsIIHome
             File.Delete(local);
 
             PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Reset(); // no device left by another test
+            // nor a screen of another test that still listens to the services
+            foreach (Delegate listener in LarsApplication.Instance.GetServiceNotifyInvocationList() ?? new Delegate[0])
+                LarsApplication.Instance.ServiceNotify -= (ServiceNotification)listener;
             using (DownDataForm form = new DownDataForm())
             try
             {
