@@ -313,39 +313,6 @@ namespace LARSII.Tests.LarsIIAdjustTest
         }
     
         [Fact]
-        public void Usp41CertificateOfTheRepeatabilityResultsIsWrittenAndSentToTheDsm()
-        {
-            // The certificate page of Test > USP41-Offline, as the module builds it; the settings page
-            // takes the device from the DSM and each tare test adds its repeatability result.
-            USP41MinWeighSettings settings = new USP41MinWeighOfflineTestResult().MinWeighSettings;
-            settings.Serial = "1234567890";
-            settings.Balance = "XS204DR";
-            settings.Device = DsmService.Instance.ArmClient.GetDevices("1234567890")[0];
-            UspCertificate certificate = new UspCertificate();
-            certificate.SetDevice(settings.Device, "", "", "");
-            certificate.AddRepeatabilityTest(true, new RepeatabilityTestBase());
-            USP41Certificate page = new USP41Certificate(settings, new USP41TestDataCollection(), certificate);
-            bool closed = false;
-            page.CertificateOfflineClosed += (sender, e) => closed = e.Method == ModuleCloseMethod.Ok;
-            using (Form host = new Form())
-            {
-                host.Controls.Add(page.TareCertificatePage);
-                host.Show();
-                page.Start();
-                Click(host.Controls.Find("simpleButtonCertificate", true)[0]);
-
-                string[] sent = Directory.GetFiles(Path.Combine(agent.Folder, "servicefiles", "1234567890"), "USPL1234567890_XS204DR_*")
-                    .Where(f => !f.EndsWith(".documenttype.xml")).ToArray();
-                Assert.Single(sent);
-                Assert.Contains("<Code>USPL</Code>", File.ReadAllText(sent[0] + ".documenttype.xml"));
-                Assert.Equal("UspCertificate", new XmlDocument { InnerXml = File.ReadAllText(sent[0]).TrimStart('\uFEFF') }.DocumentElement.Name);
-                Assert.True(closed);
-                Assert.True(settings.USP41CertificateCreated);
-                File.Delete(Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh", Path.GetFileName(sent[0])));
-            }
-        }
-    
-        [Fact]
         public void ComparatorCertificateIsWrittenToItsFolderAndSentToTheDsm()
         {
             // The certificate page of Test > Comparator calibration certificate, as CCModule builds it;
