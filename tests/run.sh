@@ -18,6 +18,9 @@ import xml.etree.ElementTree as ET
 try:
     a = ET.parse('/tmp/larsii-tests.xml').getroot().find('assembly')
     p, f = int(a.get('passed')), int(a.get('failed')) + int(a.get('errors', '0'))
+    for t in a.iter('test'):
+        if t.get('result') == 'Fail':
+            print('FAILED:', t.get('name'), (t.findtext('failure/message') or '')[:300].replace('\n', ' '))
 except Exception:
     p, f = 0, 1
 print(f"{p} passed, {f} failed")

@@ -341,6 +341,13 @@ namespace SimDevice
                     restart = true;
                     return Reply(def, "A", null);
             }
+            // A device test runs on the display: started (B), then done once gone through (A), or ended as
+            // the store holds (e.g. "E 2": failed by the user). The test heater, switched on or off, stays
+            // under the device's control: accepted (B), no end line.
+            if (def.ID.StartsWith("SpecialFireFoxDeviceTest"))
+                return new List<string> { sent + " B", sent + " " + (store.ContainsKey(key) ? store[key][0] : "A") };
+            if (def.ID.StartsWith("ExtTestHeater"))
+                return Reply(def, "B", null);
 
             if (IsRead(def.ID))
             {

@@ -194,6 +194,17 @@ namespace PRIRONOR.Lars.Core.Adjustment
                 return;
             }
 
+            // The device's "A" end (Success) ends the adjustment; it is reported as succeeded and
+            // Complete, as in the standard adjustment.
+            if (result.Status == ResponseStatus.Success)
+            {
+                calibrationResult.State = (int)AdjustmentStates.AdjustmentSucceeded;
+                calibrationResult.Prompt = string.Empty;
+                this.Result.Data = calibrationResult;
+                Update(ActivityEventState.Complete);
+                return;
+            }
+
             if (result.Status == ResponseStatus.DispatcherError)
             {
                 this.Result.Error = DevicePackageError.Busy;

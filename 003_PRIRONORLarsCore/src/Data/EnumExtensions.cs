@@ -58,7 +58,7 @@ namespace PRIRONOR.Lars.Core.Data
             int featureSelector = 0;
             if (theEnum.GetType() == typeof(WeighingMode))
             {
-                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.BalanceWeighingModes);
+                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.WeighingModesSelectable);
                 if (dataitem.Data != null)
                 {
                     // Each option maps to one bit of the device's feature mask, e.g. value 3 tests
@@ -68,7 +68,7 @@ namespace PRIRONOR.Lars.Core.Data
             }
             else if (theEnum.GetType() == typeof(WeighingEnvironment))
             {
-                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.BalanceWeighingEnvironment);
+                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.EnvironmentConditionsSelectable);
                 if (dataitem.Data != null)
                 {
                     featureSelector = 1 << (int)(WeighingEnvironment)theEnum;
@@ -76,7 +76,7 @@ namespace PRIRONOR.Lars.Core.Data
             }
             else if (theEnum.GetType() == typeof(ValueRelease))
             {
-                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.BalanceValueRelease);
+                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ValueReleaseSelectable);
                 if (dataitem.Data != null)
                 {
                     featureSelector = 1 << (int)(ValueRelease)theEnum;
@@ -84,7 +84,7 @@ namespace PRIRONOR.Lars.Core.Data
             }
             else if (theEnum.GetType() == typeof(AutoZero))
             {
-                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.BalanceAutoZeroSettings);
+                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.AutoZeroFunctionSettingsSelectable);
                 if (dataitem.Data != null)
                 {
                     string[] autozeroSettings = dataitem.Data as string[];
@@ -105,7 +105,7 @@ namespace PRIRONOR.Lars.Core.Data
             }
             else if (theEnum.GetType() == typeof(Readability))
             {
-                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.BalanceReadabilitySettings);
+                dataitem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ReadabilitySelectable);
                 if (dataitem.Data != null)
                 {
                     featureSelector = 1 << (int)(Readability)theEnum;

@@ -176,8 +176,8 @@ namespace PRIRONOR.Lars.Core.Data
             // Only these two command results are parsed. Any other ID, or a status other than
             // success, leaves every setting at its enum's zero value rather than the defaults of
             // the parameterless constructor.
-            if (inCommandResult.ID == (int)CommandID.ReadActualDevProfile ||
-                inCommandResult.ID == (int)CommandID.ReadBasicSettings)
+            if (inCommandResult.ID == (int)CommandID.GetServiceWeighingSettings ||
+                inCommandResult.ID == (int)CommandID.GetServiceWeighingSettingsXM1084)
             {
                 if (inCommandResult.Status == ResponseStatus.Success)
                 {
@@ -187,7 +187,7 @@ namespace PRIRONOR.Lars.Core.Data
                     this.autoZero = (AutoZero)int.Parse(inCommandResult.Items[5].Item);
                     // The basic-settings response has no readability field, so d1 is assumed for
                     // it.
-                    if (inCommandResult.ID == (int)CommandID.ReadActualDevProfile)
+                    if (inCommandResult.ID == (int)CommandID.GetServiceWeighingSettings)
                         this.readability = (Readability)int.Parse(inCommandResult.Items[6].Item);
                     else
                         readability = Readability.d1;

@@ -102,7 +102,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 else
                 {
                     //Parse arguments
-                    if ((DevicePackageFunction)args[0] == DevicePackageFunction.ServiceSetWeighingSettings)
+                    if ((DevicePackageFunction)args[0] == DevicePackageFunction.SetWeighingSettings)
                     {
                         WeighingSettings settings = args[1] as WeighingSettings;
 
@@ -113,7 +113,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         CommandID weighingSettingsId = (CommandID)property.Data;
                         command.Execute(weighingSettingsId, commandArgument);
                     }
-                    if ((DevicePackageFunction)args[0] == DevicePackageFunction.SetCalibration)
+                    if ((DevicePackageFunction)args[0] == DevicePackageFunction.SetCalibrationData || (DevicePackageFunction)args[0] == DevicePackageFunction.LoadCalibrationFileToTerminal)
                     {
                         CalibrationData data = args[1] as CalibrationData;
                         // The certificate ID and the description are wrapped in double quotes.
@@ -180,7 +180,7 @@ namespace PRIRONOR.Lars.Core.Tests
         }
 
         /// <summary>
-        /// The read chain runs as a state machine. Each EndOfDialog starts the next command:
+        /// The read chain runs as a state machine. Each final reply (Success) starts the next command:
         /// weighing settings, selectable units, maximum capacity, current unit, tolerance profiles,
         /// min-weigh data sets, and finally calibrations, which completes the result. An
         /// EntryNotFound on units or capacity switches to a fallback path.
@@ -190,9 +190,9 @@ namespace PRIRONOR.Lars.Core.Tests
             CommandResult response = e.Result.Data as CommandResult;
             switch (response.Status) 
             {
-                case ResponseStatus.InDialogResult:
-                    // Every InDialogResult carries one record. The records are collected until
-                    // EndOfDialog arrives for the same command.
+                case ResponseStatus.MoreResponsesPending:
+                    // Every reply line before the last carries one record. The records are collected
+                    // until the final reply arrives for the same command.
                     if (response.ID == (int)CommandID.GetCalibrations)
                     {
                         CalibrationData calibration = new CalibrationData(response.Items);
@@ -214,14 +214,14 @@ namespace PRIRONOR.Lars.Core.Tests
                             toleranceProfilesWithLinkedCalibrations.Add(profileData.ProfileID, profileData.CalibrationID);
                         }
                     }
-                    else if (response.ID == (int)CommandID.GetMinweighDataSets)
+                    else if (response.ID == (int)CommandID.GetAllMinWeighSettings)
                     {
                         MinWeighData measurementData = new MinWeighData(response.Items);
                         testresult.ListMinWeighData.Add(measurementData);
                     }
                     break;
 
-                case ResponseStatus.EndOfDialog:
+                case ResponseStatus.Success:
                     if (response.ID == (int)CommandID.GetCalibrations)
                     {
                         Result.Initialized = true;
@@ -231,9 +231,9 @@ namespace PRIRONOR.Lars.Core.Tests
                     }
                     else if (response.ID == (int)CommandID.GetToleranceProfiles)
                     {
-                        command.Execute(CommandID.GetMinweighDataSets, null);
+                        command.Execute(CommandID.GetAllMinWeighSettings, null);
                     }
-                    else if (response.ID == (int)CommandID.GetMinweighDataSets)
+                    else if (response.ID == (int)CommandID.GetAllMinWeighSettings)
                     {
                         command.Execute(CommandID.GetCalibrations, null);
                     }

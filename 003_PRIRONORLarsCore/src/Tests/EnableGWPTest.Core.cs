@@ -37,7 +37,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 {
                     if (args.Length > 1)
                     {
-                        state = (int)args[1];
+                        state = System.Convert.ToInt32(args[1]);
                         command.Execute(Commands.ENABLE_GWP_TEST, new CommandArgs(state));
                     }
                 }
@@ -61,7 +61,7 @@ namespace PRIRONOR.Lars.Core.Tests
                     // The successful reply must have at least 3 items. Item 2 is published as the
                     // result data.
                     Result.Data = CommandResult.Items[2].Item;
-                    Update(ActivityEventState.Completed);
+                    Update(ActivityEventState.RUNNING);
                     break;
 
                 case ResponseStatus.read_only:

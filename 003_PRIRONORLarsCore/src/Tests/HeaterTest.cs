@@ -123,7 +123,8 @@ namespace PRIRONOR.Lars.Core.Tests
 
         private void DeviceTemperature_Updated(object sender, UpdatedEventArgs e)
         {
-            if (e.Result.State == ActivityEventState.Success)
+            // The temperature reader reports each reading as Completed.
+            if (e.Result.State == ActivityEventState.Completed)
             {
                 heaterTestResult.DeviceTemperatureResult = e.Result.Data as DeviceTemperatureResult;
                 // Each successful temperature reading is passed on as Success with the latest

@@ -47,7 +47,7 @@ namespace PRIRONOR.Lars.Core.Tests
             }
             else
             {
-                if ((DevicePackageFunction)args[0] == DevicePackageFunction.Custom_3)
+                if ((DevicePackageFunction)args[0] == DevicePackageFunction.LOAD_CALIBRATION_WEIGHING_SETTINGS)
                 {
                     WeighingSettings settings = args[1] as WeighingSettings;
                     CommandArgs cmdArgs;
@@ -57,7 +57,7 @@ namespace PRIRONOR.Lars.Core.Tests
                     cmdArgs = new CommandArgs((int)settings.WeighingMode, (int)settings.WeighingEnvironment, (int)settings.ValueRelease, (int)settings.AutoZero, (int)settings.Readability);
                     // The write command is read from the device data block, so the command ID can
                     // differ between balances.
-                    DataItem commandDataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.CommandSE);
+                    DataItem commandDataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsSetCommand);
                     CommandID command2Execute = (CommandID)commandDataItem.Data;
 
                     command.Execute(command2Execute, cmdArgs);
@@ -75,9 +75,9 @@ namespace PRIRONOR.Lars.Core.Tests
             // one.
             switch (commandResult.Status)
             {
-                case ResponseStatus.Success:
-                    // Each Success answer for GetCalibration is one calibration, collected with
-                    // the tolerance profiles linked to it.
+                case ResponseStatus.MoreResponsesPending:
+                    // Each reply line before the last for GetCalibration is one calibration,
+                    // collected with the tolerance profiles linked to it.
                     if (commandResult.ID == (int)CommandID.GetCalibration)
                     {
                         CalibrationData calibrationData = new CalibrationData(commandResult.Items);
@@ -85,20 +85,20 @@ namespace PRIRONOR.Lars.Core.Tests
                         testresult.ListCalibrationData.Add(calibrationData);
                     }
                     break;
-                // CommandExecuted ends the GetCalibration listing; only then is the test
+                // The final reply ends the GetCalibration listing; only then is the test
                 // initialized and Start reported.
-                case ResponseStatus.CommandExecuted:
+                case ResponseStatus.Success:
                     if (commandResult.ID == (int)CommandID.GetCalibration)
                     {
                         Result.Initialized = true;
                         Result.Data = testresult;
                         Update(ActivityEventState.Start);
                     }
-                    if (commandResult.ID == (int)CommandID.EndCalibration || commandResult.ID == (int)CommandID.EndLinearity)
+                    if (commandResult.ID == (int)CommandID.SetServiceWeighingSettings || commandResult.ID == (int)CommandID.SetServiceWeighingSettingsXM1084)
                     {
                         Result.Initialized = true;
                         Result.Data = testresult;
-                        Update(ActivityEventState.End);
+                        Update(ActivityEventState.Completed);
                     }
                     break;
                 case ResponseStatus.Canceled:
@@ -192,7 +192,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 // other count does nothing.
                 if (args.Length == 0)
                 {
-                    DataItem commandDataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.CommandLSE);
+                    DataItem commandDataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsGetCommand);
                     CommandID commandID = (CommandID)commandDataItem.Data;
                     command.Execute(commandID);
                 }
@@ -212,17 +212,17 @@ namespace PRIRONOR.Lars.Core.Tests
 
             switch (commandResult.Status)
             {
-                case ResponseStatus.CommandExecuted:
-                    // Both the WPL and the LSE answers are parsed into WeighingSettings.
-                    if (commandResult.ID == (int)CommandID.WPL || commandResult.ID == (int)CommandID.LSE)
+                case ResponseStatus.Success:
+                    // Both weighing-settings answers are parsed into WeighingSettings.
+                    if (commandResult.ID == (int)CommandID.GetServiceWeighingSettings || commandResult.ID == (int)CommandID.GetServiceWeighingSettingsXM1084)
                     {
                         WeighingSettings weighingSettings = new WeighingSettings(commandResult);
                         Result.Data = weighingSettings;
                         Update(ActivityEventState.Updated);
                     }
-                    if (commandResult.ID == (int)CommandID.EndCalibration || commandResult.ID == (int)CommandID.EndLinearity)
+                    if (commandResult.ID == (int)CommandID.SetServiceWeighingSettings || commandResult.ID == (int)CommandID.SetServiceWeighingSettingsXM1084)
                     {
-                        Update(ActivityEventState.End);
+                        Update(ActivityEventState.Completed);
                     }
                     break;
                 case ResponseStatus.Canceled:
@@ -237,9 +237,9 @@ namespace PRIRONOR.Lars.Core.Tests
                     Result.Error = DevicePackageError.CommunicationLogicalErrorsCommandFailed;
                     Update(ActivityEventState.Error);
                     break;
-                // Success answers are partial lines and are ignored; any unlisted status, Timeout
-                // among them, ends the test.
-                case ResponseStatus.Success:
+                // Reply lines before the last are partial and are ignored; any unlisted status,
+                // Timeout among them, ends the test.
+                case ResponseStatus.MoreResponsesPending:
                     break;
                 default:
                     Update(ActivityEventState.End);
@@ -253,7 +253,7 @@ namespace PRIRONOR.Lars.Core.Tests
             ValueRelease valueRelease = weighingSettings.ValueRelease;
             AutoZero autoZero = weighingSettings.AutoZero;
             Readability readability = weighingSettings.Readability;
-            DataItem commandDataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.CommandSE);
+            DataItem commandDataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceWeighingSettingsSetCommand);
             CommandID commandId = (CommandID)commandDataItem.Data;
             command.Execute(commandId, new CommandArgs((int)weighingMode, (int)weighingEnvironment, (int)valueRelease, (int)autoZero, (int)readability));
         }
@@ -311,7 +311,7 @@ namespace PRIRONOR.Lars.Core.Tests
             }
             else
             {
-                if ((DevicePackageFunction)args[0] == DevicePackageFunction.Custom_4) // load tolerance profile
+                if ((DevicePackageFunction)args[0] == DevicePackageFunction.XM_LoadToleranceProfile) // load tolerance profile
                 {
                     // Expected order of args: function, profile data, list of minimum-weigh data.
                     toleranceProfileDataToLoad = (ToleranceProfileData)args[1];
@@ -374,9 +374,6 @@ namespace PRIRONOR.Lars.Core.Tests
                 switch (commandResult.Status)
                 {
                     case ResponseStatus.Success:
-                        base.Command_Updated(sender, e);
-                        break;
-                    case ResponseStatus.CommandExecuted:
                         if (commandResult.ID == (int)CommandID.GetToleranceProfileNameList)
                         {
                             // After a new profile is defined, its device-assigned number is taken

@@ -74,20 +74,20 @@ namespace LARSII.Modules
 
 			switch (e.Result.State)
 			{
-				case ActivityEventState.Prepared :
+				case ActivityEventState.Updated :
 					// update the dialog with messages here
 					this.checkBoxTerminal.Enabled = result.TerminalPresent;
 					this.checkBoxBridge.Enabled = result.BridgePresent;
 					break;
 
-				// A terminal InProgress marks the terminal as erased and returns early. The cursor
+				// A terminal Completed marks the terminal as erased and returns early. The cursor
 				// and controls stay in their busy state until a later notification.
-				case ActivityEventState.InProgress :
+				case ActivityEventState.Completed :
 					if ((DataID)e.Result.UserData == DataID.EraseDataTerminal)
 						this.terminalErased = true;
                     return true;
 
-				case ActivityEventState.Completed :
+				case ActivityEventState.Success :
 					// update the dialog for success
 					// detect which device had the parameter erasure performed
                     if ((DataID)e.Result.UserData == DataID.EraseDataTerminal)

@@ -139,6 +139,7 @@ namespace LARSII.Modules
 					this.Close(ModuleCloseMethod.Ok);
 					break;
 
+				case ActivityEventState.Abort:
 				case ActivityEventState.Failed:
 					this.highlight = false;
 					this.deviceTestPrompt.Appearance.ForeColor = Color.SteelBlue;

@@ -101,7 +101,26 @@ namespace LARSII.Modules
                     }
                 }
             }
-            if (e.Result.State == ActivityEventState.ENDED && result.IsDone)
+            if (e.Result.State == ActivityEventState.STARTED
+                && (result.State == RepeatabilityInternalState.LiftWeight || result.State == RepeatabilityInternalState.LowerWeight))
+            {
+                // The balance has moved its weight: the reading is taken once the stabilization time
+                // (in seconds) has counted down.
+                if (result.StabilizationTime > 0)
+                {
+                    using (InternalRepeatabilityPrompt prompt = new InternalRepeatabilityPrompt(true))
+                    {
+                        prompt.StabilizationTime = result.StabilizationTime;
+                        prompt.SetPrompt(LanguageHelper.GetCaption("IDS_UI_STABTIME"));
+                        if (prompt.ShowDialog((System.Windows.Forms.IWin32Window)this.mainForm ?? this.ParentForm) != System.Windows.Forms.DialogResult.OK)
+                        {
+                            return;
+                        }
+                    }
+                }
+                this.Activity.Execute(DevicePackageFunction.CLOSE);
+            }
+            if (e.Result.State == ActivityEventState.SUCCEEDED && result.IsDone)
             {
                 this.buttonNext.Enabled = false;
                 this.labelPrompt.Text = LanguageHelper.GetCaption("IDS_UI_WEIGHTSAREREMOVED");

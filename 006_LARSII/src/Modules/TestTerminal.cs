@@ -42,8 +42,11 @@ namespace LARSII.Modules
                     ttMessageLabel.Text = LanguageHelper.GetCaption("terminalTestFollowInstruction");
                     Started = true;
                     break;
+                // The terminal test service (003 Tests.TerminalTest) ends with Passed or Failed.
                 case ActivityEventState.End:
                 case ActivityEventState.Aborted:
+                case ActivityEventState.Passed:
+                case ActivityEventState.Failed:
                     string str = string.Empty;
                     // For the failure codes, an error box is shown and str stays empty, so the
                     // label is cleared.

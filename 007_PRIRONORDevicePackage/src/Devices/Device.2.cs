@@ -55,8 +55,6 @@ namespace PRIRONOR.DevicePackage.Devices
         TaurusScale,
         IND930,
         TIG,
-        MarcoPolo,
-        MarcoPolo_T64,
         Platinum,
         XBPe,
         QUANTOS,
@@ -271,6 +269,10 @@ namespace PRIRONOR.DevicePackage.Devices
         TaurusMp1000 = Taurus,
         PhMeter = PHMeter,
         Vulcan = Vulkan,
+        // The min-weigh and USP41 loaders (003 LoadDataIntoBalance, USP41LoadDataIntoBalance) name the
+        // Lotus balances so.
+        MarcoPolo = Lotus,
+        MarcoPolo_T64 = Lotus,
     }
 
     /// <summary>

@@ -826,10 +826,10 @@ public enum CommandID
 	CMD_ID_EXIT,
 	TEMPERATURE,
 	ENABLE_GWP_TEST,
-	RESET_BRIDGE_SN,
-	RESET_WEIGHING_UNIT_SN,
 	// Other spellings the callers use, with the values of the members they name.
 	NONE = None,
 	CELL_TEMPERATURE = GetCellTemperature,
+	RESET_BRIDGE_SN = FormatApplicationParameterStorageAreasTerminal,
+	RESET_WEIGHING_UNIT_SN = FormatApplicationParameterStorageAreasBridge,
 }
 }

@@ -415,7 +415,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     UnStableWeight = Err_BalanceUnstable,
     Underload = Err_BalanceUnderload,
     UserAbort = Err_Cancel,
-    UserBreak = Err_Cancel,
+    UserBreak = ExternalProcessFailure,
     UserCancel = Err_Cancel,
     WeightNotAvailable = Err_UnableToGetWeight,
     WeightNotStable = Err_BalanceUnstable,

@@ -115,10 +115,8 @@ namespace PRIRONOR.DevicePackage.Kernel
         Preliminary,
         Initialized,
         UpdatedByEvent,
-        Action,
         Input,
         Rejected,
-        ActivityInfo,
         Passed,
         Request,
         UsageDataChanged,
@@ -126,7 +124,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         Cancelled,
         Continue,
         DataProvided,
-        Event,
         Initial,
         NeedRequest,
         PartOK,
@@ -211,7 +208,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         Replied,
         ResetCompleted,
         ResetDone,
-        Resetted,
         Resumed,
         Run,
         Running_Completed,
@@ -227,7 +223,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         UpdatingDataOK,
         User,
         UserRequest,
-        ValueUpdated,
         Verified,
         WaitingForData,
         WaitingForInteraction,
@@ -274,7 +269,7 @@ namespace PRIRONOR.DevicePackage.Kernel
         Canceled = Cancelled,
         ERROR = Error,
         ErrorOccured = Error,
-        Executed = Done,
+        Executed = Busy,
         IDLE = Idle,
         Init = Initialize,
         OnReset = Reset,
@@ -282,7 +277,20 @@ namespace PRIRONOR.DevicePackage.Kernel
         RUNNING = Busy,
         SUCCEEDED = Success,
         Succeeded = Success,
-        WeighingActivityInProgress = Busy,
+        // The online tare test screens (006 TareTestOnline, USP41TareTestOnline) name the states of
+        // their services (003 Tests.MinWeigh.TareTestOnline, Tests.USP41MinWeigh.USP41TareTestOnline) so.
+        Resetted = Tare,
+        ValueUpdated = Updated,
+        WeighingActivityInProgress = Started,
+        // The min-weigh settings screen (006 TareSettingsOnline) reads what its service (003
+        // Tests.MinWeigh.LoadMinWeighSettings) reports while it reads the balance so.
+        ActivityInfo = Busy,
+        // The min-weigh certificate screen (006 TareCertificateOnline) reads the steps of its service (003
+        // Tests.MinWeigh.LoadDataIntoBalance) so.
+        Action = Done,
+        // The USP41 settings screen (006 USP41TareSettingsOnline) reads what its service (003
+        // Tests.USP41MinWeigh.USP41LoadMinWeighSettings) reports while it reads the balance so.
+        Event = Updated,
     };
     #endregion
 }

@@ -77,7 +77,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     NotFunctional = 62,
     NotSelectableMenuItemInThisConfig = 63,
     Partial = 64,
-    Passed = 65,
     PollCIPresp = 66,
     REJECTED = 68,
     RESPONSE_NAK = 69,
@@ -85,13 +84,15 @@ namespace PRIRONOR.DevicePackage.Kernel
     Started = 71,
     SystemError = 73,
     Unready = 74,
-    UserBreak = 75,
+    // A SICS "E" reply, which carries the number of the error (see CustomError).
+    UserBreak = CustomError,
     WrongFormat = 76,
     WrongValue = 77,
     read_only = 78,
-    Accepted = 79,
+    // Accepted and Executed: a SICS "B" reply, the command is accepted and under way, more replies follow.
+    Accepted = MoreResponsesPending,
     Acknowledged = 80,
-    Executed = 81,
+    Executed = MoreResponsesPending,
     CommandExecuted = 82,
     NotOk = 83,
     // Other spellings the callers use, with the values of the members they name.
@@ -106,7 +107,9 @@ namespace PRIRONOR.DevicePackage.Kernel
     UnknownCommand = SyntaxError,
     Busy = Inaccessible,
     Failed = Error,
-    CMD_EXECUTED = CommandExecuted,
+    // The terminal tests (003 Tests.TerminalTest) read the device's A reply so.
+    Passed = Success,
+    CMD_EXECUTED = Success,
     Complete = Success,
     Done = Success,
     success = Success,

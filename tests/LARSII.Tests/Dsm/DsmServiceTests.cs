@@ -39,6 +39,13 @@ namespace LARSII.Tests.Dsm
             agent = Process.Start(new ProcessStartInfo("mono", "\"" + stub + "/DsmAgent.exe\" " + port + " \"" + Folder + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             agent.StandardOutput.ReadLine();
+            // The rest of its console is read away, so that a full pipe never stops it.
+            StreamReader output = agent.StandardOutput;
+            new System.Threading.Thread(() =>
+            {
+                try { while (output.ReadLine() != null) { } }
+                catch (Exception) { }   // the agent has ended
+            }) { IsBackground = true }.Start();
         }
 
         public void Dispose()

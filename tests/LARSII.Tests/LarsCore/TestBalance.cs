@@ -25,7 +25,7 @@ namespace LARSII.Tests.LarsCore
                 {
                     case "S":
                     case "SU": return line + " S " + readings[next++] + " g";
-                    case "SIU": return "SIU S 0.000 g";
+                    case "SIU": return "S S 0.000 g";
                     case "I07":
                     case "I28": return line + " A 0";
                     case "D": return "D A 22.5";

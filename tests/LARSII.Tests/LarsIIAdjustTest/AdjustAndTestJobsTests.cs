@@ -26,106 +26,6 @@ namespace LARSII.Tests.LarsIIAdjustTest
     [Collection("DSM agent")]
     public class AdjustAndTestJobsTests
     {
-        /// <summary>The connected balance, its tolerances and a way to run a service step by step.</summary>
-        private sealed class Session : IDisposable
-        {
-            private readonly Control context = new Control();
-            private readonly AutoResetEvent notified = new AutoResetEvent(false);
-            private UpdatedEventArgs last;
-
-            public SimulatedDevice Device { get; private set; }
-
-            public Activity Activity { get; private set; }
-
-            public Session()
-            {
-                Device = new SimulatedDevice("Lotus");
-                SerialInterfaceParams p = new SerialInterfaceParams();
-                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
-                p.EthernetIPAddress = "127.0.0.1";
-                p.EthernetPort = Device.Port;
-                DeviceManager.Instance.InitInterface(p);
-                LarsApplication.Instance.ServiceNotify += Notify;
-                // Connect, as the Home page does before any test.
-                IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
-                identify.DeviceType = DeviceType.Ethernet;
-                identify.TryUserModeSICS = true;
-                Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
-                LarsApplication.Instance.EndCurrentService();
-
-                // The tolerances of the model, as loaded from the tolerance file for the virtual device.
-                GodotTolerances tolerances = new GodotTolerances("XS204DR");
-                tolerances.Capacity = 220m;
-                tolerances.Resolution = 0.0001m;
-                tolerances.RangeType = RangeType.SingleRange;
-                tolerances.SensitivityReferenceWeight = 100m;
-                tolerances.SensitivityTolerance = 0.002m;
-                tolerances.EccentricityReferenceWeight = 100m;
-                tolerances.EccentricityTolerance = 0.002m;
-                tolerances.EccentricityPlatterShape = PRIRONOR.Lars.Core.Data.Godot.PlatterShape.Round;
-                tolerances.RepeatabilityReferenceWeight = 100m;
-                tolerances.RepeatabilityTolerance = 0.001m;
-                tolerances.RepeatabilityPoints = 3;
-                tolerances.LinearityReferenceWeight = 20m;
-                tolerances.LinearityTolerance = 0.001m;
-                tolerances.LinearityIncrement = 20m;
-                tolerances.LinearityMaxCapacity = 50m;
-                tolerances.LinearityType = LinearityType.Absolute;
-                ToleranceTable.Instance.SetModelParams(tolerances);
-            }
-
-            public Activity Start(LarsServiceId service)
-            {
-                Activity = LarsApplication.Instance.StartService(context, service);
-                return Activity;
-            }
-
-            private bool Notify(object sender, UpdatedEventArgs e)
-            {
-                last = e;
-                notified.Set();
-                return true;
-            }
-
-            /// <summary>Runs a step and waits for one of the states it ends in.</summary>
-            public UpdatedEventArgs Run(Func<bool> step, params ActivityEventState[] until)
-            {
-                notified.Reset();
-                last = null;
-                step();
-                DateTime deadline = DateTime.Now.AddSeconds(30);
-                while (DateTime.Now < deadline)
-                {
-                    UpdatedEventArgs e = last;
-                    if (e != null && (Array.IndexOf(until, e.Result.State) >= 0
-                        || e.Result.State == ActivityEventState.Error || e.Result.State == ActivityEventState.Failed))
-                    {
-                        return e;
-                    }
-                    notified.WaitOne(200);
-                }
-                throw new TimeoutException("no " + string.Join("/", until));
-            }
-
-            /// <summary>Puts the load on the pan and sends the service the step that takes the next reading.</summary>
-            public UpdatedEventArgs Weigh(double grams, object[] step, params ActivityEventState[] until)
-            {
-                Device.SetLoad(grams);
-                return Run(() => Activity.Execute(step), until);
-            }
-
-            public void Dispose()
-            {
-                LarsApplication.Instance.ServiceNotify -= Notify;
-                LarsApplication.Instance.EndCurrentService();
-                DeviceManager.Instance.ServiceModeStatus = false;
-                DeviceManager.Instance.CloseInterface();
-                DeviceManager.Instance.Reset();
-                ToleranceTable.Instance.Reset();
-                Device.Dispose();
-                context.Dispose();
-            }
-        }
 
         private static object[] Step(params object[] args)
         {
@@ -137,7 +37,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [InlineData(100.0050, false)]
         public void SensitivityTestJudgesTheLoadAgainstTheReferenceWeight(double load, bool passed)
         {
-            using (Session session = new Session())
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 session.Run(() => session.Start(LarsServiceId.SensitivityTest).Execute(), ActivityEventState.Waiting);
                 session.Weigh(0, Step(DevicePackageFunction.UpdateWeight), ActivityEventState.InProgress);
@@ -155,7 +55,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [InlineData(100.0040, false)]
         public void EccentricityTestTakesTheLargestCornerDeviation(double corner, bool passed)
         {
-            using (Session session = new Session())
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 session.Run(() => session.Start(LarsServiceId.EccentricityTest).Execute(), ActivityEventState.Waiting);
                 session.Weigh(100, Step(DevicePackageFunction.UpdateWeight), ActivityEventState.InProgress);
@@ -176,7 +76,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [InlineData(0.0030, false)]
         public void RepeatabilityTestJudgesTheStandardDeviationOfTheSamples(double spread, bool passed)
         {
-            using (Session session = new Session())
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 session.Run(() => session.Start(LarsServiceId.RepeatabilityTest).Execute(), ActivityEventState.Idle);
                 double[] loads = { 100, 100 + spread, 100 - spread };
@@ -202,7 +102,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [InlineData(0.0040, false)]
         public void LinearityTestSumsTheDeviationsOfTheSteps(double offsetAtSecondStep, bool passed)
         {
-            using (Session session = new Session())
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 session.Run(() => session.Start(LarsServiceId.LinearityDifferentialTest).Execute(), ActivityEventState.UpdatedByRequest);
                 LinearityDifferentialTestResult result = (LinearityDifferentialTestResult)session.Activity.Result.Data;
@@ -225,7 +125,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [InlineData(100.0040, false)]
         public void EccentricityAdjustmentJudgesEachRoundOfTheFivePositions(double corner, bool passed)
         {
-            using (Session session = new Session())
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 session.Run(() => session.Start(LarsServiceId.EccentricityAdjustment).Execute(), ActivityEventState.Completed);
                 double[] loads = { 100, corner, 100, 100, 100, 100 };
@@ -242,7 +142,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [Fact]
         public void InternalAdjustmentIsBracketedByTheCellTemperatureAndGoesIntoTheServiceReport()
         {
-            using (Session session = new Session())
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 // Reading the device data leaves the program in service mode, where the internal
                 // adjustment of the standard adjustment screen runs the service command.

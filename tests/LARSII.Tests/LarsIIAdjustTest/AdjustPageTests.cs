@@ -46,12 +46,22 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 form.Size = new System.Drawing.Size(900, 600);
                 form.Show();
                 LarsApplication.Instance.ServiceNotify += Notify;
-                IdentifyDevice identify = (IdentifyDevice)LarsApplication.Instance.StartService(form, LarsServiceId.IDDevice);
-                identify.DeviceType = DeviceType.Ethernet;
-                identify.TryUserModeSICS = true;
-                identify.Execute();
-                Assert.True(PumpUntil(() => Last != null && State == ActivityEventState.Done));
-                LarsApplication.Instance.EndCurrentService();
+                // As in DeviceSession: a wrong turn of the identification is answered by connecting again.
+                for (int attempt = 1; ; attempt++)
+                {
+                    Last = null;
+                    IdentifyDevice identify = (IdentifyDevice)LarsApplication.Instance.StartService(form, LarsServiceId.IDDevice);
+                    identify.DeviceType = DeviceType.Ethernet;
+                    identify.TryUserModeSICS = true;
+                    identify.Execute();
+                    Assert.True(PumpUntil(() => Last != null && State == ActivityEventState.Done));
+                    LarsApplication.Instance.EndCurrentService();
+                    var current = DeviceManager.Instance.CurrentDevice;
+                    if (attempt == 3 || (current != null && current.Platform.ToString().StartsWith(family)))
+                    {
+                        break;
+                    }
+                }
                 // The adjustments are offered in service mode, where reading the data leaves the program.
                 DeviceManager.Instance.ServiceModeStatus = true;
                 Last = null;

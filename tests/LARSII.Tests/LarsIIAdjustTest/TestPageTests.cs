@@ -60,97 +60,6 @@ namespace LARSII.Tests.LarsIIAdjustTest
             return boxes;
         }
 
-        /// <summary>The connected balance, its tolerances and a way to run a service step by step.</summary>
-        private sealed class Session : IDisposable
-        {
-            private readonly Control context = new Control();
-            private readonly AutoResetEvent notified = new AutoResetEvent(false);
-            private UpdatedEventArgs last;
-
-            public SimulatedDevice Device { get; private set; }
-
-            public Activity Activity { get; private set; }
-
-            public Session(string family)
-            {
-                Device = new SimulatedDevice(family);
-                SerialInterfaceParams p = new SerialInterfaceParams();
-                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
-                p.EthernetIPAddress = "127.0.0.1";
-                p.EthernetPort = Device.Port;
-                DeviceManager.Instance.InitInterface(p);
-                LarsApplication.Instance.ServiceNotify += Notify;
-                // Connect, as the Home page does before any test.
-                IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
-                identify.DeviceType = DeviceType.Ethernet;
-                identify.TryUserModeSICS = true;
-                Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
-                LarsApplication.Instance.EndCurrentService();
-
-                GodotTolerances tolerances = new GodotTolerances("XS204DR");
-                tolerances.Capacity = 220m;
-                tolerances.Resolution = 0.0001m;
-                tolerances.RangeType = RangeType.SingleRange;
-                tolerances.RepeatabilityReferenceWeight = 100m;
-                tolerances.RepeatabilityTolerance = 0.001m;
-                tolerances.RepeatabilityPoints = 3;
-                tolerances.EccentricityReferenceWeight = 100m;
-                tolerances.EccentricityTolerance = 0.002m;
-                ToleranceTable.Instance.SetModelParams(tolerances);
-            }
-
-            public Activity Start(LarsServiceId service)
-            {
-                Activity = LarsApplication.Instance.StartService(context, service);
-                return Activity;
-            }
-
-            private bool Notify(object sender, UpdatedEventArgs e)
-            {
-                last = e;
-                notified.Set();
-                return true;
-            }
-
-            /// <summary>Runs a step and waits for one of the states it ends in.</summary>
-            public UpdatedEventArgs Run(Func<bool> step, params ActivityEventState[] until)
-            {
-                notified.Reset();
-                last = null;
-                step();
-                DateTime deadline = DateTime.Now.AddSeconds(30);
-                while (DateTime.Now < deadline)
-                {
-                    UpdatedEventArgs e = last;
-                    if (e != null && (Array.IndexOf(until, e.Result.State) >= 0
-                        || e.Result.State == ActivityEventState.Error || e.Result.State == ActivityEventState.Failed))
-                    {
-                        return e;
-                    }
-                    notified.WaitOne(200);
-                }
-                throw new TimeoutException("no " + string.Join("/", until));
-            }
-
-            /// <summary>Puts the load on the pan and sends the service the step that takes the next reading.</summary>
-            public UpdatedEventArgs Weigh(double grams, object[] step, params ActivityEventState[] until)
-            {
-                Device.SetLoad(grams);
-                return Run(() => Activity.Execute(step), until);
-            }
-
-            public void Dispose()
-            {
-                LarsApplication.Instance.ServiceNotify -= Notify;
-                LarsApplication.Instance.EndCurrentService();
-                DeviceManager.Instance.ServiceModeStatus = false;
-                DeviceManager.Instance.CloseInterface();
-                DeviceManager.Instance.Reset();
-                ToleranceTable.Instance.Reset();
-                Device.Dispose();
-                context.Dispose();
-            }
-        }
 
         private static object[] Step(params object[] args)
         {
@@ -180,7 +89,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [InlineData(0.0030, false)]
         public void LowLoadRepeatabilityTakesTheEnteredParametersAndGoesIntoTheReport(double spread, bool passed)
         {
-            using (Session session = new Session("Lotus"))
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 // The screen's start: a reading of the empty pan gives the precision, then the service prepares.
                 session.Device.SetLoad(0);
@@ -209,7 +118,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [InlineData(0.0030, false)]
         public void WeighComRepeatabilityAbaTaresAndJudgesTheDifferencesOfTheTestWeight(double spread, bool passed)
         {
-            using (Session session = new Session("Lotus"))
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 session.Device.SetLoad(0);
                 session.Run(() => session.Start(LarsServiceId.WeighComRepeatabilityABATest).Execute(), ActivityEventState.Ready);
@@ -242,7 +151,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [InlineData(0.0040, false)]
         public void ComparatorCornerLoadComparesEachCornerWithTheCentreReadingsAroundIt(double corner, bool passed)
         {
-            using (Session session = new Session("Lotus"))
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 session.Run(() => session.Start(LarsServiceId.ComparatorEccentricityTest).Execute(), ActivityEventState.New);
                 // The stabilization time starts the test.
@@ -268,7 +177,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [Fact]
         public void DeviceTemperatureIsReadAtTheIntervalAndRefusesOneOutOfRange()
         {
-            using (Session session = new Session("Lotus"))
+            using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 UpdatedEventArgs e = session.Run(() => session.Start(LarsServiceId.TemperatureTestService).Execute(), ActivityEventState.Completed);
                 Assert.Equal(22.5, ((DeviceTemperatureResult)e.Result.Data).Temperature);
@@ -309,6 +218,39 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Assert.Equal("XS204DR", new XmlDocument { InnerXml = File.ReadAllText(written).TrimStart('\uFEFF') }.SelectSingleNode("minweighdata/settings/BalanceType").InnerText);
                 Assert.Single(boxes);
                 File.Delete(written);
+            }
+        }
+    
+        [Fact]
+        public void Usp41CertificateOfTheRepeatabilityResultsIsWrittenAndSentToTheDsm()
+        {
+            // The certificate page of Test > USP41-Offline, as the module builds it; the settings page
+            // takes the device from the DSM and each tare test adds its repeatability result.
+            USP41MinWeighSettings settings = new USP41MinWeighOfflineTestResult().MinWeighSettings;
+            settings.Serial = "1234567890";
+            settings.Balance = "XS204DR";
+            settings.Device = DsmService.Instance.ArmClient.GetDevices("1234567890")[0];
+            UspCertificate certificate = new UspCertificate();
+            certificate.SetDevice(settings.Device, "", "", "");
+            certificate.AddRepeatabilityTest(true, new RepeatabilityTestBase());
+            USP41Certificate page = new USP41Certificate(settings, new USP41TestDataCollection(), certificate);
+            bool closed = false;
+            page.CertificateOfflineClosed += (sender, e) => closed = e.Method == ModuleCloseMethod.Ok;
+            using (Form host = new Form())
+            {
+                host.Controls.Add(page.TareCertificatePage);
+                host.Show();
+                page.Start();
+                Click(host.Controls.Find("simpleButtonCertificate", true)[0]);
+
+                string[] sent = Directory.GetFiles(Path.Combine(agent.Folder, "servicefiles", "1234567890"), "USPL1234567890_XS204DR_*")
+                    .Where(f => !f.EndsWith(".documenttype.xml")).ToArray();
+                Assert.Single(sent);
+                Assert.Contains("<Code>USPL</Code>", File.ReadAllText(sent[0] + ".documenttype.xml"));
+                Assert.Equal("UspCertificate", new XmlDocument { InnerXml = File.ReadAllText(sent[0]).TrimStart('\uFEFF') }.DocumentElement.Name);
+                Assert.True(closed);
+                Assert.True(settings.USP41CertificateCreated);
+                File.Delete(Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh", Path.GetFileName(sent[0])));
             }
         }
     

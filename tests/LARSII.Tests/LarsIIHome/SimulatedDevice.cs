@@ -16,8 +16,12 @@ namespace LARSII.Tests.LarsIIHome
 
         public int Port { get; private set; }
 
+        /// <summary>The platform the device is, by the start of its name (a Lotus identifies as LotusMp2000).</summary>
+        public string Family { get; private set; }
+
         public SimulatedDevice(string family)
         {
+            Family = family;
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -34,8 +38,14 @@ namespace LARSII.Tests.LarsIIHome
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
             process = Process.Start(start);
-            // Its first line says that it listens.
-            process.StandardOutput.ReadLine();
+            // Its first line says that it listens; the rest is read away, so its console never fills and stops it.
+            StreamReader output = process.StandardOutput;
+            output.ReadLine();
+            new System.Threading.Thread(() =>
+            {
+                try { string line; while ((line = output.ReadLine()) != null) { } }
+                catch (Exception) { }   // the device has ended
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>Puts a load (in grams) on the pan, as typed on the device's console.</summary>

@@ -19,80 +19,14 @@ namespace LARSII.Tests.LarsIIMaintenance
     /// </summary>
     public class DataPageTests
     {
-        private sealed class Session : IDisposable
-        {
-            private readonly Control context = new Control();
-            private readonly AutoResetEvent notified = new AutoResetEvent(false);
-            private UpdatedEventArgs last;
 
-            public Activity Activity { get; private set; }
-
-            public Session(SimulatedDevice device)
-            {
-                SerialInterfaceParams p = new SerialInterfaceParams();
-                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
-                p.EthernetIPAddress = "127.0.0.1";
-                p.EthernetPort = device.Port;
-                DeviceManager.Instance.InitInterface(p);
-                LarsApplication.Instance.ServiceNotify += Notify;
-                IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
-                identify.DeviceType = DeviceType.Ethernet;
-                identify.TryUserModeSICS = true;
-                Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
-                LarsApplication.Instance.EndCurrentService();
-                Run(() => Start(LarsServiceId.GetDeviceInformation).Execute(), ActivityEventState.Done);
-                LarsApplication.Instance.EndCurrentService();
-            }
-
-            public Activity Start(LarsServiceId service)
-            {
-                LarsApplication.Instance.EndCurrentService();
-                Activity = LarsApplication.Instance.StartService(context, service);
-                return Activity;
-            }
-
-            private bool Notify(object sender, UpdatedEventArgs e)
-            {
-                last = e;
-                notified.Set();
-                return true;
-            }
-
-            /// <summary>Runs a step and waits for one of the states it ends in.</summary>
-            public UpdatedEventArgs Run(Func<bool> step, params ActivityEventState[] until)
-            {
-                notified.Reset();
-                last = null;
-                step();
-                DateTime deadline = DateTime.Now.AddSeconds(30);
-                while (DateTime.Now < deadline)
-                {
-                    UpdatedEventArgs e = last;
-                    if (e != null && (Array.IndexOf(until, e.Result.State) >= 0 || e.Result.State == ActivityEventState.Error))
-                    {
-                        return e;
-                    }
-                    notified.WaitOne(100);
-                }
-                throw new TimeoutException("no " + string.Join("/", until));
-            }
-
-            public void Dispose()
-            {
-                LarsApplication.Instance.ServiceNotify -= Notify;
-                LarsApplication.Instance.EndCurrentService();
-                DeviceManager.Instance.CloseInterface();
-                DeviceManager.Instance.Reset();
-                context.Dispose();
-            }
-        }
 
         [Fact]
         public void SystemNumbersAreWrittenAndReadBackOnTheNextConnection()
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
             {
-                using (Session session = new Session(device))
+                using (DeviceSession session = new DeviceSession(device))
                 {
                     UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SystemNumbers).Execute(), ActivityEventState.Started);
                     Assert.Equal("5566778899", ((SystemNumbersResult)read.Result.Data).BalanceNumber);
@@ -102,7 +36,7 @@ namespace LARSII.Tests.LarsIIMaintenance
                     UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Write, numbers), ActivityEventState.Finished);
                     Assert.Equal(ActivityEventState.Finished, written.Result.State);
                 }
-                using (Session session = new Session(device))
+                using (DeviceSession session = new DeviceSession(device))
                 {
                     SystemNumbersResult read = (SystemNumbersResult)session.Run(() => session.Start(LarsServiceId.SystemNumbers).Execute(), ActivityEventState.Started).Result.Data;
                     Assert.Equal("BN4711", read.BalanceNumber);
@@ -117,7 +51,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         public void EachUnitButtonEditsTheUnitsOfItsOwnUnit(LarsServiceId service)
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
-            using (Session session = new Session(device))
+            using (DeviceSession session = new DeviceSession(device))
             {
                 UpdatedEventArgs read = session.Run(() => session.Start(service).Execute(), ActivityEventState.Complete);
                 SelectableUnitsActivityData data = (SelectableUnitsActivityData)read.Result.Data;
@@ -138,7 +72,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         public void SelectableCalibrationReadsThePermissionBitsAndWritesNewOnes()
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
-            using (Session session = new Session(device))
+            using (DeviceSession session = new DeviceSession(device))
             {
                 UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.SelectableCalibration).Execute(), ActivityEventState.Complete);
                 SelectableCalibrationResult bits = (SelectableCalibrationResult)read.Result.Data;
@@ -156,7 +90,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         public void FirefoxClearCountersReadsTheCountersAndResetsTheTickedOnes()
         {
             using (SimulatedDevice device = new SimulatedDevice("FireFox"))
-            using (Session session = new Session(device))
+            using (DeviceSession session = new DeviceSession(device))
             {
                 // The five counters come one by one; Idle ends the read.
                 session.Run(() => session.Start(LarsServiceId.FirefoxClearCounters).Execute(), ActivityEventState.Idle);
@@ -192,7 +126,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         public void ClearingTheTemperatureCalibrationCounterEndsWhenTheDeviceAccepts()
         {
             using (SimulatedDevice device = new SimulatedDevice("FireFox"))
-            using (Session session = new Session(device))
+            using (DeviceSession session = new DeviceSession(device))
             {
                 ServiceNotification confirm = (sender, e) =>
                 {
@@ -228,7 +162,7 @@ namespace LARSII.Tests.LarsIIMaintenance
             try
             {
                 using (SimulatedDevice device = new SimulatedDevice("Lotus"))
-                using (Session session = new Session(device))
+                using (DeviceSession session = new DeviceSession(device))
                 {
                     Activity loader = session.Start(LarsServiceId.LoadProductConfiguration);
                     Assert.True(loader.Execute(commands, product, false, false));

@@ -19,78 +19,6 @@ namespace LARSII.Tests.LarsIIMaintenance
     /// </summary>
     public class MaintenancePageTests
     {
-        /// <summary>A connection as Home > Connect makes it, and the notifications of the running service.</summary>
-        private sealed class Session : IDisposable
-        {
-            private readonly Control context = new Control();
-            private readonly AutoResetEvent notified = new AutoResetEvent(false);
-            private UpdatedEventArgs last;
-
-            public Activity Activity { get; private set; }
-
-            public Session(SimulatedDevice device)
-            {
-                SerialInterfaceParams p = new SerialInterfaceParams();
-                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
-                p.EthernetIPAddress = "127.0.0.1";
-                p.EthernetPort = device.Port;
-                DeviceManager.Instance.InitInterface(p);
-                LarsApplication.Instance.ServiceNotify += Notify;
-                IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
-                identify.DeviceType = DeviceType.Ethernet;
-                identify.TryUserModeSICS = true;
-                Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
-                LarsApplication.Instance.EndCurrentService();
-                Run(() => Start(LarsServiceId.GetDeviceInformation).Execute(), ActivityEventState.Done);
-                LarsApplication.Instance.EndCurrentService();
-            }
-
-            public Activity Start(LarsServiceId service)
-            {
-                Activity = LarsApplication.Instance.StartService(context, service);
-                return Activity;
-            }
-
-            private bool Notify(object sender, UpdatedEventArgs e)
-            {
-                // The ClearUserPassword screen answers the activity's question to send the command.
-                if (sender is ClearPasswordAndId && e.Result.State == ActivityEventState.Start)
-                {
-                    ((Activity)sender).Result.Data = true;
-                }
-                last = e;
-                notified.Set();
-                return true;
-            }
-
-            /// <summary>Runs a step and waits for one of the states it ends in.</summary>
-            public UpdatedEventArgs Run(Func<bool> step, params ActivityEventState[] until)
-            {
-                notified.Reset();
-                last = null;
-                step();
-                DateTime deadline = DateTime.Now.AddSeconds(60);
-                while (DateTime.Now < deadline)
-                {
-                    UpdatedEventArgs e = last;
-                    if (e != null && (Array.IndexOf(until, e.Result.State) >= 0 || e.Result.State == ActivityEventState.Error))
-                    {
-                        return e;
-                    }
-                    notified.WaitOne(200);
-                }
-                throw new TimeoutException("no " + string.Join("/", until));
-            }
-
-            public void Dispose()
-            {
-                LarsApplication.Instance.ServiceNotify -= Notify;
-                LarsApplication.Instance.EndCurrentService();
-                DeviceManager.Instance.CloseInterface();
-                DeviceManager.Instance.Reset();
-                context.Dispose();
-            }
-        }
 
         /// <summary>BatteryExpire: the screen reads the date, Load writes the chosen one, the next connection reads it back.</summary>
         [Fact]
@@ -99,13 +27,13 @@ namespace LARSII.Tests.LarsIIMaintenance
             DateTime date = new DateTime(2029, 7, 21);
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
             {
-                using (Session session = new Session(device))
+                using (DeviceSession session = new DeviceSession(device))
                 {
                     Assert.Equal(ActivityEventState.Complete, session.Run(() => session.Start(LarsServiceId.BatteryChange).Execute(), ActivityEventState.Complete).Result.State);
                     UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Write, date), ActivityEventState.Successful);
                     Assert.Equal(ActivityEventState.Successful, written.Result.State);
                 }
-                using (Session session = new Session(device))
+                using (DeviceSession session = new DeviceSession(device))
                 {
                     UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.BatteryChange).Execute(), ActivityEventState.Complete);
                     Assert.Equal(date, ((DateDataResult)read.Result.Data).Date);
@@ -118,7 +46,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         public void DefaultLanguageIsReadAndWritten()
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
-            using (Session session = new Session(device))
+            using (DeviceSession session = new DeviceSession(device))
             {
                 UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.DefaultLanguage).Execute(), ActivityEventState.Partial);
                 DefaultLanguageResult language = (DefaultLanguageResult)read.Result.Data;
@@ -136,7 +64,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
             {
-                using (Session session = new Session(device))
+                using (DeviceSession session = new DeviceSession(device))
                 {
                     UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.ServiceProvider).Execute(), ActivityEventState.Started);
                     ServiceProviderData data = (ServiceProviderData)read.Result.Data;
@@ -147,7 +75,7 @@ namespace LARSII.Tests.LarsIIMaintenance
                     UpdatedEventArgs written = session.Run(() => session.Activity.Execute(DevicePackageFunction.Function, data), ActivityEventState.Finished);
                     Assert.Equal(ActivityEventState.Finished, written.Result.State);
                 }
-                using (Session session = new Session(device))
+                using (DeviceSession session = new DeviceSession(device))
                 {
                     UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.ServiceProvider).Execute(), ActivityEventState.Started);
                     Assert.Equal("Jane Tech", ((ServiceProviderData)read.Result.Data).ServiceTechnician.Trim('"'));
@@ -160,8 +88,16 @@ namespace LARSII.Tests.LarsIIMaintenance
         public void UserPasswordIsCleared()
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
-            using (Session session = new Session(device))
+            using (DeviceSession session = new DeviceSession(device))
             {
+                // The screen answers the activity's question to send the command.
+                session.Answer = (sender, e) =>
+                {
+                    if (sender is ClearPasswordAndId && e.Result.State == ActivityEventState.Start)
+                    {
+                        ((Activity)sender).Result.Data = true;
+                    }
+                };
                 UpdatedEventArgs done = session.Run(() => session.Start(LarsServiceId.ClearPasswordAndId).Execute(), ActivityEventState.Done);
                 Assert.Equal(ActivityEventState.Done, done.Result.State);
             }
@@ -172,7 +108,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         public void AdminHistoryIsRead()
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
-            using (Session session = new Session(device))
+            using (DeviceSession session = new DeviceSession(device))
             {
                 UpdatedEventArgs done = session.Run(() => session.Start(LarsServiceId.ReadAdminHistory).Execute(), ActivityEventState.Done);
                 Assert.Equal(ActivityEventState.Done, done.Result.State);
@@ -185,7 +121,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         public void ServiceIconIsSwitchedOff()
         {
             using (SimulatedDevice device = new SimulatedDevice("Lotus"))
-            using (Session session = new Session(device))
+            using (DeviceSession session = new DeviceSession(device))
             {
                 UpdatedEventArgs read = session.Run(() => session.Start(LarsServiceId.QuerryServiceIcon).Execute(), ActivityEventState.Completed);
                 Assert.True(((ServiceIconStatusResult)read.Result.Data).EnabledStatus);

@@ -17,11 +17,11 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         // Names the callers use, numbered on from the members above.
         CalculatedNominalInfo,
         CloseDialog,
-        SettingsLoaded,
         UpdateBalanceConfigurationPage,
         UpdateLoadCellData,
         // Other spellings the callers use, with the values of the members they name.
         LockSetting = SettingsLock,
         UpdateFilters = SetupFilters,
+        SettingsLoaded = FetchedValues,
     }
 }

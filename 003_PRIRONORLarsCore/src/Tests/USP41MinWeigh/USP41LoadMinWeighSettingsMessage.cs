@@ -15,11 +15,12 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         SetupFilters,
         HideDoorway,
         // Names the callers use, numbered on from the members above.
-        LoadedSettings,
         Start,
-        UpdateAfterLoadPreSettings,
         UpdateBalanceInfo,
-        UpdaterelErrorDP,
+        // Other spellings the callers use, with the values of the members they name.
+        LoadedSettings = FetchedValues,
+        UpdateAfterLoadPreSettings = SetupFilters,
+        UpdaterelErrorDP = SettingsLock,
 
     }
 }

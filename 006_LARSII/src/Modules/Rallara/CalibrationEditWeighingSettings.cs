@@ -84,7 +84,7 @@ namespace LARSII.Modules.Rallara
 			// the post-warmup confirmation. The other New combos stay editable.
 			var dataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.EVENT_RCVCALDATA);
 
-			if ((CommandID)dataItem.Data == CommandID.CONFIRM_PARAMETERS_POSTWARMUP)
+			if (Equals(dataItem.Data, CommandID.CONFIRM_PARAMETERS_POSTWARMUP))
 			{
 				this.comboEditReadabilityNew.Properties.ReadOnly = true;
 			}

@@ -58,11 +58,11 @@ namespace LARSII.Modules.Rallara
         /// otherwise False</returns>
         protected override bool OnServiceNotification(object sender, PRIRONOR.DevicePackage.Kernel.UpdatedEventArgs e)
         {
-            // Only DataReceived, Aborted, Completed and Error count as handled. Any other state
+            // Only Accepted, Finished, EndOfDialog and Error count as handled. Any other state
             // returns false.
             switch (e.Result.State)
             {
-                case ActivityEventState.DataReceived:
+                case ActivityEventState.Accepted:
                     {
                         // DaVinciManagerTestResult contains the calibrations, tolerance profiles and ranges
                         DaVinciManagerTestResult testResult = e.Result.Data as DaVinciManagerTestResult;
@@ -71,7 +71,7 @@ namespace LARSII.Modules.Rallara
                         InitializeTabPages(testResult);
                         return true;
                     }
-                case ActivityEventState.Aborted:
+                case ActivityEventState.Finished:
                     {
                         // The abort message appears only while the summary page is selected. On
                         // any other page the abort is taken silently and the module stays open.
@@ -84,7 +84,7 @@ namespace LARSII.Modules.Rallara
 
                         return true;
                     }
-                case ActivityEventState.Completed:
+                case ActivityEventState.EndOfDialog:
                     {
                         var cmdResult = e.Result.Data as CommandResult;
                         // Data must be a CommandResult. A completed command other than load or
@@ -92,7 +92,7 @@ namespace LARSII.Modules.Rallara
                         // closes with Ok.
                         switch ((CommandID)cmdResult.ID)
                         {
-                            case CommandID.cmdMET_LoadCalibration:
+                            case CommandID.ApplyCalibration:
                                 XtraMessageBox.Show(
                                     this,
                                     LARSII.Language.LanguageHelper.GetCaption("CalibrationLoaded"),
@@ -101,16 +101,16 @@ namespace LARSII.Modules.Rallara
 
                                 // The report must be written before Close, since it reads the
                                 // control on the currently selected tab.
-                                WriteServiceEventReport(CommandID.cmdMET_LoadCalibration);
+                                WriteServiceEventReport(CommandID.WriteIntoCBData);
                                 break;
-                            case CommandID.cmdMET_DeleteCalibration:
+                            case CommandID.CancelCalibration:
                                 XtraMessageBox.Show(
                                     this,
                                     LARSII.Language.LanguageHelper.GetCaption("CalibrationDeleted"),
                                     LARSII.Language.LanguageHelper.LarsII,
                                     MessageBoxButtons.OK);
 
-                                WriteServiceEventReport(CommandID.cmdMET_DeleteCalibration);
+                                WriteServiceEventReport(CommandID.DeleteIntoCBData);
                                 break;
                         }                        
 

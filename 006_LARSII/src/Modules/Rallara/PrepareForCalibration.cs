@@ -45,7 +45,7 @@ namespace LARSII.Modules.Rallara
         }
 
         /// <summary>
-        /// This is called from Load. The DaVinciManager service answers with a Created notification
+        /// This is called from Load. The DaVinciManager service answers with a Started notification
         /// carrying the calibration list, the min weigh data and the max weight.
         /// </summary>
         public override bool Initialize()
@@ -76,7 +76,7 @@ namespace LARSII.Modules.Rallara
 
             switch (result.State)
             {
-                case ActivityEventState.Created:
+                case ActivityEventState.Started:
                     //Invoke callback to Initialize Tab pages and Controls
                     this.InitializeTabPages(testResult.ListCalibrationData, testResult.ListMinWeighData, inMaxWeight);
                     break;

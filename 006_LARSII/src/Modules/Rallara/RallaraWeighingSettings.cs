@@ -53,9 +53,8 @@ namespace LARSII.Modules.Rallara
             this.buttonLoadSettings.Visible = false;
 
             DataItem dataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.WeighInModeSettings);
-            // Data must hold a CommandID here or the cast throws. In high-resolution mode only
-            // readability is locked.
-            if ((CommandID)dataItem.Data == CommandID.MODE_HighResolution)
+            // In high-resolution mode only readability is locked.
+            if (Equals(dataItem.Data, CommandID.MODE_HighResolution))
                 this.cbReadability.Properties.ReadOnly = true;
         }
 
@@ -81,7 +80,7 @@ namespace LARSII.Modules.Rallara
             this.lblCalibrationNotice.Text = string.Empty;
 
             DataItem dataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.WeighInModeSettings);
-            if ((CommandID)dataItem.Data == CommandID.MODE_HighResolution)
+            if (Equals(dataItem.Data, CommandID.MODE_HighResolution))
                 this.cbReadability.Properties.ReadOnly = true;
         }
 

@@ -38,7 +38,7 @@ namespace LARSII.Modules.Rallara
         /// <returns>True if successfully</returns>
         public override bool Initialize()
         {
-            // The wait state is cleared once the service reports Initialized and the pages are
+            // The wait state is cleared once the service reports Accepted and the pages are
             // built.
             SetWaitState(true);
             if (base.Initialize() == true)
@@ -59,18 +59,18 @@ namespace LARSII.Modules.Rallara
         /// <returns>Success</returns>
         protected override bool OnServiceNotification(object sender, UpdatedEventArgs e)
         {
-            // Only the Completed and Error branches use this; for Initialized the data is a
+            // Only the End and Error branches use this; for Accepted the data is a
             // DaVinciManagerTestResult instead.
             CommandResult cmdResult = e.Result.Data as CommandResult;
 
             switch (e.Result.State)
             {
-                case ActivityEventState.Initialized:
+                case ActivityEventState.Accepted:
                     DaVinciManagerTestResult result = e.Result.Data as DaVinciManagerTestResult;
                     InitializeTabPages(result);
                     SetWaitState(false);
                     break;
-                case ActivityEventState.Completed:
+                case ActivityEventState.End:
                     var cmdId = (CommandID)(cmdResult.ID);
                     switch (cmdId)
                     {

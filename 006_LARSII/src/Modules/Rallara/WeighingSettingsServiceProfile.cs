@@ -29,8 +29,8 @@ namespace LARSII.Modules.Rallara
         }
 
         /// <summary>
-        /// This is called from Load. The WeighingSettings service replies with Created, which
-        /// triggers a further Execute whose Successful result carries the device's current
+        /// This is called from Load. The WeighingSettings service replies with Started, which
+        /// triggers a further Execute whose Updated result carries the device's current
         /// settings.
         /// </summary>
         public override bool Initialize()
@@ -70,14 +70,14 @@ namespace LARSII.Modules.Rallara
 
             switch (result.State)
             {
-                // The argument-less Execute here leads to the Successful notification that builds
+                // The argument-less Execute here leads to the Updated notification that builds
                 // the UI.
-                case ActivityEventState.Created:
+                case ActivityEventState.Started:
                     // Service should update the class it created
                     this.Activity.Execute();
                     break;
 
-                case ActivityEventState.Successful:
+                case ActivityEventState.Updated:
                     WeighingSettings settings = result.Data as WeighingSettings;
                     this.InitializeUI(settings);
                     break;

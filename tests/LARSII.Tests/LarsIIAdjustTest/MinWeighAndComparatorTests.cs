@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using LARSII.Modules;
+using LARSII.Tests.LarsIIHome;
+using PRIRONOR.DevicePackage.DataTypes;
+using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.Lars.Core;
+using PRIRONOR.Lars.Core.Tests.MinWeigh;
+using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
+using PRIRONOR.Lars.Usp41Certificate;
+using Xunit;
+
+namespace LARSII.Tests.LarsIIAdjustTest
+{
+    /// <summary>
+    /// Test > MinWeigh-Online and USP41 MinWeigh-Online: the settings, tare test and certificate pages run
+    /// their services with the steps and states the pages name, against the simulated balance (the USP41
+    /// settings page asks the DSM agent for the technician's name).
+    /// </summary>
+    [Collection("DSM agent")]
+    public class MinWeighAndComparatorTests
+    {
+        /// <summary>Lets the page's service run in the message loop until the condition holds (or 30 s pass).</summary>
+        private static void RunUntil(Func<bool> done)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < deadline)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void MinWeighOnlineSettingsPageReadsTheMethodAndItsTareAndMinimumWeightFromTheBalance()
+        {
+            using (DeviceSession session = new DeviceSession("Lotus"))
+            using (Form form = new Form())
+            {
+                MinWeighOnlineTestResult result = new MinWeighOnlineTestResult();
+                TareSettingsOnline page = new TareSettingsOnline(result);
+                form.Controls.Add(page);
+                form.Show();
+                page.Start();
+                RunUntil(() => result.MinWeighSettings.BalanceFamily == 11);
+                page.End();
+                // The balance has no door drive: the page takes the family the service found for it.
+                Assert.Equal(11, result.MinWeighSettings.BalanceFamily);
+                Assert.Equal("Method 1", result.MinWeighSettings.MethodName);
+                Assert.Equal(10.0, result.MinWeighSettings.TareValue1, 3);
+                Assert.Equal(1.0, result.MinWeighSettings.MinWeighValue1, 3);
+            }
+        }
+
+        [Fact]
+        public void Usp41OnlineSettingsPageReadsTheBalancesSettingsAndLimitsFromADuplo()
+        {
+            // The balance's data read as after Connect tell that it is a Duplo.
+            using (SimulatedDevice device = new SimulatedDevice("Duplo"))
+            using (DeviceSession session = new DeviceSession(device))
+            using (Form form = new Form())
+            {
+                USP41MinWeighOnlineTestResult result = new USP41MinWeighOnlineTestResult();
+                USP41TareSettingsOnline page = new USP41TareSettingsOnline(true, result, new BindingList<TestWeightSet>(), new UspCertificate());
+                form.Controls.Add(page);
+                form.Show();
+                page.StartFunction();
+                RunUntil(() => result.MinWeighSettings.ValueRelease == 2);
+                page.EndFunction();
+                // The value release is taken into the settings by the page when the service reports the values read.
+                Assert.Equal(2, result.MinWeighSettings.ValueRelease);
+                Assert.Equal(10.0, result.MinWeighSettings.TareValue1, 3);
+                Assert.Equal(1.0, result.MinWeighSettings.MinWeighValue1, 3);
+            }
+        }
+
+        [Fact]
+        public void MinWeighOnlineTareTestZeroesThenWeighsTheTareAndItsWeight()
+        {
+            using (DeviceSession session = new DeviceSession("Lotus"))
+            {
+                // As TareTestOnline.Start and PerformTareTestTask: the service, the zeroing, the pre-tare and the tare reading.
+                MinWeighOnlineTestResult result = new MinWeighOnlineTestResult();
+                session.Start(LarsServiceId.Tare).Execute(result.MinWeighSettings, TareGroup.Min1, result);
+                Assert.Equal(ActivityEventState.Resetted, session.Run(() => session.Activity.Execute(DevicePackageFunction.ResetBalance), ActivityEventState.Resetted).Result.State);
+                Assert.Equal(20.0, ((Weight)session.Weigh(20, new object[] { DevicePackageFunction.GetWeight, false }, ActivityEventState.Success).Result.Data).Value);
+                Assert.Equal(25.0, ((Weight)session.Weigh(25, new object[] { DevicePackageFunction.GetTaringWeight }, ActivityEventState.Success).Result.Data).Value);
+            }
+        }
+
+        [Fact]
+        public void Usp41OnlineTareTestZeroesThenWeighsTheTareAndItsWeight()
+        {
+            using (DeviceSession session = new DeviceSession("Lotus"))
+            {
+                // As USP41TareTestOnline.Start and PerformTareTestTask.
+                USP41MinWeighOnlineTestResult result = new USP41MinWeighOnlineTestResult();
+                session.Start(LarsServiceId.USP41TareTest).Execute(result.MinWeighSettings, USP41TareGroup.Tare1, result);
+                Assert.Equal(ActivityEventState.WeighingActivityInProgress, session.Run(() => session.Activity.Execute(DevicePackageFunction.ResetTare), ActivityEventState.WeighingActivityInProgress).Result.State);
+                Assert.Equal(20.0, ((Weight)session.Weigh(20, new object[] { DevicePackageFunction.ReadWeightValue, false }, ActivityEventState.ValueUpdated).Result.Data).Value);
+                Assert.Equal(25.0, ((Weight)session.Weigh(25, new object[] { DevicePackageFunction.Tare }, ActivityEventState.ValueUpdated).Result.Data).Value);
+            }
+        }
+
+        [Fact]
+        public void MinWeighOnlineCertificatePageLoadsTheLimitsIntoTheBalanceAndWaitsForItsRestart()
+        {
+            using (DeviceSession session = new DeviceSession("Lotus"))
+            {
+                // As TareCertificateOnline: Load only.
+                MinWeighOnlineTestResult result = new MinWeighOnlineTestResult();
+                result.MinWeighSettings.MethodName = "Method 1";
+                LoadDataIntoBalance load = (LoadDataIntoBalance)session.Start(LarsServiceId.MINWEIGH_LOAD_EXEC);
+                List<LoadDataIntoBalance.LoadDataMessage> messages = new List<LoadDataIntoBalance.LoadDataMessage>();
+                session.Answer = (sender, e) =>
+                {
+                    if (sender == load && e.Result.State == ActivityEventState.Finished)
+                    {
+                        messages.Add(load.Message);
+                    }
+                };
+                load.Execute(result);
+                load.Execute(DevicePackageFunction.Test);
+                RunUntil(() => messages.Contains(LoadDataIntoBalance.LoadDataMessage.MESSAGE_LOAD_SUCC));
+                Assert.Equal(new List<LoadDataIntoBalance.LoadDataMessage> { LoadDataIntoBalance.LoadDataMessage.MESSAGE_LOAD_START,
+                    LoadDataIntoBalance.LoadDataMessage.MESSAGE_END, LoadDataIntoBalance.LoadDataMessage.MESSAGE_LOAD_SUCC }, messages);
+            }
+        }
+
+        [Fact]
+        public void Usp41OnlineCertificatePageLoadsTheLimitsIntoADuplo()
+        {
+            // The balance's data read as after Connect tell that it is a Duplo.
+            using (SimulatedDevice device = new SimulatedDevice("Duplo"))
+            using (DeviceSession session = new DeviceSession(device))
+            {
+                // As USP41CertificateOnline: Load.
+                USP41MinWeighOnlineTestResult result = new USP41MinWeighOnlineTestResult();
+                USP41LoadDataIntoBalance load = (USP41LoadDataIntoBalance)session.Start(LarsServiceId.USP41TareCertificateOnline);
+                load.Execute(result);
+                Assert.Equal(ActivityEventState.Finished, session.RunWithMessageLoop(() => load.Execute(DevicePackageFunction.BnLoad), ActivityEventState.Finished).Result.State);
+                Assert.Equal(USP41LoadDataIntoBalance.USP41LoadDataMessage.LoadSuccess, load.Message);
+            }
+        }
+    }
+}
