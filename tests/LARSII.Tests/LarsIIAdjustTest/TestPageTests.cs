@@ -55,7 +55,18 @@ namespace LARSII.Tests.LarsIIAdjustTest
                     }
                 };
                 answer.Start();
-                ((IButtonControl)button).PerformClick();
+                // Mono's WCF client may post the end of a call to the thread's WinForms synchronization
+                // context, which the click holds: the DSM upload would then wait for its timeout.
+                SynchronizationContext context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
+                try
+                {
+                    ((IButtonControl)button).PerformClick();
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(context);
+                }
             }
             return boxes;
         }
