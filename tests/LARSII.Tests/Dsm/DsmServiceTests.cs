@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using LARSII.Tests.LarsIIHome;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.ArmService;
 using PRIRONOR.Lars.Core.DSMTools;
@@ -43,13 +44,7 @@ namespace LARSII.Tests.Dsm
             agent = Process.Start(new ProcessStartInfo("mono", "\"" + stub + "/DsmAgent.exe\" " + port + " \"" + Folder + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             agent.StandardOutput.ReadLine();
-            // The rest of its console is read away, so that a full pipe never stops it.
-            StreamReader output = agent.StandardOutput;
-            new System.Threading.Thread(() =>
-            {
-                try { while (output.ReadLine() != null) { } }
-                catch (Exception) { }   // the agent has ended
-            }) { IsBackground = true }.Start();
+            SimulatedDevice.ReadAway(agent.StandardOutput);
         }
 
         public void Dispose()

@@ -1,18 +1,14 @@
 using System;
 using System.IO;
-using System.Threading;
 using System.Xml;
 using System.Windows.Forms;
 using LARSII;
 using LARSII.Language;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Adjustment;
-using PRIRONOR.Lars.Core.Data.Godot;
 using PRIRONOR.Lars.Core.Tests;
 using Xunit;
 

@@ -56,8 +56,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                     identify.Execute();
                     Assert.True(PumpUntil(() => Last != null && State == ActivityEventState.Done));
                     LarsApplication.Instance.EndCurrentService();
-                    var current = DeviceManager.Instance.CurrentDevice;
-                    if (attempt == 3 || (current != null && current.Platform.ToString().StartsWith(family)))
+                    if (attempt == 3 || Device.IsCurrentDevice())
                     {
                         break;
                     }

@@ -9,12 +9,8 @@ using LARSII.Language;
 using LARSII.Modules;
 using LARSII.Tests.Dsm;
 using LARSII.Tests.LarsIIHome;
-using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core;
-using PRIRONOR.Lars.Core.Data.Godot;
 using PRIRONOR.Lars.Core.Tests;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
 using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
@@ -55,18 +51,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                     }
                 };
                 answer.Start();
-                // Mono's WCF client may post the end of a call to the thread's WinForms synchronization
-                // context, which the click holds: the DSM upload would then wait for its timeout.
-                SynchronizationContext context = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(null);
-                try
-                {
-                    ((IButtonControl)button).PerformClick();
-                }
-                finally
-                {
-                    SynchronizationContext.SetSynchronizationContext(context);
-                }
+                ((IButtonControl)button).PerformClick();
             }
             return boxes;
         }

@@ -75,8 +75,7 @@ namespace LARSII.Tests.LarsIIHome
                 identify.TryUserModeSICS = true;
                 Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
                 LarsApplication.Instance.EndCurrentService();
-                var current = DeviceManager.Instance.CurrentDevice;
-                if (attempt == 3 || (current != null && current.Platform.ToString().StartsWith(device.Family)))
+                if (attempt == 3 || device.IsCurrentDevice())
                 {
                     break;
                 }

@@ -17,11 +17,11 @@ namespace LARSII.Tests.LarsIIHome
         public int Port { get; private set; }
 
         /// <summary>The platform the device is, by the start of its name (a Lotus identifies as LotusMp2000).</summary>
-        public string Family { get; private set; }
+        private readonly string family;
 
         public SimulatedDevice(string family)
         {
-            Family = family;
+            this.family = family;
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -38,14 +38,26 @@ namespace LARSII.Tests.LarsIIHome
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
             process = Process.Start(start);
-            // Its first line says that it listens; the rest is read away, so its console never fills and stops it.
-            StreamReader output = process.StandardOutput;
-            output.ReadLine();
+            // Its first line says that it listens; the rest is read away.
+            process.StandardOutput.ReadLine();
+            ReadAway(process.StandardOutput);
+        }
+
+        /// <summary>Reads a stand-in's console to its end in the background, so that a full pipe never stops it.</summary>
+        public static void ReadAway(StreamReader output)
+        {
             new System.Threading.Thread(() =>
             {
-                try { string line; while ((line = output.ReadLine()) != null) { } }
-                catch (Exception) { }   // the device has ended
+                try { while (output.ReadLine() != null) { } }
+                catch (Exception) { }   // the stand-in has ended
             }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>Whether the program's current device is this one, as identification named it.</summary>
+        public bool IsCurrentDevice()
+        {
+            PRIRONOR.DevicePackage.Devices.Device current = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice;
+            return current != null && current.Platform.ToString().StartsWith(family);
         }
 
         /// <summary>Puts a load (in grams) on the pan, as typed on the device's console.</summary>

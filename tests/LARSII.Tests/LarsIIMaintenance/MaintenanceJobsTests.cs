@@ -1,11 +1,7 @@
 using System;
-using System.Threading;
-using System.Windows.Forms;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Data;
 using Xunit;

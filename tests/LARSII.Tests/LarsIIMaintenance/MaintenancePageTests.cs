@@ -1,11 +1,8 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.Devices;
-using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
-using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Data;
 using PRIRONOR.Lars.Core.Maintenance;
@@ -137,10 +134,8 @@ namespace LARSII.Tests.LarsIIMaintenance
 namespace LARSII.Tests.LarsIIMaintenance
 {
     using System.IO;
-    using System.Windows.Forms;
-    using LARSII.Language;
-    using PRIRONOR.DevicePackage.Devices;
-    using PRIRONOR.DevicePackage.Kernel;
+        using LARSII.Language;
+        using PRIRONOR.DevicePackage.Kernel;
     using PRIRONOR.Lars.Core.Maintenance;
     using Xunit;
 
