@@ -38,6 +38,8 @@ namespace PRIRONOR.Lars.Core.DSMTools
 
         private DsmService()
         {
+            armClient.Endpoint.Behaviors.Add(new CallWithoutSynchronizationContext());
+            utilitiesClient.Endpoint.Behaviors.Add(new CallWithoutSynchronizationContext());
         }
 
         public static DsmService Instance

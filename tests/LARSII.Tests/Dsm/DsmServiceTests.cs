@@ -27,10 +27,6 @@ namespace LARSII.Tests.Dsm
 
         public DsmAgentFixture()
         {
-            // Mono's WCF client can post the end of a call to a WinForms synchronization context, which a
-            // thread blocked in the call never runs: the call then waits for its timeout. Controls the
-            // tests create are kept from installing one.
-            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
             string stub = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/DsmAgent/bin/Debug"));
             foreach (string file in Directory.GetFiles(Path.Combine(stub, "data"), "*", SearchOption.AllDirectories))
             {

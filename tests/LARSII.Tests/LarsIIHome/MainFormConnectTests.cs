@@ -1,0 +1,36 @@
+using System.Threading;
+using System.Windows.Forms;
+using LARSII.Modules;
+using LARSII.Tests.Dsm;
+using LARSII.Tests.LarsII;
+using Xunit;
+
+namespace LARSII.Tests.LarsIIHome
+{
+    /// <summary>
+    /// Home ▸ Connect in the main window, with the synchronization context the program's own
+    /// window installs on its thread.
+    /// </summary>
+    [Collection("DSM agent")]
+    public class MainFormConnectTests
+    {
+        public MainFormConnectTests(DsmAgentFixture agent)
+        {
+        }
+
+        [Fact]
+        public void ConnectReadsTheBalanceAndOpensItsTestParameters()
+        {
+            using (MainFormSession session = new MainFormSession("Lotus"))
+            {
+                Assert.IsType<WindowsFormsSynchronizationContext>(SynchronizationContext.Current);
+
+                session.Connect();
+
+                Assert.True(session.Device.IsCurrentDevice());
+                Assert.IsType<TestParametersModule>(session.Module);
+                Assert.Empty(session.Boxes);
+            }
+        }
+    }
+}
