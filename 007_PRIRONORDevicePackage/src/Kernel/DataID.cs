@@ -340,8 +340,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     GetSmartCalAdjustmentData,
 
     // Names the callers use, numbered on from the members above.
-    DeviceName,
-    DataID_DDE,
     HardwareIdentificationNumber,
     ADJUSTMENTRESULTS,
     AdjustLinGeneral_CalibrationResult_Value,
@@ -1011,6 +1009,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     DeviceType = Type,
     TDNumber = TDNR,
     TechnologyVersion = TechVersion,
+    DeviceName = TechVersion,
+    DataID_DDE = TechVersion,
     DateOfManufacturing = ProductionDate,
     FirmwareVersion = SoftwareVersion,
     BatteryExpiryDate = BatteryExpirationDate,
