@@ -6,7 +6,7 @@
 // The store starts from store.txt beside the program; the load on the pan is typed on the console.
 // A mode switch restarts it as a device does: the link drops, and it comes back in the new mode.
 //
-//   mono SimDevice.exe <port> <family> [store file]
+//   mono SimDevice.exe <port> <family>[/<variant>] [store file]
 //
 // Console: a number sets the load on the pan in grams ("150.5"), "unit mg" sets the weight unit,
 // "quit" ends the program.
@@ -57,22 +57,24 @@ namespace SimDevice
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: mono SimDevice.exe <port> <family> [store file]");
+                Console.Error.WriteLine("usage: mono SimDevice.exe <port> <family>[/<variant>] [store file]");
                 return 2;
             }
             int port = int.Parse(args[0], Inv);
-            string family = args[1];
+            // A variant ("Lotus/DA") is the family's device with the store sections named for it too.
+            string variant = args[1];
+            string family = variant.Split('/')[0];
             string home = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
             string storeFile = args.Length > 2 ? args[2] : Path.Combine(home, "store.txt");
 
             LoadTables(Path.Combine(home, "PRIRONOR.DevicePackage.dll"), TablesOf(family));
-            LoadStore(storeFile, family);
+            LoadStore(storeFile, family, variant);
 
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Console.WriteLine("SimDevice: {0} on 127.0.0.1:{1}, {2} commands, {3} stored values",
-                family, port, commands.Count, store.Count);
+                variant, port, commands.Count, store.Count);
             new Thread(Serve) { IsBackground = true }.Start();
 
             string line;
@@ -160,9 +162,10 @@ namespace SimDevice
         /// <summary>
         /// store.txt: "key = fields" lines, the key being the read command as sent and the fields what
         /// follows the status in its reply; "key += fields" adds a further reply line. A [section] names
-        /// the families its lines are for; lines before the first section hold for all.
+        /// the families its lines are for; lines before the first section hold for all. A section named
+        /// for a variant ("[Lotus/DA]") is read only by that variant, after its family's, and overrides them.
         /// </summary>
-        static void LoadStore(string file, string family)
+        static void LoadStore(string file, string family, string variant)
         {
             string section = null;
             foreach (string raw in File.ReadAllLines(file))
@@ -175,7 +178,7 @@ namespace SimDevice
                     section = line.Substring(1, line.Length - 2);
                     continue;
                 }
-                if (section != null && !section.Split(' ').Contains(family))
+                if (section != null && !section.Split(' ').Any(name => name == family || name == variant))
                     continue;
                 bool append = line.Contains("+=") && (line.IndexOf("+=") < line.IndexOf('=') + 1);
                 int eq = line.IndexOf(append ? "+=" : "=");

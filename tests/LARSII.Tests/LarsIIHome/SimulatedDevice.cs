@@ -21,7 +21,7 @@ namespace LARSII.Tests.LarsIIHome
 
         public SimulatedDevice(string family)
         {
-            this.family = family;
+            this.family = family.Split('/')[0];   // a variant ("Lotus/DA") is a device of its family
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
