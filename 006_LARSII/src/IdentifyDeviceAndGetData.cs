@@ -108,7 +108,7 @@ namespace LARSII
 			// 
 			this.panelRoot.Dock = DockStyle.Fill;
 			this.panelRoot.Name = "panelRoot";
-			this.panelRoot.Size = new Size(384, 140);
+			this.panelRoot.Size = new Size(384, 237);
 			// 
 			// panelCommands
 			// 
@@ -142,7 +142,9 @@ namespace LARSII
 			// 
 			// IdentifyDeviceAndGetData
 			// 
-			this.ClientSize = new Size(384, 180);
+			this.AutoScaleDimensions = new SizeF(6F, 13F);
+			this.AutoScaleMode = AutoScaleMode.Font;
+			this.ClientSize = new Size(384, 277);
 			this.Controls.Add(this.panelRoot);
 			this.Controls.Add(this.panelCommands);
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -1,8 +1,11 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using LARSII.Language;
+using LARSII.ToleranceEditor;
 using Xunit;
 
 namespace LARSII.Tests.LarsII
@@ -49,6 +52,21 @@ namespace LARSII.Tests.LarsII
             {
                 File.Delete(file);
                 LanguageHelper.LoadLanguageXML("English");
+            }
+        }
+
+        [Fact]
+        public void EveryCaptionKeyOfTheToleranceEditorIsInEveryLanguageFile()
+        {
+            string[] keys = typeof(TolerancesDefinition).GetProperties()
+                .SelectMany(p => p.GetCustomAttributesData())
+                .Where(a => a.AttributeType == typeof(PropertyGridAttribute) || a.AttributeType == typeof(GlobalizedCategoryAttribute))
+                .Select(a => (string)a.ConstructorArguments[0].Value).Distinct().ToArray();
+            Assert.NotEmpty(keys);
+
+            foreach (string file in Directory.GetFiles(LanguageHelper.LanguageFolder, "*.xml"))
+            {
+                Assert.Empty(keys.Except(XDocument.Load(file).Root.Elements("caption").Select(c => (string)c.Attribute("key"))));
             }
         }
 
