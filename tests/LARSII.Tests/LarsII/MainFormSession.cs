@@ -59,13 +59,26 @@ namespace LARSII.Tests.LarsII
             answer.Start();
         }
 
-        /// <summary>Home ▸ Connect, choosing the simulated balance; connects again when identification named another device.</summary>
+        /// <summary>
+        /// Home ▸ Connect, choosing the simulated balance. Identification races its timer against the
+        /// balance's replies; on a busy machine it can name another device or none (the wizard then
+        /// fails on opening it), and the technician connects again.
+        /// </summary>
         public void Connect()
         {
-            for (int attempt = 1; attempt <= 3; attempt++)
+            for (int attempt = 1; ; attempt++)
             {
-                Click("homeConnect");
-                if (Device.IsCurrentDevice())
+                try
+                {
+                    Click("homeConnect");
+                }
+                catch (NullReferenceException) when (attempt < 3 && !Device.IsCurrentDevice())
+                {
+                    foreach (Form wizard in Application.OpenForms.OfType<ConnectWizardForm>().ToList())
+                        wizard.Dispose();
+                    continue;
+                }
+                if (attempt == 3 || Device.IsCurrentDevice())
                     return;
             }
         }

@@ -53,6 +53,7 @@ namespace LARSII.Tests.LarsIIHome
             tolerances.LinearityIncrement = 20m;
             tolerances.LinearityMaxCapacity = 50m;
             tolerances.LinearityType = LinearityType.Absolute;
+            ToleranceTable.Instance.TriggerUpdate = false;   // tolerances given by hand are not looked up
             ToleranceTable.Instance.SetModelParams(tolerances);
         }
 
