@@ -7,6 +7,8 @@
 //   technician.txt                         the logged-in DSM user (GetDsmUserName)
 //   users/<technician>.xml                 UserInformation (GetUserInformation)
 //   rights/<technician>.xml                the DRM rights XML (GetRightsManagementData)
+//   config/<technician>.xml                the rights as the program rewrites them, encrypted by this
+//                                          agent (served instead of rights/ when there; made at start)
 //   models/<manufacturer>/<model>.xml      Model (GetModel, GetManufacturerList)
 //   configurations/<manufacturer>/<model>.xml  ConfigurationWeighing[] (GetConfigurationsByModel,
 //                                          GetModelWeighingConfiguration, GetModelListByGodot)
@@ -18,8 +20,9 @@
 // It writes what the program hands in into the same folder: uploads/<tool>/<server path>/ (upload
 // queue), servicefiles/<serial number>/ (service files and their document types), events/ (service
 // events) and activity.log. The contract files are the ones the program uses (DataContractSerializer
-// XML). Names are matched without regard to case. Encrypt and Decrypt are refused: the stand-in has
-// no cipher, and the data files it serves are plain XML.
+// XML). Names are matched without regard to case. Encrypt and Decrypt use a scheme of the stand-in's
+// own (its marker, then Base64 of the scrambled UTF-8 bytes); Decrypt refuses anything else, so the
+// plain XML data files it serves are never taken for its own.
 //
 //   mono DsmAgent.exe [port] [folder]      (port default: the Port setting in DsmAgent.exe.config)
 using System;
@@ -29,6 +32,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.ServiceModel;
+using System.Text;
 using System.Threading;
 using PRIRONOR.Lars.Core.ArmService;
 using UtilitiesServiceTools = PRIRONOR.Lars.Core.UtilitiesService.ServiceTools;
@@ -64,6 +68,7 @@ namespace DsmAgent
             int port = int.Parse(args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["Port"]);
             string folder = Path.GetFullPath(args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
             Agent agent = new Agent(folder);
+            Directory.CreateDirectory(Path.Combine(folder, "config"));
             BasicHttpBinding binding = new BasicHttpBinding();
             binding.MaxReceivedMessageSize = int.MaxValue;
             // One host per contract: Mono's host answers only the first of two endpoints.
@@ -211,7 +216,10 @@ namespace DsmAgent
 
         public string GetRightsManagementData(string technicianId, ServiceTools serviceTool)
         {
-            string file = Entry("rights", technicianId);
+            string file = Entry("config", technicianId);
+            if (file != null)
+                return Decrypt(File.ReadAllText(file));
+            file = Entry("rights", technicianId);
             if (file == null)
                 throw new FaultException("No rights are registered for technician " + technicianId);
             return File.ReadAllText(file);
@@ -326,14 +334,27 @@ namespace DsmAgent
 
         #region Encryption
 
+        const string Marker = "DsmAgentStandIn:";
+
         public string Encrypt(string input)
         {
-            throw new FaultException("The DSM agent stand-in has no cipher");
+            return Marker + Convert.ToBase64String(Scramble(Encoding.UTF8.GetBytes(input)));
         }
 
+        /// <summary>Reverses Encrypt; anything not in its form is refused, never handed back as it came.</summary>
         public string Decrypt(string input)
         {
-            throw new FaultException("The DSM agent stand-in has no cipher");
+            if (input == null || !input.StartsWith(Marker, StringComparison.Ordinal))
+                throw new FaultException("Not encrypted by the DSM agent stand-in");
+            return Encoding.UTF8.GetString(Scramble(Convert.FromBase64String(input.Substring(Marker.Length))));
+        }
+
+        /// <summary>Flips each byte with one that changes along the text; applied twice it gives the bytes back.</summary>
+        static byte[] Scramble(byte[] data)
+        {
+            for (int i = 0; i < data.Length; i++)
+                data[i] ^= (byte)(0xA5 + 7 * i);
+            return data;
         }
 
         #endregion
