@@ -218,6 +218,9 @@ namespace PRIRONOR.Lars.Core
         this.command.End();
       }
 
+      // The stream stops feeding the writer before it is closed: a screen closed while recording ends the
+      // activity before the stop's replies have come back.
+      DeviceManager.Instance.Interface.HooverDataReceived -= new HooverDataReceivedHandler(this.OnHooverDataReceived);
       // The writer is closed without a null check; it is always set by the constructor.
       this.hooverWriter.Close();
 

@@ -57,7 +57,7 @@ namespace PRIRONOR.Lars.Core
         {
             switch (state)
             {
-                case ActivityEventState.Status:
+                case ActivityEventState.DataAvailableMedium:
                     // Acts only once per checkpoint: elapsed time must have reached the checkpoint
                     // and must still be within the total duration.
                     if (hooverToolResult.TimeElapsedInSeconds < hooverToolResult.DurationInSeconds &&
@@ -67,9 +67,9 @@ namespace PRIRONOR.Lars.Core
                         PerformCurrentTask();
                     }
                     break;
-                // When the activity ends while the status is still Start, the sequence advances
-                // one more step, so the weights are moved once more.
-                case ActivityEventState.Ended:
+                // The base reports ActivityEnded with the status still Start once the recording
+                // has started; the sequence then takes its first step.
+                case ActivityEventState.ActivityEnded:
                     if (hooverToolResult.Status == HooverActivityAction.Start)
                     {
                         GetNextCheckPoint();

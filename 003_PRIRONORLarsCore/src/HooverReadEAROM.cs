@@ -114,7 +114,7 @@ namespace PRIRONOR.Lars.Core
                     // Once every queued command has been answered, the whole list is published as
                     // the result.
                     Result.Data = earomReplies;
-                    Update(ActivityEventState.Ended);
+                    Update(ActivityEventState.Done);
                 }
             }
         }

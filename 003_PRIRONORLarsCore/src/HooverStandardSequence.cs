@@ -83,7 +83,7 @@ namespace PRIRONOR.Lars.Core
         /// <param name="state">Activity Event State type.</param>
         public override void Update(ActivityEventState state)
         {
-            if (state == ActivityEventState.Status &&
+            if (state == ActivityEventState.DataAvailableMedium &&
                 hooverToolResult.TimeElapsedInSeconds < hooverToolResult.DurationInSeconds &&
                 hooverToolResult.TimeElapsedInSeconds >= durationCheckPoint)
             {
@@ -93,7 +93,7 @@ namespace PRIRONOR.Lars.Core
             base.Update(state);
             // When the base reports "Hoovering started", the current cycle number is logged as
             // well.
-            if (state == ActivityEventState.Message && hooverToolResult.MessageLog == "Hoovering started")
+            if (state == ActivityEventState.LogMessage && hooverToolResult.MessageLog == "Hoovering started")
             {
                 string message = "Cycle " + hooverToolResult.GetCycleStatusAsString() + " has started";
                 ShowMessageInLog(message);

@@ -277,11 +277,11 @@ namespace PRIRONOR.Lars.Core
             Result.Data = e.Result.Data;
             Update(e.Result.State);
 
-            // The child sequence is disposed once it reports Ended after a Stop or End action; res
-            // is null if the data is another type.
+            // The child sequence is disposed once it reports ActivityEnded after a Stop or End
+            // action; res is null if the data is another type.
             HooverToolActivityResult res = e.Result.Data as HooverToolActivityResult;
             // Dispose activity at end of hoovering
-            if(Result.State == ActivityEventState.Ended
+            if(Result.State == ActivityEventState.ActivityEnded
                 && (res.Status == HooverActivityAction.End || res.Status == HooverActivityAction.Stop))
             {
                 hooverActivity.End();

@@ -5,6 +5,7 @@
 // reads return what the store holds, writes change the store, commands without a table entry get ES.
 // The store starts from store.txt beside the program; the load on the pan is typed on the console.
 // A mode switch restarts it as a device does: the link drops, and it comes back in the new mode.
+// "StartStopHoovering 1" streams binary frames of the pan load on the link until "StartStopHoovering 0".
 //
 //   mono SimDevice.exe <port> <family>[/<variant>] [store file]
 //
@@ -242,6 +243,7 @@ namespace SimDevice
             using (client)
             {
                 var stream = client.GetStream();
+                link = stream;
                 var reader = new StreamReader(stream, Encoding.ASCII);
                 string line;
                 try
@@ -278,6 +280,8 @@ namespace SimDevice
             // The service-session challenge needs an authentication this stand-in does not have.
             if (line.StartsWith("XM1070"))
                 return new List<string> { "ES" };
+            if (line.StartsWith("StartStopHoovering"))
+                return Hoover(Split(line));
 
             string[] parts = Split(line);
             sent = parts[0];
@@ -480,6 +484,78 @@ namespace SimDevice
                 replies.Add(string.Join(" ", output));
             }
             return replies;
+        }
+
+        [ThreadStatic] static Stream link;   // the link the line being answered came on
+        static Thread streamer;
+        static volatile bool hoovering;
+
+        /// <summary>
+        /// "StartStopHoovering 1 [channel mask]" starts the hoover stream on this link: the reply B, then a
+        /// frame each sample period of GetBalParams (its 5th field, sent 100 ms at a time) until
+        /// "StartStopHoovering 0", answered with A after an empty line that ends the binary run for the
+        /// program's line reader. Without a mask the balance streams 3 channels.
+        /// </summary>
+        static List<string> Hoover(string[] parts)
+        {
+            hoovering = false;
+            if (streamer != null)
+                streamer.Join();
+            List<string> balance;
+            if (!store.TryGetValue("GetBalParams", out balance))
+                return new List<string> { "ES" };
+            if (parts.Length < 2 || parts[1] == "0")
+                return new List<string> { "", "StartStopHoovering A" };
+            int mask = parts.Length > 2 ? int.Parse(parts[2], Inv) : 7;
+            int channels = Enumerable.Range(0, 8).Count(bit => (mask & (1 << bit)) != 0);
+            string[] fields = Split(balance[0]);
+            double scale = double.Parse(fields[3], Inv), period = double.Parse(fields[4], Inv);
+            List<string> cell;
+            double temperature = store.TryGetValue("XP0126", out cell) ? double.Parse(cell[0], Inv) : 0;
+            Stream output = link;
+            hoovering = true;
+            streamer = new Thread(() => SendFrames(output, channels, scale, period, temperature)) { IsBackground = true };
+            streamer.Start();
+            return new List<string>();   // the stream's thread sends the reply, so that it goes before the frames
+        }
+
+        static void SendFrames(Stream output, int channels, double scale, double period, double temperature)
+        {
+            int perBatch = Math.Max(1, (int)Math.Round(0.1 / period));
+            try
+            {
+                Console.WriteLine("< StartStopHoovering B");
+                byte[] reply = Encoding.ASCII.GetBytes("StartStopHoovering B\r\n");
+                output.Write(reply, 0, reply.Length);
+                while (hoovering)
+                {
+                    var batch = new List<byte>();
+                    for (int n = 0; n < perBatch; n++)
+                        batch.AddRange(Frame(Enumerable.Range(0, channels).Select(c => (c == 0 ? load : temperature) * scale).ToArray()));
+                    output.Write(batch.ToArray(), 0, batch.Count);
+                    Thread.Sleep(100);
+                }
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }   // the program closed the link
+        }
+
+        /// <summary>
+        /// One frame: each channel's value (the load in g, then the cell temperature in °C, times the
+        /// ScaleFactor of GetBalParams) in 3 bytes, most significant first, two's complement; a status byte
+        /// (0); and a checksum byte that makes the sum of the frame's bytes 0 mod 256.
+        /// </summary>
+        static byte[] Frame(double[] values)
+        {
+            var frame = new byte[values.Length * 3 + 2];
+            for (int i = 0; i < values.Length; i++)
+            {
+                int value = (int)Math.Round(values[i]);
+                frame[3 * i] = (byte)(value >> 16);
+                frame[3 * i + 1] = (byte)(value >> 8);
+                frame[3 * i + 2] = (byte)value;
+            }
+            frame[frame.Length - 1] = (byte)(256 - frame.Sum(b => (int)b) % 256);
+            return frame;
         }
 
         static bool Stable()

@@ -2,7 +2,6 @@ namespace LARSII.Modules
 {
 	using System;
 	using System.Drawing;
-	using System.IO;
 	using System.Windows.Forms;
 	using DevExpress.XtraEditors;
 	using LARSII.Language;
@@ -152,7 +151,7 @@ namespace LARSII.Modules
 			this.editBuilding = this.AddTextRow(table, "Building", string.Empty);
 			this.editCity = this.AddTextRow(table, "City", string.Empty);
 			this.editCountry = this.AddTextRow(table, "Country", string.Empty);
-			this.editFilePath = this.AddTextRow(table, "File", Path.Combine(LarsApplication.DataFolderRoot, "Hoover.txt"));
+			this.editFilePath = this.AddTextRow(table, "Folder", LarsApplication.DataFolderRoot);
 			this.comboMode = new ComboBoxEdit();
 			this.comboMode.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
 			this.comboMode.Properties.Items.AddRange(new object[] { "Standard Sequence", "Internal Repeatability" });

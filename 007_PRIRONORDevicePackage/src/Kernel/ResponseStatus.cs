@@ -36,7 +36,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     Aborted = 19,
     Canceled = 20,
     EndOfDialog = 21,
-    Ready = 22,
+    // An "A" reply: the command is done (the hoover commands wait for it so).
+    Ready = Success,
     BadRequest = 24,
     ConditionNotMet = 25,
     DataParseError = 26,
@@ -81,7 +82,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     REJECTED = 68,
     RESPONSE_NAK = 69,
     SecLevelIsLocked = 70,
-    Started = 71,
+    // A "B" reply to the start of the hoover stream: it has started, its frames follow.
+    Started = MoreResponsesPending,
     SystemError = 73,
     Unready = 74,
     // A SICS "E" reply, which carries the number of the error (see CustomError).
