@@ -5,11 +5,12 @@
 // reads return what the store holds, writes change the store, commands without a table entry get ES.
 // The store starts from store.txt beside the program; the load on the pan is typed on the console.
 // A mode switch restarts it as a device does: the link drops, and it comes back in the new mode.
+// A BEL wakes its boot monitor, which takes a new application as S-records (see BootMonitor).
 //
 //   mono SimDevice.exe <port> <family>[/<variant>] [store file]
 //
 // Console: a number sets the load on the pan in grams ("150.5"), "unit mg" sets the weight unit,
-// "quit" ends the program.
+// "boot" puts it in its boot monitor, "quit" ends the program.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -86,6 +87,8 @@ namespace SimDevice
                 double value;
                 if (line.StartsWith("unit "))
                     lock (sync) unit = line.Substring(5).Trim();
+                else if (line == "boot")
+                    lock (sync) bootMonitor = true;
                 else if (double.TryParse(line, NumberStyles.Float, Inv, out value))
                     lock (sync) { load = value; loadChanged = DateTime.Now; }
                 else if (line.Length > 0)
@@ -213,6 +216,7 @@ namespace SimDevice
                 try
                 {
                     client = listener.AcceptTcpClient();
+                    link = client.GetStream();
                 }
                 catch (Exception)
                 {
@@ -246,13 +250,13 @@ namespace SimDevice
                 string line;
                 try
                 {
-                    while ((line = reader.ReadLine()) != null)
+                    while ((line = ReadCommand(reader)) != null)
                     {
                         line = line.Trim('\0', ' ', '\r');
                         if (line.Length == 0)
                             continue;
                         List<string> replies;
-                        lock (sync) replies = Answer(line);
+                        lock (sync) replies = BootMonitor(line) ?? Answer(line);
                         Console.WriteLine("> {0}", line);
                         foreach (string reply in replies)
                         {
@@ -501,6 +505,113 @@ namespace SimDevice
                 default: factor = 1; break;
             }
             return string.Format(Inv, "{0,10:0.0000} {1}", grams * factor, unit).Trim();
+        }
+
+        static bool bootMonitor;               // the boot monitor runs, not the application
+        static int imageRecords, imageBytes;   // the application loaded last: its S-records and data bytes
+        static NetworkStream link;             // the connection opened last, which a restarted device greets
+
+        /// <summary>A line as ReadLine reads it, or a BEL as soon as it comes: the boot monitor's wake-up has no line end.</summary>
+        static string ReadCommand(StreamReader reader)
+        {
+            var line = new StringBuilder();
+            int c;
+            while ((c = reader.Read()) >= 0)
+            {
+                if (c == '\a' && line.Length == 0)
+                    return "\a";
+                if (c == '\n' || c == '\r')
+                    return line.ToString();
+                line.Append((char)c);
+            }
+            return line.Length > 0 ? line.ToString() : null;
+        }
+
+        /// <summary>
+        /// The boot monitor's replies, or null when the application answers the line. A BEL wakes it, or
+        /// READY (a bare XP3100, as an LV12 or a terminal gets it); it answers XP3100 (ready), XP3104 (baud
+        /// rate), XP3105 (the terminals behind the bridge, from the store), XP3105 1 (background shown: B),
+        /// XP3109 (the ident of the software the device takes, from the store), XP3102 0 (clear the flash:
+        /// busy, then done) and XP3103 0 (load: B, then the S-records without a reply, A after the end
+        /// record), and restarts into the new application on XP0400. Other lines go unanswered.
+        /// </summary>
+        static List<string> BootMonitor(string line)
+        {
+            if (line == "\a" || line == "XP3100")
+                bootMonitor = true;
+            if (!bootMonitor)
+                return null;
+            List<string> held;
+            switch (Split(line)[0])
+            {
+                case "\a":
+                case "XP3100":
+                    return new List<string> { "XP3100 A" };
+                case "XP3104":
+                    return new List<string> { "XP3104 A" };
+                case "XP3105":
+                case "XP3109":
+                    if (line == "XP3105 1")
+                        return new List<string> { "XP3105 B" };
+                    return new List<string> { line + " A " + (store.TryGetValue(line, out held) ? held[0] : "0") };
+                case "XP3102":
+                    imageRecords = imageBytes = 0;
+                    return new List<string> { "XP3102 B", "XP3102 A" };
+                case "XP3103":
+                    return new List<string> { "XP3103 B" };
+                case "XP0400":
+                    bootMonitor = false;
+                    new Thread(Reboot) { IsBackground = true }.Start();
+                    break;
+                default:
+                    if (Regex.IsMatch(line, "^S[0-9]"))
+                        return TakeRecord(line);
+                    break;
+            }
+            return new List<string>();
+        }
+
+        /// <summary>
+        /// Takes an S-record (type, byte count, address, data, checksum in hex) into the image: E 2 for a
+        /// malformed record, E 5 for a wrong checksum, A after the end record (S7, S8, S9).
+        /// </summary>
+        static List<string> TakeRecord(string record)
+        {
+            if (record.Length < 10 || record.Length % 2 != 0 || !Regex.IsMatch(record, "^S[0-9][0-9A-Fa-f]+$"))
+                return new List<string> { "XP3103 E 2" };
+            byte[] bytes = Enumerable.Range(1, record.Length / 2 - 1).Select(i => Convert.ToByte(record.Substring(2 * i, 2), 16)).ToArray();
+            if (bytes[0] != bytes.Length - 1)
+                return new List<string> { "XP3103 E 2" };
+            // The checksum is the complement of the low byte of the sum of the bytes before it.
+            if (bytes.Sum(b => b) % 256 != 255)
+                return new List<string> { "XP3103 E 5" };
+            imageRecords++;
+            char type = record[1];
+            if (type >= '1' && type <= '3')
+                imageBytes += bytes.Length - 2 - (type - '0' + 1);
+            if (type < '7')
+                return new List<string>();
+            Console.WriteLine("boot monitor: took {0} S-records, {1} bytes of application", imageRecords, imageBytes);
+            return new List<string> { "XP3103 A" };
+        }
+
+        /// <summary>
+        /// After XP0400 the device restarts into the new application; the program drops its link and
+        /// opens it again at once, and the device greets that link with its start-up line.
+        /// </summary>
+        static void Reboot()
+        {
+            Thread.Sleep(100);
+            Restart();
+            List<string> startup;
+            lock (sync) startup = Answer("I4");
+            Console.WriteLine("< {0}", startup[0]);
+            byte[] bytes = Encoding.ASCII.GetBytes(startup[0] + "\r\n");
+            try
+            {
+                link.Write(bytes, 0, bytes.Length);
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
         }
     }
 }

@@ -45,13 +45,8 @@ namespace PRIRONOR.Lars.Core.Maintenance
             LoadLV12Flash,
             CheckLV12Connection,
             None = -1,
-            // Names the callers use, numbered on from the members above.
-            LOAD_MOT_NO_RESTART = 7,
-            LOAD_MOT_RESTART = 8,
-            LOAD_MOT_RESTART_LV12 = 9,
-            CLEAR_RAM_TERMINAL_AX = 10,
-            IDENTIFY_BALANCE = 11,
-            IDENTIFY_TERMINAL = 12,
+            // A name the callers use, numbered on from the members above.
+            IDENTIFY_BALANCE = 7,
             // Other spellings the callers use, with the values of the members they name.
             CHECK_LV12_CONNECT = CheckLV12Connection,
             NONE = None,
@@ -143,15 +138,6 @@ namespace PRIRONOR.Lars.Core.Maintenance
             /// Waiting for response when magellan is switched to bootmode.
             /// </summary>
             LV12StartBootMon,
-            // Names the callers use, numbered on from the members above.
-            LOAD_NORMAL,
-            LOAD_APPL,
-            LOAD_LV12,
-            LOAD_NORMAL_BAL2,
-            RESTART,
-            RESTART_FINISHED,
-            TEST_COMMUNICATION,
-            TEST_COMMUNICATION_LV12,
             // Other spellings the callers use, with the values of the members they name.
             CLEAR_FLASH = ClearFlash,
         }
@@ -1576,7 +1562,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                          flashStatus == FlashStatus.CatchTerminalBootMonitor))
                     {
                         bellSendingTimeout.StopTimeOut();
-                        DeviceManager.Instance.Interface.Send("", false); // Send bel character.
+                        DeviceManager.Instance.Interface.Send("\a", false); // Send bel character.
                         bellSendingTimeout.StartTimeout(200);
                     }
                 }

@@ -31,20 +31,20 @@ namespace LARSII.Modules
         {
             // These defaults apply when the mode matches no case below: the restart load function
             // with normal status.
-            FlashLoader.FlashFunction fn = FlashLoader.FlashFunction.LOAD_MOT_RESTART;
-            FlashLoader.FlashStatus kind = FlashLoader.FlashStatus.LOAD_NORMAL;
+            FlashLoader.FlashFunction fn = FlashLoader.FlashFunction.LoadTerminalFlash;
+            FlashLoader.FlashStatus kind = FlashLoader.FlashStatus.CatchBalanceBootMonitor;
             switch (terminalMode)
             {
                 case enumFlashLoadMode.Terminal:
-                    fn = FlashLoader.FlashFunction.LOAD_MOT_RESTART;
+                    fn = FlashLoader.FlashFunction.LoadTerminalFlash;
                     break;
                 case enumFlashLoadMode.Balance:
-                    fn = FlashLoader.FlashFunction.LOAD_MOT_NO_RESTART;
+                    fn = FlashLoader.FlashFunction.LoadBalanceFlash;
                     break;
                 case enumFlashLoadMode.LV12:
-                    fn = FlashLoader.FlashFunction.LOAD_MOT_RESTART_LV12;
-                    // Only LV12 changes the status kind; Terminal and Balance keep LOAD_NORMAL.
-                    kind = FlashLoader.FlashStatus.LOAD_LV12;
+                    fn = FlashLoader.FlashFunction.LoadLV12Flash;
+                    // Only LV12 changes the status kind; Terminal and Balance keep CatchBalanceBootMonitor.
+                    kind = FlashLoader.FlashStatus.LV12UnlockXP;
                     break;
                 default:
                     break;
@@ -52,7 +52,7 @@ namespace LARSII.Modules
 
             // Controls are locked only when Activity.Execute accepts the request, so a rejected
             // start leaves the screen usable. The path is taken from motFileName as typed or
-            // browsed, and it is not checked here; a missing file comes back as FILE_NOT_FOUND.
+            // browsed, and it is not checked here; a missing file comes back as MotFileDoesNotExist.
             if (Activity.Execute(fn, kind, motFileName.Text, timer1))
             {
                 SetWaitState(true);
@@ -174,9 +174,9 @@ namespace LARSII.Modules
                         case FlashLoader.FlashFunction.NONE:
                             labelCurrentStatus.Text = LanguageHelper.GetCaption("IDS_FLASHST_NIL");
                             break;
-                        case FlashLoader.FlashFunction.LOAD_MOT_RESTART:
-                        case FlashLoader.FlashFunction.LOAD_MOT_NO_RESTART:
-                        case FlashLoader.FlashFunction.LOAD_MOT_RESTART_LV12:
+                        case FlashLoader.FlashFunction.LoadTerminalFlash:
+                        case FlashLoader.FlashFunction.LoadBalanceFlash:
+                        case FlashLoader.FlashFunction.LoadLV12Flash:
                             // Replaces the default maximum of 100 with the maximum the service
                             // reports for this load.
                             progressBar1.Maximum = result.ActivityResult.ProgressMax;
@@ -186,25 +186,25 @@ namespace LARSII.Modules
                     }
                     break;
 
-                case ActivityEventState.Information:
+                case ActivityEventState.Active:
                     if (result != null)
                     {
                         ((MainForm)ParentForm).EnableStatusConnect(false);
 
                         switch (result.Function)
                         {
-                            case FlashLoader.FlashFunction.LOAD_MOT_RESTART:
-                            case FlashLoader.FlashFunction.LOAD_MOT_NO_RESTART:
-                            case FlashLoader.FlashFunction.LOAD_MOT_RESTART_LV12:
+                            case FlashLoader.FlashFunction.LoadTerminalFlash:
+                            case FlashLoader.FlashFunction.LoadBalanceFlash:
+                            case FlashLoader.FlashFunction.LoadLV12Flash:
 
                                 switch (result.Status)
                                 {
-                                    case FlashLoader.FlashStatus.LOAD_NORMAL:
-                                    case FlashLoader.FlashStatus.LOAD_NORMAL_BAL2:
+                                    case FlashLoader.FlashStatus.CatchBalanceBootMonitor:
+                                    case FlashLoader.FlashStatus.CatchTerminalBootMonitor:
                                         labelCurrentStatus.Text = LanguageHelper.GetCaption("IDS_CATCHBOOTMONITOR");
                                         break;
 
-                                    case FlashLoader.FlashStatus.LOAD_APPL:
+                                    case FlashLoader.FlashStatus.LoadingBalance:
                                         // A progress below 1 shows the loading text instead of
                                         // moving the bar. ProgressBar throws if Value falls
                                         // outside Minimum..Maximum, so progress must stay within
@@ -223,12 +223,12 @@ namespace LARSII.Modules
                                         labelCurrentStatus.Text = LanguageHelper.GetCaption ("IDS_CLEARFLASH");
                                         break;
 
-                                    case FlashLoader.FlashStatus.RESTART_FINISHED:
+                                    case FlashLoader.FlashStatus.WaitForPM2_2000_A:
                                         labelCurrentStatus.Text = LanguageHelper.GetCaption ("IDS_UI_FINISHING");
                                         break;
 
-                                    case FlashLoader.FlashStatus.TEST_COMMUNICATION:
-                                    case FlashLoader.FlashStatus.TEST_COMMUNICATION_LV12:
+                                    case FlashLoader.FlashStatus.WaitForXP3103_A_Safety:
+                                    case FlashLoader.FlashStatus.LV12StartBootMon:
                                         labelCurrentStatus.Text = LanguageHelper.GetCaption ("IDS_TESTCOMMUNICATION");
                                         break;
 
@@ -245,27 +245,27 @@ namespace LARSII.Modules
 
                 // Load functions show a success message and close the module. Identify, Clear RAM
                 // and connection checks leave it open.
-                case ActivityEventState.Finish:
+                case ActivityEventState.Aborted:
                     switch (result.Function)
                     {
-                        case FlashLoader.FlashFunction.IDENTIFY_TERMINAL:
+                        case FlashLoader.FlashFunction.IsFlash:
                             XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption("IDP_HASFLASH"), LanguageHelper.LarsII);
                             break;
 
                         case FlashLoader.FlashFunction.IDENTIFY_BALANCE:
                             break;
 
-                        case FlashLoader.FlashFunction.CLEAR_RAM_TERMINAL_AX:
+                        case FlashLoader.FlashFunction.ClearRam:
                             XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption("IDS_MSG_RAMCLEARED"), LanguageHelper.LarsII);
                             break;
 
-                        case FlashLoader.FlashFunction.LOAD_MOT_NO_RESTART:
-                        case FlashLoader.FlashFunction.LOAD_MOT_RESTART:
+                        case FlashLoader.FlashFunction.LoadBalanceFlash:
+                        case FlashLoader.FlashFunction.LoadTerminalFlash:
                             XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption("IDP_LOADAPPOK"), LanguageHelper.LarsII);
                             this.Close(ModuleCloseMethod.Ok);
                             break;
 
-                        case FlashLoader.FlashFunction.LOAD_MOT_RESTART_LV12:
+                        case FlashLoader.FlashFunction.LoadLV12Flash:
                             XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption("IDP_LOADLV12OK"), LanguageHelper.LarsII);
                             this.Close(ModuleCloseMethod.Ok);
                             break;
@@ -280,7 +280,7 @@ namespace LARSII.Modules
                             break;
                     }
                     // Runs for every finished function, including loads that have just closed the
-                    // module. Status connect was disabled by Information notifications.
+                    // module. Status connect was disabled by Active notifications.
                     SetWaitState(false);
                     ((MainForm)ParentForm).EnableStatusConnect(true);
                     break;
@@ -288,7 +288,7 @@ namespace LARSII.Modules
                 case ActivityEventState.Cancel:
                     break;
 
-                case ActivityEventState.Error:
+                case ActivityEventState.Finished:
                     // Error codes without a case here only re-enable status connect and leave the
                     // wait state as it is.
                     switch (e.Result.Error)
@@ -315,12 +315,12 @@ namespace LARSII.Modules
                             SetWaitState(false);
                             break;
 
-                        case DevicePackageError.SLAVE_DEVICE_NOT_CONNECTED:
+                        case DevicePackageError.NoSlaveDetected:
                             XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption ("IDP_ERRORNOSLAVECHANNEL"), LanguageHelper.LarsII);
                             SetWaitState(false);
                             break;
 
-                        case DevicePackageError.FILE_NOT_FOUND:
+                        case DevicePackageError.MotFileDoesNotExist:
                             XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption("IDP_FILECANNOTOPEN"), LanguageHelper.LarsII);
                             SetWaitState(false);
                             break;
@@ -345,16 +345,16 @@ namespace LARSII.Modules
                             SetWaitState(false);
                             break;
 
-                        case DevicePackageError.MOTFILE_UNREADABLE:
+                        case DevicePackageError.MotFileCannotBeOpenend:
                             XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption("IDS_MSG_MOTFILECANNOTBEREAD"), LanguageHelper.LarsII);
                             SetWaitState(false);
                             break;
 
-                        case DevicePackageError.RAM_NOT_CLEARED:
+                        case DevicePackageError.HardwareIdentifierMismatch:
                         case DevicePackageError.UNKNOWN_ERROR:
                             // These two codes produce a message and unlock the controls only when
-                            // the status is RESTART. Otherwise only status connect is re-enabled.
-                            if (result.Status == FlashLoader.FlashStatus.RESTART)
+                            // the status is WaitForPM2_2000_A. Otherwise only status connect is re-enabled.
+                            if (result.Status == FlashLoader.FlashStatus.WaitForPM2_2000_A)
                             {
                                 XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption("IDS_MSG_RAMCANNOTBECLEARED"), LanguageHelper.LarsII);
                                 SetWaitState(false);
@@ -366,13 +366,13 @@ namespace LARSII.Modules
                             SetWaitState(false);
                             break;
 
-                        case DevicePackageError.UNSUCCESSFULL:
-                            // UNSUCCESSFULL is reported as a load that completed but whose restart
+                        case DevicePackageError.NoResponse:
+                            // NoResponse is reported as a load that completed but whose restart
                             // did not. Balance and LV12 get one message. Terminal gets the success
                             // message and then the no-restart message. The module closes in both
                             // cases.
-                            if ((result.Function == FlashLoader.FlashFunction.LOAD_MOT_NO_RESTART)  // balance single controlller sw (SENSul)
-                                || (result.Function == FlashLoader.FlashFunction.LOAD_MOT_RESTART_LV12))
+                            if ((result.Function == FlashLoader.FlashFunction.LoadBalanceFlash)  // balance single controlller sw (SENSul)
+                                || (result.Function == FlashLoader.FlashFunction.LoadLV12Flash))
                             {
                                 XtraMessageBox.Show(base.ParentForm, LanguageHelper.GetCaption("IDP_LOADAPPOKNORESTART"), LanguageHelper.LarsII);
                             }
@@ -401,7 +401,7 @@ namespace LARSII.Modules
                 case ActivityEventState.Dispose:
                     break;
 
-                case ActivityEventState.Query:
+                case ActivityEventState.Attribute:
                     // The service asks whether to load anyway. The answer is passed back as a bool
                     // in UserData, and anything but Yes counts as false.
                     DialogResult r = XtraMessageBox.Show(
@@ -485,7 +485,7 @@ namespace LARSII.Modules
         {
             // The RAM clear reports no progress, so the bar runs as a marquee. SetWaitState(false)
             // switches it back to Blocks at 0.
-            if (Activity.Execute(DevicePackageFunction.FLASH_LOADER_AX))
+            if (Activity.Execute(DevicePackageFunction.ClearRam))
             {
                 SetWaitState(true);
                 labelCurrentStatus.Text = LanguageHelper.GetCaption("ID_MSG_CLEARINGRAM");
@@ -545,7 +545,7 @@ namespace LARSII.Modules
 
         private void ButtonFlash_Click(object sender, EventArgs e)
         {
-            if (Activity.Execute(DevicePackageFunction.READ_EPROM_VERSION))
+            if (Activity.Execute(DevicePackageFunction.IsFlash))
             {
                 SetWaitState(true);
             }
@@ -581,7 +581,7 @@ namespace LARSII.Modules
         {
             this.buttonCheckLV12Connect.Text = "Check Connection";
             // This does not call SetWaitState, so the other buttons stay enabled during the check.
-            // The result arrives as a Finish or a TIMEOUT_ERROR notification.
+            // The result arrives as an Aborted or a TIMEOUT_ERROR notification.
             Activity.Execute(FlashLoader.FlashFunction.CHECK_LV12_CONNECT);
         }
     }
