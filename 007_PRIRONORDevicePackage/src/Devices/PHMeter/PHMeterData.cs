@@ -21,7 +21,8 @@ namespace PRIRONOR.DevicePackage.Devices.PHMeter
           DataID.NextServiceDate,
           DataID.TechVersion,
           DataID.ServiceMode,
-          DataID.ProductionDate
+          DataID.ProductionDate,
+          DataID.InquirePowerUpTime
         };
 
         public PHMeterData()
