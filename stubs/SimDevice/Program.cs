@@ -51,6 +51,8 @@ namespace SimDevice
         static bool restart;  // a mode switch was answered: the device restarts in the new mode
         static int lift;      // the weighing cell's lift: at its upper stop (1), its lower stop (-1) or the middle (0)
         const double LiftStop = 12.5;   // the stops' distance from the middle, in mm
+        const double ZeroRange = 4.4;   // the zero range of a weigh module: 2 % of its 220 g, in grams
+        static int combiPoints;         // the points of a combi adjustment taken so far (empty pan, first load)
         static TcpListener listener;
 
         static int Main(string[] args)
@@ -333,6 +335,10 @@ namespace SimDevice
                 case "ClearTareValue":
                     tare = 0;
                     return Reply(def, "A", null);
+                case "WM_AD_ZERO":
+                    return Reply(def, "A", new[] { ZeroAdjust() });
+                case "WM_COMBI_CALIB":
+                    return Reply(def, "A", new[] { CombiAdjust(args) });
                 case "ADJUST_UNIT":
                     lift = Math.Sign(int.Parse(args[2], Inv));
                     return Reply(def, "A", null);
@@ -370,6 +376,35 @@ namespace SimDevice
             if (store.TryGetValue(key, out held) || replyName != Split(def.Syntax)[0] && store.TryGetValue(replyName, out held))
                 return Reply(def, "A", held);
             return Reply(def, "A", args.Count > 0 ? new[] { string.Join(" ", args) } : null);
+        }
+
+        /// <summary>
+        /// A weigh module's zero adjustment: a load within its zero range becomes the new zero point
+        /// (step 0), a heavier one is refused as the wrong load (step 1). Fields: step, prompt, weight,
+        /// load instruction.
+        /// </summary>
+        static string ZeroAdjust()
+        {
+            if (Math.Abs(load) > ZeroRange)
+                return "1 \"Unload the pan\" 0 0";
+            zeroOffset = load;
+            tare = 0;
+            return "0 \"Zero adjusted\" 0 0";
+        }
+
+        /// <summary>
+        /// A weigh module's combi adjustment with two loads, a point each time it is asked: the empty
+        /// pan (step 2), then the first load (step 0), then the second load or both (step 4: done);
+        /// any other load is a bad load (step 1).
+        /// </summary>
+        static string CombiAdjust(List<string> args)
+        {
+            double net = load - zeroOffset, load1 = double.Parse(args[0], Inv), load2 = double.Parse(args[1], Inv);
+            Func<double, bool> near = w => Math.Abs(net - w) <= 0.01 + w * 0.001;
+            if (near(0)) { combiPoints = 1; return "2"; }
+            if (combiPoints == 1 && near(load1)) { combiPoints = 2; return "0"; }
+            if (combiPoints == 2 && (near(load2) || near(load1 + load2))) { combiPoints = 0; return "4"; }
+            return "1";
         }
 
         /// <summary>The values of the line's placeholders, or null when the line is not this command.</summary>

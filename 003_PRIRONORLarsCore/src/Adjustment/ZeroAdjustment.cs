@@ -7,7 +7,7 @@ using PRIRONOR.Lars.Core;
 namespace PRIRONOR.Lars.Core.Adjustment
 {
     /// <summary>
-    /// Runs a zero adjustment and sends the zero command that matches the device type prefix.
+    /// Runs a zero adjustment and sends the zero command that matches the technology code's prefix.
     /// </summary>
     public class ZeroAdjustment : AdjustmentBase
     {
@@ -52,9 +52,9 @@ namespace PRIRONOR.Lars.Core.Adjustment
             {
                 if ((DevicePackageFunction)args[0] == DevicePackageFunction.GetData)
                 {
-                    object obj = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.DeviceType).Data;
+                    object obj = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.TechVersion).Data;
 
-                    // A missing device type becomes an empty string, so none of the prefixes match
+                    // A missing technology code becomes an empty string, so none of the prefixes match
                     // and no command is sent.
                     string deviceType = (obj != null ? obj : String.Empty).ToString();
 
@@ -285,9 +285,9 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// </summary>
         protected override Boolean OnContinueAfterTryingXD11()
         {
-            // Chooses the follow-up read command from the device type; an unknown type skips it
+            // Chooses the follow-up read command from the technology code; an unknown code skips it
             // and still returns true.
-            object obj = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.DeviceType).Data;
+            object obj = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.TechVersion).Data;
 
             string deviceType = (obj != null ? obj : String.Empty).ToString();
 

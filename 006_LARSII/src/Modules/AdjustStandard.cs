@@ -61,6 +61,11 @@ namespace LARSII.Modules
 
         protected override bool OnNext()
         {
+            // The zero adjustment sends its command when asked for the device's data.
+            if (this.Mode == AdjustmentTypes.AdjustZero)
+            {
+                return this.Activity.Execute(DevicePackageFunction.GetData, this.textEditWeight.Text);
+            }
             return this.Activity.Execute(this.textEditWeight.Text);
         }
 

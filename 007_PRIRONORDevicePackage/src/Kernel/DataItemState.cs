@@ -22,7 +22,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     Queued = 6,
     Modified = 7,
     Verified = 8,
-    Acceptable = 9,
     DONE = 10,
     Finished = 11,
     New = 12,
@@ -57,5 +56,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     Received = Present,
     NotRead = NotAvailable,
     Read = Present,
+    Acceptable = Present,
   }
 }

@@ -135,6 +135,7 @@ namespace LARSII.Tests.LarsII
 
         public void Dispose()
         {
+            LarsApplication.Instance.EndCurrentService(); // a screen left open still runs its service
             DeviceManager.Instance.Reset();
             Form.Close();
             Form.Dispose();

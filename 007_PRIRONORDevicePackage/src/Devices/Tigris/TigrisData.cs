@@ -57,7 +57,10 @@ namespace PRIRONOR.DevicePackage.Devices.Tigris
                 DataID.InquireEnvironmentSettings,
                 DataID.GetDefinitionUnit,
                 DataID.ProductionDate,
-                DataID.MaxWeight
+                DataID.MaxWeight,
+                DataID.InquirePowerUpTime,
+                DataID.CalibrationLoad1,
+                DataID.CalibrationLoad2
         };
 
         /// <summary>
