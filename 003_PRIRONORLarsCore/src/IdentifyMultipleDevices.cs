@@ -66,11 +66,15 @@ namespace PRIRONOR.Lars.Core
 
         private void TryNextPort()
         {
+            // A device chosen meanwhile (Stop, on the UI thread) ends the search: its link is left alone.
+            Timeout current = timeout;
+            if (current == null)
+                return;
             if (myInterface.Connected)
                 myInterface.CloseConnection();
             if (ports.Count == 0)
             {
-                timeout.StopTimeOut();
+                current.StopTimeOut();
                 return;
             }
             activeParams.PortName = ports.Dequeue();
@@ -84,7 +88,7 @@ namespace PRIRONOR.Lars.Core
             {
                 opened = false;
             }
-            timeout.StartTimeout();
+            current.StartTimeout();
             if (opened)
                 myInterface.Send("I2");
         }
