@@ -101,8 +101,9 @@ namespace PRIRONOR.Lars.Core
             if (!reply.StartsWith("I2 A"))
                 return;
             Result.Data = reply.Substring("I2 A".Length).Trim().Trim('"');
-            Update(ActivityEventState.Updated);
+            // The next port is tried before the device is reported: the choice of it ends the search.
             TryNextPort();
+            Update(ActivityEventState.Updated);
         }
     }
 }

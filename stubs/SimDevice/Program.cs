@@ -278,6 +278,8 @@ namespace SimDevice
             // The service-session challenge needs an authentication this stand-in does not have.
             if (line.StartsWith("XM1070"))
                 return new List<string> { "ES" };
+            if (line.StartsWith("ZZ13") && store.ContainsKey("ESD EsdAlgo"))
+                return Tunnel(Split(line));
 
             string[] parts = Split(line);
             sent = parts[0];
@@ -338,6 +340,9 @@ namespace SimDevice
                     return Reply(def, "A", null);
                 case "REPORT_HEIGHT_STOP_POSITION":
                     return Reply(def, "A", new[] { args[0] + " " + (lift * LiftStop).ToString("0.00", Inv) });
+                case "DefBeginToleranceProfile":
+                case "DeleteTolerance":
+                    return ToleranceProfile(def, args);
                 case "SetServiceApplicationStatus":
                     // The mode query of the Lotus tables tells service mode by 2, the Tigris one by 1.
                     Write(def, new List<string> { args[0] != "0" && commands.Any(c => c.ID == "GetServiceStatus") ? "2" : args[0] });
@@ -370,6 +375,55 @@ namespace SimDevice
             if (store.TryGetValue(key, out held) || replyName != Split(def.Syntax)[0] && store.TryGetValue(replyName, out held))
                 return Reply(def, "A", held);
             return Reply(def, "A", args.Count > 0 ? new[] { string.Join(" ", args) } : null);
+        }
+
+        /// <summary>
+        /// The tolerance profiles the balance lists (GetToleranceProfiles: a line a profile, its ID first, and
+        /// a bare line at the end): a definition replaces the profile of its ID or adds it, ID 0 taking the
+        /// next free one; a delete removes it.
+        /// </summary>
+        static List<string> ToleranceProfile(CommandDef def, List<string> args)
+        {
+            List<string> profiles = store["GetToleranceProfiles"];
+            int at = profiles.FindIndex(l => Split(l).FirstOrDefault() == args[0]);
+            if (def.ID == "DeleteTolerance")
+            {
+                if (at >= 0)
+                    profiles.RemoveAt(at);
+                return Reply(def, "A", null);
+            }
+            if (args[0] == "0")
+                args[0] = (profiles.Select(l => Split(l).FirstOrDefault()).Where(id => id != null).Select(int.Parse).DefaultIfEmpty(0).Max() + 1).ToString(Inv);
+            if (at >= 0)
+                profiles[at] = string.Join(" ", args);
+            else
+                profiles.Insert(profiles.Count - 1, string.Join(" ", args));
+            return Reply(def, "A", null);
+        }
+
+        /// <summary>
+        /// The ESD kit of a DA.000 balance, behind the ZZ13 tunnel: "ZZ13 0" opens or closes the tunnel,
+        /// "ZZ13 1" unlocks it; "ZZ13 2 &lt;line&gt;" hands a line to the kit, acknowledged (ZZ13 A) and
+        /// answered "ZZ13 C D &lt;reply&gt;". The kit answers what the store holds under "ESD &lt;command&gt;"
+        /// (I3 software version, I5 software ID, EsdAlgo algorithm mode), takes a new mode (EsdAlgo n),
+        /// unlocks its commands (ZZ00) and answers a restart (R01) with its start-up line (I4).
+        /// </summary>
+        static List<string> Tunnel(string[] parts)
+        {
+            var replies = new List<string> { "ZZ13 A" };
+            if (parts.Length < 3 || parts[1] != "2")
+                return replies;
+            string name = parts[2] == "R01" ? "I4" : parts[2];
+            List<string> held;
+            string reply = name + " A";
+            if (name == "EsdAlgo" && parts.Length > 3)
+                store["ESD EsdAlgo"] = new List<string> { parts[3] };
+            else if (store.TryGetValue("ESD " + name, out held))
+                reply += " " + held[0];
+            else if (name != "ZZ00")
+                reply = "ES";
+            replies.Add("ZZ13 C D " + reply);
+            return replies;
         }
 
         /// <summary>The values of the line's placeholders, or null when the line is not this command.</summary>

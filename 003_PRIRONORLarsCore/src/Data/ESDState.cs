@@ -20,10 +20,10 @@ namespace PRIRONOR.Lars.Core.Data
         UnlockXPCommands = 12,
         WaitingToConnect = 13,
         Done = 14,
-        // Names the callers use, numbered on from the members above.
-        Cancel,
-        EDSState,
-        ExecuteESD,
-        SetESD,
+        // The ESD screen (006 ESDTest) names the steps it asks for so.
+        Cancel = RestartESDKit,
+        EDSState = CloseESDTunnel,
+        ExecuteESD = SetESDAlgo,
+        SetESD = PrepSetting,
     }
 }

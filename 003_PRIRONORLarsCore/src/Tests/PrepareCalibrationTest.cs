@@ -333,6 +333,13 @@ namespace PRIRONOR.Lars.Core.Tests
                     }
                 }
 
+                if ((DevicePackageFunction)args[0] == DevicePackageFunction.XM_DeleteToleranceProfile) // delete tolerance profile
+                {
+                    // Nothing is defined again once the delete answers.
+                    toleranceProfileDataToLoad = null;
+                    command.Execute(CommandID.DeleteTolerance, new CommandArgs((int)args[1], 1));
+                }
+
                 if ((DevicePackageFunction)args[0] == DevicePackageFunction.Custom_5) // use tolerance profile
                 {
                     int nr = (int)args[1];
@@ -363,9 +370,16 @@ namespace PRIRONOR.Lars.Core.Tests
         protected override void Command_Updated(object sender, UpdatedEventArgs e)
         {
             CommandResult commandResult = e.Result.Data as CommandResult;
-            // Every DeleteTolerance answer, failed ones too, goes on to define the profile.
+            // Every DeleteTolerance answer, failed ones too, goes on to define the profile being
+            // loaded; a delete on its own ends with its answer.
             if (commandResult.ID == (int)CommandID.DeleteTolerance)
             {
+                if (toleranceProfileDataToLoad == null)
+                {
+                    Result.Data = commandResult;
+                    Update(commandResult.Status == ResponseStatus.Success ? ActivityEventState.End : ActivityEventState.Error);
+                    return;
+                }
                 // reload after deleting the tolerance profile
                 LoadToleranceProfileData();
             }

@@ -26,7 +26,7 @@ namespace LARSII.Modules
 
         public override bool Initialize()
         {
-            // The wait cursor is cleared by the Change, Failure or Completed notification, not
+            // The wait cursor is cleared by the Succeeded, Failure or IsCancelled notification, not
             // here.
             System.Windows.Forms.Application.UseWaitCursor = true;
             Activity = LarsApplication.Instance.StartService(this, LarsServiceId.GetESD);
@@ -49,7 +49,7 @@ namespace LARSII.Modules
             else if(ESDSetRobust.Checked)
                 algomode = (int)ESDValues.ESDROB;
 
-            // SetESD carries no mode; the service answers with Confirm, and that branch reads
+            // SetESD carries no mode; the service answers with Resumed, and that branch reads
             // algomode.
             Activity.Execute(ESDState.SetESD);
         }
@@ -64,7 +64,7 @@ namespace LARSII.Modules
         public override void Close(ModuleCloseMethod method)
         {
             // Closing the tab does not close the module here; it cancels the activity and returns,
-            // and the Completed notification later calls Close with Ok.
+            // and the IsCancelled notification later calls Close with Ok.
             if (method == ModuleCloseMethod.TabClosed)
             {
                 this.buttonCancel_Click(this, new EventArgs());
@@ -83,7 +83,7 @@ namespace LARSII.Modules
             
             switch ((ActivityEventState)e.Result.State)
             {
-                case ActivityEventState.Change:
+                case ActivityEventState.Succeeded:
                     //Actual data received handling
                     ESDModeIndexValue.Text = result.ESDAlgoMode;
                     // Any value other than "1" is shown as Robust, but only "1" and "2" check an
@@ -104,11 +104,11 @@ namespace LARSII.Modules
                             message = "Unable to connect to the device.";
                             break;
                             
-                        case DevicePackageError.Core_API_Request_Format_Error:
+                        case DevicePackageError.EsdEsdFailed:
                             isCriticalError = true;
                             message = LanguageHelper.GetCaption("ESDnotSupported");
                             break;
-                        case DevicePackageError.Core_Device_Not_Supporting_Request:
+                        case DevicePackageError.EsdDataError:
 
                             // The displayed values are cleared before branching so that no earlier
                             // reading stays visible; the ConfigNotSupported case refills them.
@@ -136,7 +136,7 @@ namespace LARSII.Modules
                                 case (int)ESDErrors.ESD_ConfigNotSupported:
                                     message = string.Format(LanguageHelper.GetCaption("ESDConfigNotSupported"), result.SWIDNumber);
                                     // Index "1" and the "Standard" text follow the same rule as
-                                    // the Change branch, where "1" means standard.
+                                    // the Succeeded branch, where "1" means standard.
                                     ESDModeIndexValue.Text = "1";
                                     ESDModeValue.Text = "Standard";
                                     ESDSWIDValue.Text = result.SWIDNumber;
@@ -173,7 +173,7 @@ namespace LARSII.Modules
                     System.Windows.Forms.Application.UseWaitCursor = false;
                     return false;
                    
-                case ActivityEventState.Completed:
+                case ActivityEventState.IsCancelled:
 
                     // Setting the mode restarts the device, so the connection is re-established
                     // only when the run was not cancelled.
@@ -185,7 +185,7 @@ namespace LARSII.Modules
                     System.Windows.Forms.Application.UseWaitCursor = false;
                     Close(ModuleCloseMethod.Ok);
                     return true;
-                case ActivityEventState.Confirm:
+                case ActivityEventState.Resumed:
                     message = LanguageHelper.GetCaption("ESDSetMode") + "\n\n" +
                               "ESD Mode: " + (this.algomode == (int)ESDValues.ESDSTD ? "Standard" : "Robust") +
                               "\nESD Mode Index: " + this.algomode + 
@@ -207,7 +207,7 @@ namespace LARSII.Modules
                     }
                     return true;
 
-                case ActivityEventState.Cancel:
+                case ActivityEventState.Finished:
                     Activity.Execute(ESDState.Cancel, false);
                     return true;
             }

@@ -51,7 +51,6 @@ namespace PRIRONOR.DevicePackage.Devices
         FireFox,
         DaVinci,
         // Names the callers use, numbered on from the members above.
-        Bridge,
         TaurusScale,
         IND930,
         TIG,
@@ -273,6 +272,9 @@ namespace PRIRONOR.DevicePackage.Devices
         // Lotus balances so.
         MarcoPolo = Lotus,
         MarcoPolo_T64 = Lotus,
+        // The main window's ribbon rules (006 MainForm) name the Lotus base platform so: the technology
+        // codes they test on it (DA., DP., MP., FF., FB.) all identify as Lotus balances.
+        Bridge = Lotus,
     }
 
     /// <summary>

@@ -613,7 +613,6 @@ public enum CommandID
 	CLD,
 	CMD0165,
 	CMD_ID_GET_PROJECT_STATUS,
-	CMD_MT_DELETE_TOLERANCE_PROFILE,
 	Cancel,
 	CancelCalibration,
 	CommandSetInternalCalState,
@@ -718,7 +717,6 @@ public enum CommandID
 	Custom8,
 	D,
 	DeleteIntoCBData,
-	DeleteIntoToleranceProfil,
 	DeviceReset,
 	DoAutosensFORCETC,
 	DoorCyclesCounter,
@@ -831,5 +829,9 @@ public enum CommandID
 	CELL_TEMPERATURE = GetCellTemperature,
 	RESET_BRIDGE_SN = FormatApplicationParameterStorageAreasTerminal,
 	RESET_WEIGHING_UNIT_SN = FormatApplicationParameterStorageAreasBridge,
+	// The tolerance profile screen (006 Rallara.ToleranceProfileManager) and its service event report
+	// name the delete that the screen's service (003 Tests.ToleranceProfileManagerTest) sends so.
+	CMD_MT_DELETE_TOLERANCE_PROFILE = DeleteTolerance,
+	DeleteIntoToleranceProfil = DeleteTolerance,
 }
 }

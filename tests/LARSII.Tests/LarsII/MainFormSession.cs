@@ -135,6 +135,7 @@ namespace LARSII.Tests.LarsII
 
         public void Dispose()
         {
+            LarsApplication.Instance.EndCurrentService();   // the service of a screen left open
             DeviceManager.Instance.Reset();
             Form.Close();
             Form.Dispose();

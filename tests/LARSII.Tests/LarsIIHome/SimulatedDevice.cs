@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 
@@ -57,7 +58,9 @@ namespace LARSII.Tests.LarsIIHome
         public bool IsCurrentDevice()
         {
             PRIRONOR.DevicePackage.Devices.Device current = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice;
-            return current != null && current.Platform.ToString().StartsWith(family);
+            // By value: of the names a value has, ToString gives any one.
+            return current != null && Enum.GetNames(typeof(PRIRONOR.DevicePackage.Devices.Platforms)).Any(name => name.StartsWith(family)
+                && current.Platform == (PRIRONOR.DevicePackage.Devices.Platforms)Enum.Parse(typeof(PRIRONOR.DevicePackage.Devices.Platforms), name));
         }
 
         /// <summary>Puts a load (in grams) on the pan, as typed on the device's console.</summary>

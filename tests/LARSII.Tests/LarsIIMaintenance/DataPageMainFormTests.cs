@@ -1,0 +1,113 @@
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using LARSII.Language;
+using LARSII.Modules;
+using LARSII.Modules.Rallara;
+using LARSII.Tests.Dsm;
+using LARSII.Tests.LarsII;
+using Xunit;
+
+namespace LARSII.Tests.LarsIIMaintenance
+{
+    /// <summary>
+    /// Data page jobs run from their ribbon buttons in the main window against the simulated balance:
+    /// the ESD mode of a DA.000 balance and the delete of a Rallara tolerance profile.
+    /// </summary>
+    [Collection("DSM agent")]
+    public class DataPageMainFormTests
+    {
+        public DataPageMainFormTests(DsmAgentFixture agent)
+        {
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Connects, and leaves the test parameters that the connect opens as a user does.</summary>
+        private static void Connect(MainFormSession session)
+        {
+            session.Connect();
+            Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+        }
+
+        /// <summary>
+        /// Set ESD Mode shows what the balance's ESD kit holds; Load, confirmed, sets the other mode, the
+        /// kit and the balance restart, and the program connects again (the report left unsaved).
+        /// </summary>
+        [Fact]
+        public void EsdModeIsSetAndTheBalanceConnectedAgain()
+        {
+            using (MainFormSession session = new MainFormSession("Lotus/DA"))
+            {
+                Connect(session);
+                session.Click("dataESD");
+                ESDTest screen = Assert.IsType<ESDTest>(session.Module);
+                Assert.True(session.Pump(() => Find<Label>(screen, "ESDSWIDValue").Text == "30421234", 20000));
+                Assert.Equal("Standard", Find<Label>(screen, "ESDModeValue").Text);
+
+                Form last = null;
+                int answers = 0;
+                session.Answer = dialog =>
+                {
+                    if (dialog is ConnectWizardForm)
+                    {
+                        // The reconnect's wizard runs inside the pump's DoEvents, where Mono raises no
+                        // Application.Idle, on which the wizard reads the balance; the program's loop raises it.
+                        Application.RaiseIdle(System.EventArgs.Empty);
+                        return false;
+                    }
+                    if (answers == 2)
+                        return false;
+                    if (dialog != last)
+                    {
+                        // the new mode confirmed, then the question whether to save the report before connecting again
+                        last = dialog;
+                        dialog.DialogResult = ++answers == 1 ? DialogResult.OK : DialogResult.No;
+                    }
+                    return true;
+                };
+                Find<RadioButton>(screen, "ESDSetRobust").Checked = true;
+                Find<SimpleButton>(screen, "buttonLoad").PerformClick();
+                Assert.True(session.Pump(() => answers == 2 && !(bool)session.Field("restartAfterESD"), 60000));
+                Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();   // the test parameters the connect opens
+                if (!session.Device.IsCurrentDevice())
+                    Connect(session);   // identification took a wrong turn
+
+                session.Click("dataESD");
+                screen = Assert.IsType<ESDTest>(session.Module);
+                Assert.True(session.Pump(() => Find<Label>(screen, "ESDModeValue").Text == "Robust", 20000));
+            }
+        }
+
+        /// <summary>Manage Tolerance Profile: Delete on a profile that is not the default one takes it off the balance.</summary>
+        [Fact]
+        public void ToleranceProfileIsDeletedFromTheBalance()
+        {
+            using (MainFormSession session = new MainFormSession("DaVinci"))
+            {
+                Connect(session);
+                session.Click("dataManageToleranceProfile");
+                XtraTabControl profiles = Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
+                Assert.True(session.Pump(() => profiles.TabPages.Count == 4, 30000));
+
+                XtraTabPage second = profiles.TabPages.Cast<XtraTabPage>().Single(p => p.Name == "pageEdit2");
+                profiles.SelectedTabPage = second;
+                XtraTabControl steps = Find<XtraTabControl>(second, "ToleranceStandardTab");
+                steps.SelectedTabPage = steps.TabPages.Cast<XtraTabPage>().Single(p => p.Name == "tabPageDelete");
+                SimpleButton delete = Find<SimpleButton>(steps.SelectedTabPage, "btnRallaraLoadDelete");
+                Assert.True(delete.Enabled);
+                delete.PerformClick();
+                Assert.True(session.Pump(() => session.Boxes.Contains(LanguageHelper.GetCaption("ToleranceProfileDeleted")), 20000));
+
+                session.Click("dataManageToleranceProfile");
+                profiles = Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
+                Assert.True(session.Pump(() => profiles.TabPages.Count == 3, 30000));
+                Assert.DoesNotContain(profiles.TabPages.Cast<XtraTabPage>(), p => p.Name == "pageEdit2");
+            }
+        }
+    }
+}
