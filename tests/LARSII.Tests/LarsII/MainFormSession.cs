@@ -148,8 +148,11 @@ namespace LARSII.Tests.LarsII
 
         public void Dispose()
         {
-            LarsApplication.Instance.EndCurrentService(); // a screen left open still runs its service
+            // A screen left open still runs its service: the balance is let go first, and the notifications
+            // already on their way reach the screen before its service ends.
             DeviceManager.Instance.Reset();
+            Application.DoEvents();
+            LarsApplication.Instance.EndCurrentService();
             Form.Close();
             Form.Dispose();
             answer.Stop();
