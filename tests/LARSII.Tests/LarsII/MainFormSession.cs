@@ -148,11 +148,8 @@ namespace LARSII.Tests.LarsII
 
         public void Dispose()
         {
-            // A screen left open still runs its service: the balance is let go first, and the notifications
-            // already on their way reach the screen before its service ends.
+            LarsApplication.Instance.EndCurrentService(); // a screen left open still runs its service
             DeviceManager.Instance.Reset();
-            Application.DoEvents();
-            LarsApplication.Instance.EndCurrentService();
             Form.Close();
             Form.Dispose();
             answer.Stop();

@@ -6,6 +6,7 @@ using DevExpress.XtraTab;
 using LARSII.Modules;
 using LARSII.Tests.Dsm;
 using LARSII.Tests.LarsII;
+using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
 using Xunit;
 
@@ -33,6 +34,8 @@ namespace LARSII.Tests.LarsIIHome
         public void TerminalClosedFromItsTabLetsTestSensitivityOpen()
         {
             string saved = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
+            bool waiting = false;
+            ServiceNotification seen = (sender, e) => { waiting |= e.Result.State == ActivityEventState.Waiting; return true; };
             using (MainFormSession session = new MainFormSession("Lotus"))
             {
                 try
@@ -49,13 +52,17 @@ namespace LARSII.Tests.LarsIIHome
 
                     // Without tolerances the test asks for them first, and opens once they are confirmed.
                     session.Click("testSensitivity");
+                    LarsApplication.Instance.ServiceNotify += seen;
                     ((Button)session.Module.Controls.Find("buttonOK", true)[0]).PerformClick();
 
                     Assert.IsType<TestSensitivity>(session.Module);
+                    // It has prepared the balance and waits for the reference weight.
+                    Assert.True(session.Pump(() => waiting, 15000));
                     Assert.Empty(session.Boxes);
                 }
                 finally
                 {
+                    LarsApplication.Instance.ServiceNotify -= seen;
                     // Later connects ask for the tolerances again.
                     if (File.Exists(saved)) File.Delete(saved);
                     ToleranceTable.Instance.Reset();
