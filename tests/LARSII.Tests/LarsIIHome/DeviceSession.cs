@@ -21,8 +21,9 @@ namespace LARSII.Tests.LarsIIHome
         private readonly Control context = new Control();
         private readonly AutoResetEvent notified = new AutoResetEvent(false);
         private readonly bool ownsDevice;
-        private UpdatedEventArgs last;
         private UpdatedEventArgs lastOfActivity;
+        private ActivityEventState[] awaited;
+        private UpdatedEventArgs reached;
 
         public SimulatedDevice Device { get; private set; }
 
@@ -106,7 +107,10 @@ namespace LARSII.Tests.LarsIIHome
             {
                 lastOfActivity = e;
             }
-            last = e;
+            if (reached == null && awaited != null && Ends(e, awaited))
+            {
+                reached = e;   // kept: a status poll may notify again before Run looks
+            }
             notified.Set();
             return true;
         }
@@ -121,18 +125,21 @@ namespace LARSII.Tests.LarsIIHome
         public UpdatedEventArgs Run(Func<bool> step, params ActivityEventState[] until)
         {
             notified.Reset();
-            last = null;
+            reached = null;
+            awaited = until;
             step();
             DateTime deadline = DateTime.Now.AddSeconds(60);
             while (DateTime.Now < deadline)
             {
-                UpdatedEventArgs e = last;
-                if (Ends(e, until))
+                UpdatedEventArgs e = reached;
+                if (e != null)
                 {
+                    awaited = null;
                     return e;
                 }
                 notified.WaitOne(100);
             }
+            awaited = null;
             throw new TimeoutException("no " + string.Join("/", until));
         }
 
