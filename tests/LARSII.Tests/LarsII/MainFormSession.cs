@@ -149,6 +149,7 @@ namespace LARSII.Tests.LarsII
         public void Dispose()
         {
             LarsApplication.Instance.EndCurrentService(); // a screen left open still runs its service
+            LarsApplication.Instance.EndBalanceDisplay(); // a weigh module opens it by itself; the next test must start without it
             DeviceManager.Instance.Reset();
             Form.Close();
             Form.Dispose();
