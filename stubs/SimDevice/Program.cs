@@ -311,9 +311,12 @@ namespace SimDevice
             }
             if (def == null)
             {
-                // Identity lines of a family that no table command covers are stored as they are sent.
+                // Identity lines of a family that no table command covers are stored as they are sent;
+                // the SICS device-data probe I2, which the Connect wizard sends every device, keeps its form.
                 List<string> raw;
-                return store.TryGetValue(Normalize(line), out raw) ? raw.ToList() : new List<string> { "ES" };
+                if (!store.TryGetValue(Normalize(line), out raw))
+                    return new List<string> { "ES" };
+                return line == "I2" ? new List<string> { "I2 A " + raw[0] } : raw.ToList();
             }
             List<string> args = Match(def, parts);
             string key = Normalize(line);

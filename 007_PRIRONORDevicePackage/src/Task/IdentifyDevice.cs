@@ -797,11 +797,11 @@ namespace PRIRONOR.DevicePackage.Task
 
         private void SendToInterface(String output)
         {
-            myInterface.Send(output);
             // This starts the response timeout and stops the next-command delay until a reply
-            // arrives.
+            // arrives; armed before the send, so that a quick reply's restart isn't overwritten.
             responseTimeoutCounter = 0;
             nextCommandCounter = INFINITE;
+            myInterface.Send(output);
         }
 
         private void TimeoutHandler(object sender, TimeoutEventArgs e)

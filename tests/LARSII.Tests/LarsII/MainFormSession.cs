@@ -59,28 +59,10 @@ namespace LARSII.Tests.LarsII
             answer.Start();
         }
 
-        /// <summary>
-        /// Home ▸ Connect, choosing the simulated balance. Identification races its timer against the
-        /// balance's replies; on a busy machine it can name another device or none (the wizard then
-        /// fails on opening it), and the technician connects again.
-        /// </summary>
+        /// <summary>Home ▸ Connect, choosing the simulated balance.</summary>
         public void Connect()
         {
-            for (int attempt = 1; ; attempt++)
-            {
-                try
-                {
-                    Click("homeConnect");
-                }
-                catch (NullReferenceException) when (attempt < 3 && !Device.IsCurrentDevice())
-                {
-                    foreach (Form wizard in Application.OpenForms.OfType<ConnectWizardForm>().ToList())
-                        wizard.Dispose();
-                    continue;
-                }
-                if (attempt == 3 || Device.IsCurrentDevice())
-                    return;
-            }
+            Click("homeConnect");
         }
 
         /// <summary>Clicks the ribbon item (by its name in MainForm); returns when its handler has returned.</summary>

@@ -68,20 +68,11 @@ namespace LARSII.Tests.LarsIIHome
             p.EthernetPort = device.Port;
             DeviceManager.Instance.InitInterface(p);
             LarsApplication.Instance.ServiceNotify += Notify;
-            // Identification races its timer against the device's replies; on a busy machine it can take a
-            // wrong turn and name another device or none. The technician then connects again.
-            for (int attempt = 1; ; attempt++)
-            {
-                IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
-                identify.DeviceType = DeviceType.Ethernet;
-                identify.TryUserModeSICS = true;
-                Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
-                LarsApplication.Instance.EndCurrentService();
-                if (attempt == 3 || device.IsCurrentDevice())
-                {
-                    break;
-                }
-            }
+            IdentifyDevice identify = (IdentifyDevice)Start(LarsServiceId.IDDevice);
+            identify.DeviceType = DeviceType.Ethernet;
+            identify.TryUserModeSICS = true;
+            Assert.Equal(ActivityEventState.Done, Run(() => identify.Execute(), ActivityEventState.Done).Result.State);
+            LarsApplication.Instance.EndCurrentService();
             if (readData)
             {
                 Assert.Equal(ActivityEventState.Done, RunWithMessageLoop(() => Start(LarsServiceId.GetDeviceInformation).Execute(), ActivityEventState.Done).Result.State);
