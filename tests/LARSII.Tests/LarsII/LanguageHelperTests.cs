@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraBars;
@@ -56,17 +59,37 @@ namespace LARSII.Tests.LarsII
         }
 
         [Fact]
-        public void EveryCaptionKeyOfTheToleranceEditorIsInEveryLanguageFile()
+        public void EveryCaptionKeyOfTheToleranceEditorAndOfTheModuleTitlesIsInEveryLanguageFile()
         {
             string[] keys = typeof(TolerancesDefinition).GetProperties()
                 .SelectMany(p => p.GetCustomAttributesData())
                 .Where(a => a.AttributeType == typeof(PropertyGridAttribute) || a.AttributeType == typeof(GlobalizedCategoryAttribute))
-                .Select(a => (string)a.ConstructorArguments[0].Value).Distinct().ToArray();
-            Assert.NotEmpty(keys);
+                .Select(a => (string)a.ConstructorArguments[0].Value)
+                .Concat(ModuleTitles().SelectMany(t => t.Split(';').Skip(1)).Where(k => k.Length > 0)).Distinct().ToArray();
+            Assert.Contains("IDS_RESOLUTION", keys);
+            Assert.Contains("toleranceProfileManager", keys);
 
             foreach (string file in Directory.GetFiles(LanguageHelper.LanguageFolder, "*.xml"))
             {
                 Assert.Empty(keys.Except(XDocument.Load(file).Root.Elements("caption").Select(c => (string)c.Attribute("key"))));
+            }
+        }
+
+        /// <summary>The titles ("{0}: {1};page;item") that MainForm hands to ShowModule: the string literals of its code (ldstr).</summary>
+        private static IEnumerable<string> ModuleTitles()
+        {
+            BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            foreach (MethodInfo method in new[] { typeof(MainForm) }.Concat(typeof(MainForm).GetNestedTypes(all)).SelectMany(t => t.GetMethods(all)))
+            {
+                byte[] il = method.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+                for (int i = 0; i + 4 < il.Length; i++)
+                {
+                    string text = null;
+                    try { text = il[i] == 0x72 && il[i + 4] == 0x70 ? method.Module.ResolveString(BitConverter.ToInt32(il, i + 1)) : null; }
+                    catch (ArgumentException) { } // an operand byte that only looked like ldstr
+                    if (text != null && text.StartsWith("{0}") && text.Contains(";"))
+                        yield return text;
+                }
             }
         }
 
