@@ -42,6 +42,9 @@ namespace DevExpress.XtraEditors
             };
             textBox.KeyPress += FilterKey;
             textBox.Enter += (s, e) => UpdateDisplay();
+            // Enter can come before the box holds the focus (a dialog that opens with it focused):
+            // the NullText is cleared when the focus arrives, so typing never adds to it.
+            textBox.GotFocus += (s, e) => { if (showingNullText) UpdateDisplay(); };
             textBox.Leave += (s, e) => OnEditorLeave();
             ApplyProperties();
         }

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -11,8 +13,8 @@ using Xunit;
 namespace LARSII.Tests.LarsII
 {
     /// <summary>
-    /// The product hierarchy editor that Ctrl+Shift+T opens in the main window: Deny and Allow rewrite
-    /// the technician's rights through the DSM agent, and Check reads them back.
+    /// The product hierarchy editor that Ctrl+Shift+T opens in the main window: for the device type typed
+    /// into its box, Deny and Allow rewrite the technician's rights through the DSM agent, and Check reads them back.
     /// </summary>
     [Collection("DSM agent")]
     public class ProductHierarchyEditorTests
@@ -34,11 +36,22 @@ namespace LARSII.Tests.LarsII
                     session.Connect();
                     string type = DeviceManager.Instance.GetDeviceTypeName();
                     List<string> results = new List<string>();
+                    int ticks = 0;
                     session.Answer = dialog =>
                     {
                         if (!(dialog is ProductHierarchyEditor))
                             return false;
-                        dialog.Controls["editDeviceType"].Text = type;
+                        // The editor opens with its box focused, showing its NullText; the technician clicks
+                        // into the box and types, the keyboard's messages going to the box.
+                        TextBox box = dialog.Controls["editDeviceType"].Controls.OfType<TextBox>().Single();
+                        if (!box.Focused && ++ticks < 50)
+                            return true;
+                        MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                        IntPtr end = (IntPtr)((box.Height / 2 << 16) | (box.Width - 4));
+                        wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x201, (IntPtr)1, end) }); // WM_LBUTTONDOWN
+                        wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x202, IntPtr.Zero, end) }); // WM_LBUTTONUP
+                        foreach (char c in type)
+                            wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)c, IntPtr.Zero) }); // WM_CHAR
                         foreach (string button in new[] { "buttonDeny", "buttonCheck", "buttonAllow", "buttonCheck" })
                         {
                             ((SimpleButton)dialog.Controls[button]).PerformClick();
