@@ -7,6 +7,7 @@ namespace LARSII.Modules
 	using LARSII.Language;
 	using LARSII.Properties;
 	using LARSII.Wizard;
+	using PRIRONOR.DevicePackage.Devices;
 	using PRIRONOR.DevicePackage.Devices.Lotus;
 	using PRIRONOR.DevicePackage.Kernel;
 	using PRIRONOR.DevicePackage.Task;
@@ -36,6 +37,14 @@ namespace LARSII.Modules
 		{
 			this.messageToUser.Text = LanguageHelper.GetCaption("IDS_UI_CONNECTINGTODEVICE");
 			this.progressBar1.Style = ProgressBarStyle.Marquee;
+			// OpenDevice opens the SICS balances of the Lotus and Tigris bases; the others are in the
+			// mode identification left them in and go on to read their data.
+			Platforms basePlatform = DeviceManager.Instance.CurrentDevice.BasePlatform;
+			if (basePlatform != Platforms.Lotus && basePlatform != Platforms.Tigris)
+			{
+				this.Controller.MoveNext();
+				return;
+			}
 			LarsApplication.Instance.ServiceNotify += new ServiceNotification(this.OnServiceNotification);
 			this.activity = LarsApplication.Instance.StartService(this, LarsServiceId.OpenDevice);
 			this.activity.Execute(Settings.Default.ConnectServiceMode);

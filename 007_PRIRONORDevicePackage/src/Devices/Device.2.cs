@@ -96,7 +96,6 @@ namespace PRIRONOR.DevicePackage.Devices
         Polaris,
         RoyalDump,
         SolariusMp7000,
-        SynerexScale,
         Tcs3,
         Terra2,
         Titan,
@@ -268,6 +267,9 @@ namespace PRIRONOR.DevicePackage.Devices
         TaurusMp1000 = Taurus,
         PhMeter = PHMeter,
         Vulcan = Vulkan,
+        // The ribbon rules (006 MainForm) name the Vulkan base platform so: their fine adjustment, a Vulkan
+        // command (FA), leaves out the Gobi types HR83, HR73, HG63 and HG53.
+        SynerexScale = Vulkan,
         // The min-weigh and USP41 loaders (003 LoadDataIntoBalance, USP41LoadDataIntoBalance) name the
         // Lotus balances so.
         MarcoPolo = Lotus,

@@ -87,7 +87,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
         /// </summary>
         public override DataItem GetData(DataID id)
         {
-            DataItem returnValue = new DataItem(id);
+            DataItem returnValue = new DataItem(id, null, DataItemState.Absent);
             Weight w;
 
             switch (id)

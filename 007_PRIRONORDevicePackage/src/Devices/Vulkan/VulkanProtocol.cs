@@ -381,9 +381,9 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
             switch (command.ID)
             {
                 case CommandID.InquireDeviceType:
-                    // "AN XXXXX"
-                    if (parameters[0].Length > 2)
-                        items.Add(new ResponseItem((int)0, parameters[0].Substring(2), DataItemState.Present));
+                    // "AN XXXXX": the type follows the two characters of the reply's start
+                    if (response.Length > 2)
+                        items.Add(new ResponseItem((int)0, response.Substring(2), DataItemState.Present));
                     break;
 
                 case CommandID.GetStatistics:
