@@ -7,6 +7,7 @@ namespace LARSII.Modules
 	using LARSII.Language;
 	using LARSII.Properties;
 	using LARSII.Wizard;
+	using PRIRONOR.DevicePackage.Devices;
 	using PRIRONOR.DevicePackage.Devices.Lotus;
 	using PRIRONOR.DevicePackage.Kernel;
 	using PRIRONOR.DevicePackage.Task;
@@ -36,6 +37,12 @@ namespace LARSII.Modules
 		{
 			this.messageToUser.Text = LanguageHelper.GetCaption("IDS_UI_CONNECTINGTODEVICE");
 			this.progressBar1.Style = ProgressBarStyle.Marquee;
+			// The OpenDevice activity opens the Lotus and Tigris balances; a Taurus is read as it is.
+			if (DeviceManager.Instance.GetDevicePlatform() == Platforms.Taurus)
+			{
+				this.Controller.MoveNext();
+				return;
+			}
 			LarsApplication.Instance.ServiceNotify += new ServiceNotification(this.OnServiceNotification);
 			this.activity = LarsApplication.Instance.StartService(this, LarsServiceId.OpenDevice);
 			this.activity.Execute(Settings.Default.ConnectServiceMode);
