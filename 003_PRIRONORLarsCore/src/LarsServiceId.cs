@@ -633,7 +633,6 @@ namespace PRIRONOR.Lars.Core
         ReadZeroTogetherHistory,
         SERVICE_PREADJUSTMENT,
         SERVICE_REPORT,
-        TaurusStickerController,
         Tests,
         WeighingSettings,
         // Other spellings the callers use, with the values of the members they name.
@@ -674,5 +673,6 @@ namespace PRIRONOR.Lars.Core
         USP41TareTestOnlineRallara = RallaraUSP41TareTestOnline,
         UserMode = SwitchToUserMode,
         ReadCalibrationHistory = ServiceCalibrationHistory,
+        TaurusStickerController = TaurusCellData,
     }
 }

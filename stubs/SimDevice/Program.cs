@@ -290,6 +290,8 @@ namespace SimDevice
                 return Hoover(Split(line));
             if (line.StartsWith("ZZ13") && store.ContainsKey("ESD EsdAlgo"))
                 return Tunnel(Split(line));
+            if (line.StartsWith("%X") && store.ContainsKey("Sticker"))
+                return Keypad(line.Substring(2));
 
             string[] parts = Split(line);
             sent = parts[0];
@@ -469,6 +471,43 @@ namespace SimDevice
             else if (name != "ZZ00")
                 reply = "ES";
             replies.Add("ZZ13 C D " + reply);
+            return replies;
+        }
+
+        // The Taurus keypad's digit keys, 0 to 9
+        static readonly string[] KeyDigits = { "19", "18", "14", "10", "17", "13", "9", "16", "12", "8" };
+        static int entryLine;        // the sticker line being keyed in (0: none)
+        static string keyed = "";    // its digits so far
+
+        /// <summary>
+        /// A Taurus's keypad, which "%X&lt;key&gt;" presses; each key is echoed "X=&lt;key&gt;". 12 lists the
+        /// sticker (the cell data of the service cassette, lines "n: digits"); 16 starts keying it in, a
+        /// line at a time: the digit keys, then 11 ends the line, answered with the line as kept, and
+        /// after the last line with "DATA OK". 4 leaves the entry.
+        /// </summary>
+        static List<string> Keypad(string key)
+        {
+            var replies = new List<string> { "X=" + key };
+            List<string> sticker = store["Sticker"];
+            int digit = Array.IndexOf(KeyDigits, key);
+            if (entryLine > 0 && digit >= 0)
+                keyed += digit;
+            else if (entryLine > 0 && key == "11")
+            {
+                replies.Add(sticker[entryLine - 1] = entryLine + ": " + keyed);
+                keyed = "";
+                if (++entryLine > sticker.Count)
+                {
+                    entryLine = 0;
+                    replies.Add("DATA OK");
+                }
+            }
+            else if (key == "16")
+                entryLine = 1;
+            else if (key == "12")
+                replies.AddRange(sticker);
+            else if (key == "4")
+                entryLine = 0;
             return replies;
         }
 

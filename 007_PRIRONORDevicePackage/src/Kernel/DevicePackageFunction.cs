@@ -33,7 +33,6 @@ public enum DevicePackageFunction
   BackupGobiPassword,
   Cancel,
   Initialize,
-  Load,
   SetParameter,
   Update,
   Custom_1,
@@ -164,6 +163,8 @@ public enum DevicePackageFunction
   None = Function_None,
   RESET = Function_Reset,
   Redo = Function_Redo,
+  // The Taurus cell data screen (006 TaurusStickerModule) loads the edited sticker so.
+  Load = Function_LoadEditData,
   Timeout = TimeOut,
   Config = Prepare,
   TestsService = Special,

@@ -169,11 +169,11 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
 
                         Sticker = (TaurusSticker)((TaurusData)DeviceContext.GetDataBlock()).GetSticker(StickerType.Sticker_TAU);
 
-                        // Starts the 4 s wait before sending "%X16", so the timer is already
-                        // running when the echo arrives.
+                        // Starts the 4 s wait and sets the state before sending "%X16", so both
+                        // are in place when the echo arrives (on the link's own thread).
                         timeout.StartTimeout(4000);
-                        DeviceContext.Interface.Send("%X16");
                         Status = TaurusStickerControllerStatus.Status_WaitForX16;
+                        DeviceContext.Interface.Send("%X16");
                         break;
 
                     case TaurusStickerControllerStatus.Status_WaitForX16:
