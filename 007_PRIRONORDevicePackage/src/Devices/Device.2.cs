@@ -51,7 +51,6 @@ namespace PRIRONOR.DevicePackage.Devices
         FireFox,
         DaVinci,
         // Names the callers use, numbered on from the members above.
-        TaurusScale,
         IND930,
         TIG,
         Platinum,
@@ -265,6 +264,8 @@ namespace PRIRONOR.DevicePackage.Devices
         TigrisMp2000 = Tigris,
         LotusMp2000 = Lotus,
         TaurusMp1000 = Taurus,
+        // The ribbon rules (006 MainForm) name the Taurus base platform so: they read its cassette from TaurusData.
+        TaurusScale = Taurus,
         PhMeter = PHMeter,
         Vulcan = Vulkan,
         // The ribbon rules (006 MainForm) name the Vulkan base platform so: their fine adjustment, a Vulkan

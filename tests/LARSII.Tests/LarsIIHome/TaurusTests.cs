@@ -1,5 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using LARSII.Modules;
 using LARSII.Tests.Dsm;
@@ -33,6 +35,9 @@ namespace LARSII.Tests.LarsIIHome
                 Assert.True(session.Device.IsCurrentDevice());
                 Assert.IsType<TestParametersModule>(session.Module);
                 Assert.Empty(session.Boxes);
+                // The ribbon's Taurus rules: fine adjustment offered, the maintain page left to the device's own menu.
+                Assert.Equal(BarItemVisibility.Always, ((BarItem)session.Field("adjustFine")).Visibility);
+                Assert.False(((RibbonPage)session.Field("maintainPage")).Visible);
             }
         }
 
