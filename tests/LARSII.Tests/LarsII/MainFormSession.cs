@@ -81,6 +81,12 @@ namespace LARSII.Tests.LarsII
             return typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
         }
 
+        /// <summary>The control of that name inside the parent (a screen's button or editor).</summary>
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
         /// <summary>The screen shown last on the module page.</summary>
         public Control Module
         {

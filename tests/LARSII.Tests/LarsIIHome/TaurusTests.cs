@@ -20,11 +20,6 @@ namespace LARSII.Tests.LarsIIHome
         {
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public void ConnectReadsTheTaurusAndOpensItsTestParameters()
         {
@@ -51,27 +46,27 @@ namespace LARSII.Tests.LarsIIHome
             using (MainFormSession session = new MainFormSession("Taurus"))
             {
                 session.Connect();
-                Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
                 session.Click("dataCell");
                 TaurusStickerModule screen = Assert.IsType<TaurusStickerModule>(session.Module);
-                MemoEdit sticker = Find<MemoEdit>(screen, "cellDataData");
+                MemoEdit sticker = MainFormSession.Find<MemoEdit>(screen, "cellDataData");
 
-                Find<SimpleButton>(screen, "readButton").PerformClick();
+                MainFormSession.Find<SimpleButton>(screen, "readButton").PerformClick();
                 Assert.True(session.Pump(() => session.Boxes.Count == 1, 20000));
                 Assert.Equal(new[] { "The cell data was read." }, session.Boxes);
                 Assert.Equal("20512", sticker.Lines[0]);
                 Assert.Equal("5", sticker.Lines[17]);
 
                 sticker.Text = sticker.Text.Replace("20512", "20519");
-                Find<SimpleButton>(screen, "buttonLoad").PerformClick();
+                MainFormSession.Find<SimpleButton>(screen, "buttonLoad").PerformClick();
                 Assert.True(session.Pump(() => session.Boxes.Count == 2, 60000));
                 Assert.Equal("The cell data was written successfully.", session.Boxes[1]);
 
                 session.Click("dataCell");
                 screen = Assert.IsType<TaurusStickerModule>(session.Module);
-                Find<SimpleButton>(screen, "readButton").PerformClick();
+                MainFormSession.Find<SimpleButton>(screen, "readButton").PerformClick();
                 Assert.True(session.Pump(() => session.Boxes.Count == 3, 20000));
-                Assert.Equal("20519", Find<MemoEdit>(screen, "cellDataData").Lines[0]);
+                Assert.Equal("20519", MainFormSession.Find<MemoEdit>(screen, "cellDataData").Lines[0]);
             }
         }
     }

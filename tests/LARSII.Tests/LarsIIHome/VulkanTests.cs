@@ -21,11 +21,6 @@ namespace LARSII.Tests.LarsIIHome
         {
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
         /// <summary>Connect identifies the Gobi by GV, reads its EAROM and data and opens the test parameters.</summary>
         [Fact]
         public void ConnectReadsAGobiBalanceAndOpensItsTestParameters()
@@ -50,12 +45,12 @@ namespace LARSII.Tests.LarsIIHome
             using (MainFormSession session = new MainFormSession("GobiBoost"))
             {
                 session.Connect();
-                Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
                 Assert.Equal(BarItemVisibility.Always, ((BarItem)session.Field("maintainPassUserReset")).Visibility);
 
                 session.Click("maintainPassUserReset");
                 ClearUserPassword screen = Assert.IsType<ClearUserPassword>(session.Module);
-                Find<SimpleButton>(screen, "buttonStart").PerformClick();
+                MainFormSession.Find<SimpleButton>(screen, "buttonStart").PerformClick();
 
                 Assert.True(session.Pump(() => session.Boxes.Contains(LanguageHelper.GetCaption("IDP_RESTARTBALANCE")), 20000));
             }

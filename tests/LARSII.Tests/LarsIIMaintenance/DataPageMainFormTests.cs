@@ -22,16 +22,11 @@ namespace LARSII.Tests.LarsIIMaintenance
         {
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
         /// <summary>Connects, and leaves the test parameters that the connect opens as a user does.</summary>
         private static void Connect(MainFormSession session)
         {
             session.Connect();
-            Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+            MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
         }
 
         /// <summary>
@@ -46,8 +41,8 @@ namespace LARSII.Tests.LarsIIMaintenance
                 Connect(session);
                 session.Click("dataESD");
                 ESDTest screen = Assert.IsType<ESDTest>(session.Module);
-                Assert.True(session.Pump(() => Find<Label>(screen, "ESDSWIDValue").Text == "30421234", 20000));
-                Assert.Equal("Standard", Find<Label>(screen, "ESDModeValue").Text);
+                Assert.True(session.Pump(() => MainFormSession.Find<Label>(screen, "ESDSWIDValue").Text == "30421234", 20000));
+                Assert.Equal("Standard", MainFormSession.Find<Label>(screen, "ESDModeValue").Text);
 
                 Form last = null;
                 int answers = 0;
@@ -70,16 +65,16 @@ namespace LARSII.Tests.LarsIIMaintenance
                     }
                     return true;
                 };
-                Find<RadioButton>(screen, "ESDSetRobust").Checked = true;
-                Find<SimpleButton>(screen, "buttonLoad").PerformClick();
+                MainFormSession.Find<RadioButton>(screen, "ESDSetRobust").Checked = true;
+                MainFormSession.Find<SimpleButton>(screen, "buttonLoad").PerformClick();
                 Assert.True(session.Pump(() => answers == 2 && !(bool)session.Field("restartAfterESD"), 60000));
-                Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();   // the test parameters the connect opens
+                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();   // the test parameters the connect opens
                 if (!session.Device.IsCurrentDevice())
                     Connect(session);   // identification took a wrong turn
 
                 session.Click("dataESD");
                 screen = Assert.IsType<ESDTest>(session.Module);
-                Assert.True(session.Pump(() => Find<Label>(screen, "ESDModeValue").Text == "Robust", 20000));
+                Assert.True(session.Pump(() => MainFormSession.Find<Label>(screen, "ESDModeValue").Text == "Robust", 20000));
             }
         }
 
@@ -91,20 +86,20 @@ namespace LARSII.Tests.LarsIIMaintenance
             {
                 Connect(session);
                 session.Click("dataManageToleranceProfile");
-                XtraTabControl profiles = Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
+                XtraTabControl profiles = MainFormSession.Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
                 Assert.True(session.Pump(() => profiles.TabPages.Count == 4, 30000));
 
                 XtraTabPage second = profiles.TabPages.Cast<XtraTabPage>().Single(p => p.Name == "pageEdit2");
                 profiles.SelectedTabPage = second;
-                XtraTabControl steps = Find<XtraTabControl>(second, "ToleranceStandardTab");
+                XtraTabControl steps = MainFormSession.Find<XtraTabControl>(second, "ToleranceStandardTab");
                 steps.SelectedTabPage = steps.TabPages.Cast<XtraTabPage>().Single(p => p.Name == "tabPageDelete");
-                SimpleButton delete = Find<SimpleButton>(steps.SelectedTabPage, "btnRallaraLoadDelete");
+                SimpleButton delete = MainFormSession.Find<SimpleButton>(steps.SelectedTabPage, "btnRallaraLoadDelete");
                 Assert.True(delete.Enabled);
                 delete.PerformClick();
                 Assert.True(session.Pump(() => session.Boxes.Contains(LanguageHelper.GetCaption("ToleranceProfileDeleted")), 20000));
 
                 session.Click("dataManageToleranceProfile");
-                profiles = Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
+                profiles = MainFormSession.Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
                 Assert.True(session.Pump(() => profiles.TabPages.Count == 3, 30000));
                 Assert.DoesNotContain(profiles.TabPages.Cast<XtraTabPage>(), p => p.Name == "pageEdit2");
             }
