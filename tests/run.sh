@@ -8,6 +8,8 @@ dotnet build LARSII.slnx -c Debug -m 2>&1 | grep -E " error |Warn|Build succeede
 [ "${PIPESTATUS[0]}" = 0 ] || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
 RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 OUT=tests/LARSII.Tests/bin/Debug
+# The tests start from an empty home folder, as a new user does: the program's start makes its data folder there.
+export HOME=$(mktemp -d /tmp/larsii-home.XXXXXX)
 # Output goes to a file, so a stand-in a test left running can't hold a pipe open.
 rm -f /tmp/larsii-tests.xml
 timeout 1500 xvfb-run -a mono "$RUNNER" "$OUT/LARSII.Tests.dll" -noshadow -parallel none -xml /tmp/larsii-tests.xml > /tmp/larsii-tests.log 2>&1 < /dev/null

@@ -50,9 +50,7 @@ namespace LARSII.Tests.LarsII
             foreach (Delegate listener in LarsApplication.Instance.GetServiceNotifyInvocationList() ?? new Delegate[0])
                 LarsApplication.Instance.ServiceNotify -= (ServiceNotification)listener;
 
-            // As Program.Main starts the program.
-            Directory.CreateDirectory(LarsApplication.DataFolderRoot);
-            LarsApplication.Instance.Initialize();
+            Program.Start();
             Form = new MainForm();
             Form.Show();
             answer.Tick += AnswerDialogs;

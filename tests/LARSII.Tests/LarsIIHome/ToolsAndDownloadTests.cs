@@ -197,14 +197,19 @@ namespace LARSII.Tests.LarsIIHome
     }
 
     /// <summary>Tools ▸ Weight Set: the test weight sets the technician carries.</summary>
+    [Collection("DSM agent")]
     public class WeightSetTests
     {
+        public WeightSetTests(DsmAgentFixture agent)
+        {
+        }
+
         [Fact]
         public void WeightSetEditorSavesANewSetThatTheTestsReadBack()
         {
             string file = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
             string kept = File.Exists(file) ? File.ReadAllText(file) : null;
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            Program.Start(); // the data folder as the program's start makes it
             File.Delete(file);
             try
             {

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -7,13 +8,14 @@ using LARSII.Modules;
 using LARSII.Modules.Rallara;
 using LARSII.Tests.Dsm;
 using LARSII.Tests.LarsII;
+using PRIRONOR.Lars.Core;
 using Xunit;
 
 namespace LARSII.Tests.LarsIIMaintenance
 {
     /// <summary>
     /// Data page jobs run from their ribbon buttons in the main window against the simulated balance:
-    /// the ESD mode of a DA.000 balance and the delete of a Rallara tolerance profile.
+    /// the ESD mode of a DA.000 balance, the delete of a Rallara tolerance profile and the test parameters.
     /// </summary>
     [Collection("DSM agent")]
     public class DataPageMainFormTests
@@ -102,6 +104,44 @@ namespace LARSII.Tests.LarsIIMaintenance
                 profiles = MainFormSession.Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
                 Assert.True(session.Pump(() => profiles.TabPages.Count == 3, 30000));
                 Assert.DoesNotContain(profiles.TabPages.Cast<XtraTabPage>(), p => p.Name == "pageEdit2");
+            }
+        }
+
+        /// <summary>
+        /// Test Parameters: OK saves them in the data folder the start made; the page shows them when it opens
+        /// again, and after a new start Connect takes them from the file instead of asking.
+        /// </summary>
+        [Fact]
+        public void TestParametersAreKeptInTheDataFolder()
+        {
+            string saved = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
+            try
+            {
+                using (MainFormSession session = new MainFormSession("Lotus"))
+                {
+                    Connect(session);
+                    session.Click("dataTolerances");
+                    TestParametersModule page = Assert.IsType<TestParametersModule>(session.Module);
+                    page.Tolerances.EccentricityReferenceWeight = 100m;
+                    page.Tolerances.EccentricityTolerance = 0.02m;
+                    MainFormSession.Find<SimpleButton>(page, "buttonOK").PerformClick();
+                    Assert.True(File.Exists(saved));
+
+                    session.Click("dataTolerances");
+                    page = Assert.IsType<TestParametersModule>(session.Module);
+                    Assert.Equal(100m, page.Tolerances.EccentricityReferenceWeight);
+                    Assert.Equal(0.02m, page.Tolerances.EccentricityTolerance);
+                }
+                using (MainFormSession session = new MainFormSession("Lotus"))
+                {
+                    session.Connect();
+                    Assert.IsNotType<TestParametersModule>(session.Module);
+                    Assert.Equal(100m, ToleranceTable.Instance.ModelParams.Eccentricity.ReferenceWeight);
+                }
+            }
+            finally
+            {
+                File.Delete(saved); // the other tests connect without tolerances
             }
         }
     }
