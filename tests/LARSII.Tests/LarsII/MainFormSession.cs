@@ -1,16 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using LARSII.Modules;
 using LARSII.Properties;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.Lars.Core;
+using Xunit;
 
 namespace LARSII.Tests.LarsII
 {
@@ -61,6 +62,18 @@ namespace LARSII.Tests.LarsII
         public void Connect()
         {
             Click("homeConnect");
+        }
+
+        /// <summary>
+        /// Home ▸ Connect to a balance with no test parameters saved: the simulated balance is identified and read,
+        /// and the program opens its test parameters page without a message.
+        /// </summary>
+        public void ConnectToTestParameters()
+        {
+            Connect();
+            Assert.True(Device.IsCurrentDevice());
+            Assert.IsType<TestParametersModule>(Module);
+            Assert.Empty(Boxes);
         }
 
         /// <summary>Clicks the ribbon item (by its name in MainForm); returns when its handler has returned.</summary>

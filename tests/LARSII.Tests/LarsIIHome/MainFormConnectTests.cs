@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Windows.Forms;
-using LARSII.Modules;
 using LARSII.Tests.Dsm;
 using LARSII.Tests.LarsII;
 using Xunit;
@@ -25,11 +24,7 @@ namespace LARSII.Tests.LarsIIHome
             {
                 Assert.IsType<WindowsFormsSynchronizationContext>(SynchronizationContext.Current);
 
-                session.Connect();
-
-                Assert.True(session.Device.IsCurrentDevice());
-                Assert.IsType<TestParametersModule>(session.Module);
-                Assert.Empty(session.Boxes);
+                session.ConnectToTestParameters();
             }
         }
     }

@@ -25,11 +25,7 @@ namespace LARSII.Tests.LarsIIHome
         {
             using (MainFormSession session = new MainFormSession("Taurus"))
             {
-                session.Connect();
-
-                Assert.True(session.Device.IsCurrentDevice());
-                Assert.IsType<TestParametersModule>(session.Module);
-                Assert.Empty(session.Boxes);
+                session.ConnectToTestParameters();
                 // The ribbon's Taurus rules: fine adjustment offered, the maintain page left to the device's own menu.
                 Assert.Equal(BarItemVisibility.Always, ((BarItem)session.Field("adjustFine")).Visibility);
                 Assert.False(((RibbonPage)session.Field("maintainPage")).Visible);

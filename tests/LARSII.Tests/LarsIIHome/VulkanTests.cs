@@ -27,11 +27,7 @@ namespace LARSII.Tests.LarsIIHome
         {
             using (MainFormSession session = new MainFormSession("Gobi"))
             {
-                session.Connect();
-
-                Assert.True(session.Device.IsCurrentDevice());
-                Assert.IsType<TestParametersModule>(session.Module);
-                Assert.Empty(session.Boxes);
+                session.ConnectToTestParameters();
             }
         }
 
