@@ -647,7 +647,7 @@ namespace LARSII.Modules {
 		}
 
 		private void DgvWeightSet_SelectionChanged(object sender, EventArgs e) {
-			if (this.dgvWeightSet.Columns.Count < 1 || this.dgvWeightSet.Rows.Count < 1) {
+			if (this.dgvWeightSet.Columns.Count < 1 || this.dgvWeightSet.Rows.Count < 1 || this.dgvWeightSet.CurrentCell == null) {
 				return;
 			}
 
@@ -657,7 +657,7 @@ namespace LARSII.Modules {
 		}
 
 		private void DgvWeightSetDetails_SelectionChanged(object sender, EventArgs e) {
-			if (this.dgvWeightSetDetails.Columns.Count < 1 || this.dgvWeightSetDetails.Rows.Count < 1) {
+			if (this.dgvWeightSetDetails.Columns.Count < 1 || this.dgvWeightSetDetails.Rows.Count < 1 || this.dgvWeightSetDetails.CurrentCell == null) {
 				return;
 			}
 

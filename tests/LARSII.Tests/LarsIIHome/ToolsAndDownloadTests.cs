@@ -205,7 +205,7 @@ namespace LARSII.Tests.LarsIIHome
         }
 
         [Fact]
-        public void WeightSetEditorSavesANewSetThatTheTestsReadBack()
+        public void WeightSetEditorSavesTwoSetsThatTheTestsReadBack()
         {
             string file = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
             string kept = File.Exists(file) ? File.ReadAllText(file) : null;
@@ -220,21 +220,35 @@ namespace LARSII.Tests.LarsIIHome
                     form.Show();
                     DownloadDataTests.Pump(() => File.Exists(file), form, 5000, () =>
                     {
-                        ((Button)module.Controls.Find("simpleButtonAddWeightSet", true)[0]).PerformClick();
                         DataGridView sets = (DataGridView)module.Controls.Find("dgvWeightSet", true)[0];
-                        sets.EndEdit();
-                        sets.Rows[0].Cells[1].Value = "WS-1";
-                        sets.Rows[0].Cells[2].Value = "C-77";
-                        sets.Rows[0].Cells[3].Value = "Metric";
-                        ((Button)module.Controls.Find("simpleButtonAddWeight", true)[0]).PerformClick();
+                        DataGridView weights = (DataGridView)module.Controls.Find("dgvWeightSetDetails", true)[0];
+                        Button addSet = (Button)module.Controls.Find("simpleButtonAddWeightSet", true)[0];
+                        Button addWeight = (Button)module.Controls.Find("simpleButtonAddWeight", true)[0];
+                        foreach (string number in new[] { "WS-9", "WS-10" })
+                        {
+                            addSet.PerformClick();
+                            int row = sets.Rows.Count - 1;
+                            sets.EndEdit();
+                            sets.Rows[row].Cells[1].Value = number;
+                            sets.Rows[row].Cells[2].Value = "C-" + row;
+                            sets.Rows[row].Cells[3].Value = "Metric";
+                            addWeight.PerformClick();
+                            if (row == 0)
+                            {
+                                addWeight.PerformClick();
+                                weights.Rows[1].Cells[1].Value = "2 mg";
+                            }
+                        }
+                        sets.CurrentCell = sets.Rows[0].Cells[1]; // back on WS-9
                         ((Button)module.Controls.Find("buttonSaveToXml", true)[0]).PerformClick();
                     });
                 }
 
-                TestWeightSet set = Assert.Single(TestWeight.ReadWeightSets(file));
-                Assert.Equal("WS-1", set.WeightSetNumber);
-                Assert.Equal("C-77", TestWeight.GetCertificateNumber("WS-1"));
-                Assert.Equal("1 mg", Assert.Single(set.Weights).Nominal);
+                IList<TestWeightSet> saved = TestWeight.ReadWeightSets(file);
+                Assert.Equal(new[] { "WS-9", "WS-10" }, saved.Select(s => s.WeightSetNumber));
+                Assert.Equal("C-0", TestWeight.GetCertificateNumber("WS-9"));
+                Assert.Equal(new[] { "1 mg", "2 mg" }, saved[0].Weights.Select(w => w.Nominal));
+                Assert.Equal("1 mg", Assert.Single(saved[1].Weights).Nominal);
             }
             finally
             {
