@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
 using LARSII.Modules;
+using LARSII.Tests.LarsII;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
@@ -17,7 +20,8 @@ namespace LARSII.Tests.LarsIIAdjustTest
     /// <summary>
     /// Test > MinWeigh-Online and USP41 MinWeigh-Online: the settings, tare test and certificate pages run
     /// their services with the steps and states the pages name, against the simulated balance (the USP41
-    /// settings page asks the DSM agent for the technician's name).
+    /// settings page asks the DSM agent for the technician's name). MinWeigh-Offline takes the balance's
+    /// data from the DSM agent.
     /// </summary>
     [Collection("DSM agent")]
     public class MinWeighAndComparatorTests
@@ -30,6 +34,52 @@ namespace LARSII.Tests.LarsIIAdjustTest
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Sets an editor's value and writes it to the settings, as leaving the field does.</summary>
+        private static void Enter(Control module, string name, Action<Control> value)
+        {
+            Control editor = MainFormSession.Find<Control>(module, name);
+            value(editor);
+            foreach (Binding binding in editor.DataBindings)
+                binding.WriteValue();
+        }
+
+        /// <summary>
+        /// Test > MinWeigh > Offline, as the main window opens it, shows its Settings page; after Get Data for
+        /// serial 1234567890 the family is "Any type", the settings lock, and Tare 1's test starts with them.
+        /// </summary>
+        [Fact]
+        public void MinWeighOfflineOpensOnItsSettingsAndLocksThemAfterGetData()
+        {
+            using (MainFormSession session = new MainFormSession("Lotus"))
+            {
+                session.Click("testMinWeighOffline");
+                MinWeighOffline module = Assert.IsType<MinWeighOffline>(session.Module);
+                XtraTabControl tabs = MainFormSession.Find<XtraTabControl>(module, "tabMinWeigh");
+                Assert.Equal("pageSettings", tabs.SelectedTabPage.Name);
+
+                Enter(module, "textEditSerialNumber", c => c.Text = "1234567890");
+                MainFormSession.Find<SimpleButton>(module, "btnGetData").PerformClick();
+                Assert.Equal("XS205", MainFormSession.Find<TextEdit>(module, "textEditBalance").Text);
+                Assert.Equal("Any type", ((ObjectCollection)MainFormSession.Find<ComboBoxEdit>(module, "comboBoxEditBalanceFamily").SelectedItem).Text);
+                Enter(module, "comboBoxEditUnit", c => ((ComboBoxEdit)c).SelectedIndex = 0);   // g
+                XtraTabControl settings = MainFormSession.Find<XtraTabControl>(module, "xtraTabSettings");
+                settings.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTestParameters");
+                Enter(module, "comboBoxEditExpansionFactor", c => ((ComboBoxEdit)c).SelectedIndex = 0);   // 2-s
+                settings.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTare1");
+                Enter(module, "textEditTare1Tare", c => c.Text = "10");
+                Enter(module, "textEditTare1MinWeight", c => c.Text = "0.05");
+                CheckButton lockButton = MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock");
+                lockButton.PerformClick();
+                Assert.Empty(session.Boxes);
+                Assert.True(lockButton.Checked);
+
+                XtraTabPage tare1 = MainFormSession.Find<XtraTabPage>(module, "pageTare1");
+                tabs.SelectedTabPage = tare1;
+                MainFormSession.Find<SimpleButton>(tare1, "buttonStartNextAccept").PerformClick();
+                Assert.Equal(">= 10 g", MainFormSession.Find<LabelControl>(tare1, "labelControlTestTareWeight").Text);
             }
         }
 
