@@ -169,12 +169,6 @@ namespace LARSII.Modules
             this.TareTestStatistics.Clear();
             this.ToleranceLimitReached = false;
             this.TestStatus = USP41TestStatus.Unknown;
-            this.labelControlTestTareWeight.Text = string.Format(">= {0:F" + this.Settings.GetMinWeightDecimalPlaces(this.TareGroup) + "} {1}",
-                this.Settings.GetTareValue(this.TareGroup), this.Settings.Unit);
-            this.labelControlTestMinWeight.Text = string.Format("{0:F" + this.Settings.GetMinWeightDecimalPlaces(this.TareGroup) + "} {1}",
-                this.Settings.GetMinWeighValue(this.TareGroup), this.Settings.Unit);
-            this.labelControlExpansionFactor.Text = (this.Settings.ExpansionFactor + 1) + "-s";
-            this.labelControlMaxPermissibleRelErr.Text = Statistics.Format(this.Settings.RelativeError, this.Settings.RelativeErrorDP) + " %";
         }
 
         /// <summary>Takes the next step of the test; offline the reading is typed into the grid.</summary>
@@ -183,7 +177,14 @@ namespace LARSII.Modules
             this.TestDataCollection.IsTareTestCycleComplete = false;
             if (this.TareTestStatistics.ListOfMeasurements == null)
             {
-                // Start: a new data set of this tare group; offline the test starts without a pre-tare.
+                // Start: a new data set of this tare group; offline the test starts without a pre-tare, and the
+                // header shows the locked settings it runs with.
+                this.labelControlTestTareWeight.Text = string.Format(">= {0:F" + this.Settings.GetMinWeightDecimalPlaces(this.TareGroup) + "} {1}",
+                    this.Settings.GetTareValue(this.TareGroup), this.Settings.Unit);
+                this.labelControlTestMinWeight.Text = string.Format("{0:F" + this.Settings.GetMinWeightDecimalPlaces(this.TareGroup) + "} {1}",
+                    this.Settings.GetMinWeighValue(this.TareGroup), this.Settings.Unit);
+                this.labelControlExpansionFactor.Text = (this.Settings.ExpansionFactor + 1) + "-s";
+                this.labelControlMaxPermissibleRelErr.Text = Statistics.Format(this.Settings.RelativeError, this.Settings.RelativeErrorDP) + " %";
                 this.TestDataCollection.IsCollectionDirty = true;
                 this.TestData = this.TestDataCollection.CreateNewSetOfData(this.TareGroup, this.Settings);
                 this.TestData.DecimalPlaces = this.Settings.GetDecimalPlaces(this.TareGroup);
