@@ -563,6 +563,8 @@ namespace LARSII
                 case DataID.ListAdjustCalibration:
                 case DataID.NMIRepeatabilityReports:
                 case DataID.NMIEccentricityReports:
+                case DataID.EXTServiceHistory:
+                case DataID.EXTAdminHistory:
                     return ReportHeaderBlock.History;
 
                 case DataID.AdjustmentsDone:

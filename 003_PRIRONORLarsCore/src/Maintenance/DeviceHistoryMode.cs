@@ -29,7 +29,6 @@ namespace PRIRONOR.Lars.Core.Maintenance
         CalExtern,
         CalIntUni,
         CalIntern,
-        OperatingHistory,
         TempAdjCalUni,
         BridgeInformation,
         TempStdAdjustmentHistory,
@@ -38,6 +37,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
         // Other spellings the callers use, with the values of the members they name.
         Admin = AdminHistory,
         AdminChanges = AdminHistory,
+        OperatingHistory = AdminHistory,
         Service = ServiceHistory,
         SERVICE_HISTORY = ServiceHistory,
         ServiceTempAdjustHistoryment = ServiceTempAdjustmentHistory,

@@ -677,10 +677,10 @@ namespace LARSII.Modules
 							item.ID = DataID.HardwareHistory;
 							break;
 						case DeviceHistoryMode.Admin:
-							item.ID = DataID.AdminHistory;
+							item.ID = DataID.EXTAdminHistory;
 							break;
 						case DeviceHistoryMode.Service:
-							item.ID = DataID.ServiceHistory;
+							item.ID = DataID.EXTServiceHistory;
 							break;
 						case DeviceHistoryMode.ZeroTogether:
 						case DeviceHistoryMode.AdjustTogetherOffset:
