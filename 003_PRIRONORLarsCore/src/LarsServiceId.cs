@@ -627,9 +627,6 @@ namespace PRIRONOR.Lars.Core
         PasswordResetTerminal,
         ReadAdjustTogetherCombinedHistory,
         ReadAdjustTogetherOffsetHistory,
-        ReadHardwareHistory,
-        ReadSoftwareHistory,
-        ReadZeroPointAdjustmentHistory,
         ReadZeroTogetherHistory,
         SERVICE_PREADJUSTMENT,
         SERVICE_REPORT,
@@ -673,6 +670,9 @@ namespace PRIRONOR.Lars.Core
         USP41TareTestOnlineRallara = RallaraUSP41TareTestOnline,
         UserMode = SwitchToUserMode,
         ReadCalibrationHistory = ServiceCalibrationHistory,
+        ReadZeroPointAdjustmentHistory = UserCalibrationHistory,
+        ReadSoftwareHistory = TerminalSoftwareHistory,
+        ReadHardwareHistory = BridgeSoftwareHistory,
         TaurusStickerController = TaurusCellData,
     }
 }

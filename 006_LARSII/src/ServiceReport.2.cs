@@ -563,7 +563,10 @@ namespace LARSII
                 case DataID.ListAdjustCalibration:
                 case DataID.NMIRepeatabilityReports:
                 case DataID.NMIEccentricityReports:
-                case DataID.EXTServiceHistory:
+                case DataID.EXTCalHistService:
+                case DataID.EXTCalHistUser:
+                case DataID.EXTFirmwareHistory:
+                case DataID.EXTFirmwareHistoryBridge:
                 case DataID.EXTAdminHistory:
                     return ReportHeaderBlock.History;
 

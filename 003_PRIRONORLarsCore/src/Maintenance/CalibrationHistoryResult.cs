@@ -245,7 +245,9 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 // Unlike the admin parser, the quotes are kept in the fields.
                 items.Add(Parameters[i]);
             }
-            return Parameters.Length > 0;
+            // An entry has its fields up to the justification (index 15); the end line holds only
+            // the command and its status.
+            return Parameters.Length > 15;
         }
 
         /// <summary>

@@ -668,19 +668,19 @@ namespace LARSII.Modules
 							item.ID = DataID.CalibrationHistory;
 							break;
 						case DeviceHistoryMode.ZeroPointAdjustment:
-							item.ID = DataID.ZeroPointAdjustmentHistory;
+							item.ID = DataID.EXTCalHistUser;
 							break;
 						case DeviceHistoryMode.Software:
-							item.ID = DataID.SoftwareHistory;
+							item.ID = DataID.EXTFirmwareHistory;
 							break;
 						case DeviceHistoryMode.Hardware:
-							item.ID = DataID.HardwareHistory;
+							item.ID = DataID.EXTFirmwareHistoryBridge;
 							break;
 						case DeviceHistoryMode.Admin:
 							item.ID = DataID.EXTAdminHistory;
 							break;
 						case DeviceHistoryMode.Service:
-							item.ID = DataID.EXTServiceHistory;
+							item.ID = DataID.EXTCalHistService;
 							break;
 						case DeviceHistoryMode.ZeroTogether:
 						case DeviceHistoryMode.AdjustTogetherOffset:

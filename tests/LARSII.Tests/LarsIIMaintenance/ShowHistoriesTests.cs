@@ -25,29 +25,60 @@ namespace LARSII.Tests.LarsIIMaintenance
         [Fact]
         public void HistoryClosedWithYesGoesIntoTheReport()
         {
-            using (MainFormSession session = new MainFormSession("Lotus"))
+            using (MainFormSession session = Connected())
             {
-                session.ConnectToTestParameters();
-                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
-                session.Click("homeShowHistService");
-                DeviceHistory history = Assert.IsType<DeviceHistory>(session.Module);
-                ListView rows = MainFormSession.Find<ListView>(history, "listView1");
-                Assert.True(session.Pump(() => rows.Items.Count == 2, 20000));
-
-                session.Answer = dialog =>
-                {
-                    dialog.DialogResult = DialogResult.Yes;   // Append the history to the service report?
-                    return true;
-                };
-                MainFormSession.Find<SimpleButton>(history, "buttonClose").PerformClick();
-
-                XmlDocument report = (XmlDocument)typeof(ServiceReport).GetField("myDoc", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .GetValue(ServiceReport.Instance);
-                XmlNode shown = report.SelectSingleNode("//histories//history[@text='Service History']");
-                Assert.NotNull(shown);
                 Assert.Equal(new[] { "2024-03-14 2025-03-14 J. Smith", "2025-06-01 2026-06-01 Jane Tech" },
-                    shown.SelectNodes("entry").Cast<XmlNode>().Select(e => string.Join(" ", e.ChildNodes.Cast<XmlNode>().Select(c => c.InnerText))));
+                    CloseWithYes(session, "homeShowHistService", "Service Calibration History").Select(row => string.Join(" ", row)));
             }
+        }
+
+        /// <summary>
+        /// The user calibration history (a calibration journal, its end line no entry) and the terminal's
+        /// software history go into the report the same way, each in its own columns.
+        /// </summary>
+        [Fact]
+        public void CalibrationAndSoftwareHistoriesClosedWithYesGoIntoTheReport()
+        {
+            using (MainFormSession session = Connected())
+            {
+                Assert.Equal(new[] { "Internal user calibration User 200.00000 7200", "Internal user calibration Day and time FACT 200.00000 7420" },
+                    CloseWithYes(session, "homeShowHistUser", "User Calibration History").Where(row => row.Length > 0)
+                        .Select(row => string.Join(" ", row[0], row[1], row[5], row[11])));
+                Assert.Equal(new[] { "Terminal 11780301 3.20 Factory", "Terminal 11780302 3.21 Service" },
+                    CloseWithYes(session, "homeShowHistTerminal", "Terminal Firmware History").Where(row => row.Length > 0)
+                        .Select(row => string.Join(" ", row[0], row[1], row[2], row[4])));
+            }
+        }
+
+        private static MainFormSession Connected()
+        {
+            MainFormSession session = new MainFormSession("Lotus");
+            session.ConnectToTestParameters();
+            MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+            return session;
+        }
+
+        /// <summary>Opens the history, waits for its two rows, closes it with Yes; the columns of the report's rows under the caption.</summary>
+        private static string[][] CloseWithYes(MainFormSession session, string item, string caption)
+        {
+            session.Click(item);
+            DeviceHistory history = Assert.IsType<DeviceHistory>(session.Module);
+            ListView rows = MainFormSession.Find<ListView>(history, "listView1");
+            Assert.True(session.Pump(() => rows.Items.Count == 2, 20000));
+
+            session.Answer = dialog =>
+            {
+                dialog.DialogResult = DialogResult.Yes;   // Append the history to the service report?
+                return true;
+            };
+            MainFormSession.Find<SimpleButton>(history, "buttonClose").PerformClick();
+
+            XmlDocument report = (XmlDocument)typeof(ServiceReport).GetField("myDoc", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(ServiceReport.Instance);
+            XmlNode shown = report.SelectSingleNode("//histories//history[@text='" + caption + "']");
+            Assert.NotNull(shown);
+            return shown.SelectNodes("entry").Cast<XmlNode>()
+                .Select(e => e.ChildNodes.Cast<XmlNode>().Select(c => c.InnerText).ToArray()).ToArray();
         }
     }
 }
