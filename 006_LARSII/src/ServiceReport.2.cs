@@ -563,6 +563,11 @@ namespace LARSII
                 case DataID.ListAdjustCalibration:
                 case DataID.NMIRepeatabilityReports:
                 case DataID.NMIEccentricityReports:
+                case DataID.EXTCalHistService:
+                case DataID.EXTCalHistUser:
+                case DataID.EXTFirmwareHistory:
+                case DataID.EXTFirmwareHistoryBridge:
+                case DataID.EXTAdminHistory:
                     return ReportHeaderBlock.History;
 
                 case DataID.AdjustmentsDone:
