@@ -245,9 +245,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 // Unlike the admin parser, the quotes are kept in the fields.
                 items.Add(Parameters[i]);
             }
-            // An entry has its fields up to the justification (index 15); the end line holds only
-            // the command and its status.
-            return Parameters.Length > 15;
+            return Parameters.Length > 0;
         }
 
         /// <summary>

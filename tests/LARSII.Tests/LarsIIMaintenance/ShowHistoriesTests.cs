@@ -33,8 +33,8 @@ namespace LARSII.Tests.LarsIIMaintenance
         }
 
         /// <summary>
-        /// The user calibration history (a calibration journal, its end line no entry) and the terminal's
-        /// software history go into the report the same way, each in its own columns.
+        /// The user calibration history (its last entry in the end line) and the terminal's software
+        /// history (a bare end line) go into the report the same way, each in its own columns.
         /// </summary>
         [Fact]
         public void CalibrationAndSoftwareHistoriesClosedWithYesGoIntoTheReport()
@@ -42,7 +42,7 @@ namespace LARSII.Tests.LarsIIMaintenance
             using (MainFormSession session = Connected())
             {
                 Assert.Equal(new[] { "Internal user calibration User 200.00000 7200", "Internal user calibration Day and time FACT 200.00000 7420" },
-                    CloseWithYes(session, "homeShowHistUser", "User Calibration History").Where(row => row.Length > 0)
+                    CloseWithYes(session, "homeShowHistUser", "User Calibration History")
                         .Select(row => string.Join(" ", row[0], row[1], row[5], row[11])));
                 Assert.Equal(new[] { "Terminal 11780301 3.20 Factory", "Terminal 11780302 3.21 Service" },
                     CloseWithYes(session, "homeShowHistTerminal", "Terminal Firmware History").Where(row => row.Length > 0)
