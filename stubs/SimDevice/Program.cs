@@ -232,14 +232,16 @@ namespace SimDevice
 
         /// <summary>
         /// A mode switch restarts the device: the link drops, the port refuses connections for a
-        /// second, and the device comes back in the new mode with its weight settling for a while.
+        /// second, and the device comes back in the new mode with its weight settling for some ten
+        /// seconds: the program probes the link 5 s after the switch, then asks for a weight 5 s after
+        /// the answer, and takes a weight still settling as the sign that the device has restarted.
         /// </summary>
         static void Restart()
         {
             Console.WriteLine("restarting");
             listener.Stop();
             Thread.Sleep(1000);
-            lock (sync) { restart = false; loadChanged = DateTime.Now.AddSeconds(5); }
+            lock (sync) { restart = false; loadChanged = DateTime.Now.AddSeconds(10); }
             listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
         }

@@ -78,7 +78,7 @@ namespace LARSII.Properties
 		[UserScopedSetting, DefaultSettingValue("True")]
 		public bool Comm_DTR { get { return (bool)this["Comm_DTR"]; } set { this["Comm_DTR"] = value; } }
 
-		[UserScopedSetting, DefaultSettingValue("None")]
+		[UserScopedSetting, DefaultSettingValue("XOnXOff")]
 		public Handshake Comm_Handshake { get { return (Handshake)this["Comm_Handshake"]; } set { this["Comm_Handshake"] = value; } }
 
 		[UserScopedSetting, DefaultSettingValue("SerialInterfaceSmartMode")]

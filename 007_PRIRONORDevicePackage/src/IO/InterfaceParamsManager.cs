@@ -285,8 +285,9 @@ namespace PRIRONOR.DevicePackage.IO
         public SerialInterfaceParams GetActiveParams()
         {
             // Returns the chosen preset itself, not the activeParams copy; until GetNextParamsSet
-            // or GetParamsSet has picked a set, the active params.
-            return activeParamPointer ?? activeParams;
+            // or GetParamsSet has picked a set, and on the Ethernet link (a preset holds no
+            // address; Switch Mode picks the TGA sets to compare them), the active params.
+            return activeParamPointer == null || activeParams.SerialInterfaceMode == SerialInterfaceMode.EthernetPort ? activeParams : activeParamPointer;
         }
 
         /// <summary>
