@@ -103,6 +103,7 @@ namespace LARSII.Modules
             set
             {
                 this.decimalPlaces = value;
+                this.dataGridViewTare.Columns["ColumnDifference"].DefaultCellStyle.Format = "F" + value;
                 foreach (string column in new[] { "ColumnTare", "ColumnLoad" })
                 {
                     ((DataGridViewNumericUpDownCell)this.dataGridViewTare.Columns[column].CellTemplate).DecimalPlaces = value;

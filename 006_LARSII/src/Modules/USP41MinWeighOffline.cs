@@ -403,8 +403,8 @@ namespace LARSII.Modules
 
             // The certificate needs the required tare groups and then passed accuracy tests.
             // Eccentricity counts only when selected, and exactly one of linearity or sensitivity
-            // is required, matching the pages enabled in AccuracyTestSelectionChanged. A status
-            // other than Passed blocks, including a failed test.
+            // is required, matching the pages enabled in AccuracyTestSelectionChanged. A test not
+            // yet completed blocks; a completed one goes on the certificate passed or failed.
             if (e.Page == this.pageCertificate)
             {
                 proceed = true;

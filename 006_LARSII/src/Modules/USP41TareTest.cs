@@ -117,6 +117,7 @@ namespace LARSII.Modules
             set
             {
                 this.decimalPlaces = value;
+                this.dataGridViewTare.Columns["ColumnDifference"].DefaultCellStyle.Format = "F" + value;
                 foreach (string column in new[] { "ColumnTare", "ColumnLoad" })
                 {
                     ((DataGridViewNumericUpDownCell)this.dataGridViewTare.Columns[column].CellTemplate).DecimalPlaces = value;
@@ -186,6 +187,7 @@ namespace LARSII.Modules
                 this.labelControlExpansionFactor.Text = (this.Settings.ExpansionFactor + 1) + "-s";
                 this.labelControlMaxPermissibleRelErr.Text = Statistics.Format(this.Settings.RelativeError, this.Settings.RelativeErrorDP) + " %";
                 this.TestDataCollection.IsCollectionDirty = true;
+                this.Settings.RepeatabilityTestStatus[(int)this.TareGroup] = USP41AccuracyTestStatus.NotDone;
                 this.TestData = this.TestDataCollection.CreateNewSetOfData(this.TareGroup, this.Settings);
                 this.TestData.DecimalPlaces = this.Settings.GetDecimalPlaces(this.TareGroup);
                 this.TestStatus = this.TestData.TestStatus;
@@ -298,6 +300,7 @@ namespace LARSII.Modules
             this.buttonUndo.Enabled = false;
             this.WaitingToStartNew = true;
             this.TestDataCollection.IsTareTestCycleComplete = true;
+            this.Settings.RepeatabilityTestStatus[(int)this.TareGroup] = USP41AccuracyTestStatus.Done;
             this.ttControlTestGuide.Text = this.testGuide[this.testGuide.Count - 1].ToString();
             this.AddTestToUspCertificate();
         }

@@ -46,6 +46,8 @@ namespace LARSII.Modules
                     this.textEditReadings[i] = this.AddParameter(Positions[i], "textEditReading" + i);
                     this.textEditReadings[i].Visible = i <= this.Corners;
                 }
+                // Offline no service starts the page (StartFunction skips Initialize), so Next is wired here.
+                this.buttonNext.Click += new EventHandler(this.OnNextButtonClick);
             }
         }
 
@@ -127,6 +129,8 @@ namespace LARSII.Modules
             {
                 this.testResult.TestParameters.Tolerance = tolerance;
             }
+            // The deviation is rounded to the readings' decimal places, as online to the centre weight's.
+            this.testResult.Precision = readings[0].Precision;
             this.testResult.MaxDeviationValue = 0;
             for (int i = 0; i < readings.Length; i++)
             {

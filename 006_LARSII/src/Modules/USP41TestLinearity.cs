@@ -1199,6 +1199,9 @@ namespace LARSII.Modules
 
         private void LinearityTestDataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono raises CellValidated before the typed value reaches the row, so the deviation is
+            // recomputed once the edit has ended.
+            LinearityTestDataGridView_CellValidated(sender, e);
         }
 
 

@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
+using LARSII.Language;
 using LARSII.Modules;
+using LARSII.Tests.Dsm;
 using LARSII.Tests.LarsII;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.DataTypes;
@@ -26,6 +31,13 @@ namespace LARSII.Tests.LarsIIAdjustTest
     [Collection("DSM agent")]
     public class MinWeighAndComparatorTests
     {
+        readonly DsmAgentFixture agent;
+
+        public MinWeighAndComparatorTests(DsmAgentFixture agent)
+        {
+            this.agent = agent;
+        }
+
         /// <summary>Lets the page's service run in the message loop until the condition holds (or 30 s pass).</summary>
         private static void RunUntil(Func<bool> done)
         {
@@ -80,6 +92,107 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 tabs.SelectedTabPage = tare1;
                 MainFormSession.Find<SimpleButton>(tare1, "buttonStartNextAccept").PerformClick();
                 Assert.Equal(">= 10 g", MainFormSession.Find<LabelControl>(tare1, "labelControlTestTareWeight").Text);
+            }
+        }
+
+        /// <summary>Types the reading into the grid's cell being edited and clicks the button, as Next after typing does.</summary>
+        private static void TypeAndClick(DataGridView grid, string reading, SimpleButton button)
+        {
+            grid.EditingControl.Text = reading;
+            button.Focus();   // the click takes the focus from the grid, which keeps the reading
+            button.PerformClick();
+        }
+
+        /// <summary>
+        /// Test > USP<41> > Offline from Get Data to its certificate: Tare 1 with ten typed tare/load pairs,
+        /// eccentricity with five typed readings, sensitivity at 220 g with a weight set of 200 g and 20 g;
+        /// the certificate is written under ServiceReport and sent to the DSM agent.
+        /// </summary>
+        [Fact]
+        public void Usp41OfflineRunsFromGetDataThroughTareEccentricityAndSensitivityToItsCertificate()
+        {
+            string weights = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
+            using (MainFormSession session = new MainFormSession("Lotus"))
+            {
+                TestWeightSet set = new TestWeightSet { WeightSetNumber = "WS-41", Class = "E2", CertificateNumber = "C-41",
+                    DateOfIssue = DateTime.Today.ToString("yyyy-MM-dd"), CalibrationDueDate = DateTime.Today.AddYears(1).ToString("yyyy-MM-dd") };
+                set.Weights.Add(new TestWeightItem(1, "200", "200.00005", "g"));
+                set.Weights.Add(new TestWeightItem(2, "20", "20.00001", "g"));
+                TestWeight.SaveAllWeightSets(new List<TestWeightSet> { set }, weights);
+                session.Click("testUspOffline");
+                USP41MinWeighOffline module = Assert.IsType<USP41MinWeighOffline>(session.Module);
+                XtraTabControl tabs = MainFormSession.Find<XtraTabControl>(module, "tabMinWeigh");
+
+                Enter(module, "textEditSerialNumber", c => c.Text = "1234567890");
+                MainFormSession.Find<SimpleButton>(module, "btnGetData").PerformClick();
+                Assert.Equal("XS205", MainFormSession.Find<TextEdit>(module, "textEditBalance").Text);
+                Enter(module, "comboBoxEditUnit", c => ((ComboBoxEdit)c).SelectedIndex = 0);   // g
+                XtraTabControl settings = MainFormSession.Find<XtraTabControl>(module, "xtraTabSettings");
+                settings.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTestParameters");
+                Enter(module, "comboBoxEditWeightSet", c => ((ComboBoxEdit)c).SelectedItem = "WS-41");
+                Enter(module, "checkEditLinearity", c => ((CheckEdit)c).Checked = false);   // sensitivity instead
+                settings.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTest");
+                Enter(module, "textEditTare1Tare", c => c.Text = "10");
+                Enter(module, "textEditTare1TargetSmallest", c => c.Text = "0.05");
+                Enter(module, "textEditTare1MinWeight", c => c.Text = "1");
+                MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock").PerformClick();
+                Assert.Empty(session.Boxes);
+
+                XtraTabPage tare1 = MainFormSession.Find<XtraTabPage>(module, "pageTare1");
+                tabs.SelectedTabPage = tare1;
+                DataGridView grid = MainFormSession.Find<DataGridView>(tare1, "dataGridViewTare");
+                SimpleButton next = MainFormSession.Find<SimpleButton>(tare1, "buttonStartNextAccept");
+                next.PerformClick();
+                for (int i = 0; i < 10; i++)
+                {
+                    TypeAndClick(grid, "10.00", next);
+                    TypeAndClick(grid, i % 2 == 0 ? "11.00" : "11.01", next);
+                }
+                Assert.Equal("1.01", grid.Rows[1].Cells["ColumnDifference"].FormattedValue);   // the readings' two decimals
+                DialogResult? reply = DialogResult.OK;   // Continue? (accepts the tare test)
+                session.Answer = dialog =>
+                {
+                    if (reply == null)
+                        return false;
+                    dialog.DialogResult = reply.Value;
+                    reply = null;
+                    return true;
+                };
+                next.PerformClick();   // Accept
+                Assert.Null(reply);
+
+                reply = DialogResult.Yes;   // Proceed to the accuracy test?
+                XtraTabPage eccentricity = MainFormSession.Find<XtraTabPage>(module, "pageEccentricity");
+                tabs.SelectedTabPage = eccentricity;
+                Assert.Null(reply);
+                string[] readings = { "100.00", "100.02", "99.98", "100.01", "100.03" };
+                for (int i = 0; i < readings.Length; i++)
+                    MainFormSession.Find<TextEdit>(eccentricity, "textEditReading" + i).Text = readings[i];
+                MainFormSession.Find<SimpleButton>(eccentricity, "buttonNext").PerformClick();
+                Assert.NotEqual("----", MainFormSession.Find<LabelControl>(eccentricity, "labelResult").Text);
+
+                XtraTabPage sensitivity = MainFormSession.Find<XtraTabPage>(module, "pageSensitivity");
+                tabs.SelectedTabPage = sensitivity;
+                SimpleButton sensitivityNext = MainFormSession.Find<SimpleButton>(sensitivity, "buttonNext");
+                sensitivityNext.PerformClick();   // the test point, 220 g
+                sensitivityNext.PerformClick();   // its weights' CMV
+                DataGridView points = MainFormSession.Find<DataGridView>(sensitivity, "LinearityTestDataGridView");
+                TypeAndClick(points, "220.05", sensitivityNext);   // Done
+                Assert.Empty(session.Boxes);
+
+                tabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "pageCertificate");
+                Assert.Empty(session.Boxes);
+                MainFormSession.Find<SimpleButton>(module, "simpleButtonCertificate").PerformClick();
+                Assert.Equal(new[] { LanguageHelper.GetCaption("ID_MSG_CERTSENTTODSM") }, session.Boxes);
+                string[] sent = Directory.GetFiles(Path.Combine(agent.Folder, "servicefiles", "1234567890"), "USPL1234567890_XS205_*")
+                    .Where(f => !f.EndsWith(".documenttype.xml")).ToArray();
+                string written = Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MinWeigh", Path.GetFileName(Assert.Single(sent)));
+                XmlDocument certificate = new XmlDocument { InnerXml = File.ReadAllText(written).TrimStart('\uFEFF') };
+                File.Delete(written);
+                File.Delete(weights);
+                Assert.Contains(certificate.SelectSingleNode("UspCertificate/AccuracySummary/AsFoundEccentricityResult").InnerText, new[] { "Pass", "Fail" });
+                Assert.Equal("0.05", certificate.SelectSingleNode("UspCertificate/Sensitivity/SensitivityTest/SensitivityAsFound/Deviation").InnerText);
+                Assert.Equal("Pass", certificate.SelectSingleNode("UspCertificate/AccuracySummary/AsFoundSensitivityResult").InnerText);
             }
         }
 

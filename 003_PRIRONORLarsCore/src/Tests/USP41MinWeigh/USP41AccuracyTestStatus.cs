@@ -10,12 +10,11 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         Busy,
         Done,
         Aborted,
-        // Names the callers use, numbered on from the members above.
-        Passed,
-        None,
-        NotTested,
-        NotDone,
         // Other spellings the callers use, with the values of the members they name.
+        Passed = Done,
+        None = Initialize,
+        NotTested = Initialize,
+        NotDone = Busy,
         Complete = Done,
         Completed = Done,
         NotStarted = Initialize,
