@@ -9,7 +9,8 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         USPZeroPointOneRounded = 0,
         USPZeroPointOneZeroRounded = 1,
         MinWeigh = 2,
-        // Names the callers use, numbered on from the members above.
-        Repeatability,
+        // Other spellings the callers use, with the values of the members they name: the USP41
+        // settings run every tare test as type 2, the repeatability test.
+        Repeatability = MinWeigh,
     }
 } 
