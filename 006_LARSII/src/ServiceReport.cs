@@ -800,14 +800,21 @@ namespace LARSII
         }
 
         /// <summary>
-        /// Caption of a history column, from the language key "col" and the column name; the column
-        /// name when the language has none.
+        /// Caption of a history column, from the language key "col" and a name of the column (a
+        /// column may have several names); the column name when the language has none.
         /// </summary>
         public static string GetHistoryColumnText(PRIRONOR.Lars.Core.Maintenance.HistoryColumnHeader header)
         {
-            string key = "col" + header;
-            string text = LanguageHelper.GetCaption(key);
-            return text == key ? header.ToString() : text;
+            Type type = typeof(PRIRONOR.Lars.Core.Maintenance.HistoryColumnHeader);
+            foreach (string name in Enum.GetNames(type))
+            {
+                string key = "col" + name;
+                if (Enum.Parse(type, name).Equals(header) && LanguageHelper.GetCaption(key) != key)
+                {
+                    return LanguageHelper.GetCaption(key);
+                }
+            }
+            return header.ToString();
         }
 
         /// <summary>

@@ -34,7 +34,8 @@ namespace LARSII.Tests.LarsIIMaintenance
 
         /// <summary>
         /// The user calibration history (its last entry in the end line) and the terminal's software
-        /// history (a bare end line) go into the report the same way, each in its own columns.
+        /// history (a bare end line) go into the report the same way, each in its own columns under
+        /// the captions of its headings.
         /// </summary>
         [Fact]
         public void CalibrationAndSoftwareHistoriesClosedWithYesGoIntoTheReport()
@@ -44,6 +45,9 @@ namespace LARSII.Tests.LarsIIMaintenance
                 Assert.Equal(new[] { "Internal user calibration User 200.00000 7200", "Internal user calibration Day and time FACT 200.00000 7420" },
                     CloseWithYes(session, "homeShowHistUser", "User Calibration History")
                         .Select(row => string.Join(" ", row[0], row[1], row[5], row[11])));
+                Assert.Equal("Method|Trigger|Date/Time|Sensor 1|Sensor 2|Reference Weight|Deviation Factor|Weighing Mode|"
+                    + "Weighing Speed|Value Release|Auto Zero|Running Time|Justification",
+                    string.Join("|", Shown("User Calibration History").SelectNodes("header/col").Cast<XmlNode>().Select(c => c.InnerText)));
                 Assert.Equal(new[] { "Terminal 11780301 3.20 Factory", "Terminal 11780302 3.21 Service" },
                     CloseWithYes(session, "homeShowHistTerminal", "Terminal Firmware History").Where(row => row.Length > 0)
                         .Select(row => string.Join(" ", row[0], row[1], row[2], row[4])));
@@ -73,12 +77,18 @@ namespace LARSII.Tests.LarsIIMaintenance
             };
             MainFormSession.Find<SimpleButton>(history, "buttonClose").PerformClick();
 
+            return Shown(caption).SelectNodes("entry").Cast<XmlNode>()
+                .Select(e => e.ChildNodes.Cast<XmlNode>().Select(c => c.InnerText).ToArray()).ToArray();
+        }
+
+        /// <summary>The service report's history under the caption.</summary>
+        private static XmlNode Shown(string caption)
+        {
             XmlDocument report = (XmlDocument)typeof(ServiceReport).GetField("myDoc", BindingFlags.Instance | BindingFlags.NonPublic)
                 .GetValue(ServiceReport.Instance);
             XmlNode shown = report.SelectSingleNode("//histories//history[@text='" + caption + "']");
             Assert.NotNull(shown);
-            return shown.SelectNodes("entry").Cast<XmlNode>()
-                .Select(e => e.ChildNodes.Cast<XmlNode>().Select(c => c.InnerText).ToArray()).ToArray();
+            return shown;
         }
     }
 }
