@@ -16,9 +16,6 @@ namespace PRIRONOR.Lars.Core.Maintenance
         UserTempTestHistory = 7,
         ServiceHistory = 8,
         // Names the callers use, numbered on from the members above.
-        AdjustTogetherCombined,
-        AdjustTogetherOffset,
-        ZeroTogether,
         TempAdjCalExtern,
         TempAdjCalIntern,
         TempAdjCalUni,
@@ -44,5 +41,8 @@ namespace PRIRONOR.Lars.Core.Maintenance
         TempUserAdjustmentHistory = UserTempAdjusmentHistory,
         TempUserTestHistory = UserTempTestHistory,
         UserTempAdjustHistoryment = UserTempAdjusmentHistory,
+        ZeroTogether = ServiceTempAdjustmentHistory,
+        AdjustTogetherOffset = UserTempAdjusmentHistory,
+        AdjustTogetherCombined = UserTempTestHistory,
     }
 }
