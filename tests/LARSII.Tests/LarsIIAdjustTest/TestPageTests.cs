@@ -5,9 +5,12 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
 using LARSII.Language;
 using LARSII.Modules;
 using LARSII.Tests.Dsm;
+using LARSII.Tests.LarsII;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
@@ -278,6 +281,54 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Assert.Equal("MassComparatorCertificate", new XmlDocument { InnerXml = File.ReadAllText(sent[0]).TrimStart('\uFEFF') }.DocumentElement.Name);
                 Assert.Single(boxes);
                 File.Delete(Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MassComparator", Path.GetFileName(sent[0])));
+            }
+        }
+
+        /// <summary>
+        /// Test > Comparator > Calibration Report on a DA.000 balance: Get Data for a balance whose model the DSM
+        /// lists in the family "AT/MT/UMT" picks that family in the Balance Configuration's selector.
+        /// </summary>
+        [Fact]
+        public void ComparatorCalibrationGetDataPicksTheFamilyTheDsmListsForTheModel()
+        {
+            // The DSM lists a second balance, an AT201 of that family.
+            string[] dsm = { Path.Combine(agent.Folder, "devices", "{0}.xml"), Path.Combine(agent.Folder, "models", "SYNEREX ALNOLOR", "{1}.xml"),
+                Path.Combine(agent.Folder, "configurations", "SYNEREX ALNOLOR", "{1}.xml") };
+            foreach (string file in dsm)
+                File.WriteAllText(string.Format(file, "2345678901", "AT201"), File.ReadAllText(string.Format(file, "1234567890", "XS205"))
+                    .Replace("1234567890", "2345678901").Replace("XS205", "AT201").Replace("Analytical balances", "AT/MT/UMT"));
+            string tolerances = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
+            try
+            {
+                using (MainFormSession session = new MainFormSession("Lotus/DA"))
+                {
+                    session.ConnectToTestParameters();
+                    TestParametersModule parameters = (TestParametersModule)session.Module;
+                    parameters.Tolerances.RepeatabilityReferenceWeight = 100m;
+                    parameters.Tolerances.RepeatabilityTolerance = 0.001m;
+                    parameters.Tolerances.EccentricityReferenceWeight = 100m;
+                    parameters.Tolerances.EccentricityTolerance = 0.002m;
+                    parameters.Tolerances.SensitivityReferenceWeight = 200m;
+                    parameters.Tolerances.SensitivityTolerance = 0.002m;
+                    parameters.Tolerances.LinearityReferenceWeight = 200m;
+                    parameters.Tolerances.LinearityTolerance = 0.003m;
+                    MainFormSession.Find<SimpleButton>(parameters, "buttonOK").PerformClick();
+
+                    session.Click("testButtonComparatorCalibrationCertificate");
+                    CCModule module = Assert.IsType<CCModule>(session.Module);
+                    MainFormSession.Find<XtraTabControl>(module, "xtraTabSettings").SelectedTabPage =
+                        MainFormSession.Find<XtraTabPage>(module, "settingsTabBalanceConfiguration");
+                    MainFormSession.Find<TextEdit>(module, "textEditSerialNumber").Text = "2345678901";
+                    MainFormSession.Find<SimpleButton>(module, "btnGetData").PerformClick();
+                    Assert.Equal("AT/MT/UMT", ((ObjectCollection)MainFormSession.Find<ComboBoxEdit>(module, "comboBoxEditBalanceFamily").SelectedItem).Text);
+                    Assert.Empty(session.Boxes);
+                }
+            }
+            finally
+            {
+                File.Delete(tolerances); // the other tests connect without tolerances
+                foreach (string file in dsm)
+                    File.Delete(string.Format(file, "2345678901", "AT201"));
             }
         }
     }
