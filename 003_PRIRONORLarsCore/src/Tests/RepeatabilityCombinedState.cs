@@ -10,10 +10,11 @@ namespace PRIRONOR.Lars.Core.Tests
         WaitingForWeightA,
         WaitingForEmptyB,
         WaitingForWeightB,
-        // Names the callers use, numbered on from the members above.
-        PrepareReadingA,
-        PrepareReadingB,
-        ReadingA,
-        ReadingB,
+        // Other spellings the callers use, with the values of the members they name: the screen's
+        // prompts to remove the weight before A or B and to load A or B.
+        PrepareReadingA = WaitingForEmptyA,
+        PrepareReadingB = WaitingForEmptyB,
+        ReadingA = WaitingForWeightA,
+        ReadingB = WaitingForWeightB,
     }
 }

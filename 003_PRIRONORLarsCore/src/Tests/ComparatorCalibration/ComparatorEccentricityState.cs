@@ -15,11 +15,13 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
         Center4,
         Fourth,
         Center5,
-        // Names the callers use, numbered on from the members above.
-        Front,
+        // A name the callers use, numbered on from the members above.
         Initialize,
-        Left,
-        Rear,
-        Right,
+        // Other spellings the callers use, with the values of the members they name: the screen's
+        // prompts for the four positions, left front, left rear, right rear and right front.
+        Left = First,
+        Rear = Second,
+        Right = Third,
+        Front = Fourth,
     }
 }

@@ -9,9 +9,10 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
         WaitingForPreload1,
         WaitingForRefWeight,
         WaitingForPreload2,
-        // Names the callers use, numbered on from the members above.
-        LINEARITYSTATE_LOAD,
-        LINEARITYSTATE_PRELOADS,
-        LINEARITYSTATE_REMOVEWEIGHT,
+        // Other spellings the callers use, with the values of the members they name: the linearity
+        // screen's prompts for the preloads, the reference weight and its removal.
+        LINEARITYSTATE_PRELOADS = WaitingForPreload1,
+        LINEARITYSTATE_LOAD = WaitingForRefWeight,
+        LINEARITYSTATE_REMOVEWEIGHT = WaitingForPreload2,
     }
 }

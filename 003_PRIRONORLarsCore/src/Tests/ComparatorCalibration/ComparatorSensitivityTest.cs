@@ -39,12 +39,13 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
             InvalidTargetDiff = 3,
             InvalidTargetAbs = 4,
             InvalidNumbeOfWeighings = 5,
-            // Names the callers use, numbered on from the members above.
-            ConventionalWeightIsEmpty,
-            SpecificationIsEmpty,
-            StabilizationTimeIsEmpty,
-            // Other spellings the callers use, with the values of the members they name.
+            // Other spellings the callers use, with the values of the members they name: the
+            // sensitivity screen's messages for the conventional weight, the stabilization time
+            // and the specification that Prepare refuses.
             NominalWeightInvalid = InvalidNominalWeight,
+            ConventionalWeightIsEmpty = InvalidConventionalWeight,
+            StabilizationTimeIsEmpty = InvalidStabilizationTime,
+            SpecificationIsEmpty = InvalidTargetAbs,
         };
 
         public override void End()
