@@ -13,9 +13,9 @@ namespace PRIRONOR.DevicePackage.Kernel
     Universal = 2,
     Accurate = 3,
     VeryAccurate =4,
-    // Names the callers use, numbered on from the members above.
-    Reliable,
-    ReliableFast,
-    VeryReliable, 
+    // Other spellings the callers use, with the values of the members they name.
+    ReliableFast = Universal,
+    Reliable = Accurate,
+    VeryReliable = VeryAccurate,
   }
 }

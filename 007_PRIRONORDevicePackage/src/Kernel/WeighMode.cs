@@ -12,7 +12,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     Dosing = 1,
     Special = 2,
     Check = 3,
-    // Names the callers use, numbered on from the members above.
-    Sensor,
+    // Other spellings the callers use, with the values of the members they name.
+    Sensor = Special,
   }
 }

@@ -13,11 +13,12 @@ namespace PRIRONOR.DevicePackage.Kernel
     Medium = 2,
     Slow = 3,
     VerySlow = 4,
-    // Names the callers use, numbered on from the members above.
-    Stable,
-    Standard,
-    Unstable,
-    VeryStable,
-    VeryUnstable,
+    // Other spellings the callers use, with the values of the members they name: the weighing
+    // environment, from very stable (weighs very fast) to very unstable (very slow).
+    VeryStable = VeryFast,
+    Stable = Fast,
+    Standard = Medium,
+    Unstable = Slow,
+    VeryUnstable = VerySlow,
   }
 }

@@ -41,9 +41,10 @@ namespace LARSII.Tests.LarsIIMaintenance
         {
             using (MainFormSession session = Connected())
             {
-                Assert.Equal(new[] { "Internal user calibration User 200.00000 7200", "Internal user calibration Day and time FACT 200.00000 7420" },
+                Assert.Equal(new[] { "Internal user calibration User 200.00000 Universal Standard Fast 7200",
+                        "Internal user calibration Day and time FACT 200.00000 Sensor mode Very unstable Reliable 7420" },
                     CloseWithYes(session, "homeShowHistUser", "User Calibration History")
-                        .Select(row => string.Join(" ", row[0], row[1], row[5], row[11])));
+                        .Select(row => string.Join(" ", row[0], row[1], row[5], row[7], row[8], row[9], row[11])));
                 Assert.Equal(new[] { "Terminal 11780301 3.20 Factory", "Terminal 11780302 3.21 Service" },
                     CloseWithYes(session, "homeShowHistTerminal", "Terminal Firmware History").Where(row => row.Length > 0)
                         .Select(row => string.Join(" ", row[0], row[1], row[2], row[4])));
