@@ -64,8 +64,10 @@ namespace PRIRONOR.DevicePackage.IO
         Serial = SerialPort,
         CommunicationInterface = 2,
         // Names the callers use, numbered on from the members above.
-        CommandResponse,
         TEN_PORT,
+        // The serial port in command and reply mode, which the program sets for a link that is not
+        // Ethernet.
+        CommandResponse = SerialPort,
     }
 
     // Serial Port Interface control parameter settings

@@ -17,7 +17,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     /// </summary>
     Empty = NotAvailable,
     // Names the callers use, numbered on from the members above.
-    CONFIGURED = 4,
     ResultValue = 5,
     Queued = 6,
     Modified = 7,
@@ -57,5 +56,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     NotRead = NotAvailable,
     Read = Present,
     Acceptable = Present,
+    // The device's answer is in the data block (the selectable weighing settings read at Connect).
+    CONFIGURED = Present,
   }
 }

@@ -19,9 +19,10 @@ namespace PRIRONOR.DevicePackage.Kernel
     Empty,
     Full,
     NoI20,
-    OutOfRange,
     // Other spellings the callers use, with the values of the members they name.
     NotLevelled = LevelNotOk,
+    // The level sensor's reading out of its range: I28 answers 1, the balance is not level.
+    OutOfRange = LevelNotOk,
     LevelOut = LevelNotOk,
     NotLevel = LevelNotOk,
     OK = LevelOk,

@@ -19,8 +19,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     Lin3PtInternal = 7,
     Lin3PtExternal = 8,
     Lin5PtExternal = 9,
-    // Names the callers use, numbered on from the members above.
-    None,
     // Other spellings the callers use, with the values of the members they name. The core names
     // each linearization service's type twice: LarsApplication (Gain, Linear, ThreePoint, Extern)
     // and the adjustment that reads it (Hysteresis, External, Internal, ExternalNew).
@@ -44,6 +42,9 @@ namespace PRIRONOR.DevicePackage.Kernel
     FivePointExternal = LinCal5Pt,
     FivePointHysteresis = LinCalHyst5Pt,
     General = LinearizationGeneral,
+    // The general form that the workflow's linearisation step opens for balances without
+    // linearization commands (BLN13), as the ribbon opens it with General.
+    None = LinearizationGeneral,
     INT_FS3PT = Lin3PtInternal,
     ThreePointExtern = Lin3PtExternal,
     ThreePointExternal = LinCal3Pt,

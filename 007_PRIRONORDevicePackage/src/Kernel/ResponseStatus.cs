@@ -35,7 +35,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     Warning = 18,
     Aborted = 19,
     Canceled = 20,
-    EndOfDialog = 21,
+    // The "A" reply to a set command: the weighing settings were taken (the other probes ask Success).
+    EndOfDialog = Success,
     // An "A" reply: the command is done (the hoover commands wait for it so).
     Ready = Success,
     BadRequest = 24,

@@ -15,10 +15,10 @@ namespace PRIRONOR.DevicePackage.Kernel
     Sticker_TAU = 4,
     Sticker_TIG = 5, 
     Sticker_LOT = 6,
-    // Names the callers use, numbered on from the members above.
-    TemperatureCompensation,
     // Other spellings the callers use, with the values of the members they name.
     PreScaler = Sticker_PRC,
+    // The static temperature drift sticker.
+    TemperatureCompensation = Sticker_STD,
     FineAdjustment = Sticker_FAD,
   }
 }

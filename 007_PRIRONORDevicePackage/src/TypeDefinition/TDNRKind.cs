@@ -13,9 +13,9 @@ namespace PRIRONOR.DevicePackage.TypeDefinition
     Eight,
     Nortys,
     Taurus,
-    // Names the callers use, numbered on from the members above.
-    Hardware,
     // Other spellings the callers use, with the values of the members they name.
     InvalidKind = Invalid,
+    // The eight-digit number of the old TD lines (Eisberg, Vulkan), read as one hardware number.
+    Hardware = Eight,
   }
 }
