@@ -42,9 +42,10 @@ namespace LARSII.Tests.LarsIIMaintenance
         {
             using (MainFormSession session = Connected())
             {
-                Assert.Equal(new[] { "Internal user calibration User 200.00000 7200", "Internal user calibration Day and time FACT 200.00000 7420" },
+                Assert.Equal(new[] { "Internal user calibration User 200.00000 Universal Standard Fast 7200",
+                        "Internal user calibration Day and time FACT 200.00000 Sensor mode Very unstable Reliable 7420" },
                     CloseWithYes(session, "homeShowHistUser", "User Calibration History")
-                        .Select(row => string.Join(" ", row[0], row[1], row[5], row[11])));
+                        .Select(row => string.Join(" ", row[0], row[1], row[5], row[7], row[8], row[9], row[11])));
                 Assert.Equal("Method|Trigger|Date/Time|Sensor 1|Sensor 2|Reference Weight|Deviation Factor|Weighing Mode|"
                     + "Weighing Speed|Value Release|Auto Zero|Running Time|Justification",
                     string.Join("|", Shown("User Calibration History").SelectNodes("header/col").Cast<XmlNode>().Select(c => c.InnerText)));
