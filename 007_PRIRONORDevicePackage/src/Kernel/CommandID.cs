@@ -655,7 +655,6 @@ public enum CommandID
 	SELECTABLE_CALIBRATION,
 	SI,
 	SetLinearizationWeights,
-	System,
 	TerminalSoftwareHistory,
 	USER_DATA_05,
 	USER_DATA_07_BEGIN,
@@ -754,7 +753,6 @@ public enum CommandID
 	LampWorkingHours,
 	Linearization3Pt,
 	NumberofCalWeightMovements,
-	READ_LEVEL_SENSOR_STATUS,
 	READ_PARA,
 	REPORT_HEIGHT_STOP_POSITION,
 	RainbowCalhyst_ZeroOrWt,
@@ -833,5 +831,9 @@ public enum CommandID
 	// name the delete that the screen's service (003 Tests.ToleranceProfileManagerTest) sends so.
 	CMD_MT_DELETE_TOLERANCE_PROFILE = DeleteTolerance,
 	DeleteIntoToleranceProfil = DeleteTolerance,
+	// The adjustments (003 AdjustmentBase, EccentricityAdjustment) send and read the level sensor
+	// status, I28, so.
+	System = I28,
+	READ_LEVEL_SENSOR_STATUS = I28,
 }
 }

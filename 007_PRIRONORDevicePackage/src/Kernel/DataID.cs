@@ -393,7 +393,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     AdjustmentResultTemp,
     AdjustmentResultTime,
     AdjustmentResultType,
-    AdjustmentWeight,
     AdjustmentsDone,
     AdminHistory,
     ApplicationRevisionNumber,
@@ -422,7 +421,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     BroadFunctionCheckPassed,
     BroadFunctionCheckPresent,
     CALDUE,
-    CALIB_LOAD,
     CASSETTE_SERIALNO,
     CASSETTE_SWVERSION,
     CERTIFICATE_DATE,
@@ -1033,5 +1031,9 @@ namespace PRIRONOR.DevicePackage.Kernel
     WEIGHING_UNIT_SN = SNRBridge,
     EraseDataTerminal = BRIDGE_SN,
     EraseDataBridge = WEIGHING_UNIT_SN,
+    // The standard and external adjustments (003 StandardAdjustment, ExternalAdjustment) read the
+    // adjustment weight the balance proposes so.
+    AdjustmentWeight = StandardCalibrationWeight,
+    CALIB_LOAD = ExternalCalibrationWeight,
   }
 }

@@ -66,6 +66,15 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Last = null;
             }
 
+            /// <summary>Reads the balance's data as Connect does after identifying it.</summary>
+            public void ReadData()
+            {
+                LarsApplication.Instance.StartService(form, LarsServiceId.GetData).Execute();
+                Assert.True(PumpUntil(() => Last != null && State == ActivityEventState.Done));
+                LarsApplication.Instance.EndCurrentService();
+                Last = null;
+            }
+
             private bool Notify(object sender, UpdatedEventArgs e)
             {
                 Last = e;
@@ -135,8 +144,10 @@ namespace LARSII.Tests.LarsIIAdjustTest
         {
             using (Bench bench = new Bench("Lotus"))
             {
+                bench.ReadData();
                 AdjustStandard screen = bench.Open(new AdjustStandard { Mode = AdjustmentTypes.StandardWeight });
-                Bench.Find(screen, "textEditWeight").Text = "100";
+                // The balance's standard adjustment weight (the largest of its adjustment loads) is proposed.
+                Assert.True(Bench.PumpUntil(() => Bench.Find(screen, "textEditWeight").Text == "100"));
                 Bench.Click(screen, "buttonNext");
 
                 Assert.True(Bench.PumpUntil(() => Passed(screen)));
@@ -145,6 +156,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Assert.Equal((int)AdjustmentStates.AdjustmentSucceeded, result.State);
                 Assert.Equal(100, result.AdjustmentWeight);
                 Assert.Equal("22.50 °C", result.StartTemperature);
+                Assert.Equal(LevelState.OK, result.StartLevelState);
             }
         }
 

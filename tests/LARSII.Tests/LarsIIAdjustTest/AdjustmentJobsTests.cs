@@ -24,7 +24,11 @@ namespace LARSII.Tests.LarsIIAdjustTest
             using (DeviceSession session = new DeviceSession("Lotus"))
             {
                 DeviceManager.Instance.ServiceModeStatus = true;
-                session.Run(() => session.Start(LarsServiceId.ExternalAdjustment).Execute(), ActivityEventState.Pending);
+                // Connect reads the balance's data, its adjustment loads among them.
+                session.RunWithMessageLoop(() => session.Start(LarsServiceId.GetData).Execute(), ActivityEventState.Done);
+                UpdatedEventArgs start = session.Run(() => session.Start(LarsServiceId.ExternalAdjustment).Execute(), ActivityEventState.Pending);
+                // The balance's external adjustment weight (the largest of its adjustment loads) is proposed.
+                Assert.Equal(100, ((Rainbow2Result)start.Result.Data).AdjustmentWeight);
 
                 // Next on the screen starts the adjustment with the weight entered.
                 UpdatedEventArgs end = session.Run(() => session.Activity.Execute("100"), ActivityEventState.Complete);
