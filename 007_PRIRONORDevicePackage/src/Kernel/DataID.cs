@@ -397,7 +397,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     AdminHistory,
     ApplicationRevisionNumber,
     ApplicationSoftwareID,
-    AvailableMaxWeight,
     BRIDGE_LOCK_MODE_1_NUMBER,
     BRIDGE_LOCK_MODE_1_SERIAL,
     BRIDGE_LOCK_MODE_2_NAME,
@@ -1031,9 +1030,10 @@ namespace PRIRONOR.DevicePackage.Kernel
     WEIGHING_UNIT_SN = SNRBridge,
     EraseDataTerminal = BRIDGE_SN,
     EraseDataBridge = WEIGHING_UNIT_SN,
-    // The standard and external adjustments (003 StandardAdjustment, ExternalAdjustment) read the
-    // adjustment weight the balance proposes so.
+    // The standard, external and linearization adjustments (003 StandardAdjustment, ExternalAdjustment,
+    // LinearizationCalibrationHysteresisAdjustment) read the adjustment weight the balance proposes so.
     AdjustmentWeight = StandardCalibrationWeight,
     CALIB_LOAD = ExternalCalibrationWeight,
+    AvailableMaxWeight = ExternalCalibrationWeight,
   }
 }

@@ -66,7 +66,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Last = null;
             }
 
-            /// <summary>Reads the balance's data as Connect does after identifying it.</summary>
+            /// <summary>Reads the balance's data as Connect does after identifying it (its adjustment loads among them).</summary>
             public void ReadData()
             {
                 LarsApplication.Instance.StartService(form, LarsServiceId.GetData).Execute();
@@ -172,8 +172,11 @@ namespace LARSII.Tests.LarsIIAdjustTest
         {
             using (Bench bench = new Bench("Lotus"))
             {
+                bench.ReadData();
                 AdjustLinGeneralRainbow2 screen = bench.Open(new AdjustLinGeneralRainbow2(button));
                 Assert.Equal(expected, ((AdjustmentResult)bench.Last.Result.Data).AdjustmentType);
+                // The balance's largest adjustment load is proposed.
+                Assert.Equal("100", Bench.Find(screen, "textEditWeight").Text);
                 Bench.Click(screen, "buttonNext");
 
                 Assert.True(Bench.PumpUntil(() => Passed(screen)));
