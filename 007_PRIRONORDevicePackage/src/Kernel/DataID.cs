@@ -356,7 +356,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     CellUsage,
     CommandLSE,
     CommandSE,
-    DATA_MODEL_NUMBER_ID,
     DataBlockMap,
     DeviceVersion,
     EventState,
@@ -1035,5 +1034,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     AdjustmentWeight = StandardCalibrationWeight,
     CALIB_LOAD = ExternalCalibrationWeight,
     AvailableMaxWeight = ExternalCalibrationWeight,
+    // The main window's comparator rules (006 MainForm IsMassComparatorBalance,
+    // IsComparatorCalibrationCertificateVisible) read the balance's technology code so.
+    DATA_MODEL_NUMBER_ID = TechVersion,
   }
 }

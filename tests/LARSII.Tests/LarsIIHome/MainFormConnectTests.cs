@@ -33,6 +33,17 @@ namespace LARSII.Tests.LarsIIHome
             }
         }
 
+        /// <summary>Connect to a mass comparator (a Magellan, technology MA.000) shows the Comparators group.</summary>
+        [Fact]
+        public void ConnectToAMassComparatorShowsTheComparatorsGroup()
+        {
+            using (MainFormSession session = new MainFormSession("Magellan"))
+            {
+                session.ConnectToTestParameters();
+                Assert.True(((DevExpress.XtraBars.Ribbon.RibbonPageGroup)session.Field("ribbonPageComparators")).Visible);
+            }
+        }
+
         /// <summary>
         /// Home ▸ Switch Mode, Yes to appending the report, over the Ethernet link as the program's settings
         /// make it: the balance restarts in user mode, the program finds it again on the same link, reads
