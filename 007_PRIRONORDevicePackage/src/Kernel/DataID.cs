@@ -356,7 +356,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     CellUsage,
     CommandLSE,
     CommandSE,
-    DATA_MODEL_NUMBER_ID,
     DataBlockMap,
     DeviceVersion,
     EventState,
@@ -393,12 +392,10 @@ namespace PRIRONOR.DevicePackage.Kernel
     AdjustmentResultTemp,
     AdjustmentResultTime,
     AdjustmentResultType,
-    AdjustmentWeight,
     AdjustmentsDone,
     AdminHistory,
     ApplicationRevisionNumber,
     ApplicationSoftwareID,
-    AvailableMaxWeight,
     BRIDGE_LOCK_MODE_1_NUMBER,
     BRIDGE_LOCK_MODE_1_SERIAL,
     BRIDGE_LOCK_MODE_2_NAME,
@@ -422,7 +419,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     BroadFunctionCheckPassed,
     BroadFunctionCheckPresent,
     CALDUE,
-    CALIB_LOAD,
     CASSETTE_SERIALNO,
     CASSETTE_SWVERSION,
     CERTIFICATE_DATE,
@@ -1033,5 +1029,13 @@ namespace PRIRONOR.DevicePackage.Kernel
     WEIGHING_UNIT_SN = SNRBridge,
     EraseDataTerminal = BRIDGE_SN,
     EraseDataBridge = WEIGHING_UNIT_SN,
+    // The standard, external and linearization adjustments (003 StandardAdjustment, ExternalAdjustment,
+    // LinearizationCalibrationHysteresisAdjustment) read the adjustment weight the balance proposes so.
+    AdjustmentWeight = StandardCalibrationWeight,
+    CALIB_LOAD = ExternalCalibrationWeight,
+    AvailableMaxWeight = ExternalCalibrationWeight,
+    // The main window's comparator rules (006 MainForm IsMassComparatorBalance,
+    // IsComparatorCalibrationCertificateVisible) read the balance's technology code so.
+    DATA_MODEL_NUMBER_ID = TechVersion,
   }
 }
