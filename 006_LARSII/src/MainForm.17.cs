@@ -37,7 +37,7 @@ namespace LARSII
         private bool eventServicePropertyChanged(object mySender, UpdatedEventArgs myE)
         {
             PRIRONOR.DevicePackage.Kernel.ActivityEventState res = myE.Result.State;
-            if (res == PRIRONOR.DevicePackage.Kernel.ActivityEventState.Running)     // Wenn der Service gestarted wird.
+            if (res == PRIRONOR.DevicePackage.Kernel.ActivityEventState.Start)     // Wenn der Service gestarted wird.
             {
                 DialogResult clearPassword;
                 clearPassword = XtraMessageBox.Show(this, LanguageHelper.GetCaption("msgClearELoaderTermPwd"), "LARS II: Password Reset", MessageBoxButtons.YesNo, MessageBoxIcon.Question);

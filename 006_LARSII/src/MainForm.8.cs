@@ -630,6 +630,8 @@ namespace LARSII
 				}
 				return true;
 			});
+			// The password reset handler asks whether to clear, and reports the end.
+			LarsApplication.Instance.ServiceNotify += new ServiceNotification(this.eventServicePropertyChanged);
 
 			// Execute runs after the handler is attached, so a Finished notification raised during
 			// execution is still seen.
@@ -658,6 +660,7 @@ namespace LARSII
 				}
 				return true;
 			});
+			LarsApplication.Instance.ServiceNotify += new ServiceNotification(this.eventServicePropertyChanged);
 
 			service.Execute();
 		}
@@ -684,6 +687,7 @@ namespace LARSII
 				}
 				return true;
 			});
+			LarsApplication.Instance.ServiceNotify += new ServiceNotification(this.eventServicePropertyChanged);
 
 			service.Execute();
 		}

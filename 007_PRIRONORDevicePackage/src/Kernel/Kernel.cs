@@ -122,7 +122,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         UsageDataChanged,
         WaitingForInput,
         Cancelled,
-        Continue,
         DataProvided,
         Initial,
         NeedRequest,
@@ -131,7 +130,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         Progress,
         Queued,
         StableCapture,
-        Stopped,
         UpdateStatusHandlerOnly,
         Updating,
         WORK_STOPPED,
@@ -159,12 +157,9 @@ namespace PRIRONOR.DevicePackage.Kernel
         Activated,
         Activity,
         Attribute,
-        Beginning,
         BreakAndRepeat,
         Cancelling,
-        Capture,
         Change,
-        Clear,
         CommencedExecution,
         Configured,
         Confirm,
@@ -175,7 +170,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         DataUpdateComplete,
         Denied,
         Dispose,
-        Empty,
         Exception,
         Execute,
         ExecutingCancel,
@@ -189,10 +183,8 @@ namespace PRIRONOR.DevicePackage.Kernel
         LogMessage,
         Message,
         ModifiedData,
-        New,
         NewDataAvailable,
         NoData,
-        NotExecuted,
         Notification,
         ObjectEdited,
         OfflineLinearTestEnter,
@@ -288,6 +280,24 @@ namespace PRIRONOR.DevicePackage.Kernel
         // The min-weigh certificate screen (006 TareCertificateOnline) reads the steps of its service (003
         // Tests.MinWeigh.LoadDataIntoBalance) so.
         Action = Done,
+        // The comparator linearity page (006 CCLinearity) waits for the start, the steps and the reset
+        // of its service (003 Tests.ComparatorCalibration.ComparatorLinearityTest) so.
+        Beginning = Initialize,
+        Continue = Busy,
+        Clear = Reset,
+        // The comparator eccentricity page (006 CCEccentricity) waits for the start and the steps of
+        // its service (003 Tests.ComparatorCalibration.ComparatorEccentricityTest) so.
+        New = Initialize,
+        Capture = Busy,
+        // The password reset handler (006 MainForm.17) waits for the end and the error of the
+        // clear-password services (003 Maintenance.ClearPasswordAndId, ClearELoaderTerminalPassword,
+        // ClearELoaderBridgePassword) so; the comparator repeatability service (003 Tests.RepeatabilityCombined)
+        // ends its test with Stopped, which its page (006 CCRepeatabilityCombined) waits for as Completed.
+        Stopped = Done,
+        Empty = Error,
+        // The selectable calibration screen (006 SelectableCalibrationModule) waits for the error of
+        // its service (003 Data.SelectableCalibration) so.
+        NotExecuted = Error,
         // The USP41 settings screen (006 USP41TareSettingsOnline) reads what its service (003
         // Tests.USP41MinWeigh.USP41LoadMinWeighSettings) reports while it reads the balance so.
         Event = Updated,

@@ -145,6 +145,34 @@ namespace LARSII.Tests.LarsIIAdjustTest
             }
         }
 
+        /// <summary>
+        /// The comparator linearity page: its service reports the start (the page fills its settings), each
+        /// step (the page prompts for the next load), the end after three readings a load step, and the reset.
+        /// </summary>
+        [Fact]
+        public void ComparatorLinearityRunsThroughItsStepsToTheEnd()
+        {
+            using (DeviceSession session = new DeviceSession("Lotus"))
+            {
+                PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorLinearityTest test =
+                    (PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorLinearityTest)session.Start(LarsServiceId.CC_Linearity);
+                Assert.Equal(ActivityEventState.Init, session.Run(() => test.Execute(), ActivityEventState.Init).Result.State);
+                // As CCLinearity's Next (20 g steps up to the model's 50 g: preloads 0 g and 20 g), then its
+                // prompt's Continue for each weighing.
+                Assert.True(test.Execute((DevicePackageFunction)SupportedFunction.Start, "20", "1", "0.1"));
+                UpdatedEventArgs e = session.Run(() => test.Execute((DevicePackageFunction)SupportedFunction.Continue), ActivityEventState.Busy);
+                for (int step = 0; step < 6; step++)
+                {
+                    Assert.Equal(ActivityEventState.Busy, e.Result.State);
+                    test.SetStateToNextValue();
+                    e = session.Run(() => test.Execute((DevicePackageFunction)SupportedFunction.Cancel, true), ActivityEventState.Busy, ActivityEventState.Done);
+                }
+                Assert.Equal(ActivityEventState.Done, e.Result.State);
+                Assert.True(test.Done);
+                Assert.Equal(ActivityEventState.OnReset, session.Run(() => test.Execute(DevicePackageFunction.Reset), ActivityEventState.OnReset).Result.State);
+            }
+        }
+
         [Theory]
         [InlineData(0.0010, true)]
         [InlineData(0.0040, false)]

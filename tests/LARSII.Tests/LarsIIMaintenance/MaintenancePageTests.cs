@@ -166,3 +166,49 @@ namespace LARSII.Tests.LarsIIMaintenance
         }
     }
 }
+
+namespace LARSII.Tests.LarsIIMaintenance
+{
+    using System.Linq;
+    using System.Windows.Forms;
+    using DevExpress.XtraEditors;
+    using LARSII.Language;
+    using LARSII.Tests.Dsm;
+    using LARSII.Tests.LarsII;
+    using Xunit;
+
+    /// <summary>
+    /// Maintenance ▸ Password Reset ▸ Administrator in the main window: answered Yes, the balance clears
+    /// the password and the program says so and asks for a restart.
+    /// </summary>
+    [Collection("DSM agent")]
+    public class PasswordResetTests
+    {
+        public PasswordResetTests(DsmAgentFixture agent)
+        {
+        }
+
+        [Fact]
+        public void AdministratorPasswordIsCleared()
+        {
+            using (MainFormSession session = new MainFormSession("Lotus"))
+            {
+                session.ConnectToTestParameters();
+                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+                bool asked = false;
+                session.Answer = dialog =>
+                {
+                    if (dialog.Text != "LARS II: Password Reset")
+                        return false;
+                    asked = true;
+                    dialog.DialogResult = DialogResult.Yes;
+                    return true;
+                };
+                session.Click("maintainPassResetAdmin");
+                Assert.True(session.Pump(() => session.Boxes.Count == 2, 10000));
+                Assert.True(asked);
+                Assert.Equal(LanguageHelper.GetCaption("msgPwdClearOK"), session.Boxes.First());
+            }
+        }
+    }
+}
