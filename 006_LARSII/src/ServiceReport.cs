@@ -809,9 +809,10 @@ namespace LARSII
             foreach (string name in Enum.GetNames(type))
             {
                 string key = "col" + name;
-                if (Enum.Parse(type, name).Equals(header) && LanguageHelper.GetCaption(key) != key)
+                string text = Enum.Parse(type, name).Equals(header) ? LanguageHelper.GetCaption(key) : key;
+                if (text != key)
                 {
-                    return LanguageHelper.GetCaption(key);
+                    return text;
                 }
             }
             return header.ToString();
