@@ -489,6 +489,12 @@ namespace LARSII.Modules
 
 			if (GetBalanceData(serial, false))
 			{
+				// The eccentricity page judges against the tolerance the online test takes from the
+				// tolerance table, here for the model found under the serial number.
+				ToleranceTable.Instance.SetSerialNumber(serial);
+				if (ToleranceTable.Instance.GetModelParams(Settings.MinWeighBalanceData.ModelName) && ToleranceTable.Instance.ModelParams.Eccentricity != null)
+					Settings.EccentricitySpecification = ToleranceTable.Instance.ModelParams.Eccentricity.Tolerance.ToString(NumberFormat);
+
 				BalanceFamily bf = DetermineBalanceFamily(Settings.MinWeighBalanceData.ModelName);
 				bool state = this.comboBoxEditBalanceFamily.Visible;
 

@@ -105,7 +105,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
 
         /// <summary>
         /// Test > USP<41> > Offline from Get Data to its certificate: Tare 1 with ten typed tare/load pairs,
-        /// eccentricity with five typed readings, sensitivity at 220 g with a weight set of 200 g and 20 g;
+        /// eccentricity with five typed readings within the model's tolerance, sensitivity at 220 g with a weight set of 200 g and 20 g;
         /// the certificate is written under ServiceReport and sent to the DSM agent.
         /// </summary>
         [Fact]
@@ -165,11 +165,11 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 XtraTabPage eccentricity = MainFormSession.Find<XtraTabPage>(module, "pageEccentricity");
                 tabs.SelectedTabPage = eccentricity;
                 Assert.Null(reply);
-                string[] readings = { "100.00", "100.02", "99.98", "100.01", "100.03" };
+                string[] readings = { "100.00", "100.02", "99.98", "100.01", "100.09" };   // XS205's tolerance is 0.1 g
                 for (int i = 0; i < readings.Length; i++)
                     MainFormSession.Find<TextEdit>(eccentricity, "textEditReading" + i).Text = readings[i];
                 MainFormSession.Find<SimpleButton>(eccentricity, "buttonNext").PerformClick();
-                Assert.NotEqual("----", MainFormSession.Find<LabelControl>(eccentricity, "labelResult").Text);
+                Assert.Equal(LanguageHelper.GetCaption("ttPassed"), MainFormSession.Find<LabelControl>(eccentricity, "labelResult").Text);
 
                 XtraTabPage sensitivity = MainFormSession.Find<XtraTabPage>(module, "pageSensitivity");
                 tabs.SelectedTabPage = sensitivity;
@@ -190,7 +190,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 XmlDocument certificate = new XmlDocument { InnerXml = File.ReadAllText(written).TrimStart('\uFEFF') };
                 File.Delete(written);
                 File.Delete(weights);
-                Assert.Contains(certificate.SelectSingleNode("UspCertificate/AccuracySummary/AsFoundEccentricityResult").InnerText, new[] { "Pass", "Fail" });
+                Assert.Equal("Pass", certificate.SelectSingleNode("UspCertificate/AccuracySummary/AsFoundEccentricityResult").InnerText);
                 Assert.Equal("0.05", certificate.SelectSingleNode("UspCertificate/Sensitivity/SensitivityTest/SensitivityAsFound/Deviation").InnerText);
                 Assert.Equal("Pass", certificate.SelectSingleNode("UspCertificate/AccuracySummary/AsFoundSensitivityResult").InnerText);
             }
