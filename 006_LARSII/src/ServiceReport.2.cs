@@ -568,6 +568,7 @@ namespace LARSII
                 case DataID.EXTFirmwareHistory:
                 case DataID.EXTFirmwareHistoryBridge:
                 case DataID.EXTAdminHistory:
+                case DataID.EXTHistoryResult:
                     return ReportHeaderBlock.History;
 
                 case DataID.AdjustmentsDone:

@@ -538,17 +538,14 @@ namespace LARSII
                     // below leaves the label empty.
                     switch (((HistoryResult)dataItem.Data).HistoryMode)
                     {
-                        // Each mode here is paired with its caption by hand. Check both sides
-                        // together when editing, because the captions are similar and are easy to
-                        // attach to the wrong mode.
                         case DeviceHistoryMode.TempStdAdjustmentHistory:
                             label = "Service Temp. Adjustment History";
                             break;
                         case DeviceHistoryMode.TempUserTestHistory:
-                            label = "User Temp. Adjustment History";
+                            label = "User Temp. Test History";
                             break;
                         case DeviceHistoryMode.TempUserAdjustmentHistory:
-                            label = "User Temp. Test History";
+                            label = "User Temp. Adjustment History";
                             break;
                     }
                     break;

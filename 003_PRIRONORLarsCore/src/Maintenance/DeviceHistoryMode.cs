@@ -15,11 +15,6 @@ namespace PRIRONOR.Lars.Core.Maintenance
         ServiceTempAdjustmentHistory = 6,
         UserTempTestHistory = 7,
         ServiceHistory = 8,
-        // Names the callers use, numbered on from the members above.
-        TempAdjCalExtern,
-        TempAdjCalIntern,
-        TempAdjCalUni,
-        TempStdAdjustmentHistory,
         // Other spellings the callers use, with the values of the members they name.
         Calibration = ServiceCalibrationHistory,
         CalUni = ServiceCalibrationHistory,
@@ -44,5 +39,11 @@ namespace PRIRONOR.Lars.Core.Maintenance
         ZeroTogether = ServiceTempAdjustmentHistory,
         AdjustTogetherOffset = UserTempAdjusmentHistory,
         AdjustTogetherCombined = UserTempTestHistory,
+        // The service report writes the temperature histories' rows (TempAdjCal*) and names them
+        // (TempStdAdjustmentHistory) so.
+        TempAdjCalUni = ServiceTempAdjustmentHistory,
+        TempAdjCalIntern = UserTempAdjusmentHistory,
+        TempAdjCalExtern = UserTempTestHistory,
+        TempStdAdjustmentHistory = ServiceTempAdjustmentHistory,
     }
 }

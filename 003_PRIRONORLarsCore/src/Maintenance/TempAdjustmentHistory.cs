@@ -94,11 +94,11 @@ namespace PRIRONOR.Lars.Core.Maintenance
             CommandResult cmdResult = (CommandResult)e.Result.Data;
             Result.Data = result;
 
-            Result.State = ActivityEventState.Successful;
+            Result.State = ActivityEventState.InProgress;
             switch (cmdResult.Status)
             {
-                // Both statuses carry one raw entry; IncorrectData is still stored and parsed, and
-                // only EndOfHistory ends the activity as Terminated.
+                // Both statuses carry one raw entry; only EndOfHistory ends the activity as
+                // Finished.
                 case ResponseStatus.IncorrectData:
                 case ResponseStatus.EndOfHistory:
                     result.HistoryEntry = cmdResult.RawData;
@@ -107,7 +107,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                     if (cmdResult.Status == ResponseStatus.EndOfHistory)
                     {
                         Done = true;
-                        Result.State = ActivityEventState.Terminated;
+                        Result.State = ActivityEventState.Finished;
                     }
                     break;
 
@@ -123,7 +123,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
             }
             
             // Listeners are told on every update, even for statuses not handled above, which leave
-            // the state Successful.
+            // the state InProgress.
             Update();
         }
     }

@@ -685,7 +685,7 @@ namespace LARSII.Modules
 						case DeviceHistoryMode.ZeroTogether:
 						case DeviceHistoryMode.AdjustTogetherOffset:
 						case DeviceHistoryMode.AdjustTogetherCombined:
-							item.ID = DataID.TempAdjustmentHistory;
+							item.ID = DataID.EXTHistoryResult;
 							break;
 						}
 						// The item is marked Full and carries the last result object held by the

@@ -735,9 +735,6 @@ public enum CommandID
 	FilterWithReadability,
 	GW,
 	GetAdjustmentHistory,
-	GetTempAdjustmentHistoryFromServiceMode,
-	GetTempAdjustmentHistoryFromUserMode,
-	GetTempAdjustmentHistoryFromUserModeAfterTest,
 	GetWeight,
 	HistoryEntry,
 	I1,
@@ -835,5 +832,10 @@ public enum CommandID
 	// status, I28, so.
 	System = I28,
 	READ_LEVEL_SENSOR_STATUS = I28,
+	// The temperature adjustment history (003 Maintenance.TempAdjustmentHistory) reads the service
+	// and user temperature adjustments and the user temperature tests so.
+	GetTempAdjustmentHistoryFromServiceMode = GetServiceTempAdjustmentHistory,
+	GetTempAdjustmentHistoryFromUserMode = GetUserTempAdjustmentHistory,
+	GetTempAdjustmentHistoryFromUserModeAfterTest = GetUserTempTestHistory,
 }
 }

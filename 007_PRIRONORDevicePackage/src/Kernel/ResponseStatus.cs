@@ -42,7 +42,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     BadRequest = 24,
     ConditionNotMet = 25,
     DataParseError = 26,
-    EndOfHistory = 28,
     Held = 29,
     InMovement = 30,
     InProgress = 31,
@@ -71,7 +70,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     IO_ERROR = 54,
     InDialogResult = 55,
     Inaction = 56,
-    IncorrectData = 57,
     MtBreakAndRepeat = 58,
     NONE_RESPONSE = 59,
     NoCommand = 60,
@@ -138,5 +136,9 @@ namespace PRIRONOR.DevicePackage.Kernel
     timeout = TimeoutError,
     ProcedureInProgress = Success,
     DeviceError = SyntaxError,
+    // The temperature adjustment history (003 Maintenance.TempAdjustmentHistory) reads an entry with
+    // more to follow (B) and the last entry, which ends the history (A), so.
+    IncorrectData = MoreResponsesPending,
+    EndOfHistory = Success,
   }
 }

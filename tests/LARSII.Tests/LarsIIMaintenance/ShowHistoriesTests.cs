@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -55,9 +56,45 @@ namespace LARSII.Tests.LarsIIMaintenance
             }
         }
 
-        private static MainFormSession Connected()
+        /// <summary>
+        /// On a FireFox the temperature histories go into the report the same way (the service one
+        /// from the SICS table, the user one from the FireFox table), each under its caption with the
+        /// captions of its headings, and File ▸ Save writes them to the report file.
+        /// </summary>
+        [Fact]
+        public void FireFoxTemperatureHistoriesClosedWithYesAreInTheSavedReport()
         {
-            MainFormSession session = new MainFormSession("Lotus");
+            using (MainFormSession session = Connected("FireFox"))
+            {
+                CloseWithYes(session, "servicetempAdjusmentHistory", "Service Temp. Adjustment History");
+                CloseWithYes(session, "userTempAdjustHistoryment", "User Temp. Adjustment History");
+                string file = Path.Combine(Path.GetTempPath(), "LarsTemperatureHistories.xml");
+                ServiceReport.Instance.FileName = file;
+                session.Click("fileSave");
+
+                XmlDocument saved = new XmlDocument();
+                saved.Load(file);
+                File.Delete(file);
+                XmlNode service = saved.SelectSingleNode("//histories//history[@text='Service Temp. Adjustment History']");
+                Assert.Equal("Date|Time|Target Temp. 1|Time 1|Target Temp. 2|Time 2|Value MP1|Value MP2|Value MP3|Value MP4|User Name",
+                    string.Join("|", service.SelectNodes("header/col").Cast<XmlNode>().Select(c => c.InnerText)));
+                Assert.Equal(new[] { "15 60 30 90 15.02 29.96 \"J. Smith\"", "15 60 30 90 15.01 29.98 \"Jane Tech\"" }, Rows(service));
+                Assert.Equal(new[] { "20 45 28 75 20.12 28.03 \"Admin\"", "20 45 28 75 20.05 27.99 \"Lab\"" },
+                    Rows(saved.SelectSingleNode("//histories//history[@text='User Temp. Adjustment History']")));
+            }
+        }
+
+        /// <summary>Targets, times, the first and last measuring point and the user of each entry of a temperature history.</summary>
+        private static string[] Rows(XmlNode history)
+        {
+            return history.SelectNodes("entry").Cast<XmlNode>()
+                .Select(e => e.ChildNodes.Cast<XmlNode>().Select(c => c.InnerText).ToArray())
+                .Select(row => string.Join(" ", row.Skip(2).Take(5).Concat(new[] { row[9], row[10] }))).ToArray();
+        }
+
+        private static MainFormSession Connected(string family = "Lotus")
+        {
+            MainFormSession session = new MainFormSession(family);
             session.ConnectToTestParameters();
             MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
             return session;
