@@ -574,6 +574,7 @@ namespace LARSII
                     return ReportHeaderBlock.AdjustmentsDone;
 
                 case DataID.Actions:
+                case DataID.Report_PasswordReset:
                     return ReportHeaderBlock.Activities;
 
                 // All cell condition values go to the same section, including CellUsage. Only the

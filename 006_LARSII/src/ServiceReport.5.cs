@@ -2034,9 +2034,11 @@ namespace LARSII
 					}
 					switch (item.ID)
 					{
-						// Every workflow status call adds a new element holding the current date
-						// and time and the message. Other IDs only make sure the section exists.
+						// Every workflow status call and every password reset adds a new element
+						// holding the current date and time and the message. Other IDs only make
+						// sure the section exists.
 						case DataID.STARWorkflowStatus:
+						case DataID.Report_PasswordReset:
 							node2 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  item.ID.ToString(),
 														  string.Empty);

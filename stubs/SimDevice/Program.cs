@@ -55,6 +55,7 @@ namespace SimDevice
         const double LiftStop = 12.5;   // the stops' distance from the middle, in mm
         const double ZeroRange = 4.4;   // the zero range of a weigh module: 2 % of its 220 g, in grams
         static int combiPoints;         // the points of a combi adjustment taken so far (empty pan, first load)
+        static bool monitor;            // the monitor is active (monActivate): it takes the mon... commands
         static TcpListener listener;
 
         static int Main(string[] args)
@@ -313,6 +314,9 @@ namespace SimDevice
                     def = candidate;
                 }
             }
+            // A command whose one argument is an empty string comes without it ("DeviceReset %s" as "DeviceReset").
+            if (def == null && !store.ContainsKey(Normalize(line)))
+                def = commands.FirstOrDefault(c => c.Syntax == Normalize(line) + " %s");
             if (def == null)
             {
                 // Identity lines of a family that no table command covers are stored as they are sent;
@@ -322,7 +326,7 @@ namespace SimDevice
                     return new List<string> { "ES" };
                 return line == "I2" ? new List<string> { "I2 A " + raw[0] } : raw.ToList();
             }
-            List<string> args = Match(def, parts);
+            List<string> args = Match(def, parts) ?? new List<string>();
             string key = Normalize(line);
 
             switch (def.ID)
@@ -364,6 +368,14 @@ namespace SimDevice
                 case "DefBeginToleranceProfile":
                 case "DeleteTolerance":
                     return ToleranceProfile(def, args);
+                // The monitor, once active, switches the weighing events on (B: they follow) or off, and
+                // clears the terminal's password; before it is active it refuses them (L).
+                case "monActivate":
+                    monitor = true;
+                    return Reply(def, "A", null);
+                case "monWeighingEvents":
+                case "monClearPasswordAndId":
+                    return Reply(def, !monitor ? "L" : def.ID == "monWeighingEvents" && args[0] != "0" ? "B" : "A", null);
                 case "SetServiceApplicationStatus":
                     // The mode query of the Lotus tables tells service mode by 2, the Tigris one by 1.
                     Write(def, new List<string> { args[0] != "0" && commands.Any(c => c.ID == "GetServiceStatus") ? "2" : args[0] });

@@ -210,5 +210,38 @@ namespace LARSII.Tests.LarsIIMaintenance
                 Assert.Equal(LanguageHelper.GetCaption("msgPwdClearOK"), session.Boxes.First());
             }
         }
+
+        /// <summary>
+        /// e-Loader Terminal on the FireFox: answered Yes, the monitor clears the terminal's password, the
+        /// program says so and asks for a restart, and the saved report keeps the reset among its activities.
+        /// </summary>
+        [Fact]
+        public void ELoaderTerminalPasswordIsClearedAndReported()
+        {
+            using (MainFormSession session = new MainFormSession("FireFox"))
+            {
+                session.ConnectToTestParameters();
+                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+                session.Answer = dialog =>
+                {
+                    if (dialog.Text != "LARS II: Password Reset")
+                        return false;
+                    dialog.DialogResult = DialogResult.Yes;
+                    return true;
+                };
+                session.Click("maintainPassResetTerminal");
+                Assert.True(session.Pump(() => session.Boxes.Count == 2, 10000));
+                Assert.Equal(new[] { LanguageHelper.GetCaption("msgPwdClearOK"), LanguageHelper.GetCaption("IDP_RESTARTBALANCE", false) }, session.Boxes);
+
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LarsPasswordResetTest.xml");
+                ServiceReport.Instance.FileName = file;
+                ServiceReport.Instance.Save(false);
+                System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
+                saved.Load(file);
+                System.IO.File.Delete(file);
+                Assert.Equal(LanguageHelper.GetCaption("msgTermBootPwdClearOK"),
+                    saved.SelectSingleNode("mainreport/*/activities/Report_PasswordReset/message/@text").Value);
+            }
+        }
     }
 }
