@@ -55,6 +55,7 @@ namespace SimDevice
         const double LiftStop = 12.5;   // the stops' distance from the middle, in mm
         const double ZeroRange = 4.4;   // the zero range of a weigh module: 2 % of its 220 g, in grams
         static int combiPoints;         // the points of a combi adjustment taken so far (empty pan, first load)
+        static int stepRun;             // the adjustment whose weights the balance asks for; a new one or a reset ends it
         static TcpListener listener;
 
         static int Main(string[] args)
@@ -295,6 +296,8 @@ namespace SimDevice
             if (line.StartsWith("%X") && store.ContainsKey("Sticker"))
                 return Keypad(line.Substring(2));
 
+            if (line == "@")
+                stepRun++;
             string[] parts = Split(line);
             sent = parts[0];
             CommandDef def = null;
@@ -356,6 +359,11 @@ namespace SimDevice
                     return Reply(def, "A", new[] { ZeroAdjust() });
                 case "WM_COMBI_CALIB":
                     return Reply(def, "A", new[] { CombiAdjust(args) });
+                case "Linearization3Pt":
+                case "StartFivePointLinearization":
+                    if (store.ContainsKey(key))
+                        return Steps(def, store[key]);
+                    break;
                 case "ADJUST_UNIT":
                     lift = Math.Sign(int.Parse(args[2], Inv));
                     return Reply(def, "A", null);
@@ -425,6 +433,44 @@ namespace SimDevice
             if (combiPoints == 1 && near(load1)) { combiPoints = 2; return "0"; }
             if (combiPoints == 2 && (near(load2) || near(load1 + load2))) { combiPoints = 0; return "4"; }
             return "1";
+        }
+
+        /// <summary>
+        /// An adjustment that asks for its weights (the linearizations): the step lines the store holds
+        /// (step, "weight"), each with status B, the first at once, each further one once the weight the
+        /// last one asked for lies stable on the pan, and after the last a bare A.
+        /// </summary>
+        static List<string> Steps(CommandDef def, List<string> steps)
+        {
+            int run = ++stepRun;
+            Stream output = link;
+            new Thread(() =>
+            {
+                try
+                {
+                    for (int n = 0; n < steps.Count; n++)
+                    {
+                        double weight = double.Parse(Split(steps[n])[1].Trim('"').Split(' ')[0], Inv);
+                        while (true)
+                        {
+                            Thread.Sleep(100);
+                            lock (sync)
+                            {
+                                if (run != stepRun)
+                                    return;
+                                if (Stable() && Math.Abs(load - zeroOffset - weight) <= 0.01 + weight * 0.001)
+                                    break;
+                            }
+                        }
+                        string reply = n + 1 < steps.Count ? Reply(def, "B", new[] { steps[n + 1] })[0] : Reply(def, "A", null)[0];
+                        Console.WriteLine("< {0}", reply);
+                        byte[] bytes = Encoding.ASCII.GetBytes(reply + "\r\n");
+                        output.Write(bytes, 0, bytes.Length);
+                    }
+                }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }   // the program closed the link
+            }) { IsBackground = true }.Start();
+            return Reply(def, "B", new[] { steps[0] });
         }
 
         /// <summary>

@@ -14,12 +14,13 @@ namespace PRIRONOR.Lars.Core.Adjustment
         public const int Reset = (int)AdjustmentStates.UnloadInternalAndExternal;
         public const int Complete = (int)AdjustmentStates.Completed;
         public const int Done = (int)AdjustmentStates.Completed;
+        // The general linearization page (006 AdjustLinGeneral) takes the end its services set so.
+        public const int Confirm = (int)AdjustmentStates.Completed;
         public const int Finished = (int)AdjustmentStates.UnloadExternal2;
         public const int Motorizing = 11;
         public const int Measure = 12;
         public const int Waiting = 13;
         public const int Heating = 14;
-        public const int Confirm = 15;
         public const int NoInternalWeights = 16;
         public const int MasterPasswordError = 17;
         public const int ServicePasswordError = 18;

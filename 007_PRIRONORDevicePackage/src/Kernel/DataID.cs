@@ -342,7 +342,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     // Names the callers use, numbered on from the members above.
     HardwareIdentificationNumber,
     ADJUSTMENTRESULTS,
-    AdjustLinGeneral_CalibrationResult_Value,
     GetDeviceCommands,
     XPR1,
     ApplyService,
@@ -1037,5 +1036,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     // The main window's comparator rules (006 MainForm IsMassComparatorBalance,
     // IsComparatorCalibrationCertificateVisible) read the balance's technology code so.
     DATA_MODEL_NUMBER_ID = TechVersion,
+    // The general linearization page (006 AdjustLinGeneral) hands its result to the service report,
+    // which files adjustment results in its adjustment block, so.
+    AdjustLinGeneral_CalibrationResult_Value = AdjustmentsDone,
   }
 }

@@ -126,12 +126,10 @@ namespace PRIRONOR.DevicePackage.Kernel
         Initial,
         NeedRequest,
         PartOK,
-        Paused,
         Progress,
         Queued,
         StableCapture,
         UpdateStatusHandlerOnly,
-        Updating,
         WORK_STOPPED,
         ActionBegan,
         ActionUpdated,
@@ -177,7 +175,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         Finishing,
         INPUT_REQUIRED,
         Information,
-        Initiated,
         InsideSubactivity,
         KeyPressed,
         LogMessage,
@@ -301,6 +298,11 @@ namespace PRIRONOR.DevicePackage.Kernel
         // The USP41 settings screen (006 USP41TareSettingsOnline) reads what its service (003
         // Tests.USP41MinWeigh.USP41LoadMinWeighSettings) reports while it reads the balance so.
         Event = Updated,
+        // The general linearization page (006 AdjustLinGeneral) waits for the start and the weight prompts
+        // of its services (003 Adjustment.Linearization3Pt: Started, Paused; Linearization5Pt: Updating) so.
+        Initiated = Started,
+        Paused = Request,
+        Updating = Request,
     };
     #endregion
 }

@@ -52,8 +52,10 @@ namespace PRIRONOR.DevicePackage.Kernel
     NotProcessed = 35,
     ParameterError = 36,
     Paused = 37,
-    Processing = 38,
-    Prompt = 39,
+    // A "B" line: the adjustments (003 StandardAdjustment, Linearization3Pt, Linearization5Pt,
+    // LinearizationCalibrationHysteresisAdjustment) read the device's step and weight prompts so.
+    Processing = MoreResponsesPending,
+    Prompt = MoreResponsesPending,
     UserInterrupt = 40,
     Authentication = 41,
     BadChecksum = 42,

@@ -1,9 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using LARSII.Language;
 using LARSII.Modules;
+using LARSII.Tests.LarsII;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.IO;
@@ -19,6 +22,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
     /// The Adjust page's screens, opened as the ribbon opens them and driven through their buttons
     /// against the simulated balance of the family the adjustment is for, to the screen's result.
     /// </summary>
+    [Collection("DSM agent")]
     public class AdjustPageTests
     {
         /// <summary>A connected balance in service mode and a window that shows one screen.</summary>
@@ -185,19 +189,42 @@ namespace LARSII.Tests.LarsIIAdjustTest
         }
 
         [Theory]
-        [InlineData(LinearizationTypes.ThreePoint)]
-        [InlineData(LinearizationTypes.FivePoint)]
-        public void GeneralLinearizationStartsOnTheEmptyPanAndCompletes(LinearizationTypes button)
+        [InlineData("linearization3Pt", AdjustmentTypes.ThreePointLinearization, new[] { 100.0, 200, 0 })]
+        [InlineData("linearization5Pt", AdjustmentTypes.FivePointLinearization, new[] { 50.0, 100, 150, 200, 0 })]
+        public void GeneralLinearizationShowsEachWeightTheBalanceAsksForToItsEndAndReport(string item, AdjustmentTypes type, double[] weights)
         {
-            using (Bench bench = new Bench("Lotus"))
+            using (MainFormSession session = new MainFormSession("Lotus"))
             {
-                AdjustLinGeneral screen = bench.Open(new AdjustLinGeneral(button));
+                session.Connect();
+                if (session.Module is TestParametersModule)
+                {
+                    Bench.Click(session.Module, "buttonCancel");
+                }
+                session.Click(item);
+                AdjustLinGeneral screen = Assert.IsType<AdjustLinGeneral>(session.Module);
+                Control display = Bench.Find(screen, "algDisplayText");
+                ListView steps = (ListView)Bench.Find(screen, "algStatusListView");
                 Bench.Click(screen, "buttonStart");
 
-                ListView steps = (ListView)Bench.Find(screen, "algStatusListView");
-                string completed = LanguageHelper.GetCaption("IDS_MSG_LINCOMPLETED");
-                Assert.True(Bench.PumpUntil(() => steps.Items.Cast<ListViewItem>().Any(i => i.Text == completed)));
-                Assert.Equal(ActivityEventState.Complete, bench.State);
+                // Each weight the balance asks for is shown, with Next offered; the balance takes it once it lies on the pan.
+                string success = LanguageHelper.GetCaption("IDP_LINSUCCESS");
+                foreach (double weight in weights)
+                {
+                    string shown = weight.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture);
+                    Assert.True(session.Pump(() => display.Text == shown, 15000), display.Text);
+                    Assert.True(Bench.Find(screen, "buttonNextConfirm").Enabled);
+                    session.Device.SetLoad(weight);
+                }
+
+                Assert.True(session.Pump(() => session.Boxes.Contains(success), 15000), string.Join("|", session.Boxes));
+                Assert.Contains(LanguageHelper.GetCaption("IDS_MSG_LINCOMPLETED"), steps.Items.Cast<ListViewItem>().Select(i => i.Text));
+                ServiceReport report = ServiceReport.Instance;
+                report.FileName = Path.Combine(Path.GetTempPath(), "LarsLinearizationReportTest.xml");
+                report.Save(false);
+                XmlDocument saved = new XmlDocument();
+                saved.Load(report.FileName);
+                File.Delete(report.FileName);
+                Assert.Equal("22.50 °C", saved.SelectSingleNode("//adjustmentsdone/adjustment[@type='" + type + "']/starttemp").InnerText);
             }
         }
 
