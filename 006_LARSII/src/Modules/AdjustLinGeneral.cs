@@ -206,6 +206,7 @@ namespace LARSII.Modules
 				break;
 
 			case ActivityEventState.Initiated:
+			case ActivityEventState.Updated: // the start of the five-point linearization (Linearization5Pt)
 			case ActivityEventState.Request:
 				// After the first Initiated or Request event, the 3-to-5-point switch under
 				// AutomaticWorkflow no longer happens.
