@@ -20,6 +20,7 @@ namespace DevExpress.XtraEditors
         private string buttonKey = "";
         private bool updating;
         private bool showingNullText;
+        private bool keepTypedText;
 
         public event ConvertEditValueEventHandler FormatEditValue;
 
@@ -108,9 +109,17 @@ namespace DevExpress.XtraEditors
             return format.Format(args.Value, Culture);
         }
 
+        /// <summary>A format set while the box is typed in (as EditValueChanged handlers do) leaves the typed text; it applies when the box is left.</summary>
+        internal override void OnPropertiesChanged()
+        {
+            keepTypedText = textBox != null && textBox.Focused;
+            try { base.OnPropertiesChanged(); }
+            finally { keepTypedText = false; }
+        }
+
         internal override void UpdateDisplay()
         {
-            if (textBox == null) return;
+            if (textBox == null || keepTypedText) return;
             object value = EditValue;
             bool editing = textBox.Focused;
             if ((value == null || value == DBNull.Value) && !editing && Properties.NullText.Length > 0)

@@ -777,12 +777,14 @@ namespace LARSII.Modules
             this.comboBoxEditRelativeError.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.comboBoxEditRelativeError.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.comboBoxEditRelativeError.Properties.Items.AddRange(new object[] {
+            "0.10",
             "0.10"});
             this.comboBoxEditRelativeError.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.comboBoxEditRelativeError.Size = new System.Drawing.Size(100, 20);
             this.comboBoxEditRelativeError.TabIndex = 5;
             this.comboBoxEditRelativeError.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(this.TareMinWeightFormatEditValue);
             this.comboBoxEditRelativeError.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ProcessKeyPressForDecimalInput);
+            this.comboBoxEditRelativeError.EditValueChanged += new System.EventHandler(this.TareSettingsDecimalValueChanged);
             this.mTSExpansionFactor.Location = new System.Drawing.Point(25, 42);
             this.mTSExpansionFactor.Name = "mTSExpansionFactor";
             this.mTSExpansionFactor.Size = new System.Drawing.Size(83, 13);
@@ -851,6 +853,7 @@ namespace LARSII.Modules
             this.textEditTare3MinWeight.TabIndex = 34;
             this.textEditTare3MinWeight.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(this.TareMinWeightFormatEditValue);
             this.textEditTare3MinWeight.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ProcessKeyPressForDecimalInput);
+            this.textEditTare3MinWeight.EditValueChanged += new System.EventHandler(this.TareSettingsDecimalValueChanged);
             this.textEditTare3Tare.Location = new System.Drawing.Point(167, 21);
             this.textEditTare3Tare.Name = "textEditTare3Tare";
             this.textEditTare3Tare.Properties.Appearance.Options.UseTextOptions = true;
@@ -861,6 +864,7 @@ namespace LARSII.Modules
             this.textEditTare3Tare.TabIndex = 33;
             this.textEditTare3Tare.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(this.TareMinWeightFormatEditValue);
             this.textEditTare3Tare.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ProcessKeyPressForDecimalInput);
+            this.textEditTare3Tare.EditValueChanged += new System.EventHandler(this.TareSettingsDecimalValueChanged);
             this.unitLabel4.Location = new System.Drawing.Point(278, 76);
             this.unitLabel4.Name = "unitLabel4";
             this.unitLabel4.Size = new System.Drawing.Size(6, 13);
@@ -891,6 +895,7 @@ namespace LARSII.Modules
             this.textEditTare2MinWeight.TabIndex = 28;
             this.textEditTare2MinWeight.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(this.TareMinWeightFormatEditValue);
             this.textEditTare2MinWeight.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ProcessKeyPressForDecimalInput);
+            this.textEditTare2MinWeight.EditValueChanged += new System.EventHandler(this.TareSettingsDecimalValueChanged);
             this.textEditTare2Tare.Location = new System.Drawing.Point(167, 21);
             this.textEditTare2Tare.Name = "textEditTare2Tare";
             this.textEditTare2Tare.Properties.Appearance.Options.UseTextOptions = true;
@@ -901,6 +906,7 @@ namespace LARSII.Modules
             this.textEditTare2Tare.TabIndex = 27;
             this.textEditTare2Tare.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(this.TareMinWeightFormatEditValue);
             this.textEditTare2Tare.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ProcessKeyPressForDecimalInput);
+            this.textEditTare2Tare.EditValueChanged += new System.EventHandler(this.TareSettingsDecimalValueChanged);
             this.textEditTare1MinWeight.Location = new System.Drawing.Point(167, 73);
             this.textEditTare1MinWeight.Name = "textEditTare1MinWeight";
             this.textEditTare1MinWeight.Properties.Appearance.Options.UseTextOptions = true;
@@ -911,6 +917,7 @@ namespace LARSII.Modules
             this.textEditTare1MinWeight.TabIndex = 16;
             this.textEditTare1MinWeight.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(this.TareMinWeightFormatEditValue);
             this.textEditTare1MinWeight.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ProcessKeyPressForDecimalInput);
+            this.textEditTare1MinWeight.EditValueChanged += new System.EventHandler(this.TareSettingsDecimalValueChanged);
             this.unitLabel2.Location = new System.Drawing.Point(278, 76);
             this.unitLabel2.Name = "unitLabel2";
             this.unitLabel2.Size = new System.Drawing.Size(6, 13);
@@ -941,6 +948,7 @@ namespace LARSII.Modules
             this.textEditTare1Tare.TabIndex = 15;
             this.textEditTare1Tare.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(this.TareMinWeightFormatEditValue);
             this.textEditTare1Tare.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ProcessKeyPressForDecimalInput);
+            this.textEditTare1Tare.EditValueChanged += new System.EventHandler(this.TareSettingsDecimalValueChanged);
             this.checkButtonSettingsUnlock.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.checkButtonSettingsUnlock.Location = new System.Drawing.Point(920, 3);
             this.checkButtonSettingsUnlock.Name = "checkButtonSettingsUnlock";

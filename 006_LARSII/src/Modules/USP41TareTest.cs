@@ -185,7 +185,7 @@ namespace LARSII.Modules
                 this.labelControlTestMinWeight.Text = string.Format("{0:F" + this.Settings.GetMinWeightDecimalPlaces(this.TareGroup) + "} {1}",
                     this.Settings.GetMinWeighValue(this.TareGroup), this.Settings.Unit);
                 this.labelControlExpansionFactor.Text = (this.Settings.ExpansionFactor + 1) + "-s";
-                this.labelControlMaxPermissibleRelErr.Text = Statistics.Format(this.Settings.RelativeError, this.Settings.RelativeErrorDP) + " %";
+                this.labelControlMaxPermissibleRelErr.Text = string.Format("{0:F2} %", this.Settings.RelativeError);
                 this.TestDataCollection.IsCollectionDirty = true;
                 this.Settings.RepeatabilityTestStatus[(int)this.TareGroup] = USP41AccuracyTestStatus.NotDone;
                 this.TestData = this.TestDataCollection.CreateNewSetOfData(this.TareGroup, this.Settings);

@@ -60,7 +60,8 @@ namespace LARSII.Tests.LarsIIAdjustTest
 
         /// <summary>
         /// Test > MinWeigh > Offline, as the main window opens it, shows its Settings page; after Get Data for
-        /// serial 1234567890 the family is "Any type", the settings lock, and Tare 1's test starts with them.
+        /// serial 1234567890 the family is "Any type", the settings lock, and Tare 1's test starts with them, its header showing the tare,
+        /// the minimum weight and the relative error as the settings hold them.
         /// </summary>
         [Fact]
         public void MinWeighOfflineOpensOnItsSettingsAndLocksThemAfterGetData()
@@ -91,7 +92,9 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 XtraTabPage tare1 = MainFormSession.Find<XtraTabPage>(module, "pageTare1");
                 tabs.SelectedTabPage = tare1;
                 MainFormSession.Find<SimpleButton>(tare1, "buttonStartNextAccept").PerformClick();
-                Assert.Equal(">= 10 g", MainFormSession.Find<LabelControl>(tare1, "labelControlTestTareWeight").Text);
+                Assert.Equal(">= 10.00 g", MainFormSession.Find<LabelControl>(tare1, "labelControlTestTareWeight").Text);   // the minimum weight's decimals
+                Assert.Equal("0.05 g", MainFormSession.Find<LabelControl>(tare1, "labelControlTestMinWeight").Text);
+                Assert.Equal("0.1 %", MainFormSession.Find<LabelControl>(tare1, "labelControlMaxPermissibleRelErr").Text);
             }
         }
 
@@ -104,7 +107,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         }
 
         /// <summary>
-        /// Test > USP<41> > Offline from Get Data to its certificate: Tare 1 with ten typed tare/load pairs,
+        /// Test > USP<41> > Offline from Get Data to its certificate: Tare 1 with ten typed tare/load pairs, which pass the relative error its header shows,
         /// eccentricity with five typed readings within the model's tolerance, sensitivity at 220 g with a weight set of 200 g and 20 g;
         /// the certificate is written under ServiceReport and sent to the DSM agent.
         /// </summary>
@@ -134,7 +137,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 settings.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTest");
                 Enter(module, "textEditTare1Tare", c => c.Text = "10");
                 Enter(module, "textEditTare1TargetSmallest", c => c.Text = "0.05");
-                Enter(module, "textEditTare1MinWeight", c => c.Text = "1");
+                Enter(module, "textEditTare1MinWeight", c => c.Text = "20");
                 MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock").PerformClick();
                 Assert.Empty(session.Boxes);
 
@@ -146,9 +149,12 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 for (int i = 0; i < 10; i++)
                 {
                     TypeAndClick(grid, "10.00", next);
-                    TypeAndClick(grid, i % 2 == 0 ? "11.00" : "11.01", next);
+                    TypeAndClick(grid, i % 2 == 0 ? "30.00" : "30.01", next);
                 }
-                Assert.Equal("1.01", grid.Rows[1].Cells["ColumnDifference"].FormattedValue);   // the readings' two decimals
+                Assert.Equal("20.01", grid.Rows[1].Cells["ColumnDifference"].FormattedValue);   // the readings' two decimals
+                // The header shows the settings' relative error (0.1 %); 2 s of the loads (0.0053 g) over 20 g is 0.053 % and passes.
+                Assert.Equal("0.10 %", MainFormSession.Find<LabelControl>(tare1, "labelControlMaxPermissibleRelErr").Text);
+                Assert.Equal(LanguageHelper.GetCaption("ttPassed"), MainFormSession.Find<LabelControl>(tare1, "labelControlTestStatus").Text);
                 DialogResult? reply = DialogResult.OK;   // Continue? (accepts the tare test)
                 session.Answer = dialog =>
                 {
