@@ -86,6 +86,18 @@ namespace LARSII.Tests.LarsII
             ((ItemClickEventHandler)handlers.GetValue(item)).Invoke(item, args);
         }
 
+        /// <summary>File ▸ Save to a file of the test's own (no dialog asks for it); returns the saved report.</summary>
+        public System.Xml.XmlDocument SaveReport()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LarsSessionReport.xml");
+            ServiceReport.Instance.FileName = file;
+            Click("fileSave");
+            System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
+            saved.Load(file);
+            System.IO.File.Delete(file);
+            return saved;
+        }
+
         /// <summary>A field of the main window (a control, a ribbon item, the screen shown last...).</summary>
         public object Field(string name)
         {

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -218,12 +217,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
 
                 Assert.True(session.Pump(() => session.Boxes.Contains(success), 15000), string.Join("|", session.Boxes));
                 Assert.Contains(LanguageHelper.GetCaption("IDS_MSG_LINCOMPLETED"), steps.Items.Cast<ListViewItem>().Select(i => i.Text));
-                ServiceReport report = ServiceReport.Instance;
-                report.FileName = Path.Combine(Path.GetTempPath(), "LarsLinearizationReportTest.xml");
-                report.Save(false);
-                XmlDocument saved = new XmlDocument();
-                saved.Load(report.FileName);
-                File.Delete(report.FileName);
+                XmlDocument saved = session.SaveReport();
                 Assert.Equal("22.50 °C", saved.SelectSingleNode("//adjustmentsdone/adjustment[@type='" + type + "']/starttemp").InnerText);
             }
         }

@@ -233,14 +233,8 @@ namespace LARSII.Tests.LarsIIMaintenance
                 Assert.True(session.Pump(() => session.Boxes.Count == 2, 10000));
                 Assert.Equal(new[] { LanguageHelper.GetCaption("msgPwdClearOK"), LanguageHelper.GetCaption("IDP_RESTARTBALANCE", false) }, session.Boxes);
 
-                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LarsPasswordResetTest.xml");
-                ServiceReport.Instance.FileName = file;
-                ServiceReport.Instance.Save(false);
-                System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
-                saved.Load(file);
-                System.IO.File.Delete(file);
                 Assert.Equal(LanguageHelper.GetCaption("msgTermBootPwdClearOK"),
-                    saved.SelectSingleNode("mainreport/*/activities/Report_PasswordReset/message/@text").Value);
+                    session.SaveReport().SelectSingleNode("mainreport/*/activities/Report_PasswordReset/message/@text").Value);
             }
         }
     }

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -68,13 +67,7 @@ namespace LARSII.Tests.LarsIIMaintenance
             {
                 CloseWithYes(session, "servicetempAdjusmentHistory", "Service Temp. Adjustment History");
                 CloseWithYes(session, "userTempAdjustHistoryment", "User Temp. Adjustment History");
-                string file = Path.Combine(Path.GetTempPath(), "LarsTemperatureHistories.xml");
-                ServiceReport.Instance.FileName = file;
-                session.Click("fileSave");
-
-                XmlDocument saved = new XmlDocument();
-                saved.Load(file);
-                File.Delete(file);
+                XmlDocument saved = session.SaveReport();
                 XmlNode service = saved.SelectSingleNode("//histories//history[@text='Service Temp. Adjustment History']");
                 Assert.Equal("Date|Time|Target Temp. 1|Time 1|Target Temp. 2|Time 2|Value MP1|Value MP2|Value MP3|Value MP4|User Name",
                     string.Join("|", service.SelectNodes("header/col").Cast<XmlNode>().Select(c => c.InnerText)));
