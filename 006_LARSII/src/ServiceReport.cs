@@ -808,8 +808,12 @@ namespace LARSII
             Type type = typeof(PRIRONOR.Lars.Core.Maintenance.HistoryColumnHeader);
             foreach (string name in Enum.GetNames(type))
             {
+                if (!Enum.Parse(type, name).Equals(header))
+                {
+                    continue;
+                }
                 string key = "col" + name;
-                string text = Enum.Parse(type, name).Equals(header) ? LanguageHelper.GetCaption(key) : key;
+                string text = LanguageHelper.GetCaption(key);
                 if (text != key)
                 {
                     return text;
