@@ -1,6 +1,9 @@
 #!/bin/bash
-# Builds the solution and runs the xunit tests under Mono inside xvfb-run.
+# Builds the solution and runs the xunit tests under Mono inside xvfb-run, one test class to a process.
 # Last line: "N passed, N failed".
+# Mono with libgdiplus now and then aborts in native code ("Native Crash Reporting", e.g. a double free in
+# GdipDeleteRegion) and then hangs; such a class is stopped and run once more in a new process. A class that
+# fails, or crashes twice, counts as failed.
 set -o pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
@@ -10,21 +13,52 @@ RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 OUT=tests/LARSII.Tests/bin/Debug
 # The tests start from an empty home folder, as a new user does: the program's start makes its data folder there.
 export HOME=$(mktemp -d /tmp/larsii-home.XXXXXX)
-# Output goes to a file, so a stand-in a test left running can't hold a pipe open.
-rm -f /tmp/larsii-tests.xml
-timeout 1500 xvfb-run -a mono "$RUNNER" "$OUT/LARSII.Tests.dll" -noshadow -parallel none -xml /tmp/larsii-tests.xml > /tmp/larsii-tests.log 2>&1 < /dev/null
-rc=$?
-grep -vE '^\s+at ' /tmp/larsii-tests.log | tail -80
-python3 - <<'PY'
-import xml.etree.ElementTree as ET
-try:
-    a = ET.parse('/tmp/larsii-tests.xml').getroot().find('assembly')
-    p, f = int(a.get('passed')), int(a.get('failed')) + int(a.get('errors', '0'))
-    for t in a.iter('test'):
-        if t.get('result') == 'Fail':
-            print('FAILED:', t.get('name'), (t.findtext('failure/message') or '')[:300].replace('\n', ' '))
-except Exception:
-    p, f = 0, 1
+LOGS=/tmp/larsii-tests
+rm -rf $LOGS; mkdir -p $LOGS
+CLASSES=$(python3 - <<'PY'
+import glob, re
+for f in sorted(glob.glob('tests/LARSII.Tests/**/*.cs', recursive=True)):
+    text = open(f, encoding='utf-8-sig').read()
+    space, cls = re.search(r'^namespace (\S+)', text, re.M).group(1), None
+    for line in text.splitlines():
+        m = re.match(r'\s*(?:public |internal )?(?:sealed |static |abstract )*(?:partial )?class (\w+)', line)
+        cls = m.group(1) if m else cls
+        if cls and re.match(r'\s*\[(Fact|Theory)', line):
+            print(space + '.' + cls)
+            cls = None
+PY
+)
+# Runs one class; returns 3 when Mono aborted in native code.
+run_class() {
+  # Output goes to a file, so a stand-in a test left running can't hold a pipe open.
+  setsid timeout 600 xvfb-run -a mono "$RUNNER" "$OUT/LARSII.Tests.dll" -noshadow -parallel none -class "$1" -xml "$LOGS/$1.xml" > "$LOGS/$1.log" 2>&1 < /dev/null &
+  local pid=$!
+  while kill -0 $pid 2>/dev/null && ! grep -qs "Native Crash Reporting" "$LOGS/$1.log"; do sleep 1; done
+  if grep -qs "Native Crash Reporting" "$LOGS/$1.log"; then sleep 5; kill -KILL -- -$pid 2>/dev/null; wait $pid 2>/dev/null; return 3; fi
+  wait $pid
+}
+rc=0
+for c in $CLASSES; do
+  run_class $c; r=$?
+  if [ $r = 3 ]; then
+    grep -B2 -A3 "Native Crash Reporting" "$LOGS/$c.log" | head -8; echo "Mono aborted while running $c; running it again"
+    rm -f "$LOGS/$c.xml"; run_class $c; r=$?
+  fi
+  [ $r = 0 ] || { rc=1; echo "--- $c (exit $r)"; grep -vE '^\s+at ' "$LOGS/$c.log" | tail -40; }
+done
+python3 - $LOGS $CLASSES <<'PY'
+import sys, os, xml.etree.ElementTree as ET
+p = f = 0
+for c in sys.argv[2:]:
+    try:
+        a = ET.parse(os.path.join(sys.argv[1], c + '.xml')).getroot().find('assembly')
+        p, f = p + int(a.get('passed')), f + int(a.get('failed')) + int(a.get('errors', '0'))
+        for t in a.iter('test'):
+            if t.get('result') == 'Fail':
+                print('FAILED:', t.get('name'), (t.findtext('failure/message') or '')[:300].replace('\n', ' '))
+    except Exception:
+        print('FAILED:', c, 'gave no results')
+        f += 1
 print(f"{p} passed, {f} failed")
 PY
 exit $rc
