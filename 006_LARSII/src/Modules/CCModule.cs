@@ -87,7 +87,12 @@ namespace LARSII.Modules
             this.activePage = e.Page == this.tabSettings ? null : FunctionOf(e.Page);
             if (this.activePage != null)
             {
-                this.activePage.Start();
+                // A test not begun yet holds the status the settings page gives every test (Initialize);
+                // its page begins it as its own Start does for a test launched on its own.
+                if (this.activePage.Status() == CCTestStatus.Initialize)
+                    ((LarsModuleBase)this.activePage).Initialize();
+                else
+                    this.activePage.Start();
             }
         }
 

@@ -180,6 +180,8 @@ namespace LARSII.Modules
 			switch (e.Result.State)
 			{
                 case ActivityEventState.Initialize:
+                // The service (003 RepeatabilityCombinedTest) announces its start with Updated.
+                case ActivityEventState.Updated:
                     // All five unit labels take the comparator weighing unit, replacing the
                     // designer's placeholder texts.
                     wcNominalWeightUnit.Text = settings.CCOnlineTestResult.ComparatorWeighSettings.Unit.ToString();
@@ -270,6 +272,8 @@ namespace LARSII.Modules
 					break;
 
 				case ActivityEventState.Aborted:
+				// The service answers Reset with Started.
+				case ActivityEventState.Started:
 					Reset();
 					DisplayOutput();
 					UpdateControls();
@@ -296,7 +300,6 @@ namespace LARSII.Modules
 					UpdateControls();
 					break;
 
-				case ActivityEventState.Started:
 				case ActivityEventState.Completed:
 					if (result != null)
 					{

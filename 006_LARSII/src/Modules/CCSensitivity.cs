@@ -143,8 +143,8 @@ namespace LARSII.Modules {
             // ComparatorSensitivityTestResult, it becomes null.
             result = e.Result.Data as ComparatorSensitivityTestResult;
             switch (e.Result.State) {
-                case ActivityEventState.Ready:
-                case ActivityEventState.Running:
+                case ActivityEventState.InProgress:
+                case ActivityEventState.Completed:
                     if (result != null) {
                         // Only the first result notification after a (re)start switches the
                         // caption to Next and marks the status Busy.
@@ -159,9 +159,9 @@ namespace LARSII.Modules {
                             webBrowser1.Document.Window.ScrollTo(0, webBrowser1.Document.Body.ScrollRectangle.Height);
                         }
 
-                        // Ready means the test is waiting for the operator's next step. OK stays
+                        // InProgress means the test is waiting for the operator's next step. OK stays
                         // disabled until the test completes.
-                        if (e.Result.State == ActivityEventState.Ready) {
+                        if (e.Result.State == ActivityEventState.InProgress) {
                             ComparatorSensitivityTest test = Activity as ComparatorSensitivityTest;
                             if (test != null) {
                                 test.SetPositionOfDraftShield(true);
@@ -170,9 +170,9 @@ namespace LARSII.Modules {
                             buttonOK.Enabled = false;
                         }
 
-                        // Running is the completed state here (see Timer1_Tick). It is the only
+                        // Completed is the end of the test (see Timer1_Tick). It is the only
                         // place besides OK that marks the status Done.
-                        if (e.Result.State == ActivityEventState.Running) {
+                        if (e.Result.State == ActivityEventState.Completed) {
                             settings.SensitivityTestStatus = CCTestStatus.Done;
                             buttonOK.Enabled = true;
                         }
@@ -270,7 +270,7 @@ namespace LARSII.Modules {
                     Started = false;
                     break;
 
-                case ActivityEventState.Done:
+                case ActivityEventState.Cancel:
                     // Undo and Reset make sense only once readings exist. With none, the screen
                     // falls back to not started.
                     if (result.WeightValues.Count > 0) {
@@ -289,7 +289,7 @@ namespace LARSII.Modules {
                 default:
                     break;
             }
-            // Result-bearing Ready and Running notifications return true above and never reach
+            // Result-bearing InProgress and Completed notifications return true above and never reach
             // this base call. All other notifications do.
             return base.OnServiceNotification(sender, e);
         }
@@ -310,9 +310,9 @@ namespace LARSII.Modules {
                 this.result.AsFoundAsLeft = this.settings.DoAsfoundAsLeft;
             } else {
                 if (Activity != null) {
-                    // Running means the previous test finished. Next then offers a repeat, and Yes
+                    // Completed means the previous test finished. Next then offers a repeat, and Yes
                     // resets through the base handler and clears Done.
-                    if (Activity.Result.State == ActivityEventState.Running) {
+                    if (Activity.Result.State == ActivityEventState.Completed) {
                         System.Windows.Forms.DialogResult result = PromptRepeatTest();
                         if (result == DialogResult.Yes) {
                             base.OnResetButtonClick(sender, e);
@@ -601,7 +601,7 @@ namespace LARSII.Modules {
         }
 
         private void Timer1_Tick(object sender, EventArgs e) {
-            // The timer is restarted after every Ready or Running result, so it stops itself
+            // The timer is restarted after every InProgress or Completed result, so it stops itself
             // first. Only one prompt dialog is then open at a time, and the next notification
             // re-arms it.
             timer1.Stop();
@@ -617,10 +617,10 @@ namespace LARSII.Modules {
                 XtraMessageBox.Show(LanguageHelper.GetCaption("IDS_MSG_TESTCOMPLETED"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 SetWaitState(false);
                 buttonNext.Text = LanguageHelper.GetCaption("buttonNewTest");
-                // Forcing the state to Running is how a finished test is recognised elsewhere. The
+                // Forcing the state to Completed is how a finished test is recognised elsewhere. The
                 // notification handler then marks the status Done and enables OK, and a later Next
                 // click offers to repeat the test instead of stepping on.
-                Activity.Result.State = ActivityEventState.Running;
+                Activity.Result.State = ActivityEventState.Completed;
                 buttonUndo.Enabled = false;
                 buttonReset.Enabled = false;
                 buttonOK.Enabled = true;
@@ -631,7 +631,7 @@ namespace LARSII.Modules {
 
                     ComparatorSensitivityTest activity = Activity as ComparatorSensitivityTest;
                     // Continue in the prompt calls SetPositionOfDraftShield(false), the
-                    // counterpart of the true call made when a Ready notification arrives.
+                    // counterpart of the true call made when an InProgress notification arrives.
                     testStatusForm.ContinueButtonClicked += delegate (object newSender, EventArgs myE) {
                         activity.SetPositionOfDraftShield(false);
                     };

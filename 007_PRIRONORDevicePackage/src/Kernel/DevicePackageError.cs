@@ -103,7 +103,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     EsdEsdFailed,
     TOO_MANY_DIGITS_ENTERED,
     UserConfUnknown,
-    ActivityInvalidFunctionDatum,
     UnexpectedValue,
     EsdDataError,
     InvalidInformationProvided,
@@ -424,5 +423,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     WeightUnstable = Err_BalanceUnstable,
     ReadFileError = Err_FileRead,
     CellParameterCorrectnessError = Err_CellPar,
+    // The comparator sensitivity page (006 CCSensitivity) reads the settings its service (003
+    // Tests.ComparatorCalibration.ComparatorSensitivityTest) refuses so.
+    ActivityInvalidFunctionDatum = InvalidSetting,
   }
 }

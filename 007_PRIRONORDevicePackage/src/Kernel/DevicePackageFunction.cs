@@ -77,9 +77,7 @@ public enum DevicePackageFunction
   BnLoad,
   BtWriteServiceMaintenanceData,
   CLOSE,
-  Capture,
   ClearRam,
-  Command,
   Continue,
   CounterReset,
   Create,
@@ -184,5 +182,10 @@ public enum DevicePackageFunction
   // version as Custom_1.
   Extended = Custom_1,
   NATIVE_FEATURE_SET = SET,
+  // The comparator sensitivity service (003 Tests.ComparatorCalibration.ComparatorSensitivityTest) takes its
+  // page's (006 CCSensitivity) Start so; the comparator eccentricity service (ComparatorEccentricityTest) takes
+  // its page's (006 CCEccentricity) Capture as GetWeight.
+  Command = Function_Start,
+  Capture = GetWeight,
 }
 }

@@ -128,7 +128,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         PartOK,
         Progress,
         Queued,
-        StableCapture,
         UpdateStatusHandlerOnly,
         WORK_STOPPED,
         ActionBegan,
@@ -161,7 +160,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         CommencedExecution,
         Configured,
         Confirm,
-        Data,
         DataAvailableMedium,
         DataChangesAccepted,
         DataReceived,
@@ -194,14 +192,11 @@ namespace PRIRONOR.DevicePackage.Kernel
         ReceivedData,
         Replied,
         ResetCompleted,
-        ResetDone,
         Resumed,
         Run,
-        Running_Completed,
         SERVICE_PERFORMED,
         Saved,
         SentCommands,
-        Settings,
         Stable,
         StepCompleted,
         StopTest,
@@ -303,6 +298,17 @@ namespace PRIRONOR.DevicePackage.Kernel
         Initiated = Started,
         Paused = Request,
         Updating = Request,
+        // The comparator sensitivity page (006 CCSensitivity) fills its fields on the start of its service (003
+        // Tests.ComparatorCalibration.ComparatorSensitivityTest) and waits for the service's reset so.
+        Settings = Initialized,
+        ResetDone = Terminated,
+        // The comparator eccentricity page (006 CCEccentricity) waits for the last position and the undo of its
+        // service (003 Tests.ComparatorCalibration.ComparatorEccentricityTest) so.
+        StableCapture = WaitingForInteraction,
+        Data = UpdatingDataOK,
+        // The comparator repeatability page (006 CCRepeatabilityCombined) waits for the undo of its service
+        // (003 Tests.RepeatabilityCombinedTest) so.
+        Running_Completed = Paused,
     };
     #endregion
 }

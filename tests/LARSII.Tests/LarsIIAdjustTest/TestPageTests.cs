@@ -173,6 +173,77 @@ namespace LARSII.Tests.LarsIIAdjustTest
             }
         }
 
+        /// <summary>
+        /// The comparator sensitivity service, driven as its page (CCSensitivity) drives it: the start that fills the page's
+        /// fields (Settings), Next's Config (a refused setting first) and Start (the tare, then the first prompt), each prompt's
+        /// Continue (Stop, true) without, with and without the weight, to the end (Completed), then Undo and Reset.
+        /// </summary>
+        [Fact]
+        public void ComparatorSensitivityRunsThroughItsTareAndReadingsToTheEnd()
+        {
+            using (DeviceSession session = new DeviceSession("Lotus"))
+            {
+                PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorSensitivityTest test =
+                    (PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorSensitivityTest)session.Start(LarsServiceId.ServiceSensitivityTest);
+                Assert.Equal(ActivityEventState.Settings, session.Run(() => test.Execute(), ActivityEventState.Settings).Result.State);
+                UpdatedEventArgs e = session.Run(() => test.Execute(DevicePackageFunction.Config, "100", "100", "0", "0.002"), ActivityEventState.Error);
+                Assert.Equal(DevicePackageError.InvalidSetting, e.Result.Error);
+                Assert.Equal((int)PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorSensitivityTest.FunctionError.StabilizationTimeIsEmpty, e.Result.CustomError);
+                Assert.True(test.Execute(DevicePackageFunction.Config, "100", "100", "1", "0.002"));
+                e = session.Run(() => test.Execute(DevicePackageFunction.Start), ActivityEventState.InProgress);
+                foreach (double load in new[] { 0, 100.0015, 0 })
+                {
+                    Assert.Equal(ActivityEventState.InProgress, e.Result.State);
+                    session.Device.SetLoad(load);
+                    Thread.Sleep(1300);   // the prompt's stabilization time
+                    test.SetStateToNextValue();
+                    e = session.Run(() => test.Execute(DevicePackageFunction.Stop, true), ActivityEventState.InProgress, ActivityEventState.Completed);
+                }
+                Assert.Equal(ActivityEventState.Completed, e.Result.State);
+                Assert.True(test.Done);
+                PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorSensitivityTestResult result =
+                    (PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorSensitivityTestResult)e.Result.Data;
+                Assert.Equal(0.0015, result.SensitivityOffset, 5);
+                Assert.True(result.Passed);
+                Assert.Equal(ActivityEventState.Cancel, session.Run(() => test.Execute(DevicePackageFunction.Undo), ActivityEventState.Cancel).Result.State);
+                Assert.Equal(2, result.WeightValues.Count);
+                Assert.Equal(ActivityEventState.Terminated, session.Run(() => test.Execute(DevicePackageFunction.Reset), ActivityEventState.Terminated).Result.State);
+            }
+        }
+
+        /// <summary>
+        /// The comparator eccentricity service, driven as its page (CCEccentricity) drives it: the start from the calibration
+        /// certificate that fills the page's fields (Initialize), Next's Initialize with the stabilization time, test weight,
+        /// specification and pan shape, each prompt's Continue (Cancel, true) for the centre and the four positions, to the
+        /// last position's end (StableCapture), then Undo (Data) and Reset.
+        /// </summary>
+        [Fact]
+        public void ComparatorEccentricityTakesEachPositionToItsEnd()
+        {
+            using (DeviceSession session = new DeviceSession("Lotus"))
+            {
+                Activity test = session.Start(LarsServiceId.ComparatorEccentricityTest);
+                Assert.Equal(ActivityEventState.Initialize, session.Run(() => test.Execute(true), ActivityEventState.Initialize).Result.State);
+                UpdatedEventArgs e = session.Run(() => test.Execute(DevicePackageFunction.Initialize, "1", "100", "0.002",
+                    PRIRONOR.Lars.Core.Tests.ComparatorCalibration.PanShapeEnum.Round), ActivityEventState.Capture);
+                for (int i = 0; i < 9; i++)
+                {
+                    Assert.Equal(ActivityEventState.Capture, e.Result.State);
+                    session.Device.SetLoad(i == 5 ? 100.003 : 100);
+                    Thread.Sleep(1300);
+                    e = session.Run(() => test.Execute(DevicePackageFunction.Cancel, true), ActivityEventState.Capture, ActivityEventState.StableCapture);
+                }
+                PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorEccentricityTestResult result =
+                    (PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorEccentricityTestResult)e.Result.Data;
+                Assert.Equal(ActivityEventState.StableCapture, e.Result.State);
+                Assert.Equal(9, result.WeightValues.Count);
+                Assert.False(result.Passed);
+                Assert.Equal(ActivityEventState.Data, session.Run(() => test.Execute(DevicePackageFunction.Undo), ActivityEventState.Data).Result.State);
+                Assert.Equal(8, result.WeightValues.Count);
+                Assert.Equal(ActivityEventState.Retry, session.Run(() => test.Execute(DevicePackageFunction.Reset), ActivityEventState.Retry).Result.State);
+            }
+        }
+
         [Theory]
         [InlineData(0.0010, true)]
         [InlineData(0.0040, false)]
@@ -309,6 +380,52 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Assert.Equal("MassComparatorCertificate", new XmlDocument { InnerXml = File.ReadAllText(sent[0]).TrimStart('\uFEFF') }.DocumentElement.Name);
                 Assert.Single(boxes);
                 File.Delete(Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport", "MassComparator", Path.GetFileName(sent[0])));
+            }
+        }
+
+        /// <summary>
+        /// Test > Comparator > Calibration Report: with the settings locked and the sensitivity test chosen, selecting its tab
+        /// starts its service, which fills the page's fields with the settings' reference weight. The lock is set on the
+        /// settings as Lock leaves them: the settings page binds none of its fields to them (README, Known limits).
+        /// </summary>
+        [Fact]
+        public void ComparatorCalibrationStartsTheTestOfTheSelectedTab()
+        {
+            string tolerances = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
+            try
+            {
+                using (MainFormSession session = new MainFormSession("Lotus/DA"))
+                {
+                    session.ConnectToTestParameters();
+                    TestParametersModule parameters = (TestParametersModule)session.Module;
+                    parameters.Tolerances.RepeatabilityReferenceWeight = 100m;
+                    parameters.Tolerances.RepeatabilityTolerance = 0.001m;
+                    parameters.Tolerances.SensitivityReferenceWeight = 200m;
+                    parameters.Tolerances.SensitivityTolerance = 0.002m;
+                    MainFormSession.Find<SimpleButton>(parameters, "buttonOK").PerformClick();
+
+                    session.Click("testButtonComparatorCalibrationCertificate");
+                    CCModule module = Assert.IsType<CCModule>(session.Module);
+                    CCSettings settings = (CCSettings)typeof(CCModule).GetField("settings",
+                        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(module);
+                    MainFormSession.Find<XtraTabControl>(module, "xtraTabSettings").SelectedTabPage =
+                        MainFormSession.Find<XtraTabPage>(module, "settingsTabBalanceConfiguration");
+                    MainFormSession.Find<TextEdit>(module, "textEditSerialNumber").Text = "1234567890";
+                    MainFormSession.Find<SimpleButton>(module, "btnGetData").PerformClick();   // then the balance's weighing unit is read
+                    Assert.True(session.Pump(() => settings.CCOnlineTestResult.ComparatorWeighSettings.Unit != null, 30000));
+                    settings.CCOnlineTestResult.ComparatorWeighSettings.SettingsLocked = true;
+                    MainFormSession.Find<CheckEdit>(module, "checkEditSensitivityValue").Checked = true;
+                    MainFormSession.Find<ComboBoxEdit>(module, "comboBoxEditTestABAValue").SelectedIndex = -1;   // the tabs follow the choice
+                    MainFormSession.Find<XtraTabControl>(module, "tabControl").SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "tabSensitivity");
+                    TextEdit nominal = MainFormSession.Find<TextEdit>(module, "senNominalWeightValue");
+                    Assert.True(session.Pump(() => nominal.Text == "200", 30000));
+                    Assert.IsType<PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorSensitivityTest>(LarsApplication.Instance.Activity);
+                    Assert.Empty(session.Boxes);
+                }
+            }
+            finally
+            {
+                File.Delete(tolerances);
             }
         }
 

@@ -226,6 +226,8 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                 switch ((DevicePackageFunction)args[0])
                 {
                     case DevicePackageFunction.DirectCommand:
+                    // The comparator calibration page (006 CCEccentricity) starts the test with Initialize.
+                    case DevicePackageFunction.Initialize:
                         if (args.Length > 1)
                         {
                             int tmpStabilizationTime = 0;
@@ -302,6 +304,8 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         Update(ActivityEventState.Retry);
                         break;
                     case DevicePackage.Kernel.DevicePackageFunction.GetSample:
+                    // The comparator calibration page (006 CCEccentricity) answers each prompt with Cancel.
+                    case DevicePackage.Kernel.DevicePackageFunction.Cancel:
                         // Both operands are the same flag; a weight is requested only when args[1]
                         // is true.
                         if ((bool)args[1] && (bool)args[1])

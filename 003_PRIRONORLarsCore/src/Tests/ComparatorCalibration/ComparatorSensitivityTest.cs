@@ -198,7 +198,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                             {
                                 Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                                 Result.CustomError = (int)FunctionError.InvalidNominalWeight;
-                                Update(ActivityEventState.Done);
+                                Update(ActivityEventState.Error);
                                 return false;
                             }
                             // A precision of -1 means it is not yet known; the first valid reading
@@ -211,7 +211,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         {
                             Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                             Result.CustomError = (int)FunctionError.InvalidNominalWeight;
-                            Update(ActivityEventState.Done);
+                            Update(ActivityEventState.Error);
                             return false;
                         }
 
@@ -226,7 +226,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                                 {
                                     Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                                     Result.CustomError = (int)FunctionError.InvalidConventionalWeight;
-                                    Update(ActivityEventState.Done);
+                                    Update(ActivityEventState.Error);
                                     return false;
                                 }
                                 CompSensResult.Precision = -1;
@@ -238,7 +238,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         {
                             Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                             Result.CustomError = (int)FunctionError.InvalidConventionalWeight;
-                            Update(ActivityEventState.Done);
+                            Update(ActivityEventState.Error);
                             return false;
                         }
 
@@ -250,7 +250,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                             {
                                 Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                                 Result.CustomError = (int)FunctionError.InvalidStabilizationTime;
-                                Update(ActivityEventState.Done);
+                                Update(ActivityEventState.Error);
                                 return false;
                             }
                             CompSensResult.StabilizationTime = temp_int;
@@ -259,7 +259,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         {
                             Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                             Result.CustomError = (int)FunctionError.InvalidStabilizationTime;
-                            Update(ActivityEventState.Done);
+                            Update(ActivityEventState.Error);
                             return false;
                         }
 
@@ -272,7 +272,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                             {
                                 Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                                 Result.CustomError = (int)FunctionError.InvalidTargetAbs;
-                                Update(ActivityEventState.Done);
+                                Update(ActivityEventState.Error);
                                 return false;
                             }
                         }
@@ -282,7 +282,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                             {
                                 Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                                 Result.CustomError = (int)FunctionError.InvalidTargetAbs;
-                                Update(ActivityEventState.Done);
+                                Update(ActivityEventState.Error);
                                 return false;
                             }
                             CompSensResult.ManufacturerSpecification = temp;
@@ -291,7 +291,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         {
                             Result.Error = DevicePackageError.ActivityInvalidFunctionDatum;
                             Result.CustomError = (int)FunctionError.InvalidTargetAbs;
-                            Update(ActivityEventState.Done);
+                            Update(ActivityEventState.Error);
                             return false;
                         }
 
@@ -354,6 +354,8 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         Update(ActivityEventState.ResetDone);
                         break;
                     case DevicePackageFunction.TimeOut:
+                    // The page (006 CCSensitivity) answers each prompt with Stop.
+                    case DevicePackageFunction.Stop:
                         // args[1] must be a bool here. In the three weighing states, false ends
                         // processing with a false return and no restart.
                         bool sendAnother = (bool)args[1];
@@ -394,10 +396,10 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 
         private void CommandUpdatedEventHandler(object sender, UpdatedEventArgs e)
         {
-            // A Done result from the command ends the test with the command's error code.
-            if (e.Result.State == ActivityEventState.Done)
+            // An Error result from the command ends the test with the command's error code.
+            if (e.Result.State == ActivityEventState.Error)
             {
-                Result.State = ActivityEventState.Done;
+                Result.State = ActivityEventState.Error;
                 Result.Error = e.Result.Error;
                 Update();
             }
@@ -424,9 +426,9 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 
         protected override void OnGetWeightUpdatedEvent(object sender, UpdatedEventArgs e)
         {
-            if (e.Result.State == ActivityEventState.Done)
+            if (e.Result.State == ActivityEventState.Error)
             {
-                Result.State = ActivityEventState.Done;
+                Result.State = ActivityEventState.Error;
                 Result.Error = e.Result.Error;
                 Update();
                 return;
@@ -481,7 +483,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
             else
             {
                 // An invalid reading ends the test, with the reading kept in Result.Data.
-                Result.State = ActivityEventState.Done;
+                Result.State = ActivityEventState.Error;
                 Result.Error = DevicePackageError.OperationFailedToGetPrompt;
                 Result.Data = weight;
                 Update();
