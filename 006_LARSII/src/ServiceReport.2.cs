@@ -576,6 +576,7 @@ namespace LARSII
 
                 case DataID.Actions:
                 case DataID.Report_PasswordReset:
+                case DataID.FFTestExecuted:
                     return ReportHeaderBlock.Activities;
 
                 // All cell condition values go to the same section, including CellUsage. Only the

@@ -623,6 +623,7 @@ namespace LARSII
                     break;
 
                 case DataID.EXTTestOperationResult:
+                case DataID.FFTestExecuted:
                     // The match is on the text of Data.ToString(), so these case strings must
                     // match exactly, including letter case. An unknown operation name gives an
                     // empty label, and a null Data throws here instead of reaching the null check
@@ -648,6 +649,7 @@ namespace LARSII
                     break;
 
                 case DataID.EXTTerminalButtonPressed:
+                case DataID.DaVinciTerminalTest:
                     // The "as" cast yields null when Data is not a TerminalTestResult, and the
                     // next line then throws on data.TestButtonPressed. Only a TerminalTestResult
                     // gets a caption.

@@ -230,6 +230,7 @@ namespace LARSII
                     break;
 
                 case PRIRONOR.DevicePackage.Kernel.DataID.terminalTest:
+                case PRIRONOR.DevicePackage.Kernel.DataID.DaVinciTerminalTest:
                     {
                         // These cases return at once and never reach the common return. An error
                         // code not listed here gives an empty string.

@@ -2037,8 +2037,10 @@ namespace LARSII
 						// Every workflow status call and every password reset adds a new element
 						// holding the current date and time and the message. Other IDs only make
 						// sure the section exists.
+						// So does every FireFox device test.
 						case DataID.STARWorkflowStatus:
 						case DataID.Report_PasswordReset:
+						case DataID.FFTestExecuted:
 							node2 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  item.ID.ToString(),
 														  string.Empty);
@@ -2058,6 +2060,9 @@ namespace LARSII
 														  string.Empty);
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = (string)item.Data;
+							// A FireFox device test is kept under its name, with its error when it failed.
+							if (item.ID == DataID.FFTestExecuted)
+								xmlAttribute.Value = textForLabel + (item.Error != DevicePackageError.Err_None ? " (" + item.Error + ")" : string.Empty);
 							node3.Attributes.Append(xmlAttribute);
 							node2.AppendChild(node3);
 							break;

@@ -234,5 +234,12 @@ namespace DevExpress.XtraEditors
     {
         public void BeginInit() { BeginUpdate(); }
         public void EndInit() { EndUpdate(); }
+
+        /// <summary>A list without selection (SelectionMode None) keeps none: setting the index leaves it so.</summary>
+        public new int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set { if (SelectionMode != SelectionMode.None) base.SelectedIndex = value; }
+        }
     }
 }

@@ -12,10 +12,11 @@ namespace PRIRONOR.Lars.Core.Tests
         CalibrationMechanismError,
         PollingPosition,
         UnexpectedStatusValue,
-        // Names the callers use, numbered on from the members above.
-        ErrorCallingBalance,
-        UnexpectedError,
         // Other spellings the callers use, with the values of the members they name.
+        // The internal weight screen (006 InternalWeight) names the balance's mechanism error and
+        // an unknown status so.
+        ErrorCallingBalance = CalibrationMechanismError,
+        UnexpectedError = UnexpectedStatusValue,
         NoInternalWeightsFound = NoInternalWeights,
         StatusIsRead = StatusRead,
         UnexpectedNumberOfInternalWeightsFound = UnexpectedNumberOfInternalWeights,

@@ -141,8 +141,6 @@ namespace LARSII.Modules
                 Invoke(new delEnableTabPage(EnableTabPage), new object[] { index });
                 return;
             }
-            this.xtraTabControl1.SelectedTabPage = xtraTabControl1.TabPages[index];
-
             for (int x = 0; x < xtraTabControl1.TabPages.Count; x++)
             {
                 if (x == index)
@@ -154,6 +152,8 @@ namespace LARSII.Modules
                     xtraTabControl1.TabPages[x].PageEnabled = false;
                 }
             }
+            // Selected once enabled: the tab control refuses a disabled page.
+            this.xtraTabControl1.SelectedTabPage = xtraTabControl1.TabPages[index];
 
             // During service the Next button is hidden, and Cancel moves into its saved slot.
             if (index == 1)
@@ -196,10 +196,12 @@ namespace LARSII.Modules
             switch (e.Result.State)
             {
                 case ActivityEventState.Queued:
+                case ActivityEventState.Accepted:
                     StartPollingServiceStatus();
                     break;
 
                 case ActivityEventState.Executing:
+                case ActivityEventState.Success:
                     switch (result.InternalState)
                     {
                         case GalileoTestState.ConnectDevice:
@@ -277,6 +279,7 @@ namespace LARSII.Modules
                     break;
 
                 case ActivityEventState.Completed:
+                case ActivityEventState.EndOfDialog:
                     this.Cursor = Cursors.Default;
                     DataItem final = new DataItem(DataID.Service_Galileo, true, PRIRONOR.DevicePackage.Kernel.DataItemState.Verified);
                     ServiceReport.Instance.Update(final);

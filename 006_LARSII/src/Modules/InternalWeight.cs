@@ -147,10 +147,10 @@ namespace LARSII.Modules
                     iwStatusText.Text =  LanguageHelper.GetCaption("IDS_UI_NEWSTATUSSET");
                     break;
                 case ActivityEventState.Failed:
-                    // A cancel with a balance error shows a warning and closes the module. A
-                    // cancel with any other status shows nothing and leaves the module open. The
-                    // break skips the generic error message below.
-                    if (e.Result.Error == DevicePackageError.Canceled)
+                    // The balance's mechanism error or an unknown status shows a warning and closes
+                    // the module. That error with any other status shows nothing and leaves the module
+                    // open. The break skips the generic error message below.
+                    if (e.Result.Error == DevicePackageError.CalibrationMechanismError)
                     {
                         switch (res.Status)
                         {

@@ -41,7 +41,7 @@ namespace LARSII.Modules
             {
                 // Parse cannot fail here. The regex mask allows digits only, and the 8-character
                 // cap keeps the value at or below 99,999,999, well inside int range. The 0–32000
-                // range is not checked here; the device reports it back as E_OUTOFRANGE.
+                // range is not checked here; the service refuses it with E_OUTOFRANGE.
                 this.Activity.Execute(new object[] { DevicePackageFunction.SET, int.Parse(this.updateRate.Text) });
             }
         }

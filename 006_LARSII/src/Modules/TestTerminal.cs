@@ -36,7 +36,8 @@ namespace LARSII.Modules
             {
                 case ActivityEventState.Begin:
                     break;
-                // Started is set only here, and Close saves a result only when it is true.
+                // Started is set only here, and Close saves a result only when it is true. The
+                // service reports the test under way as InProgress (= Execute).
                 case ActivityEventState.Execute:
                     buttonStart.Enabled = false;
                     ttMessageLabel.Text = LanguageHelper.GetCaption("terminalTestFollowInstruction");

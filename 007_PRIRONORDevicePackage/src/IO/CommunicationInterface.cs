@@ -44,15 +44,18 @@ namespace PRIRONOR.DevicePackage.IO
         /// </summary>
         None = Serial,
         // Names the callers use, numbered on from the members above.
-        DensisGalileo = 9,
-        TitrationGalileo = 10,
-        UVIGalileo = 11,
-        DandRefractometer = 12,
-        Density = 13,
         Galileo = 15,
         // Other spellings the callers use, with the values of the members they name.
         Titrator = Titration,
         UVVis = UVVIS,
+        // The Galileo instruments, as the Connect wizard (006 GetDataModule) links them and the Galileo
+        // service page (006 MainForm GalileoTestModule) and its report upload (ServiceReport
+        // UploadDeviceReports) name them.
+        UVIGalileo = UVVIS,
+        TitrationGalileo = Titration,
+        DensisGalileo = USBDensity,
+        DandRefractometer = USBDensity,
+        Density = USBDensity,
     }
 
     // Serial Port Interface control parameter settings

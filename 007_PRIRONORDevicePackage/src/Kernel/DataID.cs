@@ -920,12 +920,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     SerialNumberV3,
     ServiceHistory,
     ServiceProvider,
-    Service_Galileo,
     ServicesESD,
     SiloLocks,
-    Socket_DevInfo,
-    Socket_ListOfReports,
-    Socket_Techname,
     SoftwareBoot,
     SoftwareHistory,
     SoftwareLinearization,
@@ -1039,5 +1035,11 @@ namespace PRIRONOR.DevicePackage.Kernel
     // The general linearization page (006 AdjustLinGeneral) hands its result to the service report,
     // which files adjustment results in its adjustment block, so.
     AdjustLinGeneral_CalibrationResult_Value = AdjustmentsDone,
+    // The Galileo screen (006 GalileoModule) hands the report its instrument, technician, list of
+    // reports and saved reports so.
+    Socket_DevInfo = GalileoDeviceType,
+    Socket_Techname = GalileoTechnicianInfo,
+    Socket_ListOfReports = GalileoListReportsInfo,
+    Service_Galileo = GalileoReports,
   }
 }

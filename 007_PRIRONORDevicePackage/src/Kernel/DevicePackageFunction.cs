@@ -127,7 +127,6 @@ public enum DevicePackageFunction
   SetCalibration,
   SetCalibrationData,
   SetData,
-  SetInternalWeights,
   SetLinearizationWeights,
   SetParameters,
   SetPoints,
@@ -184,5 +183,8 @@ public enum DevicePackageFunction
   // version as Custom_1.
   Extended = Custom_1,
   NATIVE_FEATURE_SET = SET,
+  // The internal weight screen (006 InternalWeight) sends the new setting to its service (003
+  // Tests.InternalWeightTest) so.
+  SetInternalWeights = UserPressedKey,
 }
 }

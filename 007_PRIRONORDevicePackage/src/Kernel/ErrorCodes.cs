@@ -5,6 +5,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     /// </summary>
     public static class ErrorCodes
     {
-        public const DevicePackageError E_OUTOFRANGE = DevicePackageError.ValueOutOfRange;
+        // The device temperature screen (006 Temperature) reads the update rate its service (003
+        // Tests.DeviceTemperature) refuses so.
+        public const DevicePackageError E_OUTOFRANGE = DevicePackageError.ERR_INVALID_PARAMETER;
     }
 }

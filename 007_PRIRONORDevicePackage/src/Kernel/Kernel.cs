@@ -158,7 +158,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         BreakAndRepeat,
         Cancelling,
         Change,
-        CommencedExecution,
         Configured,
         Confirm,
         Data,
@@ -169,7 +168,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         Denied,
         Dispose,
         Exception,
-        Execute,
         ExecutingCancel,
         Final,
         Finishing,
@@ -210,7 +208,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         UpdatingDataOK,
         User,
         UserRequest,
-        Verified,
         WaitingForData,
         WaitingForInteraction,
         Warning,
@@ -303,6 +300,13 @@ namespace PRIRONOR.DevicePackage.Kernel
         Initiated = Started,
         Paused = Request,
         Updating = Request,
+        // The internal weight screen (006 InternalWeight) waits for the setting its service (003
+        // Tests.InternalWeightTest) reads first (Idle) and for the new setting's start (Success) so; the
+        // terminal test screen (006 TestTerminal) waits for the test its service (003 Tests.TerminalTest)
+        // has started so.
+        CommencedExecution = Idle,
+        Verified = Success,
+        Execute = InProgress,
     };
     #endregion
 }

@@ -1,20 +1,31 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using LARSII.Language;
+using LARSII.Properties;
+using LARSII.Tests.LarsII;
 using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.Lance.Platform.Services;
+using PRIRONOR.Lars.Core;
 using Xunit;
 using GalileoClient = PRIRONOR.Lars.Core.Tests.Galileo;
 
 namespace LARSII.Tests.Galileo
 {
+    [Collection("DSM agent")]
     public class GalileoTests : IClassFixture<SimulatedGalileo>
     {
         private readonly SimulatedGalileo _instrument;
+        private readonly Dsm.DsmAgentFixture _agent;
 
-        public GalileoTests(SimulatedGalileo instrument)
+        public GalileoTests(SimulatedGalileo instrument, Dsm.DsmAgentFixture agent)
         {
             _instrument = instrument;
+            _agent = agent;
         }
 
         private byte[] InstrumentFile(string name)
@@ -32,7 +43,7 @@ namespace LARSII.Tests.Galileo
                 galileo.StartSession();
                 Assert.False(string.IsNullOrEmpty(galileo.Session));
                 Assert.Equal(ServiceState.Ready, galileo.GetServiceState());
-                Assert.Equal("Excellence", galileo.GetInstrumentInfo().instrumentFamily);
+                Assert.Equal("Density Excellence", galileo.GetInstrumentInfo().instrumentFamily);
                 Assert.Equal("B012345678", galileo.InstrumentInfo.modules[0].moduleSerialNumber);
 
                 galileo.EnterService("Technician");
@@ -49,6 +60,58 @@ namespace LARSII.Tests.Galileo
             finally
             {
                 galileo.Disconnect();
+            }
+        }
+
+        /// <summary>
+        /// Home ▸ Connect to the density instrument on its COM port, then its Service page: Next with the
+        /// technician's name enters service, the page lists the instrument's reports, Save Reports saves
+        /// them into the instrument's folder and uploads them to the DSM agent, and the saved service report
+        /// holds the technician, the list and the saved reports.
+        /// </summary>
+        [Fact]
+        public void ServicePageListsAndSavesTheInstrumentsReportsIntoTheServiceReport()
+        {
+            using (MainFormSession session = new MainFormSession("Lotus")) // its balance stays unused
+            {
+                string port = Settings.Default.Comm_Port;
+                Settings.Default.DeviceType = DeviceType.DensisGalileo;
+                Settings.Default.Comm_Port = "COM9";
+                Settings.Default.Save();
+                session.Connect();
+                Assert.True(GalileoClient.Instance.Connected, string.Join(" | ", session.Boxes));
+                try
+                {
+                    session.Click("GalileoTest");
+                    Control page = session.Module;
+                    MainFormSession.Find<TextEdit>(page, "teTechnicianName").Text = "Technician";
+                    SimpleButton next = MainFormSession.Find<SimpleButton>(page, "buttonNext");
+                    next.PerformClick();
+                    XtraTabControl tabs = MainFormSession.Find<XtraTabControl>(page, "xtraTabControl1");
+                    Assert.True(session.Pump(() => tabs.SelectedTabPageIndex == 2, 20000), string.Join(" | ", session.Boxes));
+                    Assert.Equal(new[] { "Adjustment.csv", "ServiceReport.txt" }, MainFormSession.Find<ListBoxControl>(page, "listBoxReports").Items.Cast<string>());
+
+                    next.PerformClick();
+                    Assert.True(session.Pump(() => session.Boxes.Contains(LanguageHelper.GetCaption("ID_MSG_ALLREPORTSAVED")), 10000), string.Join(" | ", session.Boxes));
+                    string folder = Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport",
+                        "B012345678_Density-Excellence_DR40_" + DateTime.Now.ToString("ddMMyyyy"));
+                    Assert.Equal(InstrumentFile("ServiceReport.txt"), File.ReadAllBytes(Path.Combine(folder, "ServiceReport.txt")));
+                    Assert.Equal(InstrumentFile("Adjustment.csv"), File.ReadAllBytes(Path.Combine(folder, "Adjustment.csv")));
+                    Assert.Equal(InstrumentFile("ServiceReport.txt"), File.ReadAllBytes(
+                        Path.Combine(_agent.Folder, "uploads", "Lars2", "DeviceReports", "DERE_Excellence", "SP01", "ServiceReport.txt")));
+
+                    XmlNode report = session.SaveReport().SelectSingleNode("mainreport/*");
+                    Assert.Equal("Technician", report.SelectSingleNode("GalileoTechnician/GalileoTechnician/data/value").InnerText);
+                    Assert.Equal(new[] { "Adjustment.csv", "ServiceReport.txt" },
+                        report.SelectNodes("GalileoListOfReports/GalileoListOfReports/data/value").Cast<XmlNode>().Select(n => n.InnerText));
+                    Assert.Equal("Yes", report.SelectSingleNode("GalileoReports/GalileoReports/data/value").InnerText);
+                    MainFormSession.Find<SimpleButton>(page, "buttonCancel").PerformClick();
+                }
+                finally
+                {
+                    GalileoClient.Instance.Disconnect();
+                    Settings.Default.Comm_Port = port;
+                }
             }
         }
 

@@ -208,11 +208,55 @@ namespace LARSII.Tests.LarsIIAdjustTest
             {
                 UpdatedEventArgs e = session.Run(() => session.Start(LarsServiceId.TemperatureTestService).Execute(), ActivityEventState.Completed);
                 Assert.Equal(22.5, ((DeviceTemperatureResult)e.Result.Data).Temperature);
-                // Set on the screen: 0 to 32000 ms.
+                // Set on the screen: 0 to 32000 ms; the screen shows its range message for this error.
                 e = session.Run(() => session.Activity.Execute(DevicePackageFunction.SET, 40000), ActivityEventState.Error);
-                Assert.Equal(DevicePackageError.ERR_INVALID_PARAMETER, e.Result.Error);
+                Assert.Equal(ErrorCodes.E_OUTOFRANGE, e.Result.Error);
                 Assert.True(session.Activity.Execute(DevicePackageFunction.SET, 500));
                 Assert.Equal(500, ((DeviceTemperatureResult)session.Activity.Result.Data).TimeoutInMilliseconds);
+            }
+        }
+
+        /// <summary>
+        /// Test ▸ Terminal ▸ Backlight on the DaVinci: Start runs the test, the balance passes it, and
+        /// Done puts it into the saved report.
+        /// </summary>
+        [Fact]
+        public void TerminalTestRunToItsEndIsInTheSavedReport()
+        {
+            using (MainFormSession session = new MainFormSession("DaVinci"))
+            {
+                session.ConnectToTestParameters();
+                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+                session.Click("testTerminalDisplayBacklight");
+                Control module = session.Module;
+                MainFormSession.Find<SimpleButton>(module, "buttonStart").PerformClick();
+                SimpleButton done = MainFormSession.Find<SimpleButton>(module, "buttonCancel");
+                Assert.True(session.Pump(() => done.Text == LanguageHelper.GetCaption("buttonDone"), 10000));
+                done.PerformClick();
+
+                XmlNode test = session.SaveReport().SelectSingleNode("mainreport/*/testreports/test[@davinciterminaltest='yes']");
+                Assert.Equal(LanguageHelper.GetCaption("testTerminalReportLabel") + LanguageHelper.GetCaption("testTerminalDisplayBacklight"), test.Attributes["text"].Value);
+                Assert.Equal(LanguageHelper.GetCaption("ttPassed"), test.SelectSingleNode("testresult").InnerText);
+            }
+        }
+
+        /// <summary>
+        /// Test ▸ Buzzer Test on the FireFox: the balance runs it to its end, the program says so and the
+        /// saved report keeps the test among its activities.
+        /// </summary>
+        [Fact]
+        public void FireFoxDeviceTestRunToItsEndIsInTheSavedReport()
+        {
+            using (MainFormSession session = new MainFormSession("FireFox"))
+            {
+                session.ConnectToTestParameters();
+                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+                session.Click("buzzerTest");
+                Assert.True(session.Pump(() => session.Boxes.Count == 1, 10000));
+                Assert.Equal(LanguageHelper.GetCaption("IDS_MSG_BUZZERTESTSUCCESS"), session.Boxes[0]);
+
+                Assert.Equal("Buzzer Test",
+                    session.SaveReport().SelectSingleNode("mainreport/*/activities/FFTestExecuted/message/@text").Value);
             }
         }
 
