@@ -125,7 +125,6 @@ public enum DevicePackageFunction
   SetCalibration,
   SetCalibrationData,
   SetData,
-  SetInternalWeights,
   SetLinearizationWeights,
   SetParameters,
   SetPoints,
@@ -187,5 +186,8 @@ public enum DevicePackageFunction
   // its page's (006 CCEccentricity) Capture as GetWeight.
   Command = Function_Start,
   Capture = GetWeight,
+  // The internal weight screen (006 InternalWeight) sends the new setting to its service (003
+  // Tests.InternalWeightTest) so.
+  SetInternalWeights = UserPressedKey,
 }
 }

@@ -157,7 +157,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         BreakAndRepeat,
         Cancelling,
         Change,
-        CommencedExecution,
         Configured,
         Confirm,
         DataAvailableMedium,
@@ -167,7 +166,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         Denied,
         Dispose,
         Exception,
-        Execute,
         ExecutingCancel,
         Final,
         Finishing,
@@ -205,7 +203,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         UpdatingDataOK,
         User,
         UserRequest,
-        Verified,
         WaitingForData,
         WaitingForInteraction,
         Warning,
@@ -309,6 +306,13 @@ namespace PRIRONOR.DevicePackage.Kernel
         // The comparator repeatability page (006 CCRepeatabilityCombined) waits for the undo of its service
         // (003 Tests.RepeatabilityCombinedTest) so.
         Running_Completed = Paused,
+        // The internal weight screen (006 InternalWeight) waits for the setting its service (003
+        // Tests.InternalWeightTest) reads first (Idle) and for the new setting's start (Success) so; the
+        // terminal test screen (006 TestTerminal) waits for the test its service (003 Tests.TerminalTest)
+        // has started so.
+        CommencedExecution = Idle,
+        Verified = Success,
+        Execute = InProgress,
     };
     #endregion
 }
