@@ -569,6 +569,7 @@ namespace LARSII
             {
                 case CommandID.WriteIntoToleranceProfil:
                 case CommandID.SetToleranceProfileAsActiv:
+                case CommandID.CMD_MT_SELECT_TOLERANCE_PROFILE:
                     strContents += "\r\nLoad successfully \"Yes\"\r\nDeleted \"No\"\r\n";
                     break;
                 case CommandID.DeleteIntoToleranceProfil:

@@ -412,6 +412,9 @@ namespace SimDevice
             }
             // Actions: the reply carries what the store holds under the line as sent or the reply's name, or echoes the arguments.
             List<string> held;
+            // One the store holds as ES is a command this balance doesn't know: refused as such.
+            if (store.TryGetValue(key, out held) && held[0] == "ES")
+                return held.ToList();
             string replyName = Split(def.Responses.FirstOrDefault() ?? def.Syntax).FirstOrDefault() ?? "";
             if (store.TryGetValue(key, out held) || replyName != Split(def.Syntax)[0] && store.TryGetValue(replyName, out held))
                 return Reply(def, "A", held);

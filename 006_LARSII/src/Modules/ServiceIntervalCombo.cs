@@ -305,7 +305,10 @@ namespace LARSII.Modules
                     // interval, show icon. Each probe advances on OK or Error alike; only OK marks
                     // its function available. After the show-icon reply, Initialize runs with
                     // deviceType still empty, so the Available flags decide which panels appear.
+                    // A balance refuses a query it doesn't know with ES (SyntaxError) or L (LogicalError).
                     case PRIRONOR.DevicePackage.Kernel.ResponseStatus.Error:
+                    case PRIRONOR.DevicePackage.Kernel.ResponseStatus.SyntaxError:
+                    case PRIRONOR.DevicePackage.Kernel.ResponseStatus.LogicalError:
                         {
                             //Wir testen auf bestimmte Available Skalenfunktionen
                             if (Status == InternalState.Undefined)

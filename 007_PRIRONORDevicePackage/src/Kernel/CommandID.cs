@@ -586,7 +586,6 @@ public enum CommandID
 	APPLYWEIGHINGSETTINGS,
 	APPLYWEIGHINGSETTINGSWS,
 	AutomaticAdjustLinearityAndHysteresis,
-	CMD_MT_SELECT_TOLERANCE_PROFILE,
 	ExtIntWeightReq,
 	GWSU,
 	GetCalibrations,
@@ -837,5 +836,8 @@ public enum CommandID
 	GetTempAdjustmentHistoryFromServiceMode = GetServiceTempAdjustmentHistory,
 	GetTempAdjustmentHistoryFromUserMode = GetUserTempAdjustmentHistory,
 	GetTempAdjustmentHistoryFromUserModeAfterTest = GetUserTempTestHistory,
+	// The tolerance profile screen (006 Rallara.ToleranceProfileManager) waits for the load, which its
+	// service (003 Tests.ToleranceProfileManagerTest) reports, done or failed, under the profile's definition, so.
+	CMD_MT_SELECT_TOLERANCE_PROFILE = DefBeginToleranceProfile,
 }
 }

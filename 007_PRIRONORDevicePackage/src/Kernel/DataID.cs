@@ -456,9 +456,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     CellWindowRisk,
     CleaningModuleTestReport,
     ClearCountersCalibrationWeightMovements,
-    ClearCountersDCycle,
     ClearCountersLoadWeighed,
-    ClearCountersOHours,
     CloseSwitchMode,
     CommandFindex,
     Comment,
@@ -520,7 +518,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     DozingModuleTestReport,
     DryerType,
     EEPROMBytesWritten,
-    ESDResultData,
     EVENT_RCVCALDATA,
     EXT1BLEChipId,
     EXT1BoardinOptionSlot0,
@@ -983,7 +980,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     ZeroPointAdjustmentHistory,
     antiTheftProtection,
     isLinear,
-    MinweighBalanceFilterSetting,
     // Other spellings of the members above, with their values. They stay last, so the
     // implicit numbering above is not disturbed; new members go before this block.
     ProtectServiceMenu = ServiceMenuLockStatus,
@@ -1039,5 +1035,13 @@ namespace PRIRONOR.DevicePackage.Kernel
     // The general linearization page (006 AdjustLinGeneral) hands its result to the service report,
     // which files adjustment results in its adjustment block, so.
     AdjustLinGeneral_CalibrationResult_Value = AdjustmentsDone,
+    // The screens hand their results to the service report under the names of the blocks that file
+    // them: Balance Filter Settings (006 BalanceFilterSettings, online and offline) its "name;value"
+    // list, the ESD screen (006 ESDTest) the mode, software ID and version, and FireFox Clear Counters
+    // (006 FirefoxClearCounters) the cleared door cycles and lamp hours.
+    MinweighBalanceFilterSetting = BalanceFilterSettings,
+    ESDResultData = ServicesESD,
+    ClearCountersDCycle = DoorCounter,
+    ClearCountersOHours = LampWorkingHours,
   }
 }

@@ -33,7 +33,7 @@ namespace LARSII.Tests.LarsIIMaintenance
 
         /// <summary>
         /// Set ESD Mode shows what the balance's ESD kit holds; Load, confirmed, sets the other mode, the
-        /// kit and the balance restart, and the program connects again (the report left unsaved).
+        /// kit and the balance restart, and the program connects again, saving the report, which holds the mode set.
         /// </summary>
         [Fact]
         public void EsdModeIsSetAndTheBalanceConnectedAgain()
@@ -46,6 +46,8 @@ namespace LARSII.Tests.LarsIIMaintenance
                 Assert.True(session.Pump(() => MainFormSession.Find<Label>(screen, "ESDSWIDValue").Text == "30421234", 20000));
                 Assert.Equal("Standard", MainFormSession.Find<Label>(screen, "ESDModeValue").Text);
 
+                string saved = Path.Combine(Path.GetTempPath(), "LarsEsdReport.xml");
+                ServiceReport.Instance.FileName = saved;
                 Form last = null;
                 int answers = 0;
                 session.Answer = dialog =>
@@ -63,13 +65,17 @@ namespace LARSII.Tests.LarsIIMaintenance
                     {
                         // the new mode confirmed, then the question whether to save the report before connecting again
                         last = dialog;
-                        dialog.DialogResult = ++answers == 1 ? DialogResult.OK : DialogResult.No;
+                        dialog.DialogResult = ++answers == 1 ? DialogResult.OK : DialogResult.Yes;
                     }
                     return true;
                 };
                 MainFormSession.Find<RadioButton>(screen, "ESDSetRobust").Checked = true;
                 MainFormSession.Find<SimpleButton>(screen, "buttonLoad").PerformClick();
                 Assert.True(session.Pump(() => answers == 2 && !(bool)session.Field("restartAfterESD"), 60000));
+                System.Xml.XmlDocument report = new System.Xml.XmlDocument();
+                report.Load(saved);
+                File.Delete(saved);
+                Assert.Equal("Robust", report.SelectSingleNode("//ESD/ESDMode/data/value").InnerText);
                 MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();   // the test parameters the connect opens
                 if (!session.Device.IsCurrentDevice())
                     Connect(session);   // identification took a wrong turn
@@ -104,6 +110,41 @@ namespace LARSII.Tests.LarsIIMaintenance
                 profiles = MainFormSession.Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
                 Assert.True(session.Pump(() => profiles.TabPages.Count == 3, 30000));
                 Assert.DoesNotContain(profiles.TabPages.Cast<XtraTabPage>(), p => p.Name == "pageEdit2");
+            }
+        }
+
+        /// <summary>
+        /// Manage Tolerance Profile: Load writes the profile to the balance and ends with its message, one without
+        /// min-weigh entries once it is defined, one with them once its last entry is.
+        /// </summary>
+        [Fact]
+        public void ToleranceProfileLoadEndsWithItsMessage()
+        {
+            using (MainFormSession session = new MainFormSession("DaVinci"))
+            {
+                Connect(session);
+                string loaded = LanguageHelper.GetCaption("ToleranceProfileLoaded");
+                foreach (string profile in new[] { "pageEdit2", "pageEdit1" })
+                {
+                    session.Click("dataManageToleranceProfile");
+                    XtraTabControl profiles = MainFormSession.Find<XtraTabControl>(session.Module, "tabToleranceProfileManager");
+                    Assert.True(session.Pump(() => profiles.TabPages.Count == 4, 30000));
+                    XtraTabPage page = profiles.TabPages.Cast<XtraTabPage>().Single(p => p.Name == profile);
+                    profiles.SelectedTabPage = page;
+                    XtraTabControl steps = MainFormSession.Find<XtraTabControl>(page, "ToleranceStandardTab");
+                    if (profile == "pageEdit1")
+                    {
+                        // its min-weigh entry's minimum weight, which the balance doesn't list (its smallest net weight is 0.02 g)
+                        steps.SelectedTabPage = steps.TabPages.Cast<XtraTabPage>().Single(p => p.Name == "tabPageDefineMinWeigh");
+                        TextEdit minimumWeight = MainFormSession.Find<TextEdit>(page, "txtEditRallaraMinWeight1");
+                        minimumWeight.Text = "0.005";
+                        minimumWeight.DataBindings[0].WriteValue();
+                    }
+                    steps.SelectedTabPage = steps.TabPages.Cast<XtraTabPage>().Single(p => p.Name == "tabPageLoad");
+                    int before = session.Boxes.Count(b => b == loaded);
+                    MainFormSession.Find<SimpleButton>(steps.SelectedTabPage, "btnRallaraLoadDelete").PerformClick();
+                    Assert.True(session.Pump(() => session.Boxes.Count(b => b == loaded) == before + 1, 20000), string.Join(" / ", session.Boxes));
+                }
             }
         }
 

@@ -239,3 +239,42 @@ namespace LARSII.Tests.LarsIIMaintenance
         }
     }
 }
+
+namespace LARSII.Tests.LarsIIMaintenance
+{
+    using System.Windows.Forms;
+    using DevExpress.XtraEditors;
+    using LARSII.Modules;
+    using LARSII.Tests.Dsm;
+    using LARSII.Tests.LarsII;
+    using Xunit;
+
+    /// <summary>
+    /// Maintenance ▸ Service Interval on a balance that refuses the device database query (the simulated PLL
+    /// answers SelectDBQuery with ES): the screen asks the balance for each function and shows the panels of
+    /// those it answers (the service dates), not of those it refuses (working hours, service icon).
+    /// </summary>
+    [Collection("DSM agent")]
+    public class ServiceIntervalTests
+    {
+        public ServiceIntervalTests(DsmAgentFixture agent)
+        {
+        }
+
+        [Fact]
+        public void ServiceIntervalOnARefusingBalanceShowsThePanelsOfItsFunctions()
+        {
+            using (MainFormSession session = new MainFormSession("PLL"))
+            {
+                session.ConnectToTestParameters();
+                MainFormSession.Find<SimpleButton>(session.Module, "buttonCancel").PerformClick();
+                session.Click("maintainServiceInterval");
+                ServiceIntervalCombo screen = Assert.IsType<ServiceIntervalCombo>(session.Module);
+                Assert.True(session.Pump(() => MainFormSession.Find<GroupBox>(screen, "groupNextServiceDate").Visible, 20000));
+                Assert.True(MainFormSession.Find<GroupBox>(screen, "groupLastServiceDate").Visible);
+                Assert.False(MainFormSession.Find<GroupBox>(screen, "groupWorkingHours").Visible);
+                Assert.False(MainFormSession.Find<GroupBox>(screen, "groupServiceIcon").Visible);
+            }
+        }
+    }
+}

@@ -306,6 +306,7 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 					case ActivityEventState.Running:
 						break;
 					case ActivityEventState.Failed:
+					case ActivityEventState.Error:
 						// SimpleFailImage is handled as a successful load, and ConnectionLost is
 						// ignored here.
 						if (e.Result.Error == DevicePackageError.SimpleFailImage)
@@ -321,6 +322,7 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 							return;
 						}
 					case ActivityEventState.Ready:
+					case ActivityEventState.Done:
 						slave.End();
 						slave = null;
 						// D and SR4 are sent, followed by a 1.5 s wait. Gobi devices then continue

@@ -80,6 +80,8 @@ namespace LARSII.Modules.Rallara
                             break;
                         case CommandID.CMD_MT_SELECT_TOLERANCE_PROFILE:
                         case CommandID.CMD_MT_SELECT_TP_AND_DESELECT_OTHERS:
+                        // A profile with min-weigh entries is loaded once its last entry is.
+                        case CommandID.DefAppWeighingTolerances:
                             XtraMessageBox.Show(this, LanguageHelper.GetCaption("ToleranceProfileLoaded"), LanguageHelper.LarsII, MessageBoxButtons.OK);
                             // Both select commands are recorded under
                             // CMD_MT_SELECT_TOLERANCE_PROFILE, so the report logs a single kind of
