@@ -31,6 +31,20 @@ namespace LARSII.Modules
         /// </summary>
         private void UpdateBalanceConfigurationPage()
         {
+            // A setting no family offers has no choices: its editor and label stay hidden too.
+            foreach (Control control in this.Controls)
+            {
+                if (control is ComboBoxEdit && control != this.comboBoxEditBalanceFamily)
+                {
+                    control.Visible = false;
+                    Control label = this.Controls["label" + control.Name.Substring("comboBoxEdit".Length)];
+                    if (label != null)
+                    {
+                        label.Visible = false;
+                    }
+                }
+            }
+
             foreach (ObjectCollection family in this.comboBoxEditBalanceFamily.Properties.Items)
             {
                 this.ToggleBalanceConfigurationPageControls((BaseControl[])family.Items[0], false);

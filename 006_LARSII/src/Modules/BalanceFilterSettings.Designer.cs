@@ -202,6 +202,12 @@ namespace LARSII.Modules
             this.textEditBridgeType.Size = new System.Drawing.Size(200, 20);
             this.textEditBridgeType.Properties.ReadOnly = true;
             this.textEditBridgeType.DataBindings.Add("Text", this.Settings, "BridgeType", false, DataSourceUpdateMode.OnPropertyChanged);
+            // The bridge and terminal fields are filled by nothing here; shown, the settings could never go
+            // to the report (PrepareSettingsForOutput asks each field shown for a value), so they stay hidden.
+            this.labelBridgeSerial.Visible = this.textEditBridgeSerial.Visible = false;
+            this.labelTerminalSerial.Visible = this.textEditTerminalSerial.Visible = false;
+            this.labelTerminalType.Visible = this.textEditTerminalType.Visible = false;
+            this.labelBridgeType.Visible = this.textEditBridgeType.Visible = false;
             // 
             // labelBalance, textEditBalance
             // 
