@@ -456,9 +456,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     CellWindowRisk,
     CleaningModuleTestReport,
     ClearCountersCalibrationWeightMovements,
-    ClearCountersDCycle,
     ClearCountersLoadWeighed,
-    ClearCountersOHours,
     CloseSwitchMode,
     CommandFindex,
     Comment,
@@ -520,7 +518,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     DozingModuleTestReport,
     DryerType,
     EEPROMBytesWritten,
-    ESDResultData,
     EVENT_RCVCALDATA,
     EXT1BLEChipId,
     EXT1BoardinOptionSlot0,
@@ -979,7 +976,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     ZeroPointAdjustmentHistory,
     antiTheftProtection,
     isLinear,
-    MinweighBalanceFilterSetting,
     // Other spellings of the members above, with their values. They stay last, so the
     // implicit numbering above is not disturbed; new members go before this block.
     ProtectServiceMenu = ServiceMenuLockStatus,
@@ -1041,5 +1037,13 @@ namespace PRIRONOR.DevicePackage.Kernel
     Socket_Techname = GalileoTechnicianInfo,
     Socket_ListOfReports = GalileoListReportsInfo,
     Service_Galileo = GalileoReports,
+    // The screens hand their results to the service report under the names of the blocks that file
+    // them: Balance Filter Settings (006 BalanceFilterSettings, online and offline) its "name;value"
+    // list, the ESD screen (006 ESDTest) the mode, software ID and version, and FireFox Clear Counters
+    // (006 FirefoxClearCounters) the cleared door cycles and lamp hours.
+    MinweighBalanceFilterSetting = BalanceFilterSettings,
+    ESDResultData = ServicesESD,
+    ClearCountersDCycle = DoorCounter,
+    ClearCountersOHours = LampWorkingHours,
   }
 }
