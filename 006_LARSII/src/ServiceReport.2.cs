@@ -572,6 +572,7 @@ namespace LARSII
                     return ReportHeaderBlock.History;
 
                 case DataID.AdjustmentsDone:
+                case DataID.InclinationSensorAdjustmentResult:
                     return ReportHeaderBlock.AdjustmentsDone;
 
                 case DataID.Actions:

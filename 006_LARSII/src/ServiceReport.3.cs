@@ -563,6 +563,7 @@ namespace LARSII
                     break;
 
                 case DataID.EXTAdjustAdjType:
+                case DataID.InclinationSensorAdjustmentResult:
                     // The caption comes from the AdjustmentType inside the item, so one DataID
                     // yields many captions. Data must be an AdjustmentResult or the cast throws. A
                     // type not listed leaves the label empty.

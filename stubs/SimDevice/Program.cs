@@ -57,6 +57,8 @@ namespace SimDevice
         static int combiPoints;         // the points of a combi adjustment taken so far (empty pan, first load)
         static bool monitor;            // the monitor is active (monActivate): it takes the mon... commands
         static int stepRun;             // the adjustment whose weights the balance asks for; a new one or a reset ends it
+        static bool inclinometerLight;  // the inclinometer's light, as last switched
+        static int inclinometerStep;    // the step of the inclinometer's adjustment (0x42, 0x4A, 0x5A; 0: none)
         static TcpListener listener;
 
         static int Main(string[] args)
@@ -373,6 +375,20 @@ namespace SimDevice
                     return Reply(def, "A", null);
                 case "REPORT_HEIGHT_STOP_POSITION":
                     return Reply(def, "A", new[] { args[0] + " " + (lift * LiftStop).ToString("0.00", Inv) });
+                // The inclinometer: its status code (levelled: 3, 7 with the light on; or the step of its adjustment),
+                // four fields unused here and its software version. The utility command switches the light (16 on,
+                // 4 off), starts the adjustment or, during one, restarts the sensor levelled (2), and takes the next
+                // step (162); it is answered with the status code that follows.
+                case "GetInclinometerState":
+                    return Reply(def, "A", new[] { Inclinometer() + " 0 0 0 0 110" });
+                case "UtilityCommnand":
+                    if (args[0] == "16" || args[0] == "4")
+                        inclinometerLight = args[0] == "16";
+                    else if (args[0] == "2")
+                        inclinometerStep = inclinometerStep == 0 ? 0x42 : 0;
+                    else if (args[0] == "162" && inclinometerStep != 0)
+                        inclinometerStep = inclinometerStep == 0x42 ? 0x4A : 0x5A;
+                    return Reply(def, "A", new[] { Inclinometer().ToString(Inv) });
                 case "DefBeginToleranceProfile":
                 case "DeleteTolerance":
                     return ToleranceProfile(def, args);
@@ -416,6 +432,12 @@ namespace SimDevice
             if (store.TryGetValue(key, out held) || replyName != Split(def.Syntax)[0] && store.TryGetValue(replyName, out held))
                 return Reply(def, "A", held);
             return Reply(def, "A", args.Count > 0 ? new[] { string.Join(" ", args) } : null);
+        }
+
+        /// <summary>The inclinometer's status code: the step of its adjustment, else levelled (3; 7 with the light on).</summary>
+        static int Inclinometer()
+        {
+            return inclinometerStep != 0 ? inclinometerStep : inclinometerLight ? 7 : 3;
         }
 
         /// <summary>

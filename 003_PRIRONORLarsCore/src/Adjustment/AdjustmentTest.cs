@@ -8,8 +8,9 @@ namespace PRIRONOR.Lars.Core.Adjustment
         public enum ResultState
         {
             NoTest,
-            Passed,
-            Failed
+            // A result's State is read as an AdjustmentStates value (the service report: 7 successful, else failed).
+            Passed = (int)AdjustmentStates.Completed,
+            Failed = (int)AdjustmentStates.Failed
         }
     }
 }

@@ -395,7 +395,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
             }
             inclinationSensorResult.EndTime = DateTime.Now;
             int inclinometerState = 0;
-            if (commandResult.Status == ResponseStatus.Valid)
+            if (commandResult.Status == ResponseStatus.Success)
             {
                 inclinometerState = Int32.Parse(commandResult.Items[2].Item);
                 if (this.balanceSoftwareVersion == -1)
@@ -436,7 +436,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                 case InclinometerState.Normal_Levelled:
                 case InclinometerState.Normal_Inclined:
                 case InclinometerState.Busy:
-                    if (commandResult.Status == ResponseStatus.Valid)
+                    if (commandResult.Status == ResponseStatus.Success)
                     {
                         // Status codes 1 and 5 mean inclined, 3 and 7 mean levelled, and any code
                         // of 0x40 or higher means error. Other codes leave the state as it is.
@@ -468,7 +468,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         {
                             case ResponseStatus.Invalid:
                                 break;
-                            case ResponseStatus.Valid:
+                            case ResponseStatus.Success:
                                 this.ExecuteCommand(CommandID.UtilityCommnand,
                                         new PRIRONOR.DevicePackage.Kernel.CommandArgs((int)InclinometerFunction.ForcedLightOff));                                
                                 this.timeout.StopTimeOut();
@@ -480,7 +480,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     }
                     break;
                 case InclinometerState.Start2:
-                    if (commandResult.Status == ResponseStatus.Valid)
+                    if (commandResult.Status == ResponseStatus.Success)
                     {
                         // 0x42 means the sensor is inclined and ready. The timer stays stopped
                         // until an Init call moves the state on.
@@ -501,7 +501,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     }
                     break;
                 case InclinometerState.Wait1:
-                    if (commandResult.Status == ResponseStatus.Valid &&
+                    if (commandResult.Status == ResponseStatus.Success &&
                         inclinometerState == 0x4A )
                     {
                         this.timeout.StopTimeOut();
@@ -509,7 +509,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     }
                     break;
                 case InclinometerState.Wait2:
-                    if (commandResult.Status == ResponseStatus.Valid &&
+                    if (commandResult.Status == ResponseStatus.Success &&
                         inclinometerState == 0x5A )
                     {
                         this.timeout.StopTimeOut();

@@ -3,13 +3,13 @@ namespace PRIRONOR.Lars.Core.Adjustment
     public enum InclinometerFunction
     {
         None, GetStatus, Restart, LightOn, LightOff, Adjust,
-        // Names the callers use, numbered on from the members above.
-        DisplayBalanceManual,
         // Other spellings the callers use, with the values of the members they name.
         TurnOff = LightOff,
         TurnOn = LightOn,
         ForcedLightOff = LightOff,
         Start = Restart,
+        // The screen (006 InclinationSensor) starts the adjustment so.
+        DisplayBalanceManual = Adjust,
     }
     public enum InclinometerState
     {
@@ -19,19 +19,19 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// </summary>
         None, Normal_Levelled, Normal_Inclined, Busy, Error, PreAdjust, Start1, Start2,
         Incline, Wait1, Level, Wait2, Restart_PostAdjust, Success, Error_Adjust,
-        // Names the callers use, numbered on from the members above.
-        NotMeasured,
-        Balance,
-        BalanceFinished,
-        BalanceN,
-        Input,
-        InputElog,
-        InputLog,
-        Level2,
-        Level4,
-        Measure,
-        NotLevel,
-        // Other spellings the callers use, with the values of the members they name.
+        // Other spellings the callers use, with the values of the members they name: the screen
+        // (006 InclinationSensor) shows the states 0-14 under these names (its Level is Normal_Levelled).
+        NotMeasured = None,
+        NotLevel = Normal_Inclined,
+        Measure = Busy,
+        Input = PreAdjust,
+        InputLog = Start1,
+        InputElog = Start2,
+        Balance = Incline,
+        BalanceN = Wait1,
+        BalanceFinished = Level,
+        Level4 = Wait2,
+        Level2 = Restart_PostAdjust,
         FinishedSuccessfully = Success,
         FinishedUnsuccessfully = Error_Adjust,
     }

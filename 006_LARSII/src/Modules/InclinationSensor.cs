@@ -72,12 +72,12 @@ namespace LARSII.Modules
 		{
             if (adjustmentResult != null)
             {
-                // Only states -2 and -1 are rewritten. A result ending Level or
+                // Only states -2 and -1 are rewritten. A result ending levelled or
                 // FinishedSuccessfully becomes 7, or -11 on Cancel. Any other measured state
                 // becomes -11 and the close is treated as Ok.
                 if (adjustmentResult.State == -2 || adjustmentResult.State == -1)
                 {
-                    if (adjustmentResult.InclinometerState == InclinometerState.FinishedSuccessfully || adjustmentResult.InclinometerState == InclinometerState.Level)
+                    if (adjustmentResult.InclinometerState == InclinometerState.FinishedSuccessfully || adjustmentResult.InclinometerState == InclinometerState.Normal_Levelled)
                     {
                         if (method == ModuleCloseMethod.Cancel)
                         {
@@ -201,7 +201,7 @@ namespace LARSII.Modules
                     }
 					break;
 
-				case InclinometerState.Level:                             // 1.	Breitensensor ist gmessen und eingeschaltet und nicht angehoben
+				case InclinometerState.Normal_Levelled:                   // 1.	Breitensensor ist gmessen und eingeschaltet und nicht angehoben
 					this.mStStrMode.Text = LanguageHelper.GetCaption("IDS_NORMAL_MODE");
 					this.mEdStrState.Text = LanguageHelper.GetCaption("IDS_INCLINO_OK_LEVELLED");
                     this.mBnNext.Enabled = false;
@@ -418,6 +418,8 @@ namespace LARSII.Modules
                     }
                     
                     break;
+                // The service reports its failures (a step or the adjustment that failed) as Failed.
+                case ActivityEventState.Failed:
                 case ActivityEventState.Finished:
                     this.Display();
 
@@ -439,6 +441,9 @@ namespace LARSII.Modules
 		{
 			this.Initialize();
 			this.HideLight();
+			// The service's first Execute starts polling the sensor's state while the screen is open.
+			this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.InclinationSensorAdjustment);
+			this.Activity.Execute();
 		}
 
 		private void RadioGroup2_SelectedIndexChanged(object sender, EventArgs e)

@@ -38,7 +38,6 @@ public enum DevicePackageFunction
   Custom_1,
   LoadWeight,
   Ready,
-  UseInclinoSensor,
   WeObtainInternalWeightRequest,
   Abort,
   Activate,
@@ -50,7 +49,6 @@ public enum DevicePackageFunction
   ExecuteAfterProcess,
   Function,
   GetData,
-  GetState,
   GoToSample,
   Init,
   LoadFormPlain,
@@ -104,7 +102,6 @@ public enum DevicePackageFunction
   GetSample,
   GoBack,
   Handshake,
-  InclinationSensorBalanceNext,
   IsFlash,
   LOAD_CALIBRATION_WEIGHING_SETTINGS,
   LoadCalibrationFileToTerminal,
@@ -184,5 +181,11 @@ public enum DevicePackageFunction
   // version as Custom_1.
   Extended = Custom_1,
   NATIVE_FEATURE_SET = SET,
+  // The inclination sensor screen (006 InclinationSensor) calls its service (003
+  // Adjustment.InclinationSensorAdjustment) so: the version check and the running query, the light and
+  // the start, Next.
+  GetState = TestEnd,
+  UseInclinoSensor = Execute,
+  InclinationSensorBalanceNext = Init,
 }
 }

@@ -123,7 +123,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         WaitingForInput,
         Cancelled,
         DataProvided,
-        Initial,
         NeedRequest,
         PartOK,
         Progress,
@@ -192,7 +191,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         Rainbow2UnstableEvent,
         Read,
         ReceivedData,
-        Replied,
         ResetCompleted,
         ResetDone,
         Resumed,
@@ -303,6 +301,10 @@ namespace PRIRONOR.DevicePackage.Kernel
         Initiated = Started,
         Paused = Request,
         Updating = Request,
+        // The inclination sensor screen (006 InclinationSensor) waits for the start and the replies of its
+        // service (003 Adjustment.InclinationSensorAdjustment: Initial, Executing) so.
+        Initial = Started,
+        Replied = Busy,
     };
     #endregion
 }

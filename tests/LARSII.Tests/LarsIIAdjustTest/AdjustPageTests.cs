@@ -223,6 +223,39 @@ namespace LARSII.Tests.LarsIIAdjustTest
         }
 
         [Fact]
+        public void InclinationSensorShowsTheLevelledSensorAndRunsItsAdjustmentToTheReport()
+        {
+            using (MainFormSession session = new MainFormSession("Lotus"))
+            {
+                session.Connect();
+                if (session.Module is TestParametersModule)
+                {
+                    Bench.Click(session.Module, "buttonCancel");
+                }
+                session.Click("adjustSensor");
+                InclinationSensor screen = Assert.IsType<InclinationSensor>(session.Module);
+                Control state = Bench.Find(screen, "mEdStrState");
+                // The sensor's state is polled from the start: levelled, without a click.
+                Assert.True(session.Pump(() => state.Text == LanguageHelper.GetCaption("IDS_INCLINO_OK_LEVELLED"), 15000), state.Text);
+                Bench.Click(screen, "mBnAdjust");
+
+                // Incline the balance, then level it, each confirmed with Next.
+                foreach (string prompt in new[] { "IDS_INCLINE_BALANCE", "IDS_LEVEL_BALANCE" })
+                {
+                    Assert.True(session.Pump(() => state.Text == LanguageHelper.GetCaption(prompt), 15000), state.Text);
+                    Assert.True(Bench.Find(screen, "mBnNext").Enabled);
+                    Bench.Click(screen, "mBnNext");
+                }
+
+                Assert.True(session.Pump(() => state.Text == LanguageHelper.GetCaption("IDS_FINISHED_SUCC"), 15000), state.Text);
+                Bench.Click(screen, "buttonCancel");
+                Assert.Empty(session.Boxes);
+                XmlDocument saved = session.SaveReport();
+                Assert.Equal("Successful", saved.SelectSingleNode("//adjustmentsdone/adjustment[@type='Inclinometer']/result").InnerText);
+            }
+        }
+
+        [Fact]
         public void HeightStopAdjustmentReadsBothStopsOfTheLift()
         {
             using (Bench bench = new Bench("DaVinci"))
