@@ -38,7 +38,6 @@ public enum DevicePackageFunction
   Custom_1,
   LoadWeight,
   Ready,
-  UseInclinoSensor,
   WeObtainInternalWeightRequest,
   Abort,
   Activate,
@@ -50,7 +49,6 @@ public enum DevicePackageFunction
   ExecuteAfterProcess,
   Function,
   GetData,
-  GetState,
   GoToSample,
   Init,
   LoadFormPlain,
@@ -102,7 +100,6 @@ public enum DevicePackageFunction
   GetSample,
   GoBack,
   Handshake,
-  InclinationSensorBalanceNext,
   IsFlash,
   LOAD_CALIBRATION_WEIGHING_SETTINGS,
   LoadCalibrationFileToTerminal,
@@ -189,5 +186,11 @@ public enum DevicePackageFunction
   // The internal weight screen (006 InternalWeight) sends the new setting to its service (003
   // Tests.InternalWeightTest) so.
   SetInternalWeights = UserPressedKey,
+  // The inclination sensor screen (006 InclinationSensor) calls its service (003
+  // Adjustment.InclinationSensorAdjustment) so: the version check and the running query, the light and
+  // the start, Next.
+  GetState = TestEnd,
+  UseInclinoSensor = Execute,
+  InclinationSensorBalanceNext = Init,
 }
 }

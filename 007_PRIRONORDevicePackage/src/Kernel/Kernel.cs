@@ -123,7 +123,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         WaitingForInput,
         Cancelled,
         DataProvided,
-        Initial,
         NeedRequest,
         PartOK,
         Progress,
@@ -188,7 +187,6 @@ namespace PRIRONOR.DevicePackage.Kernel
         Rainbow2UnstableEvent,
         Read,
         ReceivedData,
-        Replied,
         ResetCompleted,
         Resumed,
         Run,
@@ -313,6 +311,10 @@ namespace PRIRONOR.DevicePackage.Kernel
         CommencedExecution = Idle,
         Verified = Success,
         Execute = InProgress,
+        // The inclination sensor screen (006 InclinationSensor) waits for the start and the replies of its
+        // service (003 Adjustment.InclinationSensorAdjustment: Initial, Executing) so.
+        Initial = Started,
+        Replied = Busy,
     };
     #endregion
 }
