@@ -153,7 +153,7 @@ namespace LARSII.Modules
             /// </summary>
             public static List<Filter> LoadAll()
             {
-                string path = Path.Combine(Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Data"), "General"), "BalanceFilters.xml");
+                string path = Path.Combine(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"), "General"), "BalanceFilters.xml");
                 if (!File.Exists(path))
                 {
                     return new List<Filter>();

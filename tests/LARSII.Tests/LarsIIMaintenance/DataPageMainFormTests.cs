@@ -86,6 +86,35 @@ namespace LARSII.Tests.LarsIIMaintenance
             }
         }
 
+        /// <summary>
+        /// Report Balance Filter Settings ▸ Offline: Get Data for 1234567890 picks the "Any type" filter, whose
+        /// settings alone are offered; chosen, OK puts them into the service report, which File ▸ Save writes.
+        /// </summary>
+        [Fact]
+        public void BalanceFilterSettingsGoIntoTheSavedReport()
+        {
+            using (MainFormSession session = new MainFormSession("Lotus"))
+            {
+                session.Click("dataBalanceFilterSettingsOffline");
+                BalanceFilterOffline screen = Assert.IsType<BalanceFilterOffline>(session.Module);
+                MainFormSession.Find<TextEdit>(screen, "textEditSerialNumber").Text = "1234567890";
+                MainFormSession.Find<SimpleButton>(screen, "btnGetData").PerformClick();
+                Control settings = MainFormSession.Find<Control>(screen, "filterSettings");
+                ComboBoxEdit[] shown = settings.Controls.OfType<ComboBoxEdit>().Where(c => c.Visible && c.Enabled).ToArray();
+                Assert.Equal(new[] { "comboBoxEditAutoZero", "comboBoxEditEnvironment", "comboBoxEditUnit", "comboBoxEditValueRelease", "comboBoxEditWeighingMode" },
+                    shown.Select(c => c.Name).OrderBy(n => n));
+                foreach (ComboBoxEdit combo in shown)
+                    combo.SelectedIndex = 1;   // mg, Dosing, Standard, Reliable, On
+                MainFormSession.Find<SimpleButton>(screen, "buttonOK").PerformClick();
+                Assert.Empty(session.Boxes);
+
+                System.Xml.XmlNode block = session.SaveReport().SelectSingleNode("//balancefiltersettings");
+                Assert.Equal("XS205", block.SelectSingleNode("data[@name='Balance Type']/@value").Value);
+                Assert.Equal("Dosing", block.SelectSingleNode("data[@name='Weighing Mode']/@value").Value);
+                Assert.Equal("On", block.SelectSingleNode("data[@name='Autozero']/@value").Value);
+            }
+        }
+
         /// <summary>Manage Tolerance Profile: Delete on a profile that is not the default one takes it off the balance.</summary>
         [Fact]
         public void ToleranceProfileIsDeletedFromTheBalance()
