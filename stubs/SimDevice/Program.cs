@@ -365,6 +365,7 @@ namespace SimDevice
                     return Reply(def, "A", new[] { CombiAdjust(args) });
                 case "Linearization3Pt":
                 case "StartFivePointLinearization":
+                case "AdjustmentStart":
                     if (store.ContainsKey(key))
                         return Steps(def, store[key]);
                     break;
@@ -448,7 +449,7 @@ namespace SimDevice
         }
 
         /// <summary>
-        /// An adjustment that asks for its weights (the linearizations): the step lines the store holds
+        /// An adjustment that asks for its weights (the linearizations, the external adjustment): the step lines the store holds
         /// (step, "weight"), each with status B, the first at once, each further one once the weight the
         /// last one asked for lies stable on the pan, and after the last a bare A.
         /// </summary>

@@ -161,6 +161,11 @@ namespace LARSII.Modules
                     this.labelPrompt.Text = LanguageHelper.GetCaption("IDP_ERRORUNKNOWN") + " (" + e.Result.Error + ")";
                 }
             }
+            // The adjustments post the balance's display (XD11) inside their run; it is no result.
+            if (e.Result.State == ActivityEventState.InsideSubactivity)
+            {
+                return true;
+            }
             if (e.Result.Data != null)
             {
                 this.ResultData = e.Result.Data;
@@ -171,7 +176,8 @@ namespace LARSII.Modules
 
         protected override void OnOKButtonClick(object sender, EventArgs e)
         {
-            if (this.ReportID != DataID.None && this.ResultData != null && this.Activity != null && this.Activity.Started)
+            // Next started the run (the adjustments' services don't mark their activity started).
+            if (this.ReportID != DataID.None && this.ResultData != null && this.Activity != null && this.Started)
             {
                 DialogResult answer = XtraMessageBox.Show(this.ParentForm, LanguageHelper.GetCaption(this.ReportQuestion),
                     LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);

@@ -359,7 +359,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     DeviceVersion,
     EventState,
     FFTestExecuted,
-    INTERVAL_ADJUSTMENT_WEIGHT,
     InclinationSensorAdjustmentResult,
     KeyingInstance,
     MinimumTareWeight,
@@ -1039,5 +1038,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     // The general linearization page (006 AdjustLinGeneral) hands its result to the service report,
     // which files adjustment results in its adjustment block, so.
     AdjustLinGeneral_CalibrationResult_Value = AdjustmentsDone,
+    // The Taurus standard adjustment (003 TaurusCalibration) keeps its weight in the Taurus data block,
+    // which holds it, checked, as the standard adjustment weight, so.
+    INTERVAL_ADJUSTMENT_WEIGHT = ModStdCalWeight,
   }
 }

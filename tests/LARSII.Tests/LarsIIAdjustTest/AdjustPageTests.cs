@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -142,24 +143,65 @@ namespace LARSII.Tests.LarsIIAdjustTest
             return Bench.Find(screen, "labelResult").Text == LanguageHelper.GetCaption("ttPassed");
         }
 
-        [Fact]
-        public void StandardAdjustmentEndsWhenTheDeviceAnswersItsStartCommand()
+        /// <summary>Home ▸ Connect to the simulated Lotus (in service mode), leaving the test parameters page it ends on.</summary>
+        private static MainFormSession Connected()
         {
-            using (Bench bench = new Bench("Lotus"))
+            MainFormSession session = new MainFormSession("Lotus");
+            session.Connect();
+            if (session.Module is TestParametersModule)
             {
-                bench.ReadData();
-                AdjustStandard screen = bench.Open(new AdjustStandard { Mode = AdjustmentTypes.StandardWeight });
+                Bench.Click(session.Module, "buttonCancel");
+            }
+            return session;
+        }
+
+        [Fact]
+        public void StandardAdjustmentOkAddsItToTheSavedReport()
+        {
+            using (MainFormSession session = Connected())
+            {
+                session.Click("adjustStandard");
+                AdjustStandard screen = Assert.IsType<AdjustStandard>(session.Module);
                 // The balance's standard adjustment weight (the largest of its adjustment loads) is proposed.
-                Assert.True(Bench.PumpUntil(() => Bench.Find(screen, "textEditWeight").Text == "100"));
+                Assert.True(session.Pump(() => Bench.Find(screen, "textEditWeight").Text == "100", 10000));
+                Bench.Click(screen, "buttonNext");
+                Assert.True(session.Pump(() => Passed(screen), 15000));
+
+                // OK asks whether to add the adjustment to the service report.
+                string asked = null;
+                session.Answer = dialog =>
+                {
+                    asked = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog) as string;
+                    dialog.DialogResult = DialogResult.Yes;
+                    return true;
+                };
+                Bench.Click(screen, "buttonOK");
+                session.Answer = null;
+                Assert.Equal(LanguageHelper.GetCaption("IDS_APPENDOUTPUT"), asked);
+
+                XmlNode adjustment = session.SaveReport().SelectSingleNode("//adjustmentsdone/adjustment[@type='" + AdjustmentTypes.Standard + "']");
+                Assert.Equal("22.50 °C", adjustment.SelectSingleNode("starttemp").InnerText);
+            }
+        }
+
+        [Fact]
+        public void ExternalAdjustmentShowsEachWeightTheBalanceAsksForToItsEnd()
+        {
+            using (MainFormSession session = Connected())
+            {
+                session.Click("adjustSensitivityExternal");
+                AdjustStandard screen = Assert.IsType<AdjustStandard>(session.Module);
+                Assert.True(session.Pump(() => Bench.Find(screen, "textEditWeight").Text == "100", 10000));
                 Bench.Click(screen, "buttonNext");
 
-                Assert.True(Bench.PumpUntil(() => Passed(screen)));
-                Rainbow2Result result = (Rainbow2Result)bench.Last.Result.Data;
-                Assert.Equal(ActivityEventState.Complete, bench.State);
-                Assert.Equal((int)AdjustmentStates.AdjustmentSucceeded, result.State);
-                Assert.Equal(100, result.AdjustmentWeight);
-                Assert.Equal("22.50 °C", result.StartTemperature);
-                Assert.Equal(LevelState.OK, result.StartLevelState);
+                // The balance asks for its weight on the pan, then for the empty pan, and ends.
+                Control prompt = Bench.Find(screen, "labelPrompt");
+                Assert.True(session.Pump(() => prompt.Text == "100.000 g", 10000), prompt.Text);
+                session.Device.SetLoad(100);
+                Assert.True(session.Pump(() => prompt.Text == "0.000 g", 10000), prompt.Text);
+                Assert.False(Passed(screen));
+                session.Device.SetLoad(0);
+                Assert.True(session.Pump(() => Passed(screen), 10000));
             }
         }
 
