@@ -6,8 +6,8 @@ namespace PRIRONOR.Lars.Core.Adjustment
     public static class CalDocConstants
     {
         /// <summary>
-        /// Steps of a calibration as the result reports them; 0 to 4 are the device's own step
-        /// numbers (one load present, bad load, empty, goods needed, finished).
+        /// Steps of a calibration as the result reports them; 0 to 3 are the device's own step
+        /// numbers (one load present, bad load, empty, goods needed).
         /// </summary>
         public enum CalibStates
         {
@@ -15,7 +15,9 @@ namespace PRIRONOR.Lars.Core.Adjustment
             CalibWrongLoad = 1,
             CalibEmpty = 2,
             CalibAddLoad = 3,
-            CalibFinished = 4,
+            // Finished is the adjustments' success state (AdjustmentStates.Completed), the one the
+            // service report files as successful.
+            CalibFinished = 7,
             CalibTare = 5
         }
     }

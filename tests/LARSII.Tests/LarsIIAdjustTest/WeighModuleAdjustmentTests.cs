@@ -100,12 +100,12 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Assert.IsType<WeighModuleCombiAdjustment>(session.Module);
                 Find(session.Module, "textEditLoad1").Text = "100";
                 Find(session.Module, "textEditLoad2").Text = "50";
-                // The empty pan (step 2), the first load (step 0), then both loads (step 4: done).
+                // The empty pan (step 2), the first load (step 0), then both loads (step 4: done, shown as the finished state 7).
                 NextTo(session, "ActionUpdated (2)");
                 session.Device.SetLoad(100);
                 NextTo(session, "ActionUpdated");
                 session.Device.SetLoad(150);
-                NextTo(session, "ActionUpdated (4)");
+                NextTo(session, "ActionUpdated (7)");
                 Assert.True(Passed(session));
             }
         }
