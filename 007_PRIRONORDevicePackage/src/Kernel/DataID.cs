@@ -359,7 +359,6 @@ namespace PRIRONOR.DevicePackage.Kernel
     DeviceVersion,
     EventState,
     FFTestExecuted,
-    INTERVAL_ADJUSTMENT_WEIGHT,
     InclinationSensorAdjustmentResult,
     KeyingInstance,
     MinimumTareWeight,
@@ -1045,5 +1044,8 @@ namespace PRIRONOR.DevicePackage.Kernel
     ESDResultData = ServicesESD,
     ClearCountersDCycle = DoorCounter,
     ClearCountersOHours = LampWorkingHours,
+    // The Taurus standard adjustment (003 TaurusCalibration) keeps its weight in the Taurus data block,
+    // which holds it, checked, as the standard adjustment weight, so.
+    INTERVAL_ADJUSTMENT_WEIGHT = ModStdCalWeight,
   }
 }
