@@ -11,7 +11,7 @@ using Xunit;
 namespace LARSII.Tests.LarsIIAdjustTest
 {
     /// <summary>
-    /// The fan diagnosis of the Test page, run through the service its screen starts, in the calls
+    /// The fan diagnosis of the Test page and the Taurus standard adjustment, run through the services their screens start, in the calls
     /// the screen makes, against the simulated balance (the external adjustment runs through its
     /// screen in AdjustPageTests).
     /// </summary>
@@ -22,39 +22,75 @@ namespace LARSII.Tests.LarsIIAdjustTest
         {
             using (DeviceSession session = new DeviceSession("FireFox"))
             {
-                List<string> replies = new List<string>();
-                StringReceivedHandler listen = (sender, e) => { lock (replies) replies.Add(e.ReceivedString); };
-                DeviceManager.Instance.Interface.StringReceived += listen;
+                List<string> replies = Listen();
                 try
                 {
-                    Func<string, bool> received = line =>
-                    {
-                        DateTime until = DateTime.Now.AddSeconds(10);
-                        while (DateTime.Now < until)
-                        {
-                            lock (replies)
-                            {
-                                if (replies.Contains(line))
-                                {
-                                    return true;
-                                }
-                            }
-                            System.Threading.Thread.Sleep(50);
-                        }
-                        return false;
-                    };
                     session.Start(LarsServiceId.FireFoxFanTest).Execute();
-                    Assert.True(received("FanATSet A"));
+                    Assert.True(Received(replies, "FanATSet A"));
 
                     // Next on the screen sends the track bar's position, in tens of per cent.
                     session.Activity.Execute(DevicePackageFunction.DevEvent, 7);
-                    Assert.True(received("FanSet A 1 70"));
+                    Assert.True(Received(replies, "FanSet A 1 70"));
                 }
                 finally
                 {
                     DeviceManager.Instance.Interface.StringReceived -= listen;
                 }
             }
+        }
+
+        /// <summary>
+        /// A Taurus standard adjustment as AdjustStandard's Next starts it (Execute with the weight): the
+        /// weight is kept in the Taurus data block and the adjustment key (%X21) goes out, which the balance
+        /// echoes. The ribbon offers it only with a Delta80 cassette, which the simulated Taurus hasn't.
+        /// </summary>
+        [Fact]
+        public void TaurusStandardAdjustmentSendsItsCommand()
+        {
+            using (DeviceSession session = new DeviceSession("Taurus"))
+            {
+                List<string> replies = Listen();
+                try
+                {
+                    Activity adjustment = session.Start(LarsServiceId.StandardAdjustment);
+                    adjustment.Execute();
+                    Assert.True(adjustment.Execute("100"));
+                    Assert.True(Received(replies, "X=21"));
+                }
+                finally
+                {
+                    DeviceManager.Instance.Interface.StringReceived -= listen;
+                }
+            }
+        }
+
+        private StringReceivedHandler listen;
+
+        /// <summary>Collects the lines the balance sends from now on.</summary>
+        private List<string> Listen()
+        {
+            List<string> replies = new List<string>();
+            listen = (sender, e) => { lock (replies) replies.Add(e.ReceivedString); };
+            DeviceManager.Instance.Interface.StringReceived += listen;
+            return replies;
+        }
+
+        /// <summary>Waits up to 10 s for the balance to send the line.</summary>
+        private static bool Received(List<string> replies, string line)
+        {
+            DateTime until = DateTime.Now.AddSeconds(10);
+            while (DateTime.Now < until)
+            {
+                lock (replies)
+                {
+                    if (replies.Contains(line))
+                    {
+                        return true;
+                    }
+                }
+                System.Threading.Thread.Sleep(50);
+            }
+            return false;
         }
     }
 }
