@@ -127,6 +127,8 @@ namespace LARSII.Modules
             if( getBalanceDataSuccess )
             {
                 ReadBalanceSerialNumber();
+                // The weight sets the balance's readability allows are offered once its data is in.
+                ShowTestWeightNumbers();
                 // The combo index is cast straight to BalanceFamily. The order of the Items.Add
                 // calls in InitializeBalanceFamily must therefore match the enum's numeric order,
                 // or the wrong parameters are read.

@@ -52,6 +52,9 @@ namespace LARSII.Modules
             TranslateComboBoxEditItems();
             InitializeBalanceFamily();
             LoadTestParametersFromToleranceTable();
+            // Bindings come after the family list and the tolerance table's values, which the
+            // editors then show.
+            InitializeBinding();
             InitializeTests();
         }
 
@@ -60,6 +63,48 @@ namespace LARSII.Modules
         protected BaseControl[] LastActiveControls { get; set; }
 
         protected bool DoNotProcess { get; set; }
+
+        /// <summary>
+        /// Binds the editors whose values are read back from the settings: the balance's identity
+        /// (IsOKToLock reloads the editors from it, the certificate and the report print it), its
+        /// family, the test values (the tolerance table fills them, the test pages read them), the
+        /// weight set and the pan shape.
+        /// </summary>
+        protected void InitializeBinding()
+        {
+            ComparatorWeighSettings weighSettings = Settings.CCOnlineTestResult.ComparatorWeighSettings;
+
+            // Balance and manufacturer come from Get Data, which writes their bindings itself; the
+            // serial numbers and types are read from the connected balance into disabled editors,
+            // so those bindings follow every change.
+            textEditBalance.DataBindings.Add("Text", weighSettings, "Balance");
+            textEditManufacturer.DataBindings.Add("Text", weighSettings, "Manufacturer");
+            textEditSerialNumber.DataBindings.Add("Text", weighSettings, "Serial", true, DataSourceUpdateMode.OnPropertyChanged);
+            textEditTerminalType.DataBindings.Add("Text", weighSettings, "TerminalType", true, DataSourceUpdateMode.OnPropertyChanged);
+            textEditTerminalSerial.DataBindings.Add("Text", weighSettings, "TerminalSerial", true, DataSourceUpdateMode.OnPropertyChanged);
+            textEditBridgeType.DataBindings.Add("Text", weighSettings, "BridgeType", true, DataSourceUpdateMode.OnPropertyChanged);
+            textEditBridgeSerial.DataBindings.Add("Text", weighSettings, "BridgeSerial", true, DataSourceUpdateMode.OnPropertyChanged);
+            comboBoxEditBalanceFamily.DataBindings.Add("SelectedIndex", weighSettings, "BalanceFamily");
+
+            // Testparameter
+            comboBoxEditWeightSet.DataBindings.Add("EditValue", Settings, "WeightSet", true, DataSourceUpdateMode.OnPropertyChanged);
+            wcNominalWeighValue.DataBindings.Add("Text", Settings, "ABANominalWeight");
+            wcStabTimeValue.DataBindings.Add("Text", Settings, "ABAStabilizationTime");
+            wcTargetABARepValue.DataBindings.Add("Text", Settings, "ABATargetRepeatability");
+            wcTargetAbsRepValue.DataBindings.Add("Text", Settings, "AbsTargetRepeatability");
+            wcNumberOfWeighingsValue.DataBindings.Add("Text", Settings, "ABANumberOfWeighings");
+            EccTestWeightValue.DataBindings.Add("Text", Settings, "EccentricityTestWeight");
+            EccStabilizationValue.DataBindings.Add("Text", Settings, "EccentricityStabilizationTime");
+            EccSpecificationValue.DataBindings.Add("Text", Settings, "EccentricitySpecification");
+            comboBoxEditPanShape.DataBindings.Add("EditValue", Settings, "EccentricityPanShape", true, DataSourceUpdateMode.OnPropertyChanged);
+            tsRefWeightNominalValue.DataBindings.Add("Text", Settings, "SensitivityRefWeightNominal");
+            tsRefWeightConventionalValue.DataBindings.Add("Text", Settings, "SensitivityRefWeightConventional");
+            tsSpecificationValue.DataBindings.Add("Text", Settings, "SensitivitySpecification");
+            SenStabilizationValue.DataBindings.Add("Text", Settings, "SensitivityStabilizationTime");
+            tlTestWeightValue.DataBindings.Add("Text", Settings, "LinearityTestWeight");
+            tlSpecificationValue.DataBindings.Add("Text", Settings, "LinearitySpecification");
+            LinStabilizationValue.DataBindings.Add("Text", Settings, "LinearityStabilizationTime");
+        }
 
         #region UI Handles
 

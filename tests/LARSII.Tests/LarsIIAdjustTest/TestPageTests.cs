@@ -428,13 +428,15 @@ namespace LARSII.Tests.LarsIIAdjustTest
         }
 
         /// <summary>
-        /// Test > Comparator > Calibration Report: with the settings locked and the sensitivity test chosen, selecting its tab
-        /// starts its service, which fills the page's fields with the settings' reference weight. The lock is set on the
-        /// settings as Lock leaves them: the settings page binds none of its fields to them (README, Known limits).
+        /// Test > Comparator > Calibration Report on a DA.000 balance that the DSM lists: Balance Configuration reads its serial,
+        /// Get Data its model and unit; with the family's settings, a weight set, the repeatability and sensitivity values
+        /// filled in, Lock opens the sensitivity tab, whose selection starts its service with the settings' reference weight.
         /// </summary>
         [Fact]
         public void ComparatorCalibrationStartsTheTestOfTheSelectedTab()
         {
+            string[] dsm = ListInDsm("B123456789", "XP26003L", "XS/XP Analytical");   // the simulated balance
+            string weights = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
             string tolerances = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
             try
             {
@@ -447,19 +449,36 @@ namespace LARSII.Tests.LarsIIAdjustTest
                     parameters.Tolerances.SensitivityReferenceWeight = 200m;
                     parameters.Tolerances.SensitivityTolerance = 0.002m;
                     MainFormSession.Find<SimpleButton>(parameters, "buttonOK").PerformClick();
+                    TestWeight.SaveAllWeightSets(new List<TestWeightSet> { new TestWeightSet { WeightSetNumber = "WS-44", Class = "E2" } }, weights);
 
                     session.Click("testButtonComparatorCalibrationCertificate");
                     CCModule module = Assert.IsType<CCModule>(session.Module);
-                    CCSettings settings = (CCSettings)typeof(CCModule).GetField("settings",
-                        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(module);
-                    MainFormSession.Find<XtraTabControl>(module, "xtraTabSettings").SelectedTabPage =
-                        MainFormSession.Find<XtraTabPage>(module, "settingsTabBalanceConfiguration");
-                    MainFormSession.Find<TextEdit>(module, "textEditSerialNumber").Text = "1234567890";
+                    XtraTabPage page = MainFormSession.Find<XtraTabPage>(module, "tabSettings");
+                    Action<string, Action<Control>> enter = (name, value) =>
+                    {
+                        Control editor = MainFormSession.Find<Control>(page, name);
+                        value(editor);
+                        foreach (Binding binding in editor.DataBindings)
+                            binding.WriteValue();   // as leaving the editor does
+                    };
+                    XtraTabControl settingsTabs = MainFormSession.Find<XtraTabControl>(module, "xtraTabSettings");
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabBalanceConfiguration");   // reads the balance's serial
                     MainFormSession.Find<SimpleButton>(module, "btnGetData").PerformClick();   // then the balance's weighing unit is read
-                    Assert.True(session.Pump(() => settings.CCOnlineTestResult.ComparatorWeighSettings.Unit != null, 30000));
-                    settings.CCOnlineTestResult.ComparatorWeighSettings.SettingsLocked = true;
-                    MainFormSession.Find<CheckEdit>(module, "checkEditSensitivityValue").Checked = true;
-                    MainFormSession.Find<ComboBoxEdit>(module, "comboBoxEditTestABAValue").SelectedIndex = -1;   // the tabs follow the choice
+                    ComboBoxEdit unit = MainFormSession.Find<ComboBoxEdit>(module, "comboBoxEditUnit");
+                    Assert.True(session.Pump(() => unit.SelectedIndex == 0, 30000));
+                    foreach (string name in new[] { "comboBoxEditWeighingMode", "comboBoxEditEnvironment", "comboBoxEditAutoZero", "comboBoxEditDoorway" })
+                        enter(name, c => ((ComboBoxEdit)c).SelectedIndex = 0);
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTestParameters");
+                    enter("comboBoxEditWeightSet", c => ((ComboBoxEdit)c).SelectedIndex = 0);
+                    enter("checkEditEccentricityValue", c => ((CheckEdit)c).Checked = false);
+                    enter("checkEditSensitivityValue", c => ((CheckEdit)c).Checked = true);
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabRepeatability");
+                    enter("wcStabTimeValue", c => c.Text = "5");
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabSensitivity");
+                    enter("SenStabilizationValue", c => c.Text = "5");
+                    MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock").PerformClick();   // Lock
+                    Assert.Empty(session.Boxes);
+
                     MainFormSession.Find<XtraTabControl>(module, "tabControl").SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "tabSensitivity");
                     TextEdit nominal = MainFormSession.Find<TextEdit>(module, "senNominalWeightValue");
                     Assert.True(session.Pump(() => nominal.Text == "200", 30000));
@@ -470,6 +489,8 @@ namespace LARSII.Tests.LarsIIAdjustTest
             finally
             {
                 File.Delete(tolerances);
+                File.Delete(weights);
+                Array.ForEach(dsm, File.Delete);
             }
         }
 
@@ -481,11 +502,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
         public void ComparatorCalibrationGetDataPicksTheFamilyTheDsmListsForTheModel()
         {
             // The DSM lists a second balance, an AT201 of that family.
-            string[] dsm = { Path.Combine(agent.Folder, "devices", "{0}.xml"), Path.Combine(agent.Folder, "models", "SYNEREX ALNOLOR", "{1}.xml"),
-                Path.Combine(agent.Folder, "configurations", "SYNEREX ALNOLOR", "{1}.xml") };
-            foreach (string file in dsm)
-                File.WriteAllText(string.Format(file, "2345678901", "AT201"), File.ReadAllText(string.Format(file, "1234567890", "XS205"))
-                    .Replace("1234567890", "2345678901").Replace("XS205", "AT201").Replace("Analytical balances", "AT/MT/UMT"));
+            string[] dsm = ListInDsm("2345678901", "AT201", "AT/MT/UMT");
             string tolerances = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
             try
             {
@@ -516,9 +533,19 @@ namespace LARSII.Tests.LarsIIAdjustTest
             finally
             {
                 File.Delete(tolerances); // the other tests connect without tolerances
-                foreach (string file in dsm)
-                    File.Delete(string.Format(file, "2345678901", "AT201"));
+                Array.ForEach(dsm, File.Delete);
             }
+        }
+
+        /// <summary>Lists a balance in the DSM agent's data, as its XS205 under that serial, model and family; returns the files.</summary>
+        private string[] ListInDsm(string serial, string model, string family)
+        {
+            string[] files = { Path.Combine(agent.Folder, "devices", "{0}.xml"), Path.Combine(agent.Folder, "models", "SYNEREX ALNOLOR", "{1}.xml"),
+                Path.Combine(agent.Folder, "configurations", "SYNEREX ALNOLOR", "{1}.xml") };
+            foreach (string file in files)
+                File.WriteAllText(string.Format(file, serial, model), File.ReadAllText(string.Format(file, "1234567890", "XS205"))
+                    .Replace("1234567890", serial).Replace("XS205", model).Replace("Analytical balances", family));
+            return files.Select(file => string.Format(file, serial, model)).ToArray();
         }
     }
 }
