@@ -1,5 +1,5 @@
 #!/bin/bash
-# Builds the solution and runs the xunit tests under Mono inside xvfb-run, one test class to a process.
+# Builds the solution and runs the xunit tests under Mono on Xvfb, one test class to a process.
 # Last line: "N passed, N failed".
 # Mono with libgdiplus now and then aborts in native code ("Native Crash Reporting", e.g. a double free in
 # GdipDeleteRegion) and then hangs; such a class is stopped and run once more in a new process. A class that
@@ -28,14 +28,21 @@ for f in sorted(glob.glob('tests/LARSII.Tests/**/*.cs', recursive=True)):
             cls = None
 PY
 )
-# Runs one class; returns 3 when Mono aborted in native code.
+# Runs one class on an X server of its own; returns 3 when Mono aborted in native code.
+# Xvfb picks a free display itself and writes its number once it takes connections (xvfb-run -a guessed the
+# number from lock files, and a class now and then started while its display wasn't there).
 run_class() {
+  rm -f "$LOGS/$1.display"
+  Xvfb -displayfd 3 -nolisten tcp -screen 0 1280x1024x24 3> "$LOGS/$1.display" 2>> "$LOGS/xvfb.log" &
+  local xvfb=$! i=0
+  while [ ! -s "$LOGS/$1.display" ] && [ $i -lt 300 ]; do sleep 0.1; i=$((i + 1)); done
   # Output goes to a file, so a stand-in a test left running can't hold a pipe open.
-  setsid timeout 600 xvfb-run -a mono "$RUNNER" "$OUT/LARSII.Tests.dll" -noshadow -parallel none -class "$1" -xml "$LOGS/$1.xml" > "$LOGS/$1.log" 2>&1 < /dev/null &
-  local pid=$!
+  DISPLAY=:$(head -1 "$LOGS/$1.display") setsid timeout 600 mono "$RUNNER" "$OUT/LARSII.Tests.dll" -noshadow -parallel none -class "$1" -xml "$LOGS/$1.xml" > "$LOGS/$1.log" 2>&1 < /dev/null &
+  local pid=$! r
   while kill -0 $pid 2>/dev/null && ! grep -qs "Native Crash Reporting" "$LOGS/$1.log"; do sleep 1; done
-  if grep -qs "Native Crash Reporting" "$LOGS/$1.log"; then sleep 5; kill -KILL -- -$pid 2>/dev/null; wait $pid 2>/dev/null; return 3; fi
-  wait $pid
+  if grep -qs "Native Crash Reporting" "$LOGS/$1.log"; then sleep 5; kill -KILL -- -$pid 2>/dev/null; wait $pid 2>/dev/null; r=3; else wait $pid; r=$?; fi
+  kill $xvfb 2>/dev/null; wait $xvfb 2>/dev/null
+  return $r
 }
 rc=0
 for c in $CLASSES; do
