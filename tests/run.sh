@@ -2,8 +2,10 @@
 # Builds the solution and runs the xunit tests under Mono on Xvfb, one test class to a process.
 # Last line: "N passed, N failed".
 # Mono with libgdiplus now and then aborts in native code ("Native Crash Reporting", e.g. a double free in
-# GdipDeleteRegion) and then hangs; such a class is stopped and run once more in a new process. A class that
-# fails, or crashes twice, counts as failed.
+# GdipDeleteRegion) and then hangs; such a class is stopped and run once more in a new process. So is a class whose
+# process still runs a minute after its tests finished: the runner's app-domain unload now and then aborts Mono's
+# timer thread while it sorts its timers, and xunit's handler for that exception calls Environment.Exit, which
+# waits for the unload while the unload waits for it. A class that fails, or crashes or hangs twice, counts as failed.
 set -o pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
@@ -28,7 +30,8 @@ for f in sorted(glob.glob('tests/LARSII.Tests/**/*.cs', recursive=True)):
             cls = None
 PY
 )
-# Runs one class on an X server of its own; returns 3 when Mono aborted in native code.
+# Runs one class on an X server of its own; returns 3 when Mono aborted in native code, 4 when the process still
+# runs a minute after its tests finished.
 # Xvfb picks a free display itself and writes its number once it takes connections (xvfb-run -a guessed the
 # number from lock files, and a class now and then started while its display wasn't there).
 run_class() {
@@ -38,9 +41,13 @@ run_class() {
   while [ ! -s "$LOGS/$1.display" ] && [ $i -lt 300 ]; do sleep 0.1; i=$((i + 1)); done
   # Output goes to a file, so a stand-in a test left running can't hold a pipe open.
   DISPLAY=:$(head -1 "$LOGS/$1.display") setsid timeout 600 mono "$RUNNER" "$OUT/LARSII.Tests.dll" -noshadow -parallel none -class "$1" -xml "$LOGS/$1.xml" > "$LOGS/$1.log" 2>&1 < /dev/null &
-  local pid=$! r
-  while kill -0 $pid 2>/dev/null && ! grep -qs "Native Crash Reporting" "$LOGS/$1.log"; do sleep 1; done
-  if grep -qs "Native Crash Reporting" "$LOGS/$1.log"; then sleep 5; kill -KILL -- -$pid 2>/dev/null; wait $pid 2>/dev/null; r=3; else wait $pid; r=$?; fi
+  local pid=$! r after=0
+  while kill -0 $pid 2>/dev/null && ! grep -qs "Native Crash Reporting" "$LOGS/$1.log" && [ $after -lt 60 ]; do
+    sleep 1; grep -qs "^  Finished: " "$LOGS/$1.log" && after=$((after + 1))
+  done
+  if grep -qs "Native Crash Reporting" "$LOGS/$1.log"; then sleep 5; kill -KILL -- -$pid 2>/dev/null; wait $pid 2>/dev/null; r=3
+  elif kill -0 $pid 2>/dev/null; then kill -KILL -- -$pid 2>/dev/null; wait $pid 2>/dev/null; r=4
+  else wait $pid; r=$?; fi
   kill $xvfb 2>/dev/null; wait $xvfb 2>/dev/null
   return $r
 }
@@ -49,6 +56,9 @@ for c in $CLASSES; do
   run_class $c; r=$?
   if [ $r = 3 ]; then
     grep -B2 -A3 "Native Crash Reporting" "$LOGS/$c.log" | head -8; echo "Mono aborted while running $c; running it again"
+    rm -f "$LOGS/$c.xml"; run_class $c; r=$?
+  elif [ $r = 4 ]; then
+    echo "$c still ran a minute after its tests finished; running it again"
     rm -f "$LOGS/$c.xml"; run_class $c; r=$?
   fi
   [ $r = 0 ] || { rc=1; echo "--- $c (exit $r)"; grep -vE '^\s+at ' "$LOGS/$c.log" | tail -40; }
