@@ -137,8 +137,8 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                         // No handler is attached to this timer in the read path, so
                         // Timeout_Handler is not called for a read started here.
                         timeout = Timeout.CreateTimeout(600000);
-                        DeviceContext.Interface.Send("%X12");
                         Status = TaurusStickerControllerStatus.Status_WaitForX12;
+                        DeviceContext.Interface.Send("%X12");
                         return true;
                 }
             }
