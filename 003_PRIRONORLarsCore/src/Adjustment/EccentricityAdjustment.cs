@@ -395,7 +395,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// When the level check fails, an error result is recorded on the adjustment so the failure
         /// shows in its level status.
         /// </summary>
-        protected virtual bool GetLevelState()
+        protected override bool GetLevelState()
         {
             if (!base.GetLevelState())
             {
