@@ -216,11 +216,11 @@ namespace PRIRONOR.Lars.Core.Adjustment
                 if (DeviceManager.Instance.CurrentDevice.BasePlatform == Platforms.MP2003)
                 {
                     // MP2003 replies are matched as exact strings. A service-calibration failure
-                    // is mapped to NoError, yet the activity is still Rejected. Any unlisted text
+                    // is mapped to UnKnown and the activity is Rejected. Any unlisted text
                     // becomes ZeroCalibrationFailed.
                     if (result.RawData == "D Serv. calibration not ok")
                     {
-                        this.Result.Error = DevicePackageError.NoError;
+                        this.Result.Error = DevicePackageError.UnKnown;
                     }
                     else if (result.RawData == "D weight out of range +")
                     {
