@@ -71,11 +71,16 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     case ResponseStatus.Timeout:
                         // A BHD timeout resends the command until it has been sent three times in
                         // total, since the count starts at 1. Further timeouts, and timeouts on
-                        // other platforms, are ignored with no state change.
+                        // other platforms, finish the activity with an execution error.
                         if (DeviceContext.BasePlatform == Platforms.BHD && timesCommandSent < 2)
                         {
                             timesCommandSent++;
                             command.Execute(CommandID.AutomaticAdjustLinearityAndHysteresis, null);
+                        }
+                        else
+                        {
+                            Result.Error = DevicePackageError.Execution;
+                            Update(ActivityEventState.Finished);
                         }
                         break;
                     default:
