@@ -231,7 +231,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     this.ExecuteCommand(CommandID.GetInclinometerState, null);
                     this.numberOfTimesCommandSent++;
                     // After more than 8 polls in None, the firmware is treated as unsupported. The
-                    // counter is never reset, so polls made later also count toward this limit.
+                    // counter is reset once a reply moves the state out of None.
                     if (this.numberOfTimesCommandSent > 8)
                     {
                         this.Result.Error = DevicePackageError.AnyFirmwareNotSupportError_StaticMessage;
@@ -456,6 +456,10 @@ namespace PRIRONOR.Lars.Core.Adjustment
                                     inclinationSensorResult.InclinometerState = InclinometerState.Error;
                                 }
                                 break;
+                        }
+                        if (inclinationSensorResult.InclinometerState != InclinometerState.None)
+                        {
+                            this.numberOfTimesCommandSent = 0;
                         }
                     }
                     break;
