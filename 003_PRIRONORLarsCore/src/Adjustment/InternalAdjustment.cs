@@ -105,11 +105,13 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     {
                         Result.Error = DevicePackageError.InternationalBalanceTest;
                         Update(ActivityEventState.Unsuccessful);
+                        return;
                     }
                     else if (result.RawData == "C3 L" || result.RawData == "ES")
                     {
                         Result.Error = DevicePackageError.InternalAdjustmentNotSupportedOverload;
                         Update(ActivityEventState.Unsuccessful);
+                        return;
                     }
                 }
             }
@@ -316,7 +318,10 @@ namespace PRIRONOR.Lars.Core.Adjustment
         {
             // The timer is stopped before checking again; IsBalanceDisplayReady starts it again if
             // the display is still not ready.
-            BalanceDisplayCheckTimer.Stop();
+            System.Timers.Timer timer = BalanceDisplayCheckTimer;
+            if (timer == null)
+                return;
+            timer.Stop();
             GetStartTimeAndTemperature();
         }
 
@@ -348,7 +353,9 @@ namespace PRIRONOR.Lars.Core.Adjustment
                 if (waitForBalanceDisplayCounter < 10 && (LarsApplication.Instance.BalanceDisplay == null || LarsApplication.Instance.BalanceDisplay.SuccessfullyReceivedReply == false))
                 {
                     waitForBalanceDisplayCounter++;
-                    BalanceDisplayCheckTimer.Start();
+                    System.Timers.Timer timer = BalanceDisplayCheckTimer;
+                    if (timer != null)
+                        timer.Start();
                     return false;
                 }
             }
