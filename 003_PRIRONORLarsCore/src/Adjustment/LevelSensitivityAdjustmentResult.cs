@@ -135,9 +135,13 @@ namespace PRIRONOR.Lars.Core.Adjustment
         {
             get
             {
-                // Unlike the other accessors this has no null check, so it throws once the samples
+                // Like the other accessors, falls back to the initial state once the samples
                 // are cleared or SampleIndex is out of range.
-                return CurrentSample.TestState;
+                if (CurrentSample == null)
+                {
+                    return LevelSensitivityAdjustmentState.Initial;
+                }
+                else return CurrentSample.TestState;
             }
         }
 
