@@ -80,7 +80,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
 
             while (index < input.Length)
             {
-                if (char.IsDigit(input[index]))
+                if (char.IsDigit(input[index]) || input[index] == '.' || input[index] == ',')
                 {
                     output += input[index++];
                 }
@@ -107,8 +107,8 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     return;
                 }
 
-                // Item values "0" and "1" map to distinct errors; other values return without
-                // updating, leaving the caller on the last state.
+                // Item values "0" and "1" map to distinct errors; other values report an
+                // internal device error.
                 switch (cmdresult.Items[(int)AdjustmentResponseItemIndex.State].Item)
                 {
                     case "0":
@@ -122,6 +122,11 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         // No Hysteresis Divert
                         calibrationResult.State = -11;
                         Result.Error = DevicePackageError.ReplaceOrMoveLead;
+                        Result.State = ActivityEventState.Error;
+                        Update();
+                        return;
+                    default:
+                        Result.Error = DevicePackageError.InternalDeviceError;
                         Result.State = ActivityEventState.Error;
                         Update();
                         return;
