@@ -189,12 +189,12 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// <returns>The leading digits, or an empty string.</returns>
         private string GetNumericPortion(string input)
         {
-            // Only digits are taken, with no decimal point or sign, so "430.274 g" gives "430". An
+            // Only digits and decimal points are taken, with no sign, so "430.274 g" gives "430.274". An
             // empty result makes double.Parse throw, which the caller catches.
             string result = string.Empty;  int loc = 0;  input = input.Trim();
             while (loc < input.Length)
             {
-                if (!char.IsDigit(input[loc])) break; 
+                if (!char.IsDigit(input[loc]) && input[loc] != '.') break; 
                 result += input[loc++];
             }
             return result;
