@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.DevicePackage.Devices;
 using PRIRONOR.DevicePackage.DataTypes;
@@ -159,18 +160,20 @@ namespace PRIRONOR.Lars.Core.Adjustment
         }
 
         /// <summary>
-        /// Collects only the leading digits after trimming: "200 g" gives "200", but "12.5 g" gives
-        /// "12", and "g 200" gives "", which makes Double.Parse throw.
+        /// Collects only the leading digits and one decimal separator after trimming: "200 g" gives
+        /// "200", "12.5 g" gives "12.5", and "g 200" gives "", which makes Double.Parse throw.
         /// </summary>
         private string GetNumericPortion(string input)
         {
             string output = string.Empty;
             int index = 0;
             input = input.Trim();
+            char decimalSeparator = NumberFormatInfo.GetInstance(Utilities.NumberFormat).NumberDecimalSeparator[0];
 
             while (index < input.Length)
             {
-                if (char.IsDigit(input[index]))
+                if (char.IsDigit(input[index])
+                    || (input[index] == decimalSeparator && output.Length > 0 && output.IndexOf(decimalSeparator) < 0))
                 {
                     output += input[index++];
                 }
@@ -214,8 +217,8 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     return;
                 }
 
-                // Only state items "0" and "1" map to errors; any other error value is ignored
-                // without updating the result.
+                // State items "0" and "1" map to specific errors; any other error value is reported
+                // as a rejected command.
                 switch (cmdresult.Items[(int)AdjustmentResponseItemIndex.State].Item)
                 {
                     case "0":
@@ -229,6 +232,11 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         // No Hysteresis Divert
                         calibrationResult.State = -11;
                         Result.Error = DevicePackageError.ReplaceOrMoveLead;
+                        Result.State = ActivityEventState.Error;
+                        Update();
+                        return;
+                    default:
+                        Result.Error = DevicePackageError.CommandNAK;
                         Result.State = ActivityEventState.Error;
                         Update();
                         return;
