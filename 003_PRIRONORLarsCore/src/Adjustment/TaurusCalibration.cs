@@ -19,8 +19,8 @@ namespace PRIRONOR.Lars.Core.Adjustment
         int lastDigitSent;
         string lpszCurrentDigit;
         /// <summary>
-        /// Position in lpszCurrentDigit of the digit now being keyed in; it starts at 0 and is
-        /// never reset, so one instance keys the weight in only once.
+        /// Position in lpszCurrentDigit of the digit now being keyed in; it is set to 0 each
+        /// time keying of the weight starts.
         /// </summary>
         int indexToCurrentDigit;
 
@@ -226,6 +226,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                                     // example 200.5 gives "200.5", which is sent as 2, 0, 0,
                                     // separator, 5, each confirmed before the next.
                                     lpszCurrentDigit = di.Data.ToString();
+                                    indexToCurrentDigit = 0;
                                     SendDigit(lpszCurrentDigit[indexToCurrentDigit]);
                                 }
                                 activityResult.Prompt = String.Empty;
@@ -389,6 +390,8 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// </summary>
         public void CancelAdjustment()
         {
+            if (activityResult.State != (int)TaurusCalibrationState.Done && activityResult.State != (int)TaurusCalibrationState.Quit)
+                DeviceContext.Interface.Send("%X4");
             activityResult.State = (int)TaurusCalibrationState.Quit;
             activityResult.EndTime = DateTime.Now;
         }
