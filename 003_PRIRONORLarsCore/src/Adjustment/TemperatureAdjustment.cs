@@ -302,9 +302,15 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     break;
                 case TemperatureAdjustmentState.CheckReference3:
                     {
-                        // Unlike the two steps above, Status is not checked here. Pass means 5.0
+                        // As in the two steps above, a non-Ok Status fails. Pass means 5.0
                         // to 45.0 inclusive, and UserData then holds a bool instead of the PASS or
                         // FAIL text.
+                        if (commandResult.Status != ResponseStatus.Ok)
+                        {
+                            Result.Error = DevicePackageError.Error;
+                            Update(ActivityEventState.Failed);
+                            break;
+                        }
                         double temp = double.Parse(commandResult.Items[2].Item, Utilities.NumberFormat);
                         if (temp > 1000.0)
                         {
