@@ -91,7 +91,7 @@ namespace PRIRONOR.Lars.Core.DSMTools
         /// </summary>
         private static void ReadServiceReportsStatus()
         {
-            DsmService.ReadServiceReportsStatus();
+            serviceReportsStatus = DsmService.ServiceReportsStatus;
         }
 
 
