@@ -220,9 +220,9 @@ namespace PRIRONOR.Lars.Core.DSMTools
         public static string GetUserInformation()
         {
             UserInformation userInfo = Instance.ArmClient.GetUserInformation();
-            // Despite string.Format, the text is built by concatenation, so braces in the user
-            // data are passed to Format as the format string and can throw there.
-            string result = string.Format("ActiveDirectoryName: "+ 
+            // The text is built by concatenation and passed to Format as an argument, so braces
+            // in the user data are not read as format items.
+            string result = string.Format("{0}", "ActiveDirectoryName: "+ 
                 userInfo.ActiveDirectoryName +
                 "\r\nFirstName: " +
                 userInfo.FirstName +
@@ -439,6 +439,8 @@ namespace PRIRONOR.Lars.Core.DSMTools
                 data.ModelName = device.ModelName;
 
                 DeviceConfigurationWeighing configuration = device.DeviceConfigurationWeighingData;
+                if (configuration == null)
+                    return 1;
 
                 Unit unit = Unit.Parse(configuration.UnitOfMeasure);
 
