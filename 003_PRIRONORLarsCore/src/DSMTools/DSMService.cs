@@ -614,7 +614,7 @@ namespace PRIRONOR.Lars.Core.DSMTools
             {
                 foreach (XmlNode node in listOfNodes)
                 {
-                    if (node.Name.StartsWith(refPrefix))
+                    if (node.Name == refPrefix)
                     {
                         result = true;
                         break;

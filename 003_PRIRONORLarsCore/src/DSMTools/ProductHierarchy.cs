@@ -115,10 +115,9 @@ namespace PRIRONOR.Lars.Core.DSMTools
                     }
 
                     // Sort files by name
-                    list.Sort();
-                    // Ordinal string sort, so the last entry is the greatest name and not the
-                    // newest file; for example "...Hierarchy_9.xml" sorts after
-                    // "...Hierarchy_10.xml".
+                    list.Sort((a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
+                    // Shorter names sort first, so a longer version suffix counts as newer; for
+                    // example "...Hierarchy_10.xml" sorts after "...Hierarchy_9.xml".
                     fileName = list[list.Count - 1]; // Chose the latest version
                 }
             }
@@ -127,6 +126,8 @@ namespace PRIRONOR.Lars.Core.DSMTools
                 // Load the xml file.
                 StreamReader sr = new StreamReader(larsManualFolder + ProductHierarchyFolder + fileName);
                 XmlDocument xDoc = new XmlDocument();
+                try
+                {
                 string encData = sr.ReadToEnd();
                 // An empty file leaves xDoc without content, so no node matches and the method
                 // returns null.
@@ -140,9 +141,12 @@ namespace PRIRONOR.Lars.Core.DSMTools
                     }
                     xDoc.LoadXml(encData);
                 }
-                // The reader is closed only on success; if reading or parsing throws, it is left
-                // to be released by the garbage collector.
-                sr.Close();
+                }
+                finally
+                {
+                    // The reader is closed whether or not reading and parsing succeed.
+                    sr.Close();
+                }
 
                 XmlNodeList nodeSubList = xDoc.SelectNodes("ProductHierarchies/AssortmentType");
                 foreach (XmlNode node in nodeSubList)
@@ -217,8 +221,8 @@ namespace PRIRONOR.Lars.Core.DSMTools
                 return true;
             }
 
-            // Element names are matched by prefix, so "Family11.100.1" also matches an element
-            // named "Family11.100.10".
+            // Element names must equal this name exactly, so "Family11.100.1" does not match an
+            // element named "Family11.100.10".
             string attGCD = "Family" + productRef;
             bool foundAttr = false;
 
@@ -239,7 +243,7 @@ namespace PRIRONOR.Lars.Core.DSMTools
                 {
                     foreach (XmlNode node in nodeList)
                     {
-                        if (node.Name.StartsWith(attGCD))
+                        if (node.Name == attGCD)
                         {
                             foundAttr = true;
                             if (node.InnerText.ToLower() == "false")
@@ -291,7 +295,7 @@ namespace PRIRONOR.Lars.Core.DSMTools
                 {
                     foreach (XmlNode node in nodeList)
                     {
-                        if (node.Name.StartsWith(attGCD))
+                        if (node.Name == attGCD)
                         {
                             foundAttr = true;
                             if (status)
