@@ -206,6 +206,7 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 					Result.State = ActivityEventState.Failed;					
 					Result.Error = err;
 					Update();
+					return;
 				}
 
 				// The blank line separates the CopyUserConf block from the command lines that
@@ -222,6 +223,10 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 					if (DeviceContext.IsGobiF())
 					{
 						userConfigurationStatus = UserConfigurationStatus.A11_StartReceivingData;
+						mUCSts = UserConfStatus.A11_StartReceivingData;
+						capturedInterface = true;
+						this.DeviceContext.Interface.StringReceived += new StringReceivedHandler(Interface_StringReceived);
+						A11ReceiveData(string.Empty);
 						return;
 					}
 					else
@@ -260,6 +265,7 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 					Result.State = ActivityEventState.Failed;					
 					Result.Error = err;
 					Update();
+					return;
 				}
 
 				userConfigurationStatus = UserConfigurationStatus.WritingEarom;
@@ -346,6 +352,8 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 							if (DeviceContext.IsGobiF())
 							{
 								mUCSts = UserConfStatus.A11_StartSendingData;
+								capturedInterface = true;
+								this.DeviceContext.Interface.StringReceived += new StringReceivedHandler(Interface_StringReceived);
 								A11SendData(string.Empty);
 							}
 							else
@@ -376,6 +384,9 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 					
 				command = new ExecuteCommand();					
 				command.Updated += new ActivityUpdatedEventHandler(CommandUpdatedEventHandler);
+
+				if (Result.State == ActivityEventState.Failed)
+					return false;
 
 				// A zero range would give no usable progress scale, so 100 is used as a fallback.
 				if (activityResult.ProgressRange == 0)
@@ -510,8 +521,8 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 				line = myRestoreFile.ReadLine();
 
 				// Skips lines that do not start with 'H', such as the header block written by
-				// CopyUserConf. An empty line would throw here, because line[0] is read.
-				while ((myRestoreFile.EndOfStream == false) && (line[0] != 'H'))
+				// CopyUserConf. Empty lines are skipped as well.
+				while ((myRestoreFile.EndOfStream == false) && (line.Length == 0 || line[0] != 'H'))
 				{
 					line = myRestoreFile.ReadLine();
 				}
@@ -671,7 +682,7 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 					Result.State = ActivityEventState.Failed;					
 					Result.Error = DevicePackageError.UserConfUnknown;
 					Update();
-					break;
+					return;
 			}
 
 			if (listIndex >= entryList.Length)
@@ -745,8 +756,8 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 					case "F"://Start of user configuration data!
 						uint msgChecksum;
 						string payload;
-						if ((splitString.Length < 2 ||
-							splitString.Length >= 2 && !int.TryParse(splitString[2], out mA11OverallDataLengthExpected)))
+						if ((splitString.Length < 3 ||
+							splitString.Length >= 3 && !int.TryParse(splitString[2], out mA11OverallDataLengthExpected)))
 						{
 							mUCSts = UserConfStatus.None;							
 							Result.Error = DevicePackageError.UserConfUnknown;
@@ -765,8 +776,8 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 						break;
 					case "G"://Payload of user configuration data
 						msgChecksum = 0;
-						if ((splitString.Length < 2 ||
-							splitString.Length >= 2 && !uint.TryParse(splitString[2], out msgChecksum)))
+						if ((splitString.Length < 3 ||
+							splitString.Length >= 3 && !uint.TryParse(splitString[2], out msgChecksum)))
 						{
 							mUCSts = UserConfStatus.None;
 							
@@ -797,8 +808,8 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 						break;
 					case "H"://End of user configuration data!
 						int chkDef = 0;
-						if ((splitString.Length < 2 ||
-							splitString.Length >= 2 && !int.TryParse(splitString[2], out chkDef)))
+						if ((splitString.Length < 3 ||
+							splitString.Length >= 3 && !int.TryParse(splitString[2], out chkDef)))
 						{
 							mUCSts = UserConfStatus.None;
 							
@@ -864,7 +875,12 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 
 		void Interface_StringReceived(object sender, StringReceivedEventArgs e)
 		{
-			SendProcedures(e.ReceivedString);
+			if (DeviceContext.IsGobiF() && backupMode)
+				A11ReceiveData(e.ReceivedString);
+			else if (DeviceContext.IsGobiF())
+				A11SendData(e.ReceivedString);
+			else
+				SendProcedures(e.ReceivedString);
 		}
 
 		//Serial communication only as Gobi-F
@@ -882,7 +898,7 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 				if (myRestoreFile.EndOfStream == false)
 				{
 					line = myRestoreFile.ReadLine();
-					while (myRestoreFile.EndOfStream == false && line != "A11")
+					while (myRestoreFile.EndOfStream == false && !line.StartsWith("A11"))
 						line = myRestoreFile.ReadLine();
 
 					// The expected length is only used for the progress range. If no digits are
@@ -890,8 +906,8 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 					if (line.StartsWith("A11 F "))
 					{
 						string overallLength = string.Empty;
-						int start = 0;
-						while (char.IsNumber(line[start]))
+						int start = "A11 F ".Length;
+						while (start < line.Length && char.IsNumber(line[start]))
 							overallLength += line[start++];
 
 						if (int.TryParse(overallLength, out mA11OverallDataLengthExpected))
@@ -952,7 +968,7 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 				if (myRestoreFile.EndOfStream == false)
 				{
 					line = myRestoreFile.ReadLine();
-					while (myRestoreFile.EndOfStream == false && line != "A11")
+					while (myRestoreFile.EndOfStream == false && !line.StartsWith("A11"))
 						line = myRestoreFile.ReadLine();
 
 					if (myRestoreFile.EndOfStream == false)
