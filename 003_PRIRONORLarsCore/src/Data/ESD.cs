@@ -161,6 +161,7 @@ namespace PRIRONOR.Lars.Core.Data
         /// </summary>
         public override void End()
         {
+            waitTimer.Stop();
             myInterface.StringReceived -= Interface_StringReceived;
             // The handler is detached before the null check, so this throws if Execute never ran.
             // The success path in UnlockTunnel already detached and deleted the timer but left the
@@ -225,12 +226,13 @@ namespace PRIRONOR.Lars.Core.Data
             string[] splitResponseString = PRIRONOR.DevicePackage.Kernel.Utilities.ParseIntoParts(e.ReceivedString);
             Console.WriteLine("***** Interface_StringReceived: {0}", responseString);
             
-            // Checked before the switch, so an "ES" reply always reports Failed here. The state
-            // cases may report Failed a second time for the same string.
+            // Checked before the switch, so an "ES" reply always reports Failed here and the state
+            // cases are skipped for that string.
             if(responseString == "ES")
             {
                 Result.Error = DevicePackageError.EsdEsdFailed;
                 Update(ActivityEventState.Failed);
+                return;
             }
             switch(NextInternalState)
             {
