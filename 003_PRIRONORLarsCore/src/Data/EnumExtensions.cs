@@ -117,9 +117,13 @@ namespace PRIRONOR.Lars.Core.Data
                 return enableItem;
             }
 
-            // When the device returned no data for the type, readSettings is null and the next
-            // line throws.
+            // When the device returned no data for the type, readSettings is null and the item
+            // is not selectable.
             string[] readSettings = dataitem.Data as string[];
+            if (readSettings == null)
+            {
+                return enableItem;
+            }
             availableFeatures = Int32.Parse(readSettings[2]);
             // True when every bit of featureSelector is set in the mask; e.g. mask 0x05 allows
             // values 0 and 2, not 1.
