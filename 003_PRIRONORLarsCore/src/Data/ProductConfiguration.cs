@@ -88,7 +88,15 @@ namespace PRIRONOR.Lars.Core.Data
 				StreamReader re = new StreamReader(fileName);
 				xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
-                string encryptedText = re.ReadToEnd();
+                string encryptedText;
+                try
+                {
+                    encryptedText = re.ReadToEnd();
+                }
+                finally
+                {
+                    re.Close();
+                }
                 if (encryptedText.Length > 0)
                 {
                     // Plain files begin with the XML declaration; anything else is treated as
@@ -213,7 +221,7 @@ namespace PRIRONOR.Lars.Core.Data
                     // The standard temperature table is filled only by
                     // LoadCommandConfigurationFile, so that method must run first or nothing is
                     // added here. The table is keyed by the header's validation text.
-                    if (standardTemperatureConfig.ContainsKey(Validation))
+                    if (Validation != null && standardTemperatureConfig.ContainsKey(Validation))
                     {
                         Configuration config = (Configuration)standardTemperatureConfig[Validation];
                         ConfigurationsList.Add(config);
@@ -564,6 +572,7 @@ namespace PRIRONOR.Lars.Core.Data
                 
                 // The first child of a configuration element is taken to be its values element.
                 XmlNode valueNode = configurationNode.ChildNodes[0];
+                bool updated = false;
                 foreach (XmlNode value in valueNode)
                 {
                     if (value.Attributes.Count > 0)
@@ -573,10 +582,14 @@ namespace PRIRONOR.Lars.Core.Data
                             if (value.Attributes[i].Value == index.ToString())
                             {
                                 value.InnerText = data;
+                                updated = true;
                                 break;
                             }
                         }
-                        break;
+                        if (updated)
+                        {
+                            break;
+                        }
                     }
                     else
                     {
