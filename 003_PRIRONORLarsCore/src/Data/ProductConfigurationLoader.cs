@@ -124,7 +124,10 @@ namespace PRIRONOR.Lars.Core.Data
                 if (args.Length > 2)
                 {
                     queryOnlyMode = (Boolean)args[2];
-                    updateXML = (Boolean)args[3];
+                    if (args.Length > 3)
+                    {
+                        updateXML = (Boolean)args[3];
+                    }
                 }
 
                 // A false return leaves Result.Initialized unset.
@@ -197,6 +200,13 @@ namespace PRIRONOR.Lars.Core.Data
                             {
                                 string[] splitConfigString = configStringCache.Split(new char[] { (' ') });
                                 configStringCache = splitConfigString[0];
+
+                                // The lookup key for XP0252 keeps its second word, so that string must have at
+                                // least two words.
+                                if (configStringCache.StartsWith("XP0252"))
+                                {
+                                    configStringCache = splitConfigString[0] + " " + splitConfigString[1];
+                                }
 
                                 this.Result.UserData = String.Format("({0}/{1}) {2} ",
                                         configuration.indexToConfigurationItem,
