@@ -140,9 +140,10 @@ namespace PRIRONOR.Lars.Core.Data
         /// <param name="fileName">The file name to load</param>
         public Boolean LoadTableDefinitionFile(String fileName)
         {
+            StreamReader reader = null;
             try
             {
-                StreamReader reader = new StreamReader(fileName);
+                reader = new StreamReader(fileName);
                 XmlDocument xml = new XmlDocument();
                 // With no resolver, no external resources are fetched while parsing.
                 xml.XmlResolver = null;
@@ -184,6 +185,13 @@ namespace PRIRONOR.Lars.Core.Data
             {
                 ErrorLogger.Instance.LogError("Unable to read Master type: " + ex.Message);
                 return false;
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
 
             return true;
