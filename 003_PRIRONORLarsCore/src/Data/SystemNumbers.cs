@@ -21,8 +21,9 @@ namespace PRIRONOR.Lars.Core.Data
 
         public override void End()
         {
-            // Throws if End is called before the first Execute created the writer.
-            dataWriter.End();
+            // The writer exists only after the first Execute created it.
+            if (dataWriter != null)
+                dataWriter.End();
             base.End();
         }
 
