@@ -309,9 +309,13 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 						}
 					}
 				}
+				if (tDTrafficLight == TDTrafficLight.Red)
+				{
+					return tDTrafficLight;
+				}
 			}
-			// PasteTD runs even when the TDNR check already failed, so a later paste result can
-			// replace the colour chosen above.
+			// PasteTD runs only when the TDNR check did not fail, and its result can replace the
+			// colour chosen above.
 			error2 = currentDevice.PasteTD(typeDef);
 			switch (error2)
 			{
@@ -332,11 +336,17 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				}
 				case DevicePackageError.BalTypeNotCoveredByTDNR:
 				{
-					// The EAROM is cleared and the type definition pasted again; the result of the
-					// second paste is not checked.
+					// The EAROM is cleared and the type definition pasted again; a failed second
+					// paste is reported as Red.
 					vulkanEarom.Clear();
 					vulkanEarom.BuildChecksums();
-					currentDevice.PasteTD(typeDef);
+					DevicePackageError retryError = currentDevice.PasteTD(typeDef);
+					if (retryError != DevicePackageError.NoError)
+					{
+						error2 = retryError;
+						tDTrafficLight = TDTrafficLight.Red;
+						break;
+					}
 					tDTrafficLight = TDTrafficLight.Yellow;
 					break;
 				}
