@@ -100,6 +100,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
                 this.loadTDNRTimer = null;
             }
 
+            this.StopMonitoringI4Reply();
             base.End();
         }
                 
@@ -120,6 +121,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
         {            
             this.StateChange(TDLoaderStatus.Nil);   
 
+			this.finished = false;
 			targetDevice = typeDef.TargetDevice;
 
             this.loaderResult.DisconnectBalance = disconnectBalance;
@@ -558,6 +560,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             // to true before the final state.
             int unknownCommands = 0;
 			this.loadTDNRTimer.StopTimeOut();
+            this.StopMonitoringI4Reply();
 
             this.StateChange(TDLoaderStatus.Nil);            
             this.loaderResult.Progress = Int32.MaxValue;
@@ -856,6 +859,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
         /// </summary>
         private void StartMonitoringI4Reply()
         {
+            DeviceManager.Instance.Interface.StringReceived -= new PRIRONOR.DevicePackage.IO.StringReceivedHandler(StringReceivedHandler_I4Reply);
             DeviceManager.Instance.Interface.StringReceived += new PRIRONOR.DevicePackage.IO.StringReceivedHandler(StringReceivedHandler_I4Reply);
         }
 
