@@ -67,8 +67,8 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
         }
 
         /// <summary>
-        /// Returns null for an invalid TDNR kind or an unknown platform; otherwise the returned
-        /// TD's stream is rewound to position 0 so callers read it from the start.
+        /// Returns null for an invalid TDNR kind, an unknown platform or a TD that cannot be read;
+        /// otherwise the returned TD's stream is rewound to position 0 so callers read it from the start.
         /// </summary>
         public TD GetTD(Stream inFile, TDNR tdnr)
         {
@@ -89,17 +89,24 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             switch (tdnr.BalFamOfTDNR)
             {
                 case Platforms.Eisberg:
-                    SeekToOldTD(inFile, tdnr);
-                    FillEisberg(inFile, mTD.Stream);
+                    if (!SeekToOldTD(inFile, tdnr) || !FillEisberg(inFile, mTD.Stream))
+                    {
+                        return null;
+                    }
                     break;
                 case Platforms.Vulkan:
-                    SeekToOldTD(inFile, tdnr);
-                    FillVulkan(inFile, mTD.Stream);
+                    if (!SeekToOldTD(inFile, tdnr) || !FillVulkan(inFile, mTD.Stream))
+                    {
+                        return null;
+                    }
                     break;
                 case Platforms.Tigris:
                     // Tigris does not call SeekToOldTD, because FillTigris rewinds the input
                     // itself and then walks five blocks in order.
-                    FillTigris(inFile, mTD.Stream, tdnr); 
+                    if (!FillTigris(inFile, mTD.Stream, tdnr))
+                    {
+                        return null;
+                    }
                     break;
                 default:
                     return null;
@@ -126,6 +133,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             if (sr.EndOfStream)
             {
                 sr.Close();
+                fileStream = null;
                 return DevicePackageError.TDNRFILE_UNKNOWN_VERSION;
             }
 
@@ -173,7 +181,11 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             if (parts.Length > 1)
             {
                 // Removes the first and last character of the field, e.g. "\"A12\"" becomes "A12";
-                // a field shorter than two characters throws here.
+                // a field shorter than two characters returns an unknown version.
+                if (parts[1].Length < 2)
+                {
+                    return DevicePackageError.TDNRFILE_UNKNOWN_VERSION;
+                }
                 header.ContentVersion = (parts[1]).Substring(1, parts[1].Length - 2);
             }
             if (parts.Length > 4)
@@ -204,6 +216,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
                 }
             }
             sr.BaseStream.Seek(0, SeekOrigin.Begin);
+            sr.DiscardBufferedData();
             return DevicePackageError.ERROR_NO_ERROR;
         }
 
@@ -226,9 +239,13 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             while (!endOfTD)
             {
                 // ReadLine returns null at end of stream, so a block that runs to the end of the
-                // file throws at StartsWith below.
+                // file ends the copy there.
                 currentLine = sr.ReadLine();
-                if (currentLine.StartsWith("XP") || (currentLine.StartsWith("XM")) || (currentLine.StartsWith("XA")))
+                if (currentLine == null)
+                {
+                    endOfTD = true;
+                }
+                else if (currentLine.StartsWith("XP") || (currentLine.StartsWith("XM")) || (currentLine.StartsWith("XA")))
                 {
                     // The position is counted by hand as characters plus Environment.NewLine, e.g.
                     // "XP 1" adds 4 + 2 = 6; this matches byte offsets only for single-byte text
@@ -263,7 +280,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             StreamWriter sw = new StreamWriter(outFile);
             sw.AutoFlush = true;
             // Copies exactly six lines using Write, so the line breaks between them are dropped in
-            // the output.
+            // the output: VulkanData.PasteTD reads it as one run of hex digits, two per byte.
             for (int lineNr = 0; lineNr < 6; lineNr++)
             {
                 currentLine = sr.ReadLine();
@@ -329,11 +346,15 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 
             inFilePosition = sr.BaseStream.Position;
 
-            // The loop ends only when a block is found; if the block is missing, ReadLine returns
-            // null at end of stream and the next line throws, so false is never returned.
+            // The loop ends when a block is found; if the block is missing, ReadLine returns
+            // null at end of stream and false is returned.
             while (!found)
             {
                 currentLine = sr.ReadLine();
+                if (currentLine == null)
+                {
+                    break;
+                }
                 inFilePosition += currentLine.Length + Environment.NewLine.Length;
 
                 if (currentLine.StartsWith(blockName))
@@ -412,8 +433,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             String tmpStr = line;
             String[] parts;
             parts = tmpStr.Split(new char[] { ' ' });
-            // A line with three or more characters but fewer than three space-separated parts
-            // skips every check and is accepted with an empty TDNR.
+            // A line with fewer than three space-separated parts is rejected.
             if (parts.Length > 2)
             {
                 if (parts[0] != "TD")
@@ -432,6 +452,10 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
                 {
                     return false;
                 }
+            }
+            else
+            {
+                return false;
             }
 
             tdnr = internalTDNR;
@@ -479,6 +503,8 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
             }
             catch
             {
+                fileStream.Close();
+                fileStream = null;
                 return null;
             }
             return fileStream;
