@@ -624,9 +624,8 @@ namespace PRIRONOR.Lars.Core
       this.length += this.hooverWriter.StoreTextlines("ScaleFactor: " + this.balanceParams.ScaleFactor);
       this.length += this.hooverWriter.StoreTextlines("RampLength: " + this.balanceParams.RampLength);
       this.length += this.hooverWriter.StoreTextlines("RampsToSum: " + this.balanceParams.RampsToSum);
-      // With three channels this is 0; with fewer channels it is a uint subtraction that wraps to
-      // a large number.
-      this.length += this.hooverWriter.StoreTextlines("MultiPart: " + (GetNumberOfSetBits(this.balanceParams.Channels) - 3));
+      // With three channels this is 0; with fewer channels it is negative.
+      this.length += this.hooverWriter.StoreTextlines("MultiPart: " + ((int)GetNumberOfSetBits(this.balanceParams.Channels) - 3));
 
       // An 11-byte frame means three channels, from which a second temperature label is assumed.
       if (frameSize >= 11)
@@ -707,7 +706,7 @@ namespace PRIRONOR.Lars.Core
       }
 
       //// Do while we still have data in the frame and it's bigger than the frame size
-      while (dataFrame.Length > this.frameSize + 1)
+      while (dataFrame.Length >= this.frameSize)
       {
         //// First check that the checksum for this frame is correct
         if (this.CheckChecksum(dataFrame))
@@ -746,7 +745,7 @@ namespace PRIRONOR.Lars.Core
         }
       }
 
-      // The buffer keeps the remainder of up to frameSize + 1 bytes, so it never grows past one
+      // The buffer keeps the remainder of up to frameSize - 1 bytes, so it never grows past one
       // frame plus the next read.
       if ((dataFrame != null) && (dataFrame.Length > 0))
       {
