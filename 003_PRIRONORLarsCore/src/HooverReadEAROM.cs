@@ -79,8 +79,14 @@ namespace PRIRONOR.Lars.Core
                     // before sending starts.
                     if (result.Status == ResponseStatus.Completed)
                     {
+                        if (earomCommandsToSend.Count == 0)
+                        {
+                            Result.Data = earomReplies;
+                            Update(ActivityEventState.Done);
+                            break;
+                        }
                         SubscribeToInterface();
-                        // Dequeue throws if no section qualified and the queue is empty.
+                        // Dequeue is reached only when at least one section qualified.
                         currentCommand = earomCommandsToSend.Dequeue();
                         SentToInterface(currentCommand);
                     }
@@ -101,8 +107,8 @@ namespace PRIRONOR.Lars.Core
             }
 
             // A reply with 'A' at index 7 ends the current command and triggers the next one; a
-            // reply shorter than 8 characters throws.
-            if (reply[7] == 'A')
+            // reply shorter than 8 characters is ignored here.
+            if (reply.Length > 7 && reply[7] == 'A')
             {
                 if (earomCommandsToSend.Count > 0)
                 {
