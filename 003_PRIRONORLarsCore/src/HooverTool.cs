@@ -264,6 +264,12 @@ namespace PRIRONOR.Lars.Core
                                 break;
                         }
                     }
+                    else
+                    {
+                        Result.Data = hooverToolResult;
+                        Result.Error = DevicePackageError.CommunicationFailure;
+                        Update(ActivityEventState.Failed);
+                    }
 
                     break;
                 default:
