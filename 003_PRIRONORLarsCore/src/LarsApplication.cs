@@ -123,13 +123,15 @@ namespace PRIRONOR.Lars.Core
 		{
 			if (serviceNotifyOrg != null)
 			{
-				if (context.InvokeRequired)
+				Control ctx = context;
+				if (ctx == null) return;
+				if (ctx.InvokeRequired)
 				{
 					// Invoke blocks the calling thread until the UI thread has run the handler. It
 					// re-enters this method, which then takes the else branch on the UI thread.
-					// This assumes context has been set by StartService and not cleared by
-					// EndCurrentService.
-					context.Invoke(new InvokeEventHandler(InvokeServiceNotification), new object[] { sender, e });
+					// Notifications that arrive after EndCurrentService has cleared the context
+					// are dropped.
+					ctx.Invoke(new InvokeEventHandler(InvokeServiceNotification), new object[] { sender, e });
 				}
 				else
 				{
@@ -715,7 +717,7 @@ namespace PRIRONOR.Lars.Core
 				this.activity.End();
 				this.activity = null;
 			}
-			// The context is cleared, so later service notifications must not arrive before a new
+			// The context is cleared, so later service notifications are dropped until a new
 			// StartService call sets it again.
 			CurrentService = LarsServiceId.None;
 			context = null;
