@@ -141,9 +141,9 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 // them.
                 items.Add(Parameters[i].Trim('"'));
             }
-            // An entry counts as parsed only with at least seven fields, which is enough for
+            // An entry counts as parsed only with at least eight fields, which is enough for
             // DateTime.
-            return Parameters.Length > 6;
+            return Parameters.Length > 7;
         }
 
         private List<string> items;
