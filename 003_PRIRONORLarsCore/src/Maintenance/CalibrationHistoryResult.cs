@@ -270,9 +270,11 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 inclinationStatusIndex = 0;
             }
 
-            // A short entry leaves HasInclinationState unchanged and keeps the column.
+            // A short entry has no inclination state, so the column is removed.
             if (inclinationStatusIndex >= items.Count)
             {
+                HasInclinationState = false;
+                ColumnHeaders.Remove(HistoryColumnHeader.Inclinometer);
                 return;
             }
 
