@@ -47,6 +47,18 @@ namespace PRIRONOR.Lars.Core.Maintenance
             }
 
             // A new command is created each call, so a repeated Execute restarts the sequence.
+            if (command != null)
+            {
+                command.Updated -= CommandUpdatedEventHandler;
+                command.End();
+            }
+
+            if (timeout != null)
+            {
+                timeout.DeleteTimeout();
+                timeout = null;
+            }
+
             command = new ExecuteCommand();
             command.Updated += CommandUpdatedEventHandler;
             if (command.Execute(CommandID.ElbEnterELoaderMode, null))
