@@ -142,6 +142,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                         {                            
                             mode = DevicePackageFunction.Read;
                             command.Execute(CommandID.STRING_NEXT_LANGUAGE_NAME, null);
+                            timeout.StartTimeout();
                         }
                         break;
                     }
