@@ -139,6 +139,12 @@ namespace PRIRONOR.Lars.Core.Maintenance
                     break;
             }
 
+            if (Result.State == ActivityEventState.Error)
+            {
+                Update(ActivityEventState.Error);
+                return;
+            }
+
             // Each writer reply advances one step and starts the next write.
             GoToNextItem();
             ResetSelectedItems();
@@ -164,6 +170,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                     {
                         // Bit 2 resets hours since service to zero.
                         dataWriter.Execute(DataID.OperatingHoursSinceService, 0);
+                        return;
                     }
 
                     break;
