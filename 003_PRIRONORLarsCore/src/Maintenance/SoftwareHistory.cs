@@ -34,6 +34,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 command = new ExecuteCommand();
 
                 command.Updated += CommandUpdatedEventHandler;
+                Result.Initialized = true;
             }
 
             // args[0] must be a bool: true reads the terminal's history and false reads the
