@@ -97,7 +97,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 CultureInfo format;
                 // A dot in the date word picks German day.month.year order, anything else US
                 // order; DateTime.Parse then reads date and time joined by a space.
-                if (items[indexOfDateComponent].Contains('.'))
+                if (indexOfDateComponent >= 0 && items[indexOfDateComponent].Contains('.'))
                 {
                     format = new CultureInfo("de-DE");
                 }
