@@ -378,8 +378,26 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 }
                 else if (e.Result.State == ActivityEventState.Finished)
                 {
+                    // Technician is written before provider data; after it the next target is sought.
+                    if ((targets & WriteServiceDataTargets.ServiceTechnician) != 0)
+                    {
+                        if ((int)targets < (int)WriteServiceDataTargets.ServiceProvider)
+                        {
+                            Result.State = ActivityEventState.Terminated;
+                        }
+                        else
+                        {
+                            Result.State = ActivityEventState.Successful;
+                        }
+                        targets &= ~WriteServiceDataTargets.ServiceTechnician;
+                        Update();
+
+                        FindNextTargetToWrite();
+                        return;
+                    }
                     // Provider data is written last, so its Terminated ends the activity and no
                     // further target is sought.
+                    targets &= ~WriteServiceDataTargets.ServiceProvider;
                     Update(ActivityEventState.Terminated);
                 }
             }
