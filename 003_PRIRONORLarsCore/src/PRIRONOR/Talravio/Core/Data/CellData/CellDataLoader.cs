@@ -119,6 +119,11 @@ namespace PRIRONOR.Lars.Core.Data.CellData
             {
                 loadDataIdCommand = CommandID.XP0303;
             }
+            if (command != null)
+            {
+                command.Updated -= new ActivityUpdatedEventHandler(this.CommandUpdatedEventHandler);
+                command.End();
+            }
             command = new ExecuteCommand();
             command.Updated += new ActivityUpdatedEventHandler(this.CommandUpdatedEventHandler);
             // On NEON_23, XP0506 is sent first. Its reply is stored as ReplyToXP0238, which later
@@ -162,6 +167,11 @@ namespace PRIRONOR.Lars.Core.Data.CellData
             {
                 restartTimer.DeleteTimeout();
                 restartTimer = null;
+            }
+            if (restart != null)
+            {
+                restart.DeleteTimeout();
+                restart = null;
             }
             if (Result.Initialized)
                 DeviceManager.Instance.CurrentDevice.Interface.StringReceived -= new StringReceivedHandler(this.StringReceivedHandler);
@@ -326,8 +336,14 @@ namespace PRIRONOR.Lars.Core.Data.CellData
                                 // is case-sensitive, so ".XML" goes the line-by-line way.
                                 if (this.pathName.EndsWith(".xml"))
                                 {
-                                    ExtractXMLcommands(sr.ReadToEnd(), this.pathName, ref this.mlstCommands);
-                                    sr.Close();
+                                    try
+                                    {
+                                        ExtractXMLcommands(sr.ReadToEnd(), this.pathName, ref this.mlstCommands);
+                                    }
+                                    finally
+                                    {
+                                        sr.Close();
+                                    }
                                 }
                                 else
                                 {
@@ -459,14 +475,14 @@ namespace PRIRONOR.Lars.Core.Data.CellData
                             cellIDTimer.StopTimeOut();
                             if (commandResult.ID == (int)CommandID.XP0303)
                             {
-                                if (commandResult.Status == ResponseStatus.OK && commandResult.Items != null && commandResult.Items.Count > 1)
+                                if (commandResult.Status == ResponseStatus.OK && commandResult.Items != null && commandResult.Items.Count > 2)
                                 {
                                     this.activityResult.CellID = commandResult.Items[2].Item.Trim(new char[] { '\"' });
                                 }
                             }
                             else if (commandResult.ID == (int)CommandID.XP0487)
                             {
-                                if (commandResult.Status == ResponseStatus.OK && commandResult.Items != null && commandResult.Items.Count > 1)
+                                if (commandResult.Status == ResponseStatus.OK && commandResult.Items != null && commandResult.Items.Count > 2)
                                 {
                                     this.activityResult.PCBACID = commandResult.Items[2].Item.Trim(new char[] { '\"' });
                                 }
@@ -849,7 +865,7 @@ namespace PRIRONOR.Lars.Core.Data.CellData
                 {
                     if (cell.StartsWith("XP0255 0"))
                     {
-                        // This records where the XP0238 block begins in the result list. The
+                        // This estimates where the XP0238 block begins in the result list. The
                         // position in the input is reduced by the trim lines skipped before it.
                         // Example: "XP0255 0" at input index 10, after 4 skipped trims, gives
                         // index 6.
@@ -894,7 +910,7 @@ namespace PRIRONOR.Lars.Core.Data.CellData
                             command = string.Format("XP0238 {0} {1}", param - 4, secondArgument[2]);
                             break;
                         default:
-                            break;
+                            continue;
                     }
                 }
                 else
@@ -908,13 +924,16 @@ namespace PRIRONOR.Lars.Core.Data.CellData
             for (int j = 0; j <= resultList.Count - 1; j++)
             {
                 if (resultList[j].StartsWith("XP0238"))
+                {
+                    if (xp0238commands.Count == 0)
+                        xp0238Index = j;
                     xp0238commands.Add(resultList[j]);
+                }
             }
 
-            // The block is cut out from xp0238Index, one entry per XP0238 line. This relies on
-            // those lines sitting together starting at that index. They are then put back sorted
-            // at the same place.
-            resultList.RemoveRange(xp0238Index, xp0238commands.Count);
+            // All XP0238 lines are cut out wherever they sit. They are then put back sorted at
+            // the place of the first one.
+            resultList.RemoveAll(s => s.StartsWith("XP0238"));
 
             // This is a bubble sort on the numeric index. Example: indices 7, 2, 5 end up in the
             // order 2, 5, 7.
@@ -951,6 +970,7 @@ namespace PRIRONOR.Lars.Core.Data.CellData
             int iTemplete = 0;
             int temp = 0;
             bool replace = false;
+            int moved = 0;
 
             c = this.mlstCommands.Count;
 
@@ -967,6 +987,7 @@ namespace PRIRONOR.Lars.Core.Data.CellData
             // Sorting || every element compare by exchange is made only once 
             while (lstCommandIndexes[iTemplete] > 0)
             {
+                moved = 0;
                 for (i = 0; i != -1 && i < this.mlstCommands.Count; )
                 {
                     int p = i;
@@ -985,9 +1006,16 @@ namespace PRIRONOR.Lars.Core.Data.CellData
                         {
                             if (num == lstCommandIndexes[iTemplete])
                             {
+                                // Items already moved to the end are not moved again.
+                                if (i >= this.mlstCommands.Count - moved)
+                                {
+                                    replace = false;
+                                    break;
+                                }
                                 timestring = this.mlstCommands[i];
                                 this.mlstCommands.RemoveAt(i);
                                 this.mlstCommands.Add(timestring);
+                                moved++;
                                 replace = true;
                                 // After a removal the next item takes index i, so i is left
                                 // unchanged.
