@@ -22,9 +22,9 @@ namespace PRIRONOR.Lars.Core
             }
 
             // Counts zeros after "0."; 0.00456 with 2 figures gives 2 zeros and rounds to 0.0046.
-            for (j = 2; j < d.ToString().Length; j++)
+            for (j = 2; j < d.ToString("0.############################").Length; j++)
             {
-                if (d.ToString()[j] == '0')
+                if (d.ToString("0.############################")[j] == '0')
                     zeros++;
                 else break;
             }
@@ -38,9 +38,9 @@ namespace PRIRONOR.Lars.Core
             int k = i;
             s = Math.Round(d, significant + zeros);
 
-            for (j = 2; j < s.ToString().Length; j++)
+            for (j = 2; j < s.ToString("0.############################").Length; j++)
             {
-                if (s.ToString()[j] != '0')
+                if (s.ToString("0.############################")[j] != '0')
                     break;
                 zero++;
             }
