@@ -377,11 +377,16 @@ namespace PRIRONOR.Lars.Core.Tests
                     sampleWeightReply = e.Result.Data as Weight;
                     if (sampleWeightReply != null)
                     {
-                        // An invalid weight is stored but Execute is not called again. Because
-                        // sampleWeightReply is no longer null, later updates are ignored.
+                        // An invalid weight is discarded and the weight asked for again, so a
+                        // later reply can still supply a valid weight and start Execute.
                         if (sampleWeightReply.Valid)
                         {
                             Execute();
+                        }
+                        else
+                        {
+                            sampleWeightReply = null;
+                            getSampleWeight.Execute(false);
                         }
                     }
                 }
