@@ -69,6 +69,12 @@ namespace PRIRONOR.Lars.Core.Tests
             // platforms set the internal calibration state to 1.
             if (this.DeviceContext.BasePlatform == Platforms.ApolloTSw || this.DeviceContext.BasePlatform == Platforms.EGRW)
             {
+                if (this.timeout != null)
+                {
+                    this.timeout.TimeoutHandler -= new TimeoutEventHandler(this.TimeoutEventHandler);
+                    this.timeout.DeleteTimeout();
+                }
+
                 this.timeout = Timeout.CreateTimeout(MillisecondsBeforeReadingState, "calmotordown");
                 this.timeout.TimeoutHandler += new TimeoutEventHandler(this.TimeoutEventHandler);
                 this.timeout.StartTimeout();
