@@ -300,15 +300,23 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 
                         // Builds the load steps while preload plus reference fits within capacity.
                         // For example, 2 g steps with a 10 g capacity give preloads 0, 2, 4, 6, 8
-                        // and NumberOfWeighings = 5. The arrays hold only 10 entries, so a step
-                        // that small relative to capacity overruns them.
-                        while (targetValue + OImValue <= Capacity.Value)
+                        // and NumberOfWeighings = 5. The arrays hold only 10 entries, so at most
+                        // that many steps are built.
+                        while (targetValue + OImValue <= Capacity.Value && i < CompLinResult.TestWeights.Length && i < CompLinResult.PreloadStep.Length)
                         {
                             CompLinResult.TestWeights[i] = new Weight(targetValue, CompLinResult.Unit, Utilities.ConvertToDecimal(CompLinResult.Precision));
                             CompLinResult.PreloadStep[i++] = new Weight(OImValue, CompLinResult.Unit, Utilities.ConvertToDecimal(CompLinResult.Precision));
 
                             OImValue = targetValue * (i);
                             CompLinResult.NumberOfWeighings = i;
+                        }
+
+                        if (i == 0)
+                        {
+                            Result.Error = DevicePackageError.CustomError;
+                            Result.CustomError = (int)FunctionError.InvalidNominalWeight;
+                            Update(ActivityEventState.Error);
+                            return false;
                         }
 
                         weightStrings = (string)args[2];
@@ -586,6 +594,8 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                     if (waitingForTareResponse == true)
                     {
                         waitingForTareResponse = false;
+                        SetPositionOfDraftShield(true);
+                        CompLinResult.State = ComparatorLinearityState.WaitingForPreload1;
                         Result.UserData = null;
                         Update(ActivityEventState.Continue);
                         return;
