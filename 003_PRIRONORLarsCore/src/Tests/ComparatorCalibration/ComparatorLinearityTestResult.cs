@@ -194,7 +194,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
         {
             if (index > -1)
             {
-                index = (index);
+                index = (index * 2);
 
                 if (WeightValues.Count > index)
                 {
