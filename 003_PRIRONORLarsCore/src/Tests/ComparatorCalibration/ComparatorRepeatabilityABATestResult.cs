@@ -187,7 +187,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 
         public String GetMaximumAsString()
         {
-            return String.Concat(Statistics.Format(this.Maximum, this.NER), " ", this.TestParameters.Unit.ToString());
+            return this.GetMaximumAsString(true);
         }
 
         public String GetMaximumAsString(Boolean withUnit)
