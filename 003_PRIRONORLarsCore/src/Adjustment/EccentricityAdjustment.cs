@@ -227,9 +227,10 @@ namespace PRIRONOR.Lars.Core.Adjustment
                             // The reference weight string is taken as grams. Any parse or cast
                             // failure returns false and the test does not start.
                             valueStr += " g";
-                            this.adjustmentResult.TestParameters.ReferenceWeight = Weight.Parse(valueStr);
+                            Weight referenceWeight = Weight.Parse(valueStr);
                             valueStr = (String)args[2];
                             this.adjustmentResult.TestParameters.Tolerance = double.Parse(valueStr, Utilities.NumberFormat);
+                            this.adjustmentResult.TestParameters.ReferenceWeight = referenceWeight;
                             this.adjustmentResult.Precision = this.adjustmentResult.TestParameters.ReferenceWeight.Precision;
 
                             this.adjustmentResult.TestParameters.Unit = this.adjustmentResult.TestParameters.ReferenceWeight.Unit;

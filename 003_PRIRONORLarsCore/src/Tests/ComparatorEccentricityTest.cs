@@ -191,9 +191,10 @@ namespace PRIRONOR.Lars.Core.Tests
                             {
                                 string text = (string)args[2];
                                 text += " g";
-                                testResult.TestParameters.ReferenceWeight = Weight.Parse(text);
+                                Weight referenceWeight = Weight.Parse(text);
                                 text = (string)args[3];
                                 testResult.TestParameters.Tolerance = double.Parse(text, DevicePackage.Kernel.Utilities.NumberFormat);
+                                testResult.TestParameters.ReferenceWeight = referenceWeight;
                                 testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
                                 testResult.TestParameters.Unit = testResult.TestParameters.ReferenceWeight.Unit;
                                 // With no resolution from the table, one digit at the reference

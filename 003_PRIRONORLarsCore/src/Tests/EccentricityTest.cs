@@ -249,9 +249,10 @@ namespace PRIRONOR.Lars.Core.Tests
                                 // The reference weight in args[1] is always parsed in grams;
                                 // args[2] is the tolerance.
                                 parseValue += " g";
-                                this.testResult.TestParameters.ReferenceWeight = Weight.Parse(parseValue);
+                                Weight referenceWeight = Weight.Parse(parseValue);
                                 parseValue = (string)args[2];
                                 this.testResult.TestParameters.Tolerance = double.Parse(parseValue, Utilities.NumberFormat);
+                                this.testResult.TestParameters.ReferenceWeight = referenceWeight;
                                 this.testResult.Precision = this.testResult.TestParameters.ReferenceWeight.Precision;
                                 this.testResult.TestParameters.Unit = this.testResult.TestParameters.ReferenceWeight.Unit;
                                 if (this.testResult.TestParameters.Resolution1 == 0)

@@ -151,12 +151,13 @@ namespace PRIRONOR.Lars.Core.Tests
                                 // The typed value is always read as grams, whatever unit is
                                 // currently shown.
                                 v += " g";
-                                testResult.TestParameters.ReferenceWeight = Weight.Parse(v);
+                                Weight referenceWeight = Weight.Parse(v);
 
                                 v = (string)args[2];
-                                // A number that fails to parse leaves the reference weight already
-                                // replaced and returns false.
+                                // A number that fails to parse leaves the reference weight as it
+                                // was and returns false.
                                 testResult.TestParameters.Tolerance = double.Parse(v, Utilities.NumberFormat);
+                                testResult.TestParameters.ReferenceWeight = referenceWeight;
 
                                 testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision; // Version 3.23
                                 testResult.TestParameters.Unit = testResult.TestParameters.ReferenceWeight.Unit;

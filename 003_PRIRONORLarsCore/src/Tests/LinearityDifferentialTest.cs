@@ -193,10 +193,11 @@ namespace PRIRONOR.Lars.Core.Tests
                             {
                                 string v = (string)args[1];
                                 v += " g";
-                                testResult.TestParameters.ReferenceWeight = Weight.Parse(v);
+                                Weight referenceWeight = Weight.Parse(v);
 
                                 v = (string)args[2];
                                 testResult.TestParameters.Tolerance = double.Parse(v, Utilities.NumberFormat);
+                                testResult.TestParameters.ReferenceWeight = referenceWeight;
 
                                 testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
                                 testResult.TestParameters.Unit = testResult.TestParameters.ReferenceWeight.Unit;

@@ -266,10 +266,11 @@ namespace PRIRONOR.Lars.Core.Tests
                             {
                                 var parseValue = (string)args[3];
                                 parseValue += " g";
-                                this.testResult.TestParameters.ReferenceWeight = Weight.Parse(parseValue);
+                                Weight referenceWeight = Weight.Parse(parseValue);
 
                                 parseValue = (string)args[5];
                                 this.testResult.TestParameters.Tolerance = double.Parse(parseValue, Utilities.NumberFormat);
+                                this.testResult.TestParameters.ReferenceWeight = referenceWeight;
                                 this.testResult.Precision = this.testResult.TestParameters.ReferenceWeight.Precision;
                                 this.testResult.TestParameters.Unit = this.testResult.TestParameters.ReferenceWeight.Unit;
                                 // With no resolution from the table, it is derived from the

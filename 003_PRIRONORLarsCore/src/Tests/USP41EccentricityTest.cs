@@ -230,10 +230,11 @@ namespace PRIRONOR.Lars.Core.Tests
                             // The reference weight is entered as a bare number and is always read
                             // as grams.
                             str += " g";
-                            this.testResult.TestParameters.ReferenceWeight = Weight.Parse(str);
+                            Weight referenceWeight = Weight.Parse(str);
 
                             str = (String)args[2];
                             this.testResult.TestParameters.Tolerance = double.Parse(str, Utilities.NumberFormat);
+                            this.testResult.TestParameters.ReferenceWeight = referenceWeight;
                             this.testResult.Precision = this.testResult.TestParameters.ReferenceWeight.Precision;
                             this.testResult.TestParameters.Unit = this.testResult.TestParameters.ReferenceWeight.Unit;
                             // With no resolution from the model, it is derived from the reference

@@ -151,9 +151,10 @@ namespace PRIRONOR.Lars.Core.Tests
 							// The reference weight string is taken as a plain number and given a
 							// gram unit before parsing.
 							aString += " g";
-							testResult.TestParameters.ReferenceWeight = Weight.Parse(aString);
+							Weight referenceWeight = Weight.Parse(aString);
 							aString = (string)args[2];
 							testResult.TestParameters.Tolerance = double.Parse(aString,Utilities.NumberFormat);
+							testResult.TestParameters.ReferenceWeight = referenceWeight;
 							testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
 							testResult.TestParameters.Unit = testResult.TestParameters.ReferenceWeight.Unit;
 							// A resolution is derived only when none is set. Precision 3 gives

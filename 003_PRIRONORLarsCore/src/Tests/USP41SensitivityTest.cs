@@ -196,9 +196,10 @@ namespace PRIRONOR.Lars.Core.Tests
 							{
 								string str = (string)args[3];
 								str += " g";
-								testResult.TestParameters.ReferenceWeight = Weight.Parse(str);
+								Weight referenceWeight = Weight.Parse(str);
 								str = (string)args[5];
 								testResult.TestParameters.Tolerance = double.Parse(str, Utilities.NumberFormat);
+								testResult.TestParameters.ReferenceWeight = referenceWeight;
 								testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
 								testResult.TestParameters.Unit = testResult.TestParameters.ReferenceWeight.Unit;
 								// With no table resolution, one is derived from the reference
