@@ -76,9 +76,11 @@ namespace PRIRONOR.Lars.Core.Tests
         /// </summary>
         public override void End()
         {
-            // End throws if Execute never ran, because the command is only created on the first
-            // call to Execute.
-            this.command.End();
+            // The command is only created on the first call to Execute, so it may not exist yet.
+            if (this.command != null)
+            {
+                this.command.End();
+            }
             this.command = null;
             base.End();
         }
