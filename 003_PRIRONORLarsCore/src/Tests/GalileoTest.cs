@@ -55,8 +55,10 @@ namespace PRIRONOR.Lars.Core.Tests
                 }
                 catch(Exception e)
                 {
-                    // The exception from StartSession is not recorded. Only the Error state is
-                    // reported.
+                    // The exception from StartSession is recorded, and the next call opens the
+                    // session again.
+                    result.ExceptionMessage = e.Message;
+                    Result.Initialized = false;
                     Update(ActivityEventState.Error);
                     return false;
                 }
