@@ -34,8 +34,11 @@ namespace PRIRONOR.Lars.Core.Tests
         {
             if (!Result.Initialized)
             {
-                command = new ExecuteCommand();
-                command.Updated += Command_Updated;
+                if (command == null)
+                {
+                    command = new ExecuteCommand();
+                    command.Updated += Command_Updated;
+                }
                 command.Execute(CoreCommandID.GET_UNIT, new CommandArgs(0));
                 return true;
             }
