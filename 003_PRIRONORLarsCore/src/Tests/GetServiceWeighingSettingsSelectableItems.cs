@@ -52,6 +52,12 @@ namespace PRIRONOR.Lars.Core.Tests
         }
         public override void End()
         {
+            if (currentActivity != null)
+            {
+                currentActivity.Updated -= CurrentActivity_Updated;
+                currentActivity.End();
+                currentActivity = null;
+            }
             if (command != null)
                 command.End();
             base.End();
