@@ -81,6 +81,7 @@ namespace PRIRONOR.Lars.Core.Tests
                             
                         // args[1] must be an int setting that is passed to the balance. Responses
                         // are then handled as start responses until one is accepted.
+                        commandAccepted = false;
                         command.Execute(CommandID.ExtIntWeightStart, new CommandArgs((int)args[1]));
                     }
                 }
@@ -215,6 +216,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         // polls until the balance reports an idle or busy state, which completes
                         // the activity.
                         function = DevicePackageFunction.WeObtainInternalWeightRequest;
+                        commandAccepted = true;
                         activityResult.Status = InternalWeightTestStatus.PollingPosition;
                         Result.Data = activityResult;
                         Result.State = ActivityEventState.Success;
