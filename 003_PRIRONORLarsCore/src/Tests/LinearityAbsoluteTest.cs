@@ -288,7 +288,7 @@ namespace PRIRONOR.Lars.Core.Tests
 
                         ActivityEventState state;
                         /* Determine if to do more samples */
-                        if (testResult.CurrentSampleIndex < 9)
+                        if (testResult.CurrentSampleIndex < 9 && testResult.CurrentSampleIndex < testResult.MaxSamples - 1)
                         {
                             state = ActivityEventState.UpdatedByEvent;
                         }
@@ -344,7 +344,7 @@ namespace PRIRONOR.Lars.Core.Tests
             }
             else if (testResult.CurrentSampleIndex > 0)    
             {
-                // In the Done state the index was never moved forward past 9, so it must not be
+                // In the Done state the index was never moved forward past the last step, so it must not be
                 // moved back.
                 if (testResult.State != LinearityAbsoluteTestState.Done)    //2
                 {
