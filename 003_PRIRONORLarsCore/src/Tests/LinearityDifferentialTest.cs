@@ -292,9 +292,9 @@ namespace PRIRONOR.Lars.Core.Tests
 
                 testResult.PreloadWeight[i].Value = Load;
                 testResult.PreloadWeight[i].Status = WeightStatus.Stable;
-                // The preload is always labelled in grams, even when the values were converted to
-                // another unit above.
-                testResult.PreloadWeight[i].Unit = Unit.Gram;
+                // The preload is labelled in the reference weight's unit, which the values above
+                // are computed in.
+                testResult.PreloadWeight[i].Unit = testResult.TestParameters.ReferenceWeight.Unit;
                 testResult.PreloadWeight[i].Precision = Utilities.GetNumberOfDecimalsFromPrecision(ToleranceTable.Instance.ModelParams.Resolution1);
                 testResult.PreloadWeight[i].Valid = true;
                 testResult.MaxSamples++;
