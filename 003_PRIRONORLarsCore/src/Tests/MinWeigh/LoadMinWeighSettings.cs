@@ -143,6 +143,13 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                 timeToSwitchSerialParams.DeleteTimeout();
             }
 
+            if (initTimeout != null)
+            {
+                initTimeout.TimeoutHandler -= OnInitTimeout;
+                initTimeout.DeleteTimeout();
+                initTimeout = null;
+            }
+
             base.End();
         }
 
@@ -596,7 +603,7 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                         }
 
                         // fill settings.DefinitionUnit
-                        iCCnt = mMaxCapacity.LastIndexOf(' ');
+                        iCCnt = mMaxCapacity == null ? -1 : mMaxCapacity.LastIndexOf(' ');
                         // Without a unit suffix the definition unit falls back to gram.
                         if (iCCnt < 0)
                         {
@@ -1200,10 +1207,10 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                         // display unit, so tare and minimum weight show in g or mg as the user
                         // sees them.
                         tareWeight.ChangeToUnit(settings.Unit);
-                        fValue = float.Parse(tareWeight.Value.ToString(), Utilities.NumberFormat);
+                        fValue = float.Parse(tareWeight.Value.ToString(Utilities.NumberFormat), Utilities.NumberFormat);
                         Weight minWeight = new Weight(double.Parse(strAnswer[minWeightAnswIndex], Utilities.NumberFormat), settings.DefinitionUnit);
                         minWeight.ChangeToUnit(settings.Unit);
-                        fMValue = float.Parse(minWeight.Value.ToString(), Utilities.NumberFormat);
+                        fMValue = float.Parse(minWeight.Value.ToString(Utilities.NumberFormat), Utilities.NumberFormat);
 
                         // A zero value is stored as an empty string, and the later Length checks
                         // then leave the matching settings value untouched instead of writing 0.
@@ -1449,10 +1456,10 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             else
             {
                 Sts = LoadMinWeighSettingsStatus.UnlockXM;
-                myInterface.Send("XM0000 4713");
-                // The flag is set after sending; the answer handler reads it, so it must be set
+                // The flag is set before sending; the answer handler reads it, so it must be set
                 // before the answer arrives.
                 doPreparationAfterUnlockXM = true;
+                myInterface.Send("XM0000 4713");
             }
 
             if (SerialInterface.SavedParams != null)

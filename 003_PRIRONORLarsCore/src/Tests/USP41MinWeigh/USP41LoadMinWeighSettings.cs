@@ -1297,8 +1297,8 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 			else
 			{
 				Sts = USP41LoadMinWeighSettingsStatus.UnlockXM;
-				myInterface.Send("XM0000 4713");
 				doPreparationAfterUnlockXM = true;
+				myInterface.Send("XM0000 4713");
 			}
 
 			// The delay is there so the commands just sent go out at the current port settings
