@@ -200,21 +200,21 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                         this.activityResult.Status = MinWeighActivateStatus.DeActivate1;
                     }
 
-                    // When several bits are set, the status ends on the highest method sent, so
-                    // the first XM1004 reply is handled as that method's reply.
-                    if (((int)Result.UserData & 2) > 0)
+                    // Only the lowest selected method is sent here; each method's reply sends the
+                    // next selected method.
+                    else if (((int)Result.UserData & 2) > 0)
                     {
                         this.myInterface.Send(String.Format
                             ("XM1004 2 \"\" \"{0}\"", mMet2TestPar));
                         this.activityResult.Status = MinWeighActivateStatus.DeActivate2;
                     }
-                    if (((int)Result.UserData & 4) > 0)
+                    else if (((int)Result.UserData & 4) > 0)
                     {
                         this.myInterface.Send(String.Format
                             ("XM1004 3 \"\" \"{0}\"", mMet3TestPar));
                         this.activityResult.Status = MinWeighActivateStatus.DeActivate3;
                     }
-                    if (((int)Result.UserData & 16) > 0)
+                    else if (((int)Result.UserData & 16) > 0)
                     {
                         this.myInterface.Send(String.Format("XM1004 5 \"\" \"{0}\"", mMet5TestPar));
                         this.activityResult.Status = MinWeighActivateStatus.DeActivate5;
@@ -698,6 +698,7 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                     break;
 
                 case MinWeighActivateStatus.DeActivate3:
+                case MinWeighActivateStatus.DeActivate5:
                     if (sReceivedBuffer.StartsWith("XM1004"))
                     {
                         if (this.isOEMDevice == false)
@@ -931,12 +932,22 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                     break;
 
                 case MinWeighActivateStatus.DeActivate1:
+                case MinWeighActivateStatus.DeActivate5:
                     if (sReceivedBuffer.StartsWith("XM1004"))
                     {
-                        // Any other selected method bits are not sent on this path; the first
-                        // reply triggers the restart.
-                        this.activityResult.Status = MinWeighActivateStatus.Restart;
-                        this.myInterface.Send("XM0014");
+                        // On this path only method 5 can follow method 1; the last reply triggers
+                        // the restart.
+                        if (this.activityResult.Status == MinWeighActivateStatus.DeActivate1
+                            && ((int)Result.UserData & 16) > 0)
+                        {
+                            this.myInterface.Send(String.Format("XM1004 5 \"\" \"{0}\"", mMet5TestPar));
+                            this.activityResult.Status = MinWeighActivateStatus.DeActivate5;
+                        }
+                        else
+                        {
+                            this.activityResult.Status = MinWeighActivateStatus.Restart;
+                            this.myInterface.Send("XM0014");
+                        }
                     }
                     break;
 
