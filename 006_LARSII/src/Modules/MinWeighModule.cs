@@ -202,7 +202,7 @@ namespace LARSII.Modules
                 if (this.pageTareSettingsIsLocked && !b.Checked)
                 {
                     // when the lock of the settings is released, invalidate the test data, and also the tests!
-                    this.testDataCollection.InvalidateAllTestData();
+                    this.testResult.TestDataCollection.InvalidateAllTestData();
                     for (int ndx = 0; ndx < 3; ++ndx)
                     {
                         this.pageTareTest[ndx].InvalidateTest();

@@ -1046,9 +1046,10 @@ namespace LARSII.Modules
             // ("Method 3") is sent as 3.
             testResult.MinWeighInfo.SetCurrentMethod(currentMethod + 1);
 
-            // testResult.CurrentIndex was just changed, so MinWeighSettings is read again here to
-            // pick up the settings of the newly selected method.
+            // testResult.CurrentIndex was just changed, so MinWeighSettings and TestDataCollection
+            // are read again here to pick up the settings and test data of the newly selected method.
             Settings = testResult.MinWeighSettings;
+            TestDataCollection = testResult.TestDataCollection;
 
             InitializeBinding();
 

@@ -53,8 +53,8 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
 
         public TestDataCollection TestDataCollection
         {
-            // Always returns the first collection, whatever CurrentIndex is set to.
-            get { return this.testDataCollectionArray[0]; }
+            // Returns the collection selected by CurrentIndex.
+            get { return this.testDataCollectionArray[this.CurrentIndex]; }
         }
 
         public MinWeighInfo MinWeighInfo { get; internal set; }
