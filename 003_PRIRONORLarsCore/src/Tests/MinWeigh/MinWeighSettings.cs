@@ -906,9 +906,9 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             if (minWeighValue[(int)tareGroup] != value)
             {
                 minWeighValue[(int)tareGroup] = value;
-                // This notifies the matching TareValue property (for example "TareValue2" for
-                // Tare2), which mirrors SetTareValue notifying MinWeighValue.
-                NotifyPropertyChanged("TareValue" + ((int)tareGroup + 1));
+                // This notifies the matching MinWeighValue property (for example "MinWeighValue2"
+                // for Tare2).
+                NotifyPropertyChanged("MinWeighValue" + ((int)tareGroup + 1));
             }
         }
 

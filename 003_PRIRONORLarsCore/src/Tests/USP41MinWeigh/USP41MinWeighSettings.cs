@@ -1850,7 +1850,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
             if (minWeighValue[(int)tareGroup] != value)
             {
                 minWeighValue[(int)tareGroup] = value;
-                NotifyPropertyChanged("TareValue" + (int)(tareGroup + 1));
+                NotifyPropertyChanged("MinWeighValue" + (int)(tareGroup + 1));
             }
         }
 
