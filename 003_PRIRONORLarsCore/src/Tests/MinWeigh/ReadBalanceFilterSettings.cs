@@ -425,6 +425,7 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                                     if (base.DeviceContext.BasePlatform == PRIRONOR.DevicePackage.Devices.Platforms.LOTUS)
                                     {
                                         iTimerCnt = 0;
+                                        timeout.StopTimeOut();
                                         DeviceManager.Instance.ServiceModeStatus = false;
                                         waitingForUserMOdeRestart = false;
                                         Sts = ReadBalanceFilterSettingsStatus.UnlockXM;
