@@ -133,10 +133,14 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             get { return this.listOfMeasurements; }
             set
             {
+                if (this.listOfMeasurements != null)
+                {
+                    this.listOfMeasurements.ListChanged -= ListOfMeasurements_ListChanged;
+                }
+
                 this.listOfMeasurements = value;
                 // A non-empty list is evaluated at once, and the handler keeps the statistics
-                // current when Difference changes later. Assigning the same list twice subscribes
-                // the handler twice.
+                // current when Difference changes later. The previous list is unsubscribed first.
                 if (this.listOfMeasurements != null)
                 {
                     if (this.listOfMeasurements.Count > 0)
@@ -349,7 +353,7 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
 
             // Relative error in percent is spread × ExpansionFactor × 100 / mean. Example: spread
             // 2, factor 2 and mean 12 give 33.33.
-            relativeError = ((this.TestType == 2) ? measuredDeviation : deviation) * (this.ExpansionFactor * 100) / mean;
+            relativeError = (numOfValidElements == 0) ? 0 : ((this.TestType == 2) ? measuredDeviation : deviation) * (this.ExpansionFactor * 100) / mean;
 
             this.SetPropertyValue("Mean", ref this.mean, mean);
             this.SetPropertyValue("Min", ref this.min, min);
@@ -426,6 +430,11 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         {
             // The list is dropped before Clear, so the old list keeps its items and a new list has
             // to be assigned before new pairs can be added.
+            if (this.listOfMeasurements != null)
+            {
+                this.listOfMeasurements.ListChanged -= ListOfMeasurements_ListChanged;
+            }
+
             this.listOfMeasurements = null;
             this.Clear();
         }

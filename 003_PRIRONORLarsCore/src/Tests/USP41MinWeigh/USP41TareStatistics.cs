@@ -143,10 +143,14 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                 return this.listOfMeasurements;
             }
             // Statistics are recomputed only when the new list already has items. Later changes
-            // come through ListChanged. The handler is added every time a list is assigned and is
-            // never removed, so assigning the same list twice makes each change recompute twice.
+            // come through ListChanged. The previous list is unsubscribed first.
             set
             {
+                if (this.listOfMeasurements != null)
+                {
+                    this.listOfMeasurements.ListChanged -= new ListChangedEventHandler(this.ListOfMeasurements_ListChanged);
+                }
+
                 this.listOfMeasurements = value;
                 if (this.listOfMeasurements != null)
                 {
@@ -510,6 +514,11 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
             // The list reference is dropped before Clear, so the old list is not emptied. Until a
             // new list is assigned, New, Undo and the get and set methods throw
             // NullReferenceException, while Status reports Idle.
+            if (this.listOfMeasurements != null)
+            {
+                this.listOfMeasurements.ListChanged -= new ListChangedEventHandler(this.ListOfMeasurements_ListChanged);
+            }
+
             this.listOfMeasurements = null;
             this.Clear();
         }
