@@ -84,12 +84,17 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         }
 
         /// <summary>
-        /// Removing a run leaves any pass recorded for it in passedTestData.
+        /// Removing a run also drops any pass recorded for it in passedTestData.
         /// </summary>
         public void Remove(TestData testData)
         {
             if (testData != null)
+            {
                 ListOfTestData.Remove(testData);
+                testData.PropertyChanged -= TestData_PropertyChanged;
+                if (passedTestData[(int)testData.TareGroup] == testData)
+                    passedTestData[(int)testData.TareGroup] = null;
+            }
         }
 
         #endregion //Methods...
@@ -109,11 +114,13 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                     if (_test.TestStatus == TestStatus.Passed)
                     {
                         //If already another Test had been passed, invalidate the state and swap the references.
-                        if (passedTestData[_tare] != null)
+                        if (passedTestData[_tare] != null && passedTestData[_tare] != _test)
                             passedTestData[_tare].TestStatus = TestStatus.Failed;
                         //Even if the test has passed for this TareGroup, it must be aggregated.
                         passedTestData[_tare] = _test;
                     }
+                    else if (passedTestData[_tare] == _test)
+                        passedTestData[_tare] = null;
 
                     // Only a finished run in the first tare group counts: Unknown and Aborted are
                     // skipped, any other status qualifies. The flag is never cleared, not even by

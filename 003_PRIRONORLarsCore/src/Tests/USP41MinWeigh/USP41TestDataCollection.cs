@@ -157,9 +157,11 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                 {
                     // The previous pass is demoted first so that one run per group is Passed at a
                     // time. This nested status set re-enters this handler with Failed.
-                    if (passedTestData[index] != null) passedTestData[index].TestStatus = USP41TestStatus.Failed;
+                    if (passedTestData[index] != null && passedTestData[index] != testData) passedTestData[index].TestStatus = USP41TestStatus.Failed;
                     passedTestData[index] = testData;
                 }
+                else if (passedTestData[index] == testData)
+                    passedTestData[index] = null;
 
                 // check if we can produce a certificate, we need at least one full
                 // piece of test for the range 50<=g; we won't print the other tests to encourage the users
