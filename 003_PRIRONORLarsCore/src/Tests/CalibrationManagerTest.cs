@@ -53,6 +53,13 @@ namespace PRIRONOR.Lars.Core.Tests
                 getSampleWeight = null;
             }
 
+            if (extraActivityForLFTDevices != null)
+            {
+                extraActivityForLFTDevices.Updated -= new ActivityUpdatedEventHandler(ExtraActivityForLFTDevices_Updated);
+                extraActivityForLFTDevices.End();
+                extraActivityForLFTDevices = null;
+            }
+
             base.End();
         }
 

@@ -22,6 +22,18 @@ namespace PRIRONOR.Lars.Core.Tests
         {
             testresult = new DaVinciManagerTestResult();
         }
+
+        public override void End()
+        {
+            if (getServiceWeighingSettingsSelectableItems != null)
+            {
+                getServiceWeighingSettingsSelectableItems.Updated -= GetServiceWeighingSettingsSelectableItems_Updated;
+                getServiceWeighingSettingsSelectableItems.End();
+                getServiceWeighingSettingsSelectableItems = null;
+            }
+
+            base.End();
+        }
         public override bool Execute(params object[] args)
         {
             if (!this.Result.Initialized)
@@ -159,6 +171,13 @@ namespace PRIRONOR.Lars.Core.Tests
         {
             if (command != null)
                 command.End();
+
+            if (getServiceWeighingSettingsSelectableItems != null)
+            {
+                getServiceWeighingSettingsSelectableItems.Updated -= GetServiceWeighingSettingsSelectableItems_Updated;
+                getServiceWeighingSettingsSelectableItems.End();
+                getServiceWeighingSettingsSelectableItems = null;
+            }
 
             base.End();
         }
