@@ -53,10 +53,9 @@ namespace PRIRONOR.Lars.Core.Tests
             case USP41MinWeigh.USP41LoadMinWeighSettingsStatus.FetchFilter:
                 // An answer not starting with the read command is handed to the base handler
                 // rather than parsed.
-                if (answerStringSplit[0].StartsWith(commandAnswer))
+                if (answerStringSplit[0].StartsWith(commandAnswer) && answerStringSplit.Length > 5)
                 {
-                    // A short answer throws here, since parts 2 to 5 are parsed without checking
-                    // the length.
+                    // Parts 2 to 5 are parsed once the answer is known to hold them.
                     int weighMode = int.Parse(answerStringSplit[2]);
                     int environment = int.Parse(answerStringSplit[3]);
                     int valueRelease = int.Parse(answerStringSplit[4]);
