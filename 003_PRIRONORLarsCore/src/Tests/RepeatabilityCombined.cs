@@ -604,6 +604,8 @@ namespace PRIRONOR.Lars.Core.Tests
                 if (waitingForTareResponse) // time-out has expired/elapsed. So, zero operation is considered to be completed.
                 {
                     waitingForTareResponse = false;
+                    SetPositionOfDraftShield(true);
+                    repeatabilityResult.State = RepeatabilityCombinedState.WaitingForEmptyA;
 
                     Result.UserData = null;
                     Update(ActivityEventState.Completed);
