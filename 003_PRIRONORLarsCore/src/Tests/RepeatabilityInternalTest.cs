@@ -119,15 +119,15 @@ namespace PRIRONOR.Lars.Core.Tests
 
     protected void Undo()
     {
-      // Undo on an empty list does nothing.
-      if (this.testResult.WeightValues.Count > 0)
+      // Undo before the first series or on an empty series does nothing.
+      if (this.testResult.CurrentSample != null && this.testResult.CurrentSample.WeightValues.Count > 0)
       {
-        this.testResult.WeightValues.RemoveAt(this.testResult.WeightValues.Count - 1);
-        // State and sample index are derived from the remaining count in steps of three, so they
-        // follow the list rather than the last action. Example: 7 values left gives state value 1
-        // and sample index 2.
-        this.testResult.State = (RepeatabilityInternalState)(this.testResult.WeightValues.Count % 3);
-        this.testResult.CurrentSampleIndex = (this.testResult.WeightValues.Count / 3);
+        this.testResult.CurrentSample.WeightValues.RemoveAt(this.testResult.CurrentSample.WeightValues.Count - 1);
+        this.testResult.CurrentSample.SampleTimestamps.RemoveAt(this.testResult.CurrentSample.SampleTimestamps.Count - 1);
+        // State is derived from the readings left in the current series, so it follows the list
+        // rather than the last action. Example: 7 readings left means a B reading is expected next.
+        this.testResult.State = (this.testResult.CurrentSample.WeightValues.Count % 2 == 0) ? RepeatabilityInternalState.WaitingForWeightA : RepeatabilityInternalState.WaitingForWeightB;
+        this.testResult.CurrentSampleIndex = this.seriesIndex;
         this.Recalculate();
       }
     }
