@@ -108,11 +108,11 @@ namespace PRIRONOR.Lars.Core.Tests
                     get
                     {
                         List<double> x = new List<double>();
-                        // Reads the field, not the property, so this throws if AverageDifference
-                        // was never touched.
-                        for (int i = 0; i < averageDifference.Count; i++)
+                        // Reads through the property, so the list is created if it was never
+                        // touched.
+                        for (int i = 0; i < AverageDifference.Count; i++)
                         {
-                            x.Add(averageDifference[i]);
+                            x.Add(AverageDifference[i]);
                         }
                         return PRIRONOR.DevicePackage.Kernel.Utilities.Average(x.ToArray());
                     }
@@ -149,11 +149,10 @@ namespace PRIRONOR.Lars.Core.Tests
                     get
                     {
                         List<double> x = new List<double>();
-                        // Same as MeanOfDifference: needs AverageDifference to have been created
-                        // first.
-                        for (int i = 0; i < averageDifference.Count; i++)
+                        // Same as MeanOfDifference: reads through the property.
+                        for (int i = 0; i < AverageDifference.Count; i++)
                         {
-                            x.Add(averageDifference[i]);
+                            x.Add(AverageDifference[i]);
                         }
                         return PRIRONOR.DevicePackage.Kernel.Utilities.StandardDeviation(x.ToArray());
                     }
