@@ -386,7 +386,8 @@ namespace PRIRONOR.Lars.Core.Tests
             else if (!this.Result.Initialized)
             {
                 // Call base class method
-                base.Execute(args);
+                if (!base.Execute(args))
+                    return false;
 
                 // Must follow base.Execute, which sets NER and Resolution1 from the model
                 // parameters; these lines override them. Precision 3 gives NER 4.
@@ -396,7 +397,7 @@ namespace PRIRONOR.Lars.Core.Tests
             else
             {
                 // Call base class method
-                base.Execute(args);
+                return base.Execute(args);
             }
             return true;
         }
