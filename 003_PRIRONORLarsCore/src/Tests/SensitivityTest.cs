@@ -177,6 +177,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 this.testResult.Empty.Clear();
                 this.testResult.RefWeight.Clear();
                 this.testResult.Difference = 0.0;
+                this.testResult.WeightValues.Clear();
                 this.testResult.TimeStamps[0] = DateTime.MinValue;
                 // Cleared so that the next Execute call records a fresh start time and cell
                 // temperature.
