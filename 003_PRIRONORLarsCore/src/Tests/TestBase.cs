@@ -93,6 +93,7 @@ namespace PRIRONOR.Lars.Core.Tests
         protected bool                      celltemperaturestart;             // For logging temperature of cell, M45 will be send twice
 
         private bool                        unlockXPCommandSent;
+        private bool                        secondTemperatureRequested;
         private Timeout                     getWeightDelayTimeout;
         private bool                        getWeightDelayDone       = false;
         private bool                        getWeightDoorControl;
@@ -675,10 +676,10 @@ namespace PRIRONOR.Lars.Core.Tests
                             this.unlockCommand.Execute(CommandID.IVU);
                             unlockXPCommandSent = true;
                         }
-                        else if (unlockXPCommandSent == true)
+                        else if (unlockXPCommandSent == true && secondTemperatureRequested == false)
                         {
+                            secondTemperatureRequested = true;
                             this.GetCellTemperature(true);
-                            unlockXPCommandSent = false;
                         }
                         else
                         {
@@ -910,7 +911,7 @@ namespace PRIRONOR.Lars.Core.Tests
             CommandID cmdId;
             // Display-unit weighing always starts with GWU so the reply carries the displayed
             // unit. Other modes use SI.
-            if (getWeight.CommandID == CommandID.GWSU || getWeight.CommandID == CommandID.GWU)
+            if (getWeight != null && (getWeight.CommandID == CommandID.GWSU || getWeight.CommandID == CommandID.GWU))
             {
                 cmdId = CommandID.GWU;                      // We always need GWU for the first run to determine the displayed unit
             }
@@ -1032,8 +1033,8 @@ namespace PRIRONOR.Lars.Core.Tests
             // under the same start or end flag.
             if (this.TestResult.KnowsI28Command)
             {
-                this.GetLevelState();
                 this.celltemperaturestart = start;
+                this.GetLevelState();
             }
 
             try
@@ -1098,6 +1099,11 @@ namespace PRIRONOR.Lars.Core.Tests
         {
             try
             {
+                if (this.levelSensorExecuteCommand == null)
+                {
+                    this.levelSensorExecuteCommand = new ExecuteCommand();
+                    this.levelSensorExecuteCommand.Updated += LevelSensorExecuteCommandUpdatedEventHandler;
+                }
                 this.levelSensorExecuteCommand.Execute(CommandID.I28);
             }
             catch
