@@ -58,6 +58,7 @@ namespace PRIRONOR.Lars.Core.Tests
             if (DeviceContext.BasePlatform == Platforms.Jaguar) // for all Jaguar runability units we need this solution
             {
                 // Start Timeout in case connection is lost or no signal at all is received
+                ReleaseTimeout();
                 timeOut = PRIRONOR.DevicePackage.Kernel.Timeout.CreateTimeout(100);
                 // Completion on Jaguar may come from this timeout instead of the device answer; it
                 // is stopped here and only started after the command is sent.
@@ -79,12 +80,14 @@ namespace PRIRONOR.Lars.Core.Tests
         void TimeOut_TimeoutHandler(object sender, TimeoutEventArgs e)
         {
             // On timeout the activity reports success, not failure.
+            ReleaseTimeout();
             Result.State = ActivityEventState.COMPLETED;
             Update();
         }
 
         public override void End()
         {
+            ReleaseTimeout();
             if (command != null)
             {
                 command.End();
@@ -94,8 +97,20 @@ namespace PRIRONOR.Lars.Core.Tests
             base.End();
         }
 
+        private void ReleaseTimeout()
+        {
+            if (timeOut != null)
+            {
+                timeOut.StopTimeOut();
+                timeOut.TimeoutHandler -= new TimeoutEventHandler(TimeOut_TimeoutHandler);
+                timeOut.DeleteTimeout();
+                timeOut = null;
+            }
+        }
+
         private void CommandUpdatedEventHandler(object sender, UpdatedEventArgs e)
         {
+            ReleaseTimeout();
             switch (e.Result.State)
             {
                 case ActivityEventState.COMPLETED:
@@ -178,6 +193,7 @@ namespace PRIRONOR.Lars.Core.Tests
             if (DeviceContext.BasePlatform == Platforms.Jaguar) // for all Jaguar runability units we need this solution
             {
                 // Start Timeout in case connection is lost or no signal at all is received
+                ReleaseTimeout();
                 timeOut = PRIRONOR.DevicePackage.Kernel.Timeout.CreateTimeout(100);
                 timeOut.TimeoutHandler += new TimeoutEventHandler(TimeOut_TimeoutHandler);
                 timeOut.StopTimeOut();
@@ -204,12 +220,14 @@ namespace PRIRONOR.Lars.Core.Tests
         void TimeOut_TimeoutHandler(object sender, TimeoutEventArgs e)
         {
             // Timeout is treated as successful completion, as in DraftShieldClose.
+            ReleaseTimeout();
             Result.State = ActivityEventState.COMPLETED;
             Update();
         }
 
         public override void End()
         {
+            ReleaseTimeout();
             if (command != null)
             {
                 command.End();
@@ -219,8 +237,20 @@ namespace PRIRONOR.Lars.Core.Tests
             base.End();
         }
 
+        private void ReleaseTimeout()
+        {
+            if (timeOut != null)
+            {
+                timeOut.StopTimeOut();
+                timeOut.TimeoutHandler -= new TimeoutEventHandler(TimeOut_TimeoutHandler);
+                timeOut.DeleteTimeout();
+                timeOut = null;
+            }
+        }
+
         private void CommandUpdatedEventHandler(object sender, UpdatedEventArgs e)
         {
+            ReleaseTimeout();
             switch (e.Result.State)
             {
                 case ActivityEventState.COMPLETED:
