@@ -29,7 +29,7 @@ namespace PRIRONOR.Lars.Core.Tests
         }
         public override bool Execute(params object[] args)
         {
-            if (!initialized)
+            if (!initialized || this.doorCommand == null)
             {
 				this.doorCommand = new ExecuteCommand();
                 doorCommand.Updated += this.DoorCommandUpdatedEventHandler;
