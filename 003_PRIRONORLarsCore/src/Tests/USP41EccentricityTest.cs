@@ -438,7 +438,7 @@ namespace PRIRONOR.Lars.Core.Tests
             CommandResult commandResult = e.Result.Data as CommandResult;
             // A response starting with "Z" is taken as a completed tare. Any other response leaves
             // the state at Initial, so the operator can tare again.
-            if (commandResult.RawData.Trim().StartsWith("Z") && minweiSettings.EccentricityUseTare)
+            if (commandResult != null && commandResult.RawData.Trim().StartsWith("Z") && minweiSettings.EccentricityUseTare)
             {
                 Update(ActivityEventState.PartialDataAvailable);
                 this.testResult.State = USP41EccentricityTestState.WaitingFor1stWeight;
