@@ -222,7 +222,7 @@ namespace PRIRONOR.Lars.Core.Tests
         {
             get
             {
-                return this.CurrentSample.MaxDeviationValue;
+                return this.CurrentSample == null ? 0 : this.CurrentSample.MaxDeviationValue;
 
             }
             set
@@ -235,13 +235,13 @@ namespace PRIRONOR.Lars.Core.Tests
         }
 
         public bool Passed { get; set; }
-        public double[] Deviation { get { return CurrentSample.Deviation; } }
+        public double[] Deviation { get { return CurrentSample == null ? new double[5] : CurrentSample.Deviation; } }
 
         public USP41EccentricityTestState State { get; set; }
 
         public USP41EccentricityTestPosition MaxDeviationPosition
         {
-            get { return this.CurrentSample.MaxDeviationPosition; }
+            get { return this.CurrentSample == null ? USP41EccentricityTestPosition.None : this.CurrentSample.MaxDeviationPosition; }
             set { this.CurrentSample.MaxDeviationPosition = value; }
         }
 
