@@ -74,6 +74,7 @@ namespace PRIRONOR.Lars.Core.Tests
 							return true;
 
 						case DevicePackageFunction.Undo:
+							Undo();
 							Result.State = ActivityEventState.OperationCompleted;
 							Update();
 							return true;
@@ -236,7 +237,7 @@ namespace PRIRONOR.Lars.Core.Tests
 
 			CommandResult result = e.Result.Data as CommandResult;
 			// Only a reply starting with "Z", after trimming, triggers an update.
-			if(result.RawData.Trim().StartsWith("Z"))
+			if(result != null && result.RawData != null && result.RawData.Trim().StartsWith("Z"))
 			{
 				Update(ActivityEventState.None);
 			}
