@@ -35,6 +35,8 @@ namespace PRIRONOR.Lars.Core.Tests
 			get { return listOfMeasurements; }
 			set
 			{
+				if(listOfMeasurements != null)
+					listOfMeasurements.ListChanged -= new ListChangedEventHandler(ListOfMeasurements_ListChanged);
 				listOfMeasurements = value;
 				if(listOfMeasurements != null)
 				{
@@ -125,7 +127,7 @@ namespace PRIRONOR.Lars.Core.Tests
 
 		public string GetPassedAsString(int index)
 		{
-            return (difference[index] <= TestParameters.Tolerance).ToString();
+            return (Math.Abs(difference[index]) <= TestParameters.Tolerance).ToString();
 		}
 
 		public string GetSpecificationAsString()
@@ -167,6 +169,7 @@ namespace PRIRONOR.Lars.Core.Tests
 			// Only edits to a row's Reading property trigger an update. Other list changes are
 			// ignored.
 			if(ListChangedType.ItemChanged == e.ListChangedType &&
+				e.PropertyDescriptor != null &&
 				e.PropertyDescriptor.Name == "Reading")
 			{
 				Update();
