@@ -171,6 +171,12 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 				timeToSwitchSerialParams.TimeoutHandler -= new TimeoutEventHandler(SwitchSerialParamsTimeoutEventHandler);
 				timeToSwitchSerialParams.DeleteTimeout();
 			}
+			if (initTimeout != null)
+			{
+				initTimeout.TimeoutHandler -= new TimeoutEventHandler(OnInitTimeout);
+				initTimeout.DeleteTimeout();
+				initTimeout = null;
+			}
 
 			base.End();
 		}
@@ -565,9 +571,9 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 					}
 
 					// mMaxCapacity is set only by ExtractMaxCapAndReadability. If it is still null
-					// here because the answer was not 'A' or had too few fields, LastIndexOf
-					// throws.
-					iTemp = mMaxCapacity.LastIndexOf(' ');
+					// here because the answer was not 'A' or had too few fields, the definition
+					// unit defaults to grams.
+					iTemp = mMaxCapacity == null ? -1 : mMaxCapacity.LastIndexOf(' ');
 					if (iTemp < 0)
 					{
 						settings.DefinitionUnit = Unit.Gram;
@@ -1071,10 +1077,10 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 					// than the balance shows, so with iNKS = 4 a tare of 0.01 becomes "0.01000".
 					Weight w1 = new Weight(double.Parse(cmd[minWeightIndex], Utilities.NumberFormat), settings.DefinitionUnit);
 					w1.ChangeToUnit(settings.Unit);
-					tare = float.Parse(w1.Value.ToString(), Utilities.NumberFormat);
+					tare = float.Parse(w1.Value.ToString(Utilities.NumberFormat), Utilities.NumberFormat);
 					Weight w2 = new Weight(double.Parse(cmd[method], Utilities.NumberFormat), settings.DefinitionUnit);
 					w2.ChangeToUnit(settings.Unit);
-					minWeight = float.Parse(w2.Value.ToString(), Utilities.NumberFormat);
+					minWeight = float.Parse(w2.Value.ToString(Utilities.NumberFormat), Utilities.NumberFormat);
 
 					// A zero value is stored as an empty string. The block below then skips empty
 					// strings, so settings keep their previous tare and min weight values.
