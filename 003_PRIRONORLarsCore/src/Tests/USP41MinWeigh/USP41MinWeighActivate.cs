@@ -220,7 +220,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     activityResult.Status = USP41MinWeighActivateStatus.No;
 
                     // Each selected description is overwritten with an empty name and its saved
-                    // test parameter. The status ends up on the highest selected index, so if
+                    // test parameter. Only the lowest selected index is written here, so if
                     // several are selected, the DeActivateN handlers drive the following writes
                     // after each reply.
                     if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription1) != 0)
@@ -229,19 +229,19 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         activityResult.Status = USP41MinWeighActivateStatus.DeActivate1;
                     }
 
-                    if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription2) != 0)
+                    else if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription2) != 0)
                     {
                         myInterface.Send(String.Format("XM1004 2 \"\" \"{0}\"", mMet2TestPar));
                         activityResult.Status = USP41MinWeighActivateStatus.DeActivate2;
-                    };
+                    }
 
-                    if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription3) != 0)
+                    else if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription3) != 0)
                     {
                         myInterface.Send(String.Format("XM1004 3 \"\" \"{0}\"", mMet3TestPar));
                         activityResult.Status = USP41MinWeighActivateStatus.DeActivate3;
-                    };
+                    }
 
-                    if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription5) != 0)
+                    else if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription5) != 0)
                     {
                         myInterface.Send(String.Format("XM1004 5 \"\" \"{0}\"", mMet5TestPar));
                         activityResult.Status = USP41MinWeighActivateStatus.DeActivate5;
@@ -477,9 +477,9 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                                 activityResult.EnableDisableMethod |= 18;
                                 break;
                             default:
-                                // A method that is not active overwrites the whole value, so the
-                                // bits from earlier methods are lost.
-                                activityResult.EnableDisableMethod = 16;
+                                // A method that is not active adds only its checked bit, so the
+                                // bits from earlier methods are kept.
+                                activityResult.EnableDisableMethod |= 16;
                                 break;
                         }
 
@@ -503,7 +503,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                                 activityResult.EnableDisableMethod |= 36;
                                 break;
                             default:
-                                activityResult.EnableDisableMethod = 32;
+                                activityResult.EnableDisableMethod |= 32;
                                 // This status is overwritten just below, so the sequence continues
                                 // to CheckSwitchOff in either case.
                                 activityResult.Status = USP41MinWeighActivateStatus.No;
@@ -611,8 +611,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     break;
 
                 // After each description write, the operator is asked again, and the remaining
-                // selected descriptions are written in order 2, then 3. Description 5 is not
-                // continued from here.
+                // selected descriptions are written in order 2, then 3, then 5.
                 case USP41MinWeighActivateStatus.DeActivate1:
                     if (receivedData.StartsWith("XM1004"))
                     {
@@ -629,6 +628,11 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         {
                             myInterface.Send(String.Format("XM1004 3 \"\" \"{0}\"", mMet3TestPar));
                             activityResult.Status = USP41MinWeighActivateStatus.DeActivate3;
+                        }
+                        else if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription5) != 0)
+                        {
+                            myInterface.Send(String.Format("XM1004 5 \"\" \"{0}\"", mMet5TestPar));
+                            activityResult.Status = USP41MinWeighActivateStatus.DeActivate5;
                         }
                         else
                         {
@@ -658,6 +662,11 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                             myInterface.Send(String.Format("XM1004 3 \"\" \"{0}\"", mMet3TestPar));
                             activityResult.Status = USP41MinWeighActivateStatus.DeActivate3;
                         }
+                        else if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription5) != 0)
+                        {
+                            myInterface.Send(String.Format("XM1004 5 \"\" \"{0}\"", mMet5TestPar));
+                            activityResult.Status = USP41MinWeighActivateStatus.DeActivate5;
+                        }
                         else
                         {
                             if (isOEMDevice)
@@ -674,10 +683,16 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     }
                     break;
 
+                case USP41MinWeighActivateStatus.DeActivate5:
                 case USP41MinWeighActivateStatus.DeActivate3:
                     if (receivedData.StartsWith("XM1004"))
                     {
-                        if (isOEMDevice)
+                        if (activityResult.Status == USP41MinWeighActivateStatus.DeActivate3 && ((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription5) != 0)
+                        {
+                            myInterface.Send(String.Format("XM1004 5 \"\" \"{0}\"", mMet5TestPar));
+                            activityResult.Status = USP41MinWeighActivateStatus.DeActivate5;
+                        }
+                        else if (isOEMDevice)
                         {
                             activityResult.Status = USP41MinWeighActivateStatus.UnlockXM;
                             myInterface.Send("XM0000 4713");
@@ -875,6 +890,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     }
                     break;
 
+                case USP41MinWeighActivateStatus.DeActivate5:
                 case USP41MinWeighActivateStatus.DeActivate1:
                     if (receivedData.StartsWith("XM1004"))
                     {
