@@ -614,7 +614,12 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 
             retVal = (double)(this.ExpansionFactor * deviation);
 
-            // When ReferenceWeight is 0 the result is Infinity or NaN, not 0.
+            // When ReferenceWeight is 0 the factor cannot be calculated and 0 is returned.
+            if (this.ReferenceWeight == 0d)
+            {
+                return 0d;
+            }
+
             retVal /= this.ReferenceWeight;
             return retVal;
         }
