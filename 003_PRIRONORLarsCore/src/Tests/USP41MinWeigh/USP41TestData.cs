@@ -76,7 +76,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
             // Values are looked up per tare group, so each run reads only its own group's entry in
             // the copied settings.
             get { return settings.GetTareValue(tareGroup); }
-            set { settings.SetMinWeighValue(tareGroup, value); NotifyPropertyChanged("Tare"); }
+            set { settings.SetTareValue(tareGroup, value); NotifyPropertyChanged("Tare"); }
         }
 
         // gets/sets the min. weight value.
