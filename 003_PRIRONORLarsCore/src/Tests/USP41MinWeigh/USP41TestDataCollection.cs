@@ -95,7 +95,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                 if (passedTestData[i] != null)
                 {
                     // Setting Failed re-enters TestData_PropertyChanged. canProduceCertificate is
-                    // not cleared here, so once set it stays true.
+                    // cleared below, once the list has been emptied.
                     passedTestData[i].TestStatus = USP41TestStatus.Failed;
                     passedTestData[i] = null;
                 }
@@ -103,6 +103,12 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 
             // remove the list of test data.
             if (listOfTestData != null) listOfTestData.Clear();
+
+            if (canProduceCertificate)
+            {
+                canProduceCertificate = false;
+                NotifyPropertyChanged("CanProduceCertificate");
+            }
         }
 
         public void Remove(USP41TestData testData)
