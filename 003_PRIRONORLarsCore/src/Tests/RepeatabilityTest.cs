@@ -191,7 +191,10 @@ namespace PRIRONOR.Lars.Core.Tests
                             if (testResult.TestParameters.Resolution1 == 0.0M)
                                 testResult.TestParameters.Resolution1 = Convert.ToDecimal(Math.Pow(10, -1 * testResult.TestParameters.ReferenceWeight.Precision));
                             val = (string)args[3];
-                            testResult.CurrentSampleIndex = int.Parse(val, Utilities.NumberFormat);
+                            int points = int.Parse(val, Utilities.NumberFormat);
+                            if (points < 1 || points > MaxSamples)
+                                return false;
+                            testResult.CurrentSampleIndex = points;
                             testResult.NER = Utilities.GetNumberOfDecimalsFromPrecision(testResult.TestParameters.Resolution1) + 1;
                         }
                         catch

@@ -162,7 +162,10 @@ namespace PRIRONOR.Lars.Core.Tests
 							if(testResult.TestParameters.Resolution1 == 0)
 								testResult.TestParameters.Resolution1 = (decimal)Math.Pow(10, (-1 * testResult.TestParameters.ReferenceWeight.Precision));
 							aString = (string)args[3];
-							testResult.CurrentSampleIndex = int.Parse(aString , Utilities.NumberFormat);
+							int points = int.Parse(aString , Utilities.NumberFormat);
+							if(points < 1 || points > MaxSamples)
+								return false;
+							testResult.CurrentSampleIndex = points;
 							testResult.NER = Utilities.GetNumberOfDecimalsFromPrecision(testResult.TestParameters.Resolution1) + 1;
 						}
 						catch
