@@ -106,7 +106,7 @@ namespace PRIRONOR.Lars.Core.Tests
 				testResult.RefWeight.Clear();
 				testResult.State = USP41SensitivityTestState.WaitingForEmptyWeight;
 			}
-			else
+			else if (testResult.Empty.Valid)
 			{
 				testResult.WithLoad.Clear();
 				testResult.Difference = 0;
