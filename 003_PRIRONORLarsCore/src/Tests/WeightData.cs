@@ -85,7 +85,9 @@ namespace PRIRONOR.Lars.Core.Tests
             XmlDocument document = new XmlDocument();
             // The manifest name is the default namespace plus the file name as embedded in this
             // assembly. Renaming either one breaks the lookup.
-            document.Load(GetWeighComDataXMLResourceStream("PRIRONOR.Lars.Core.Tests.WeighCom_Data.xml"));
+            using (Stream stream = GetWeighComDataXMLResourceStream("PRIRONOR.Lars.Core.Tests.WeighCom_Data.xml")) {
+                document.Load(stream);
+            }
             XmlNodeList rows = document.SelectNodes("WeighCom_Data/row");
             char[] trimChars = new char[] {'\r','\n',' '};
             try
