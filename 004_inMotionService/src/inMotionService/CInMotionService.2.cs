@@ -26,7 +26,7 @@ namespace inMotionService
             AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
             {
                // Get the name of the DLL we are looking for
-               string name = args.Name.Substring(0, args.Name.IndexOf(','));
+               string name = args.Name.Split(',')[0];
 
                try
                {
@@ -139,6 +139,7 @@ namespace inMotionService
                             return inMotionError;
                         }
 
+                        bool speedReset = false;
                         try
                         {
                             // Set speed
@@ -204,13 +205,29 @@ namespace inMotionService
                                 inMotionError.setError(EInMotionErrorCode.eInMotionErrorCode_Timeout, EModernTimes_MsgIdCode.eModernTimes_MsgIdSetMaxLiftSpeed);
                                 return inMotionError;
                             }
+                            speedReset = true;
                         }
                         catch (CDeviceAdapterException e)
                         {
                             // An adapter exception is turned into an error on the result and the
-                            // exception is finalized. The speed reset is then skipped.
+                            // exception is finalized. The speed is then reset in the finally block.
                             inMotionError.handleException(e.Message);
                             e.finalize();
+                        }
+                        finally
+                        {
+                            if (!speedReset)
+                            {
+                                try
+                                {
+                                    device.setMaxLiftSpeed((UInt32)tower, (UInt32)0);
+                                    clearBuffer();
+                                }
+                                catch (CDeviceAdapterException ex)
+                                {
+                                    ex.finalize();
+                                }
+                            }
                         }
                     }
 
@@ -773,7 +790,7 @@ namespace inMotionService
                 }
 
                 // Automatic AD detection is turned off for the duration of the test, so the
-                // enables can be driven by hand. It is turned back on at the end, but not when an
+                // enables can be driven by hand. It is turned back on at the end, and also when an
                 // exception skips the end of the sequence.
                 device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, (Int32)0);
 
@@ -798,26 +815,26 @@ namespace inMotionService
 
                 Thread.Sleep(rackTestPos);
 
-                //HM ON
-                device.setSensorValueTest((UInt32)hm, (Int32)1);
-                Thread.Sleep(rackTestPos);
-                // The second pass averages with the first pass using integer division, so for
-                // example readings of 1001 and 1002 give 1001.
-                results.voltageHMon = (results.voltageHMon + device.getSensorValueTest((UInt32)adc)) / 2;
-
                 //EM ON
                 device.setSensorValueTest((UInt32)em, (Int32)1);
                 Thread.Sleep(rackTestPos);
+                // The second pass averages with the first pass using integer division, so for
+                // example readings of 1001 and 1002 give 1001.
                 results.voltageEMon = (results.voltageEMon + device.getSensorValueTest((UInt32)adc)) / 2;
 
-                //HM OFF
-                device.setSensorValueTest((UInt32)hm, (Int32)0);
+                //HM ON
+                device.setSensorValueTest((UInt32)hm, (Int32)1);
                 Thread.Sleep(rackTestPos);
+                results.voltageHMon = (results.voltageHMon + device.getSensorValueTest((UInt32)adc)) / 2;
 
                 //EM OFF
                 device.setSensorValueTest((UInt32)em, (Int32)0);
                 Thread.Sleep(rackTestPos);
                 results.voltageEMoff = (results.voltageEMoff + device.getSensorValueTest((UInt32)adc)) / 2;
+
+                //HM OFF
+                device.setSensorValueTest((UInt32)hm, (Int32)0);
+                Thread.Sleep(rackTestPos);
 
                 device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, (Int32)1);
                 
@@ -831,6 +848,14 @@ namespace inMotionService
                 results = checkCoverUpLimits(results);
                 results.error.handleException(e.Message);
                 e.finalize();
+                try
+                {
+                    device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, (Int32)1);
+                }
+                catch (CDeviceAdapterException ex)
+                {
+                    ex.finalize();
+                }
             }
 
             return checkCoverUpLimits(results);
@@ -1047,10 +1072,17 @@ namespace inMotionService
         {
             while (runLifeSignThread)
             {
-                //set general life sign
-                device.sendLifeSign(lifeSignCounter);
+                try
+                {
+                    //set general life sign
+                    device.sendLifeSign(lifeSignCounter);
 
-                lifeSignCounter++;
+                    lifeSignCounter++;
+                }
+                catch (CDeviceAdapterException e)
+                {
+                    e.finalize();
+                }
                 Thread.Sleep(2000);
             }
         }
@@ -1225,9 +1257,10 @@ namespace inMotionService
 
             if (lifeSignThread != null)
             {
-                // This only signals the heartbeat loop to stop. There is no wait for the thread to
-                // exit.
+                // This signals the heartbeat loop to stop and waits for the thread to exit.
                 runLifeSignThread = false;
+                lifeSignThread.Join();
+                lifeSignThread = null;
             }
 
             try
