@@ -585,7 +585,13 @@ namespace inMotionService
 				{
 					nextYesNo = 1;
 				}
-				device.setServiceDate(nextYesNo, Convert.ToUInt32(strDate));
+				uint numDate;
+				if (!uint.TryParse(strDate, out numDate))
+				{
+					error.setError(EInMotionErrorCode.eInMotionErrorCode_InvalidParam, "Date", strDate);
+					return error;
+				}
+				device.setServiceDate(nextYesNo, numDate);
 			}
 			catch (CDeviceAdapterException e)
 			{
@@ -911,7 +917,17 @@ namespace inMotionService
 
 				string fwVersionToUpdate = version.majorVersion.ToString() + "." + il_minorVersionStr;
 
-				file = System.IO.File.OpenRead(fwVersionFile);
+				file = null;
+				try
+				{
+					file = System.IO.File.OpenRead(fwVersionFile);
+				}
+				catch (System.IO.IOException)
+				{
+				}
+				catch (UnauthorizedAccessException)
+				{
+				}
 				if (file == null)
 				{
 					error.setError(EInMotionErrorCode.eInMotionErrorCode_FwUpdateError, "Version Check File", "Could not open Version Check File.");
