@@ -645,9 +645,9 @@ namespace inMotionService
                 return merr;
             }
 
-            // The check allows beaker 4, but zAdjustmentBeakers is indexed as a four-slot array
-            // (0..3) elsewhere, so valid calls use 0 to 3.
-            if (beaker > 4)
+            // zAdjustmentBeakers is indexed as a four-slot array (0..3) elsewhere, so valid calls
+            // use 0 to 3.
+            if (beaker >= 4)
             {
                 merr.setError(EInMotionErrorCode.eInMotionErrorCode_InvalidParam, "Beaker Number", beaker.ToString() + " (Limit: " + 4 + ")");
                 return merr;
@@ -821,7 +821,7 @@ namespace inMotionService
                 }
 
 
-                resetMechanics();
+                merr = resetMechanics();
             }
             catch (CDeviceAdapterException ex)
             {
@@ -1045,11 +1045,14 @@ namespace inMotionService
 
             try
             {
-                checkRack();
+                if (checkRack() == false || this.rack.nrOfReachableBeakers < 3)
+                {
+                    merr.setError(EInMotionErrorCode.eInMotionErrorCode_RackType, "Rack Type invalid", "Rack type detected: " + this.rackType.ToString());
+                    return merr;
+                }
 
-                // nrOfReachableBeakers comes from checkRack just above. The result of checkRack is
-                // ignored, so an invalid rack still sets the value. Fewer than 3 beakers would
-                // wrap this uint cast.
+                // nrOfReachableBeakers comes from checkRack just above. An invalid rack or fewer
+                // than 3 beakers is refused before this uint cast.
                 uint lastPos = (uint)(this.rack.nrOfReachableBeakers - 3);
 
                 // The rack moves forward to beaker 3 and then back to the third-last beaker, with
@@ -1123,7 +1126,7 @@ namespace inMotionService
                         res.error = gotoTestPosition((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_towerA_z, pos - POS.moveTowerUpBeforeRackDrive, false, true,  ref tmp);
                     }
 
-                    if (device.getTowerType((uint)DeviceAdapter.EModernTimes_TowerId.eModernTimesTowerIdB).m_bTowerAvailable)
+                    if (!res.error.isSet() && device.getTowerType((uint)DeviceAdapter.EModernTimes_TowerId.eModernTimesTowerIdB).m_bTowerAvailable)
                     {
                         pos = getAbsPosition((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_towerB_z);
                         if (pos > POS.moveTowerUpBeforeRackDrive)
