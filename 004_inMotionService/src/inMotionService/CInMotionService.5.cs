@@ -387,9 +387,10 @@ namespace inMotionService
                     }
                     else
                     {
-                        // In KF mode only the tower-0 sensors (0 and 6) are checked, whatever
-                        // towerId is.
-                        if (device.getSensorValueTest(0) != 0 || device.getSensorValueTest(6) != 1)
+                        // In KF mode the home sensors of the tested tower are checked (0 and 6
+                        // for tower 0, 1 and 8 for TowerB).
+                        if ((device.getSensorValueTest(0) != 0 || device.getSensorValueTest(6) != 1) && (int)towerId == 0
+                            || (device.getSensorValueTest(1) != 0 || device.getSensorValueTest(8) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
                         {
                             result.success = false;
                             result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Home Sensor", "");
