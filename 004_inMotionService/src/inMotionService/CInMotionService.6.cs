@@ -135,7 +135,13 @@ namespace inMotionService
 				// value is left as it was.
 				posAfter = device.getReceivedAbsPosition(motorId);
 			}
-			catch (CDeviceAdapterException e) { error.handleException(e.Message); e.finalize(); }
+			catch (CDeviceAdapterException e)
+			{
+				error.handleException(e.Message);
+				e.finalize();
+				try { device.setSensorValueTest((uint)EModernTimes_SensorStateTest.X6_PIN1_SIMULATED_POSITION_CONTACT, 0); }
+				catch (CDeviceAdapterException e2) { e2.finalize(); }
+			}
 
 			return error;
 		}
