@@ -278,10 +278,8 @@ namespace inMotionService
             System.Threading.Thread.Sleep(1500);
             results.voltageA0 = device.getSensorValueTest((uint)getAdcChannel(pump, false));
 
-            // Restores the type on the neighbour of the pump channel, not on m_originChannel.
-            // These are the same channel only when getOriginOneWireConfig fell back to the
-            // neighbour.
-            device.setChannelOneWireType((uint)getNeighbourChannel(channel), (uint)m_originType, 123);
+            // Restores the saved type on m_originChannel, the channel whose type was changed above.
+            device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
             System.Threading.Thread.Sleep(500);
             refreshOneWireData(channel);
             device.setSensorValueTest(89, 0);
@@ -333,8 +331,8 @@ namespace inMotionService
             System.Threading.Thread.Sleep(1500);
             results.voltageB0 = device.getSensorValueTest((uint)getAdcChannel(pump, true));
 
-            // Restores through the neighbour of pump A, matching the lookup done at the start.
-            device.setChannelOneWireType((uint)getNeighbourChannel(pumpToChannel(pump, false)), (uint)m_originType, 123);
+            // Restores the saved type on m_originChannel, the channel whose type was changed above.
+            device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
             
 			System.Threading.Thread.Sleep(500);
 			refreshOneWireData(channel);
@@ -420,8 +418,8 @@ namespace inMotionService
             }
             try
             {
-                // Restores on the channel itself, not on m_originChannel or its neighbour.
-                device.setChannelOneWireType((uint)channel, (uint)m_originType, 123);
+                // Restores the saved type on m_originChannel, the channel whose type was changed.
+                device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
                 System.Threading.Thread.Sleep(500);
                 refreshOneWireData(channel);
 
@@ -532,12 +530,19 @@ namespace inMotionService
                         ex.finalize();
 
                         /*restore settings*/
-                        device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
-                        // rackTestPos serves here both as a sleep time and, elsewhere, as the
-                        // timeout for waitForMessage.
-                        System.Threading.Thread.Sleep(rackTestPos);
-                        refreshOneWireData(pumpToChannel(pump, false));
-                        device.setSensorValueTest(89, 0);
+                        try
+                        {
+                            device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
+                            // rackTestPos serves here both as a sleep time and, elsewhere, as the
+                            // timeout for waitForMessage.
+                            System.Threading.Thread.Sleep(rackTestPos);
+                            refreshOneWireData(pumpToChannel(pump, false));
+                            device.setSensorValueTest(89, 0);
+                        }
+                        catch (CDeviceAdapterException restoreEx)
+                        {
+                            restoreEx.finalize();
+                        }
 
                         return checkPumpLimits(results);
                     }
@@ -561,10 +566,17 @@ namespace inMotionService
                         ex.finalize();
 
                         /*restore settings*/
-                        device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
-                        System.Threading.Thread.Sleep(rackTestPos);
-                        refreshOneWireData(pumpToChannel(pump, false));
-                        device.setSensorValueTest(89, 0);
+                        try
+                        {
+                            device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
+                            System.Threading.Thread.Sleep(rackTestPos);
+                            refreshOneWireData(pumpToChannel(pump, false));
+                            device.setSensorValueTest(89, 0);
+                        }
+                        catch (CDeviceAdapterException restoreEx)
+                        {
+                            restoreEx.finalize();
+                        }
 
                         return checkPumpLimits(results);
                     }
@@ -609,10 +621,17 @@ namespace inMotionService
                         ex.finalize();
 
                         /*restore settings*/
-                        device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
-                        System.Threading.Thread.Sleep(rackTestPos);
-                        refreshOneWireData(pumpToChannel(pump, false));
-                        device.setSensorValueTest(89, 0);
+                        try
+                        {
+                            device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
+                            System.Threading.Thread.Sleep(rackTestPos);
+                            refreshOneWireData(pumpToChannel(pump, false));
+                            device.setSensorValueTest(89, 0);
+                        }
+                        catch (CDeviceAdapterException restoreEx)
+                        {
+                            restoreEx.finalize();
+                        }
                     }
 
                     // The extended test catches its own device errors, so it is left outside the
@@ -769,11 +788,11 @@ namespace inMotionService
                 results.error.handleException(ex.Message);
                 ex.finalize();
             }
-            // Runs after success and after a caught error alike. The restore targets the neighbour
-            // channel, not m_originChannel.
+            // Runs after success and after a caught error alike. The restore targets
+            // m_originChannel, the channel whose type was changed.
             try
             {
-                device.setChannelOneWireType((uint)getNeighbourChannel(channel), (uint)m_originType, 123);
+                device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
                 System.Threading.Thread.Sleep(500);
                 refreshOneWireData(channel);
                 device.setSensorValueTest(89, 0);
