@@ -699,9 +699,9 @@ namespace inMotionService
                     output.success = false;
                     output.error.setError(EInMotionErrorCode.eInMotionErrorCode_Timeout, EModernTimes_MsgIdCode.eModernTimes_MsgIdGetAbsPosition);
                     output.downPos = -1;
+                    return output;
                 }
-                // This read runs even after a timeout, so downPos may be overwritten from -1 with
-                // a stale value while the error stays set.
+                // This read runs only after a valid reply, so a timeout keeps downPos at -1.
                 output.downPos = device.getReceivedAbsPosition(2);
             }
             catch (DeviceAdapter.CDeviceAdapterException eDevAdaptEx)
@@ -1019,7 +1019,11 @@ namespace inMotionService
 				}	
 
 				// move tower B to home position
-				output = resetMechanics();
+				InMotionError resetError = resetMechanics();
+				if (!output.isSet())
+				{
+					output = resetError;
+				}
 			}
 			catch (DeviceAdapter.CDeviceAdapterException eDevAdaptEx)
 			{
