@@ -682,7 +682,7 @@ namespace inMotionService
         private System.Threading.Thread readerThread;
         /// <summary>
         /// Ring of the five most recent messages, newest at index 0. It is written by the reader
-        /// thread and by emergencyStop without locking.
+        /// thread and by emergencyStop under a lock.
         /// </summary>
         private ModernTimesMessage[] lastMsg = new ModernTimesMessage[5];
         private bool bLostConnectionMessageAlreadySent;
@@ -779,6 +779,7 @@ namespace inMotionService
                     // saveLastMsg drops it if cmd is still 0.
                     saveLastMsg(msg);
                     Type t = e.GetType();
+                    Console.Out.WriteLine(e.Message);
                 }
                 System.Threading.Thread.Sleep(1);
             }
@@ -787,11 +788,14 @@ namespace inMotionService
 
         private void addAndShiftLastMsg(ModernTimesMessage msg)
         {
-            lastMsg[4] = lastMsg[3];
-            lastMsg[3] = lastMsg[2];
-            lastMsg[2] = lastMsg[1];
-            lastMsg[1] = lastMsg[0];
-            lastMsg[0] = msg;
+            lock (lastMsg)
+            {
+                lastMsg[4] = lastMsg[3];
+                lastMsg[3] = lastMsg[2];
+                lastMsg[2] = lastMsg[1];
+                lastMsg[1] = lastMsg[0];
+                lastMsg[0] = msg;
+            }
         }
 
         private void saveLastMsg(ModernTimesMessage msg)
@@ -857,7 +861,7 @@ namespace inMotionService
 
         public bool isFatalError()
         {
-            if (lastMsg[0].cmd == (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdCode_FatalError)
+            if (lastMsg[0] != null && lastMsg[0].cmd == (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdCode_FatalError)
             {
                 // With no parameters, the error is reported as an internal main-board error.
                 if (lastMsg[0].length == 0) // survice build
