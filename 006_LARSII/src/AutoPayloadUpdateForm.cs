@@ -199,7 +199,8 @@ namespace LARSII
                 wizardPage2.AllowBack = false;
                 wizardPage2.AllowNext = false;
                 // start steps
-                StartThreeStepProcess(GetDriveFromListbox(listBox1.Text));
+                string strDrive = GetDriveFromListbox(listBox1.Text);
+                StartThreeStepProcess(string.IsNullOrEmpty(strDrive) ? listBox1.Text.TrimEnd('\\') : strDrive);
             }
             else if (e.Page == completionWizardPage1)
             {
@@ -561,6 +562,8 @@ namespace LARSII
 
                         foreach (ManagementObject logical in logdisks)
                         {
+                            if (index >= logicals.Length)
+                                Array.Resize(ref logicals, index + 1);
                             logicals[index] = logical["Name"].ToString();
                             index++;
                         }
@@ -686,13 +689,13 @@ namespace LARSII
         {
             // Both branches match on the percentage and the state; DoWork sends 10 and 30 with
             // these states to set the bar absolutely and append status text.
-            if ((e.ProgressPercentage == 10) && ((WizardUserState)e.UserState == WizardUserState.FOLDERCREATED_COPYINGZIP))
+            if ((e.ProgressPercentage == 10) && WizardUserState.FOLDERCREATED_COPYINGZIP.Equals(e.UserState))
             {
                 label1.Text += "\nFolder created.\nCopying zip file...";
                 label1.Update();
                 this.progressBar1.Value = e.ProgressPercentage;
             }
-            else if ((e.ProgressPercentage == 30) && ((WizardUserState)e.UserState == WizardUserState.ZIPCOPIED_EXTRACTING))
+            else if ((e.ProgressPercentage == 30) && WizardUserState.ZIPCOPIED_EXTRACTING.Equals(e.UserState))
             {
                 label1.Text += "\nZip copied.\nExtracting zip file...";
                 label1.Update();
@@ -708,9 +711,20 @@ namespace LARSII
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Reading e.Result when Error is set throws, so this check must come first. In that
-            // case the page is left with Back and Next disabled.
+            // case the error is reported and Back is enabled.
             if (e.Error != null)
             {
+                Cursor.Current = Cursors.Default;
+                ErrorLogger.Instance.LogError("Error:AUP-" + e.Error.ToString() + "\r\n");
+                if (IsCanceled)
+                {
+                    this.Close();
+                    return;
+                }
+                label1.Text += " failed!\n\nPress Back to select another destination.\nPress Cancel to close the Wizard.";
+                MessageBox.Show("Cannot create package (" + e.Error.Message + ")", wizardPage2.Text,
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                wizardPage2.AllowBack = true;
                 return;
             }
             // DoWork never sets ea.Cancel, so e.Cancelled stays false; IsCanceled, set by the
@@ -924,7 +938,7 @@ namespace LARSII
             // Steps 1 and 2 take the bar to 30; the remaining 70 points are split evenly over the
             // entries. For example, 7 entries give 70 / 7 = 10 per entry. Integer division
             // truncates, which is why completion sets the bar to 100 explicitly.
-            int intpercItem = (100 - intpercDone) / intTotalItems;
+            int intpercItem = (intTotalItems > 0) ? (100 - intpercDone) / intTotalItems : 0;
 
             foreach (ZipArchiveEntry entry in sourceZipArch.Entries)
             {
@@ -971,11 +985,12 @@ namespace LARSII
                     {
                         //Define the Destination folder
                         // destinationDirectoryName = Example strNewFolderPath = d:/AutomaticUpdatePayload
-                        string installerDestinationDirectoryName = Path.GetPathRoot(destinationDirectoryName) + "Installer";
+                        string installerDestinationDirectoryName = Path.Combine(Path.GetDirectoryName(destinationDirectoryName), "Installer");
 
                         //Extract the Downloaded.zip into separate folders.
-                        Stream packageFile = entry.Open();
-                        ZipArchive zippackageFile = new ZipArchive(packageFile);
+                        using (Stream packageFile = entry.Open())
+                        using (ZipArchive zippackageFile = new ZipArchive(packageFile))
+                        {
                         int installerFileCount = 0;
                         foreach (ZipArchiveEntry fileEntry in zippackageFile.Entries)
                         {
@@ -1008,7 +1023,7 @@ namespace LARSII
                                 }
                                 else
                                 {
-                                    Directory.CreateDirectory(Path.GetDirectoryName(installerDestinationDirectoryName));
+                                    Directory.CreateDirectory(installerDestinationDirectoryName);
 
                                     string fileName = Path.Combine(installerDestinationDirectoryName, fileEntry.Name);
                                     // overwrite is always false on this path, so extracting onto
@@ -1021,6 +1036,7 @@ namespace LARSII
                                 intpercDone = intpercDone + intpercItem;
                                 intTotalItems--;
                             }
+                        }
                         }
                     }
                     else
