@@ -5,6 +5,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Net.Sockets;
 using System.Resources;
 using System.Windows.Forms;
@@ -42,6 +43,7 @@ namespace LARSII
 		/// </summary>
 		private void AdjustPageMargins()
 		{
+			Microsoft.Win32.RegistryKey key = null;
 			try
 			{
 				// Margins here are in inches, and PrintableArea is in hundredths of an inch, so a
@@ -60,13 +62,13 @@ namespace LARSII
 				double pageMarginTop = Math.Round(pSettings.PrintableArea.Y / 100.0, 5);
 
 				// Get the registry entry for browser print settings:
-				Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\MICROSOFT\\Internet Explorer\\PageSetup", true);
+				key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\MICROSOFT\\Internet Explorer\\PageSetup", true);
 				// A missing key makes this throw, and a missing value converts to 0; the empty
 				// catch covers the first case, and the floors below cover the second.
-				double marginBottom = Convert.ToDouble(key.GetValue("margin_bottom"));
-				double marginTop = Convert.ToDouble(key.GetValue("margin_top"));
-				double marginLeft = Convert.ToDouble(key.GetValue("margin_left"));
-				double marginRight = Convert.ToDouble(key.GetValue("margin_right"));
+				double marginBottom = Convert.ToDouble(key.GetValue("margin_bottom"), CultureInfo.InvariantCulture);
+				double marginTop = Convert.ToDouble(key.GetValue("margin_top"), CultureInfo.InvariantCulture);
+				double marginLeft = Convert.ToDouble(key.GetValue("margin_left"), CultureInfo.InvariantCulture);
+				double marginRight = Convert.ToDouble(key.GetValue("margin_right"), CultureInfo.InvariantCulture);
 
 				// Check printer support (step 2):
 				if ((pageMarginLeft < thresholdMeas) || (pageMarginTop < thresholdMeas))
@@ -91,13 +93,17 @@ namespace LARSII
 					if (marginRight < pageMarginLeft) marginRight = pageMarginLeft;
 				}
 				// Save updated registry entry:
-				key.SetValue("margin_bottom", marginBottom);
-				key.SetValue("margin_top", marginTop);
-				key.SetValue("margin_left", marginLeft);
-				key.SetValue("margin_right", marginRight);
+				key.SetValue("margin_bottom", marginBottom.ToString(CultureInfo.InvariantCulture));
+				key.SetValue("margin_top", marginTop.ToString(CultureInfo.InvariantCulture));
+				key.SetValue("margin_left", marginLeft.ToString(CultureInfo.InvariantCulture));
+				key.SetValue("margin_right", marginRight.ToString(CultureInfo.InvariantCulture));
 			}
 			catch // In case of any error -> do nothing, we couldn't change the setting
 			{
+			}
+			finally
+			{
+				if (key != null) key.Close();
 			}
 		}
 		#endregion
@@ -935,9 +941,11 @@ namespace LARSII
 			}
 
 			// This needs no current device, unlike the module entries, and its dialog is modal.
-			DownDataForm dialog = new DownDataForm();
-			LanguageHelper.HelpReference = "larscelldl.htm";
-			dialog.ShowDialog();
+			using (DownDataForm dialog = new DownDataForm())
+			{
+				LanguageHelper.HelpReference = "larscelldl.htm";
+				dialog.ShowDialog();
+			}
 		}
 
 		private void DataProductConfiguration_ItemClick(object sender, ItemClickEventArgs e)
