@@ -308,7 +308,7 @@ namespace LARSII
                             {
                                 // handle the cases, where the device has to switch itself back in service mode
                                 // according to JIRA-2084 this requires a reset of the service report
-                                resetServiceReport = false;
+                                resetServiceReport = true;
                                 // we need to wait a defined amount of time, that the device is back in service mode
                                 reconnectTimer = new System.Timers.Timer();
                                 // Fires only once; it does not repeat.
