@@ -273,6 +273,8 @@ namespace LARSII
                         else
                             WorkflowTask_ModuleCompleted(downDataForm, new ModuleClosedEventArgs(ModuleCloseMethod.Ok));
 
+                        downDataForm.Dispose();
+
                         break;
                     }
 
@@ -413,6 +415,10 @@ namespace LARSII
                             }
                             else
                                 WorkflowTask_ModuleCompleted(new Object(), new ModuleClosedEventArgs(ModuleCloseMethod.Cancel));
+                        }
+                        else
+                        {
+                            WorkflowTask_ModuleCompleted(new Object(), new ModuleClosedEventArgs(ModuleCloseMethod.Cancel));
                         }
                         if (lastModule != null) lastModule.ModuleClosed += new ModuleClosedNotification(this.WorkflowTask_ModuleCompleted);
 
