@@ -336,13 +336,13 @@ namespace LARSII
                 this.ShowModule(new RallaraUSP41Module(), "{0}: USP41 MinWeigh-Online;testPage");
                 return;
             }
+            if (!CheckCurrentDevice()) return;
             // Records which function started the command so the shared update handler knows what
             // to continue with.
             this.SelectedFunction = "USP";
             this.command = new ExecuteCommand();
             this.command.Updated += new ActivityUpdatedEventHandler(command_Updated);
-            // This path dereferences CurrentDevice without a null check, unlike the Rallara branch
-            // above.
+            // CurrentDevice has been checked above before it is dereferenced here.
             if (DeviceManager.Instance.CurrentDevice.DataController.DeviceDataBlock.IsOEMDevice())
             {
                 this.command.Execute(CommandID.CHECK_SERVICE_MODE, null);
