@@ -443,18 +443,20 @@ namespace LARSII
 		#region WPFLASHTOOL
 
         /// <summary>
-        /// Fires only while the form has focus. It marshals the capture to the UI thread and does
-        /// nothing when already on the UI thread.
+        /// Fires only while the form has focus. It marshals itself to the UI thread, then checks
+        /// focus and captures there.
         /// </summary>
         private void screenshottimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            if (!this.Focused) return;
-
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new delScreenshot(GetScreenShot));
+                this.BeginInvoke(new ElapsedEventHandler(screenshottimer_Elapsed), sender, e);
                 return;
             }
+
+            if (!this.ContainsFocus) return;
+
+            GetScreenShot();
         }
 
         public void GetScreenShot()
@@ -478,6 +480,7 @@ namespace LARSII
                 this.Location.X + 7,
                 this.Location.Y + 29,
                 0, 0, new System.Drawing.Size(this.Size.Width - 14, this.Size.Height - 35), System.Drawing.CopyPixelOperation.SourceCopy);
+            gfxScreenShot.Dispose();
             string screenshotfilename = string.Empty;
             if (!Directory.Exists(@"C:\_test\screenshots"))
                 Directory.CreateDirectory(@"C:\_test\screenshots");
@@ -509,6 +512,7 @@ namespace LARSII
             }
 
             screenShot.Save(screenshotfilename, System.Drawing.Imaging.ImageFormat.Png);
+            screenShot.Dispose();
 
             MessageBox.Show("Screenshot captured.");
         }
