@@ -79,8 +79,8 @@ namespace LARSII
             if ((msg.Msg == (int)ProcessCmdKeyLimits.WM_KEYDOWN) 
                 && (keyData == (Keys.T|Keys.Control | Keys.Shift)))
             {
-                Tools.ProductHierarchyEditor pre = new LARSII.Tools.ProductHierarchyEditor();
-                pre.ShowDialog();
+                using (Tools.ProductHierarchyEditor pre = new LARSII.Tools.ProductHierarchyEditor())
+                    pre.ShowDialog();
                 return(true);
             }
 
