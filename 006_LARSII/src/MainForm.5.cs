@@ -1017,10 +1017,9 @@ namespace LARSII
                     // Reset caption for DaVinci device
                     this.homeShowHistUser.Caption = LanguageHelper.GetCaption("toolsUserCalibration");
                     this.dataCell.Caption = LanguageHelper.GetCaption("dataCell");
-                    // testDoorOpen is forced on after the door name checks above, so names
-                    // starting with "LO.003" and "CU.000" show it again. testDoors itself stays
-                    // hidden for those names.
-                    this.testDoorOpen.Visibility = BarItemVisibility.Always;
+                    // testDoorOpen follows testDoorClose, so it stays consistent with the door
+                    // platform and name checks above.
+                    this.testDoorOpen.Visibility = this.testDoorClose.Visibility;
                 }
 
                 // activate tools ribbon page for HyperBalls
