@@ -986,12 +986,13 @@ namespace LARSII
                 // Connect device.
                 PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Interface.OpenConnection();
 
-                // A failed open only shows a message. The reconnect below is still attempted if it
-                // was requested.
+                // A failed open shows a message and skips the reconnect below, so a pending
+                // reconnect request is kept for the next connect.
                 if (!PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Interface.Connected)
                 {
                     string error = LARSII.Language.LanguageHelper.GetCaption("msgSerialPortFail") + PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Interface.ToString();
                     DevExpress.XtraEditors.XtraMessageBox.Show(this, error, Language.LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
                 }
 
                 if (reconnectDeviceRequired)
