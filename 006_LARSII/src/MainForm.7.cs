@@ -521,6 +521,7 @@ namespace LARSII
                 {
                     if (CheckIfBalanceDisplayIsOpen())
                     {
+                        ((TypeDefinition)sender).ModuleClosed -= new ModuleClosedNotification(DataTypeDefinition_ModuleClosed);
                         return;
                     }
                     if (XtraMessageBox.Show(this, "Do you want to reset the Service Report?",
