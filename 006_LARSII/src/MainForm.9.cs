@@ -269,6 +269,7 @@ namespace LARSII
                 catch
                 {
                     ii = null;
+                    XtraMessageBox.Show(this, "Unable to read data from USB device.", LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
                 if (ii != null)
@@ -606,6 +607,7 @@ namespace LARSII
                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\MICROSOFT\Internet Explorer\PageSetup");
                 key.SetValue("header", origHeader ?? string.Empty);
                 key.SetValue("footer", origFooter ?? string.Empty);
+                key.Close();
             }
         }
 
@@ -726,6 +728,7 @@ namespace LARSII
                 if (curKey != null)
                 {
                     object defValue = curKey.GetValue(string.Empty);
+                    curKey.Close();
 
                     // GetValue returns null when the key has no default value, and then ToString
                     // throws; nothing here catches that.
@@ -796,6 +799,8 @@ namespace LARSII
                 catch (Exception exec)
                 {
                     PRIRONOR.DevicePackage.Kernel.ErrorLogger.Instance.LogError("Unable to execute e-Loader II: " + exec.Message);
+                    EnableGUI(true);
+                    ReconnectToDevice();
                 }
             }
         }
@@ -1032,6 +1037,7 @@ namespace LARSII
             // of 5".
             key.SetValue("footer", "&d&bPage&p of &P");
             key.SetValue("header", "Service Report &b" + ServiceReport.Instance.SuggestedFileName);
+            key.Close();
 
         }
     }
