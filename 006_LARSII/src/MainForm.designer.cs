@@ -253,8 +253,10 @@ namespace LARSII
 
         private void toolAutoUpdatePackage_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            AutoPayloadUpdateForm form = new AutoPayloadUpdateForm();
-            form.ShowDialog();
+            using (AutoPayloadUpdateForm form = new AutoPayloadUpdateForm())
+            {
+                form.ShowDialog();
+            }
 
         }
 
