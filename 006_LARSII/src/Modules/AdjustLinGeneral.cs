@@ -109,6 +109,7 @@ namespace LARSII.Modules
             // Closing waits on exitTimer so the end temperature and level state can arrive before
             // the report entry is written.
             exitTimer.Interval = reportTimeout;
+            exitTimer.Tick -= new EventHandler(exitTimer_Tick);
             exitTimer.Tick += new EventHandler(exitTimer_Tick);
             exitTimer.Start();
         }
@@ -176,6 +177,7 @@ namespace LARSII.Modules
                 }
                 reportData = new DataItem(DataID.AdjustLinGeneral_CalibrationResult_Value, calibrationResult, DataItemState.Queued);
                 exitTimer.Interval = reportTimeout;
+                exitTimer.Tick -= new EventHandler(exitTimer_Tick);
                 exitTimer.Tick += new EventHandler(exitTimer_Tick);
                 exitTimer.Start();
             }
@@ -551,7 +553,8 @@ namespace LARSII.Modules
 
 		private void WeightsButton_Click(object sender, EventArgs e)
 		{
-			WeightsWithDeviationForm weightForm = new WeightsWithDeviationForm(4, "Test Weights");
+			using (WeightsWithDeviationForm weightForm = new WeightsWithDeviationForm(4, "Test Weights"))
+			{
 			if (this.weightAndDeviation != null)
 			{
 				weightForm.WeightValues = this.weightAndDeviation.Weights;
@@ -575,6 +578,7 @@ namespace LARSII.Modules
 			{
 				// Cancelling the dialog disables Start until weights are entered again.
 				this.buttonStart.Enabled = false;
+			}
 			}
 		}
 
