@@ -171,10 +171,11 @@ namespace LARSII.Modules
             bool validFile = false;
             try
             {
-                StreamReader streamReader = new StreamReader(pathName);
                 xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
-                string str = streamReader.ReadToEnd();
+                string str;
+                using (StreamReader streamReader = new StreamReader(pathName))
+                    str = streamReader.ReadToEnd();
                 // An empty file leaves the document empty, so the header lookup finds nothing and
                 // the file counts as invalid.
                 if (str.Length > 0)
@@ -188,7 +189,6 @@ namespace LARSII.Modules
                     }
                     xmlDoc.LoadXml(str);
                 }
-                streamReader.Close();
 
                 XmlNodeList balanceConfigurationNodelist = xmlDoc.SelectNodes("BalanceConfiguration");
                 // The export header group is what marks a usable file. A well-formed XML document
