@@ -85,6 +85,8 @@ namespace LARSII.Modules
             catch
             {
                 XtraMessageBox.Show("Error adding data to XML.");
+                xmlFileName = String.Empty;
+                return;
             }
 
             try
@@ -98,6 +100,7 @@ namespace LARSII.Modules
             catch
             {
                 XtraMessageBox.Show("Unable to save XML file.");
+                xmlFileName = String.Empty;
             }
         }
 
@@ -416,6 +419,8 @@ namespace LARSII.Modules
         {
             string filename = Path.Combine(GetXMLDataPath(), GetSuggestedFileName());
             CreateXMLFile(filename);
+            if (string.IsNullOrEmpty(xmlFileName))
+                return;
             bool answer = CreateCertificateWithDSM();
             if (answer)
                 XtraMessageBox.Show(LanguageHelper.GetCaption("ID_MSG_CERTSENTTODSM"), "LARS II", MessageBoxButtons.OK,
