@@ -828,7 +828,8 @@ namespace LARSII.Modules
 			this.ccSpecificationLabel = new DevExpress.XtraEditors.LabelControl();
 			this.ccTestWeightLabel = new DevExpress.XtraEditors.LabelControl();
 			this.webBrowser1 = new System.Windows.Forms.WebBrowser();
-			this.timer1 = new System.Windows.Forms.Timer();
+			this.components = new System.ComponentModel.Container();
+			this.timer1 = new System.Windows.Forms.Timer(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
 			this.panelControl1.SuspendLayout();
