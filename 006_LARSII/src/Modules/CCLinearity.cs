@@ -529,7 +529,7 @@ namespace LARSII.Modules
                 rep++;
                 linearityCounter++;
 
-                test.LinearityReadings.LinearityReading[rep].LinDeviation1 = this.result.Deviation[i - 1].ToString(format);
+                test.LinearityReadings.LinearityReading[rep].LinDeviation1 = this.result.Deviation[i - 1].ToString(formatR);
 
                 rep++;
             }
@@ -1276,6 +1276,8 @@ namespace LARSII.Modules
                 activity.SetStateToNextValue();
                 this.Activity.Execute((PRIRONOR.DevicePackage.Kernel.DevicePackageFunction)SupportedFunction.Cancel, true);
             }
+
+            dlg.Dispose();
 
             this.buttonOK.Enabled = false;
         }
