@@ -584,6 +584,7 @@ namespace LARSII.Modules
 						true
 					});
 				}
+				weighComPrompt.Dispose();
 				this.buttonOK.Enabled = false;
 			}
 		}

@@ -688,7 +688,9 @@ namespace LARSII.Modules
 
 				// Cancelling the prompt does not advance the test state. Next is re-enabled so the
 				// same step can be retried.
-				if (pdlg.ShowDialog(this) == DialogResult.Cancel)
+				DialogResult dlgResult = pdlg.ShowDialog(this);
+				pdlg.Dispose();
+				if (dlgResult == DialogResult.Cancel)
 				{
 					Activity.Execute(DevicePackageFunction.GetWeight, false);
 					buttonNext.Enabled = true;
