@@ -296,7 +296,7 @@ namespace LARSII.Modules {
 
         protected override void OnNextButtonClick(object sender, EventArgs e) {
             bool executed = false;
-            if (Started == false) {
+            if (Started == false && Activity != null) {
                 // Config receives the four field texts. If it refuses them, Start is never issued
                 // and the screen stays not started.
                 if (!Activity.Execute(DevicePackageFunction.Config, senNominalWeightValue.Text, senConventionalWeightValue.Text,
