@@ -612,9 +612,11 @@ namespace LARSII.Modules
             Settings.SensitivityRefWeightNominal = "0";
             Settings.SensitivityRefWeightConventional = "0";
             Settings.SensitivitySpecification = "0";
+            Settings.SensitivityStabilizationTime = 0;
 
             Settings.LinearityTestWeight = "0";
             Settings.LinearitySpecification = "0";
+            Settings.LinearityStabilizationTime = 0;
 
             if (ToleranceTable.Instance.ModelParams.Repeatability != null)
             {
@@ -647,7 +649,8 @@ namespace LARSII.Modules
 
                 // All stabilization times are taken from the repeatability section of the
                 // tolerance table.
-                if (ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue != null)
+                if (ToleranceTable.Instance.ModelParams.Repeatability != null &&
+                    ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue != null)
                     Settings.EccentricityStabilizationTime =
                         Convert.ToInt32(ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue);
                 else
@@ -661,7 +664,8 @@ namespace LARSII.Modules
                 // it is entered.
                 Settings.SensitivityRefWeightNominal = ToleranceTable.Instance.ModelParams.Sensitivity.ReferenceWeight.ToString();
                 Settings.SensitivitySpecification = ToleranceTable.Instance.ModelParams.Sensitivity.Tolerance.ToString();
-                if (ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue != null)
+                if (ToleranceTable.Instance.ModelParams.Repeatability != null &&
+                    ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue != null)
                     Settings.SensitivityStabilizationTime =
                         Convert.ToInt32(ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue);
                 else
@@ -673,13 +677,15 @@ namespace LARSII.Modules
                 {
                     tsRefWeightConventionalValue.Enabled = true;
                     tsRefWeightConvLabel.Text = "Ref. Weight (Conventional)* :";
+                    tsRefWeightConventionalValue.BackColor = Color.Empty;
+                    tsRefWeightConvLabel.ForeColor = Color.Empty;
                 }
                 else
                 {
                     tsRefWeightConventionalValue.Enabled = false;
                     tsRefWeightConvLabel.Text = "Ref. Weight (Conventional) :";
-                    // The grey colours are set only in this branch, so they are not reverted here
-                    // when a later table enables the field.
+                    // The grey colours are set in this branch and reverted in the other one when
+                    // a later table enables the field.
                     tsRefWeightConventionalValue.BackColor = Color.LightGray;
                     tsRefWeightConvLabel.ForeColor = Color.Gray;
                 }
@@ -689,7 +695,8 @@ namespace LARSII.Modules
             {
                 Settings.LinearityTestWeight = ToleranceTable.Instance.ModelParams.Linearity.ReferenceWeight.ToString();
                 Settings.LinearitySpecification = ToleranceTable.Instance.ModelParams.Linearity.Tolerance.ToString();
-                if (ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue != null)
+                if (ToleranceTable.Instance.ModelParams.Repeatability != null &&
+                    ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue != null)
                     Settings.LinearityStabilizationTime =
                         Convert.ToInt32(ToleranceTable.Instance.ModelParams.Repeatability.McStabilisationTimeValue);
                 else
