@@ -345,7 +345,8 @@ namespace LARSII
                 }
                 else if (listDevices.Count > 1)
                 {
-                    SelectDeviceFromList selectDeviceForm = new SelectDeviceFromList(listDevices);
+                    using (SelectDeviceFromList selectDeviceForm = new SelectDeviceFromList(listDevices))
+                    {
                     selectDeviceForm.RemoveCancelAbility();
                     selectDeviceForm.Text = "Write Service Events Report - Select Device";
                     if (selectDeviceForm.ShowDialog() == DialogResult.Cancel)
@@ -355,6 +356,7 @@ namespace LARSII
                     else
                     {
                         device = selectDeviceForm.SelectedDevice;
+                    }
                     }
                 }
                 if (device != null)

@@ -151,7 +151,8 @@ namespace LARSII.Modules
 
                 if (listOfDevices != null && listOfDevices.Count > 0)
                 {
-                    SelectDeviceFromList selectFromListDialog = new SelectDeviceFromList(listOfDevices);
+                    using (SelectDeviceFromList selectFromListDialog = new SelectDeviceFromList(listOfDevices))
+                    {
                     // The selection dialog appears only when the serial matches more than one
                     // device. A single match is taken without asking.
                     if (listOfDevices.Count > 1)
@@ -168,6 +169,7 @@ namespace LARSII.Modules
                     else if (listOfDevices.Count == 1)
                     {
                         device = listOfDevices[0];
+                    }
                     }
                 }
                 else

@@ -232,7 +232,8 @@ namespace LARSII.Modules
             selectedDevice = null;
             if (deviceList != null && deviceList.Count > 0)
             {
-                SelectDeviceFromList dialog = new SelectDeviceFromList(deviceList);
+                using (SelectDeviceFromList dialog = new SelectDeviceFromList(deviceList))
+                {
                 if (deviceList.Count > 1)
                 {
                     dialog.Text = "Balance Settings Report - Select Device";
@@ -243,6 +244,7 @@ namespace LARSII.Modules
                 }
                 else if (deviceList.Count == 1)
                     selectedDevice = deviceList[0];
+                }
             }
             return true;
         }

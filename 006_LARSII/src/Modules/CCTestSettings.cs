@@ -324,7 +324,7 @@ namespace LARSII.Modules
 
         protected void ToggleTestTabsState()
         {
-            settingsTabRepeatability.PageEnabled = Settings.DoRepeatability == 0;
+            settingsTabRepeatability.PageEnabled = Settings.DoRepeatability > -1;
             settingsTabEccentricity.PageEnabled = Settings.DoEccentricity;
             settingsTabSensitivity.PageEnabled = Settings.DoSensitivity;
             settingsTabLinearity.PageEnabled = Settings.DoLinearity;
@@ -595,7 +595,8 @@ namespace LARSII.Modules
 
                 if (deviceList != null && deviceList.Count > 0)
                 {
-                    SelectDeviceFromList selectDeviceForm = new SelectDeviceFromList(deviceList);
+                    using (SelectDeviceFromList selectDeviceForm = new SelectDeviceFromList(deviceList))
+                    {
                     if (deviceList.Count > 1)
                     {
                         selectDeviceForm.Text = "Comparator Calibration Report - Select Device";
@@ -605,6 +606,7 @@ namespace LARSII.Modules
                     }
                     else if (deviceList.Count == 1)
                         device = deviceList[0];
+                    }
                 }
                 else
                 {

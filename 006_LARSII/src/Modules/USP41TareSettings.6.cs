@@ -29,7 +29,7 @@ namespace LARSII.Modules {
         Device device = null;
         if (devices != null && devices.Count > 0) {
           // The selection dialog is shown only when more than one device shares the serial number.
-          SelectDeviceFromList selectDevice = new SelectDeviceFromList(devices);
+          using (SelectDeviceFromList selectDevice = new SelectDeviceFromList(devices)) {
           if (devices.Count > 1) {
             if (selectDevice.ShowDialog() == DialogResult.Cancel) {
               return false;
@@ -37,6 +37,7 @@ namespace LARSII.Modules {
             device = selectDevice.SelectedDevice;
           } else if (devices.Count == 1) {
             device = devices[0];
+          }
           }
         } else {
             XtraMessageBox.Show(string.Format(LanguageHelper.GetCaption("IDP_SNRNOTFOUNDINDSM"), snr), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Warning);
