@@ -723,7 +723,10 @@ namespace LARSII.Modules
 				result += "\t";
 			}
 			// This drops the trailing tab left after the last header.
-			result = result.Substring(0, result.LastIndexOf('\t'));
+			if (result.Length > 0)
+			{
+				result = result.Substring(0, result.LastIndexOf('\t'));
+			}
 			result += "\r\n";
 			foreach (ListViewItem item in listView1.Items)
 			{
