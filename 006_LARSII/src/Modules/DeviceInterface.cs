@@ -79,7 +79,7 @@ namespace LARSII.Modules
         private void SortComPorts(string[] rgstrPorts)
         {
             // Orders names numerically by the part after the first three characters. For "COM3"
-            // and "COM12", 3 is compared with 12. If parsing fails, the side not yet parsed stays
+            // and "COM12", 3 is compared with 12. If parsing fails, that side counts as
             // 0, so names without a number sort ahead of numbered ones.
             Array.Sort(rgstrPorts, delegate(string strA, string strB)
             {
@@ -88,8 +88,8 @@ namespace LARSII.Modules
 
                 try
                 {
-                    nA = int.Parse(strA.Substring(3));
-                    nB = int.Parse(strB.Substring(3));
+                    if (strA.Length > 3) int.TryParse(strA.Substring(3), out nA);
+                    if (strB.Length > 3) int.TryParse(strB.Substring(3), out nB);
                 }
                 catch (Exception)
                 {
@@ -121,8 +121,8 @@ namespace LARSII.Modules
                    try
                    {
 
-                       nA = int.Parse(strA.Substring(3));
-                       nB = int.Parse(strB.Substring(3));
+                       if (strA.Length > 3) int.TryParse(strA.Substring(3), out nA);
+                       if (strB.Length > 3) int.TryParse(strB.Substring(3), out nB);
                    }
                    catch (Exception)
                    {
