@@ -49,6 +49,9 @@ namespace LARSII.Modules
             else if(ESDSetRobust.Checked)
                 algomode = (int)ESDValues.ESDROB;
 
+            if (algomode == 0)
+                return;
+
             // SetESD carries no mode; the service answers with Resumed, and that branch reads
             // algomode.
             Activity.Execute(ESDState.SetESD);
