@@ -78,7 +78,8 @@ namespace LARSII.Modules
 					// update the dialog with messages here
 					this.checkBoxTerminal.Enabled = result.TerminalPresent;
 					this.checkBoxBridge.Enabled = result.BridgePresent;
-					break;
+					this.Cursor = Cursors.Default;
+					return true;
 
 				// A terminal Completed marks the terminal as erased and returns early. The cursor
 				// and controls stay in their busy state until a later notification.
@@ -105,6 +106,7 @@ namespace LARSII.Modules
 			// and unchecks the devices already erased.
 			this.EnableButtonControls (true);
 			this.UpdateCheckBoxes ();
+			this.simpleButtonDelete.Enabled = this.checkBoxBridge.Checked || this.checkBoxTerminal.Checked;
 			return true;
 		}
 
