@@ -221,6 +221,23 @@ namespace LARSII.Modules
 										break;
 								}
 								break;
+
+							case "massStorageTest":
+								switch (e.Result.CustomError)
+								{
+									case 1:		// process terminated
+										test = LanguageHelper.GetCaption("IDS_MSG_PROCESSTERMINATED");
+										break;
+
+									case 2:		// failed by the user
+										test = LanguageHelper.GetCaption("IDS_MSG_TESTFAILEDBYUSER");
+										break;
+
+									case 3:		// time out
+										test = LanguageHelper.GetCaption("msgTOverTimeout");
+										break;
+								}
+								break;
 						}
 						XtraMessageBox.Show(test, LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
