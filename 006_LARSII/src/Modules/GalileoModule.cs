@@ -86,9 +86,19 @@ namespace LARSII.Modules
                 // After the device connection is dropped, the shared interface is reopened for
                 // other modules.
                 GalileoInstance.Disconnect();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("  *** GalileoModule.Close(): Disconnect failed: {0}", ex.Message);
+            }
+            try
+            {
                 PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Interface.OpenConnection();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Console.WriteLine("  *** GalileoModule.Close(): OpenConnection failed: {0}", ex.Message);
+            }
             Cursor.Current = Cursors.Default;
             // The base always receives Cancel, whatever method was passed in.
             base.Close(ModuleCloseMethod.Cancel);
