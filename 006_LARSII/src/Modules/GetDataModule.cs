@@ -340,6 +340,7 @@ namespace LARSII.Modules
 
         form.StartPosition = FormStartPosition.CenterParent;
         form.ShowDialog(this);
+        DeviceManager.Instance.Interface.OpenConnection();
         ret = false;
         return;
 
@@ -486,6 +487,7 @@ namespace LARSII.Modules
         ret = false;
 
         XtraMessageBox.Show(this.ParentForm, String.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTCONNECTDEV"),systemname), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        DeviceManager.Instance.Interface.OpenConnection();
         return;
       }
 
