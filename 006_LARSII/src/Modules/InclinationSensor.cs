@@ -54,13 +54,13 @@ namespace LARSII.Modules
             if ((bool)ar.Data)
             {
                 DialogResult dr = XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDP_INCLINO_ABORT"), LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-				// Only Yes lets the module close without a further command. No or Cancel sends
-				// Abort and keeps the module open.
+				// Only Yes sends Abort and lets the module close. No or Cancel keeps the module
+				// open.
 				if (dr != DialogResult.Yes)
 				{
-                    Activity.Execute(PRIRONOR.DevicePackage.Kernel.DevicePackageFunction.Abort, null);
 					return false;
 				}
+                Activity.Execute(PRIRONOR.DevicePackage.Kernel.DevicePackageFunction.Abort, null);
 			}
 			return true;
 		}
@@ -132,17 +132,11 @@ namespace LARSII.Modules
 		#region Private Methods
 
 		/// <summary>
-		/// While already blinking, the saved frame is put back before a new one is saved. This way
-		/// lastImage never captures the empty image. The image set just before this call is
-		/// replaced by that saved frame.
+		/// The image set just before this call is kept and saved as the frame to blink, even while
+		/// already blinking.
 		/// </summary>
 		private void Blink(bool blink)
 		{
-			if (this.blinking == true)
-			{
-				this.mIDB.Image = this.lastImage;
-			}
-
 			if (blink == true)
 			{
 				this.timer1.Enabled = true;
@@ -240,7 +234,7 @@ namespace LARSII.Modules
                     // again. Their values are not set back there.
                     this.mRdGrpIllumination.Properties.Items[0].Value = false;
                     this.mRdGrpIllumination.Properties.Items[0].Enabled = false;
-                    this.mRdGrpIllumination.Properties.Items[1].Value = false;
+                    this.mRdGrpIllumination.Properties.Items[1].Value = true;
                     this.mRdGrpIllumination.Properties.Items[1].Enabled = false;
 					break;
 
@@ -253,7 +247,7 @@ namespace LARSII.Modules
                     this.Blink(false);
                     this.mRdGrpIllumination.Properties.Items[0].Value = false;
                     this.mRdGrpIllumination.Properties.Items[0].Enabled = false;
-                    this.mRdGrpIllumination.Properties.Items[1].Value = false;
+                    this.mRdGrpIllumination.Properties.Items[1].Value = true;
                     this.mRdGrpIllumination.Properties.Items[1].Enabled = false;
                     break;
 
@@ -274,8 +268,8 @@ namespace LARSII.Modules
 					this.mBnNext.Enabled = true;
 					this.mBnAdjust.Enabled = false;
 
-					// When Display runs again while blinking, Blink restores the frame saved at
-					// the first Balance call. So this choice only shows when blinking was off.
+					// When Display runs again while blinking, Blink saves the frame set here
+					// as the one to blink.
 					if (this.mIDB.Image != Resources.Inclination_RearRight)
 					{
 						mIDB.Image = Resources.Inclination_RearRight;
