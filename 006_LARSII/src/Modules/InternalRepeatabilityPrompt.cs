@@ -160,6 +160,7 @@ namespace LARSII.Modules
             this.wcpCountdown.Size = new System.Drawing.Size(111, 26);
             this.wcpCountdown.TabIndex = 50;
             this.wcpCountdown.Text = "0:00";
+            this.wcpCountdown.Visible = false;
             // 
             // buttonCancel
             // 
@@ -167,7 +168,13 @@ namespace LARSII.Modules
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Size = new System.Drawing.Size(75, 23);
             this.buttonCancel.TabIndex = 48;
+            this.buttonCancel.Text = "Cancel";
             this.buttonCancel.UseVisualStyleBackColor = true;
+            this.buttonCancel.Click += new System.EventHandler(this.ButtonCancel_Click);
+            // 
+            // timer1
+            // 
+            this.timer1.Tick += new System.EventHandler(this.Timer1_Tick);
             // 
             // myPrompt
             // 
@@ -195,6 +202,7 @@ namespace LARSII.Modules
             this.ShowInTaskbar = false;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.Text = "InternalRepeatabilityPrompt";
+            this.Load += new System.EventHandler(this.InternalRepeatabilityPrompt_Load);
             this.ResumeLayout(false);
 
 		}
