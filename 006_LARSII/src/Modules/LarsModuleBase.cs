@@ -73,6 +73,7 @@ namespace LARSII.Modules
 			LarsApplication.Instance.ServiceNotify += new ServiceNotification(this.OnServiceNotification);
 
 			// Hook-up the HelpRequested event to the LARSModuleBase_HelpRequested event handler.
+			this.HelpRequested -= new System.Windows.Forms.HelpEventHandler(this.LARSModuleBase_HelpRequested);
 			this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.LARSModuleBase_HelpRequested);
 
 			return true;
