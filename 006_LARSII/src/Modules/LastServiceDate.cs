@@ -245,11 +245,15 @@ namespace LARSII.Modules
 
         private void ButtonCancel_Click(object sender, EventArgs e)
         {
-            // Cancel closes the module only while the remote connection is up; otherwise the click
-            // does nothing.
+            // Cancel closes the module with Ok while the remote connection is up; otherwise it
+            // closes with Cancel.
             if (PRIRONOR.ModernTimes.ModernTimesTest.Instance.Connected)
             {
                 Close(ModuleCloseMethod.Ok);
+            }
+            else
+            {
+                Close(ModuleCloseMethod.Cancel);
             }
         }
 
