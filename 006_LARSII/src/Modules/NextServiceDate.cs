@@ -251,8 +251,8 @@ namespace LARSII.Modules
 
         private void ButtonCancel_Click(object sender, EventArgs e)
         {
-            if(PRIRONOR.ModernTimes.ModernTimesTest.Instance.Connected)
-                Close(ModuleCloseMethod.Ok);
+            if(!ModernTimesMode || PRIRONOR.ModernTimes.ModernTimesTest.Instance.Connected)
+                Close(ModuleCloseMethod.Cancel);
         }
         #endregion
         #region implementation of IServiceIntervalFunction
