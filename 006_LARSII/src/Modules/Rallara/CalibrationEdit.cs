@@ -351,7 +351,8 @@ namespace LARSII.Modules.Rallara
             tabLoadCalibration.UpdateButtonAndMessage(enableButton, validationMsg);
 
             // This matches only an entry equal to the whole caption text. The flag is set only
-            // while loading is allowed, and nothing in this control sets it back to false.
+            // while loading is allowed, and each validation clears it first.
+            oldWeighingSettingsAreDifferentFromNew = false;
             if (enableButton && validationMsg.Contains(LanguageHelper.GetCaption("CalibrationWeighingSettingsChanged")))
             {
                 oldWeighingSettingsAreDifferentFromNew = true;
