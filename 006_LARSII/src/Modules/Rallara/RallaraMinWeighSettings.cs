@@ -636,6 +636,10 @@ namespace LARSII.Modules.Rallara
             {
                 components.Dispose();
             }
+            if (disposing && listMinWeighData != null)
+            {
+                RemoveDataBindings();
+            }
             base.Dispose(disposing);
         }
 
