@@ -451,6 +451,10 @@ namespace LARSII.Modules.Rallara
             {
                 labelWarnings.ForeColor = System.Drawing.Color.Black;
             }
+            else
+            {
+                labelWarnings.ForeColor = System.Drawing.Color.Red;
+            }
         }
 
         private void BtnRallaraLoadDelete_Click(object sender, EventArgs e)
