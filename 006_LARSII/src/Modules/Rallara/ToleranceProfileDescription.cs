@@ -178,9 +178,9 @@ namespace LARSII.Modules.Rallara
 
         private void txtEditTolName_EditValueChanged(object sender, EventArgs e)
         {
-            // Writing the trimmed text back raises this event again; that second pass finds
-            // nothing to trim.
-            data.Name = txtEditTolName.Text = txtEditTolName.Text.Trim();
+            // The editor text is left as typed so spaces can be entered between words; only the
+            // stored name is trimmed.
+            data.Name = txtEditTolName.Text.Trim();
         }
 
         /// <summary>
