@@ -340,6 +340,7 @@ namespace LARSII.Modules
                                 // command reaches the state machine again.
                                 command.Updated -= Command_Updated;
                                 command.End();
+                                command = null;
                             }
                         }
                         break;
@@ -359,6 +360,7 @@ namespace LARSII.Modules
                                 DisableOtherControls();
                                 command.Updated -= Command_Updated;
                                 command.End();
+                                command = null;
                             }
                             else if (Status == InternalState.testLastDate)
                             {
@@ -386,6 +388,7 @@ namespace LARSII.Modules
                                 DisableOtherControls();
                                 command.Updated -= Command_Updated;
                                 command.End();
+                                command = null;
                             }
                         }
                         break;
@@ -417,6 +420,12 @@ namespace LARSII.Modules
         /// </summary>
         public override void Close(ModuleCloseMethod method)
         {
+            if (command != null)
+            {
+                command.Updated -= Command_Updated;
+                command.End();
+                command = null;
+            }
             EndOtherModules();
             base.Close(method);
         }
