@@ -540,21 +540,23 @@ namespace LARSII.Modules
                 SelectDeviceFromList selectDevice;
                 if (deviceList != null && deviceList.Count > 0)
                 {
-                    selectDevice = new SelectDeviceFromList(deviceList);
-                    // With several matches the user must choose one, and Cancel stops the lookup;
-                    // a single match is used directly.
-                    if (deviceList.Count > 1)
+                    using (selectDevice = new SelectDeviceFromList(deviceList))
                     {
-                        if (selectDevice.ShowDialog() == DialogResult.Cancel)
+                        // With several matches the user must choose one, and Cancel stops the lookup;
+                        // a single match is used directly.
+                        if (deviceList.Count > 1)
                         {
-                            return false;
-                        }
+                            if (selectDevice.ShowDialog() == DialogResult.Cancel)
+                            {
+                                return false;
+                            }
 
-                        device = selectDevice.SelectedDevice;
-                    }
-                    else if (deviceList.Count == 1)
-                    {
-                        device = deviceList[0];
+                            device = selectDevice.SelectedDevice;
+                        }
+                        else if (deviceList.Count == 1)
+                        {
+                            device = deviceList[0];
+                        }
                     }
                 }
                 else
@@ -791,12 +793,11 @@ namespace LARSII.Modules
                 {
                     if (iPosExa > 0)
                     {
-                        // The text after 'E' is read from two characters on, skipping the exponent
-                        // sign, so it assumes a form like "1.5E-03", and the exponent is
-                        // subtracted as if that sign were always minus. Example: "1.25E-03" gives
-                        // separator 1, E at 4, exponent 3, so 4 - 1 - 1 - 3 = -1, clamped to 0
-                        // decimal places.
-                        int exponent = Convert.ToInt32(strToCheck.Substring(iPosExa + 2));
+                        // The text after 'E' is read together with its sign; an exponent that is
+                        // not complete yet counts as 0. Example: "1.25E-03" gives separator 1,
+                        // E at 4, exponent -3, so 4 - 1 - 1 + 3 = 5 decimal places.
+                        int exponent;
+                        Int32.TryParse(strToCheck.Substring(iPosExa + 1), out exponent);
                         decimalPlaces = iPosExa - iPosCollection - 1 - exponent;
                         if (decimalPlaces < 0)
                         {
