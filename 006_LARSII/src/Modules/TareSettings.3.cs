@@ -37,10 +37,9 @@ namespace LARSII.Modules
                 int maxNumberOfDigits = sender.Equals(comboBoxEditRelativeError) ? 10 : 15;
 
                 char decimalSeparatorChar = NumberFormat.NumberDecimalSeparator[0];
-                // Only '.' and '-' are stripped before the length check, so with a culture whose
-                // separator is ',' that separator still counts as a digit. Group separators are
-                // not stripped here either.
-                string text = textEdit.Text.Replace(".", string.Empty);
+                // Only the culture's decimal separator and '-' are stripped before the length
+                // check. Group separators are not stripped here.
+                string text = textEdit.Text.Replace(decimalSeparatorChar.ToString(), string.Empty);
                 text = text.Replace("-", string.Empty);
 
                 // Once the field holds the maximum count of characters, only Backspace gets
@@ -613,7 +612,6 @@ namespace LARSII.Modules
             char currencyGroupSeparatorChar = NumberFormat.CurrencyGroupSeparator[0];
             // Group separators are stripped before parsing. Example: with ',' as the group
             // separator, "1,234" is checked as "1234".
-            currentText = currentText.Replace(currencyGroupSeparatorChar.ToString(), string.Empty);
 
             if (charInput == (int)Keys.Back)
             {
@@ -634,6 +632,7 @@ namespace LARSII.Modules
                 }
 
                 currentText = currentText.Insert(selectionStart, charInput.ToString());
+                currentText = currentText.Replace(currencyGroupSeparatorChar.ToString(), string.Empty);
                 // A lone separator or a lone '-' does not parse on its own, so a zero is added to
                 // test "0." or "-0" instead. This lets the user start typing either character.
                 if (currentText[0] == decimalSeparatorChar && currentText.Length < 2)

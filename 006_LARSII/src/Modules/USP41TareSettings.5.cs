@@ -399,7 +399,7 @@ namespace LARSII.Modules
 			{
 				int maxTextLength = (sender.Equals(this.comboBoxEditRelativeError)) ? 10 : 15;
 				char decimalSeparator = NumberFormat.NumberDecimalSeparator[0];
-				string text = te.Text.Replace(".", string.Empty);
+				string text = te.Text.Replace(decimalSeparator.ToString(), string.Empty);
 
 				text = text.Replace("-", string.Empty);
 

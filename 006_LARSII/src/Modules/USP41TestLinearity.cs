@@ -1993,7 +1993,7 @@ namespace LARSII.Modules
                 int acceptedLength = 15;
 
                 char decimalSeparator = PRIRONOR.DevicePackage.Kernel.Utilities.NumberFormat.NumberDecimalSeparator[0];
-                string testLength = textBox.Text.Replace(".", string.Empty);
+                string testLength = textBox.Text.Replace(decimalSeparator.ToString(), string.Empty);
                 testLength = testLength.Replace("-", string.Empty);
                 if (testLength.Length >= acceptedLength)
                 {
@@ -2081,7 +2081,7 @@ namespace LARSII.Modules
         /// Backspace is always allowed. Otherwise only digits, the decimal separator and '-' are
         /// accepted, and '-' only at the first position. The text the key would produce is parsed
         /// with the device package number format and accepted only if it converts to decimal. Group
-        /// separators are removed first.
+        /// separators are removed from it first.
         /// </summary>
         private bool IsDecimalCharInputValid(char charInput, string currentText, int selectionStart, int selectionLength, string selectedText)
         {
@@ -2089,7 +2089,6 @@ namespace LARSII.Modules
 
 
             char numberGroupSeparator = PRIRONOR.DevicePackage.Kernel.Utilities.NumberFormat.CurrencyGroupSeparator[0];
-            currentText = currentText.Replace(numberGroupSeparator.ToString(), string.Empty);
 
             //backspace
             if (charInput == '\b')
@@ -2111,6 +2110,7 @@ namespace LARSII.Modules
                 }
 
                 currentText = currentText.Insert(selectionStart, charInput.ToString());
+                currentText = currentText.Replace(numberGroupSeparator.ToString(), string.Empty);
 
                 //allow . , -
                 //if first symbol is '.'  insert zero before it
