@@ -77,7 +77,7 @@ namespace LARSII.Modules
             this.comboBoxEditMethodSelect.TabIndex = 9;
             this.comboBoxEditMethodSelect.SelectedIndexChanged += new System.EventHandler(this.ComboBoxEditMethodSelect_SelectedIndexChanged);
             // Setting the index after the handler is attached raises SelectedIndexChanged during
-            // construction; the handler then calls Activity.Execute while Activity has not yet
+            // construction; the handler then skips Activity.Execute while Activity has not yet
             // been assigned by Initialize.
             this.comboBoxEditMethodSelect.SelectedIndex = 0;
 
@@ -982,10 +982,10 @@ namespace LARSII.Modules
                     // NumberOfTares is zero-based, so set 2 is flagged only for a value of 1 or
                     // more and set 3 only for 2 or more. That test keeps the third set from being
                     // flagged when there are two tares.
-                    if(Settings.NumberOfTares > 1)
+                    if(Settings.NumberOfTares > 0)
                         testResult.SetSettingsWereUnlocked(TareGroup.TareSet_2, true);
 
-                    if (Settings.NumberOfTares > 2)
+                    if (Settings.NumberOfTares > 1)
                         testResult.SetSettingsWereUnlocked(TareGroup.TareSet_3, true);
 					
 				}
@@ -1053,7 +1053,7 @@ namespace LARSII.Modules
 
             InitializeBinding();
 
-            Activity.Execute(DevicePackageFunction.ChangeCurrentMethod,
+            Activity?.Execute(DevicePackageFunction.ChangeCurrentMethod,
                                     currentMethod, testResult.MinWeighSettings, testResult.MinWeighInfo);
 
             ActiveControl = textEditMethodName;
