@@ -111,7 +111,11 @@ namespace LARSII.Modules
                     // PerformTareTestTask does not also request a weight. The explicit GetWeight
                     // that follows then issues exactly one request.
                     getWeight = false;
+                    TestButton lastButton = LastButtonPressed;
+                    if (lastButton == TestButton.StartNextAcceptButton)
+                        LastButtonPressed = TestButton.None;
                     PerformTareTestTask();
+                    LastButtonPressed = lastButton;
                     getWeight = true;
                     Activity.Execute(DevicePackageFunction.GetWeight);
 
@@ -704,6 +708,7 @@ namespace LARSII.Modules
                                 CreateControlBinding(labelControlTestMinWeight, "Text", Settings, TareMinWeighPropertyNames[(int)TareGroup + 3]);
 
                                 WaitingToStartNew = false;
+                                alreadySet = false;
 
                                 labelControlTestStatus.Appearance.ForeColor = Color.Blue;
                                 labelControlTestStatus.Text = LanguageHelper.GetCaption("IDS_MINW_TARA_TESTSTS_R");

@@ -745,6 +745,7 @@ namespace LARSII.Modules
                                 this.CreateControlBinding(this.labelControlSmallestNetWeight, "Text", Settings, TareMinWeighPropertyNames[(int)TareGroup + 18]);
 
                                 WaitingToStartNew = false;
+                                this.alreadySet = false;
                                 this.labelControlTestStatus.Appearance.ForeColor = System.Drawing.Color.Blue;
                                 this.labelControlTestStatus.Text = LanguageHelper.GetCaption("IDS_MINW_TARA_TESTSTS_R");
                                 this.labelMinimumWeightValue.Text = "---";
