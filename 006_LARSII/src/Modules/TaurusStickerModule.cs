@@ -315,15 +315,15 @@ namespace LARSII.Modules
 						// Ready/Error 
 						switch (e.Result.Error)
 						{
-							// Only code -2 shows a message. The early return skips the re-enabling
-							// block below.
+							// Only code -2 shows a message. The re-enabling block below then
+							// restores the controls.
 							case DevicePackageError.CommandCancelled:
 								if (e.Result.CustomError == -2)
 								{
 									XtraMessageBox.Show(ParentForm, LanguageHelper.GetCaption("IDP_SERVICECASSETTE"),
 										LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
-								return true;
+								break;
 						}
 					}
 					// Every error that does not return early restores the controls and cursors
