@@ -88,6 +88,8 @@ namespace LARSII.Modules
                 // Clearing UseWaitCursor alone can leave the busy cursor showing until the mouse
                 // moves; setting Cursor.Current restores it at once.
                 Cursor.Current = Cursors.Default;
+                if (CancelButton != null)
+                    CancelButton.Cursor = Cursors.Default;
             }
 
             if (NextButton != null)
