@@ -3,6 +3,7 @@ using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using System.Media;
 using System.Drawing;
+using System.Globalization;
 
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
@@ -212,8 +213,8 @@ namespace LARSII.Modules
                 return false;
             }
             // Example: capacity 200 and resolution 0.01 accept 0.01 to 200 inclusive.
-            if (Convert.ToDecimal(textEditRefWeight.Text) > maxCapacity
-                || Convert.ToDecimal(textEditRefWeight.Text) < resolution)
+            if (Convert.ToDecimal(textEditRefWeight.Text, CultureInfo.InvariantCulture) > maxCapacity
+                || Convert.ToDecimal(textEditRefWeight.Text, CultureInfo.InvariantCulture) < resolution)
             {
                 XtraMessageBox.Show(ParentForm,
                                     LanguageHelper.GetCaption("IDS_MSG_REFERENCEWEIGHTOUTSIDELIMIT"),
@@ -230,8 +231,8 @@ namespace LARSII.Modules
             // resolution 0.01 gives 0.001.
             if (!(textEditSpecification.Text == string.Empty || textEditSpecification.Text == "."))
             {
-                if (Convert.ToDecimal(textEditSpecification.Text) > maxCapacity
-                || Convert.ToDecimal(textEditSpecification.Text) < (resolution * 0.1M))
+                if (Convert.ToDecimal(textEditSpecification.Text, CultureInfo.InvariantCulture) > maxCapacity
+                || Convert.ToDecimal(textEditSpecification.Text, CultureInfo.InvariantCulture) < (resolution * 0.1M))
                 {
                     XtraMessageBox.Show(ParentForm,
                                         LanguageHelper.GetCaption("IDS_MSG_SPECIFICATIONOUTSIDELIMIT"),
