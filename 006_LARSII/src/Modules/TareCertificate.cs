@@ -445,11 +445,11 @@ namespace LARSII.Modules
                 // Method
                 XmlNode methodNode = theXmlDoc.CreateNode(XmlNodeType.Element, "method", string.Empty);
                 testNode.AppendChild(methodNode);
-                InsertToXML("MethodName", settings.MethodName, methodNode);
-                InsertToXML("TestPerformed", settings.TestType == 0 ? "USP 01" : (settings.TestType == 1 ? "USP 0.10" : "MW"), methodNode);
-                InsertToXML("RelError", string.Format("{0:F" + settings.RelativeErrorDP.ToString() + "}", settings.RelativeError), methodNode);
-                InsertToXML("ExpansionFactor", (settings.ExpansionFactor + 1).ToString(), methodNode);
-                InsertToXML("Notes", settings.Notes, methodNode);
+                InsertToXML("MethodName", testData.Settings.MethodName, methodNode);
+                InsertToXML("TestPerformed", testData.Settings.TestType == 0 ? "USP 01" : (testData.Settings.TestType == 1 ? "USP 0.10" : "MW"), methodNode);
+                InsertToXML("RelError", string.Format("{0:F" + testData.Settings.RelativeErrorDP.ToString() + "}", testData.Settings.RelativeError), methodNode);
+                InsertToXML("ExpansionFactor", (testData.Settings.ExpansionFactor + 1).ToString(), methodNode);
+                InsertToXML("Notes", testData.Settings.Notes, methodNode);
             }
 
             if (xmlMode)
