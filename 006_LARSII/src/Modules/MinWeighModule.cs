@@ -219,8 +219,8 @@ namespace LARSII.Modules
         }
         private void TabMinWeigh_SelectedPageChanging(object sender, TabPageChangingEventArgs e)
         {
-            // Leaving a tare page is refused until its cycle is complete. Later checks may still
-            // cancel but never re-allow.
+            // Leaving a tare page is refused until its cycle is complete, and then no later check
+            // runs. Otherwise later checks may still cancel but never re-allow.
             if (e.PrevPage == this.pageTare1 || e.PrevPage == this.pageTare2 || e.PrevPage == this.pageTare3)
             {
                 if (this.testResult.TestDataCollection.IsTareTestCycleComplete == true)
@@ -231,6 +231,7 @@ namespace LARSII.Modules
                 {
                     XtraMessageBox.Show(this.ParentForm, LanguageHelper.GetCaption("ID_MSG_TARECYCLEINCOMPLETE"), LanguageHelper.LarsII);
                     e.Cancel = true;
+                    return;
                 }
             }
             if (e.Page == this.pageTare1)

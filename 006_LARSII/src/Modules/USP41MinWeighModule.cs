@@ -349,6 +349,7 @@ namespace LARSII.Modules
 				{
 					XtraMessageBox.Show(this.ParentForm, LanguageHelper.GetCaption("ID_MSG_TARECYCLEINCOMPLETE"), LanguageHelper.LarsII);
 					e.Cancel = true;
+					return;
 				}
 			}
 
