@@ -459,7 +459,10 @@ namespace LARSII.Modules
 
             // Every combo box in the family's control lists must have a selection, and every plain
             // TextEdit must be filled; the exact type comparison leaves out subclasses of
-            // TextEdit.
+            // TextEdit. With no family selected, locking is refused.
+            if (comboBoxItem == null)
+                isOkToLock = false;
+            else
             foreach (object item in comboBoxItem.Items)
             {
                 type = item.GetType();

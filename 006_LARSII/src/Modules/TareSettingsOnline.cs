@@ -1180,7 +1180,10 @@ namespace LARSII.Modules
             }
 
             var item = comboBoxEditBalanceFamily.SelectedItem as ObjectCollection;
-            // item is dereferenced with no null check here, unlike UpdateBalanceConfigurationPage.
+            // With no family selected there is no item, and locking is refused.
+            if (item == null)
+                isOk = false;
+            else
             foreach (object o in item.Items)
             {
                 var type = o.GetType();

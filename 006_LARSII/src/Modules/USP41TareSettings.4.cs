@@ -377,9 +377,12 @@ namespace LARSII.Modules
             }
 
             // Each balance family item holds its own control arrays; every enabled combo box in
-            // them must have a selection before locking. This cast assumes a selected family,
-            // since controlCollection is not null-checked here.
+            // them must have a selection before locking. With no family selected there is no
+            // collection, and locking is refused.
             ObjectCollection controlCollection = comboBoxEditBalanceFamily.SelectedItem as ObjectCollection;
+            if (controlCollection == null)
+                OKToLock = false;
+            else
             foreach (object item in controlCollection.Items)
             {
                 Type type = item.GetType();
@@ -670,8 +673,12 @@ namespace LARSII.Modules
             char decimaSeparator = PRIRONOR.DevicePackage.Kernel.Utilities.NumberFormat.NumberDecimalSeparator[0];
             char groupSeparator = PRIRONOR.DevicePackage.Kernel.Utilities.NumberFormat.CurrencyGroupSeparator[0];
 
-            // Remove the grouping separators for validity checks
+            // Remove the grouping separators for validity checks, moving the selection to match
+            int separatorsBefore = currentText.Substring(0, selectionStart).Split(groupSeparator).Length - 1;
+            int separatorsSelected = currentText.Substring(selectionStart, selectionLength).Split(groupSeparator).Length - 1;
             currentText = currentText.Replace(groupSeparator.ToString(), string.Empty);
+            selectionStart -= separatorsBefore;
+            selectionLength -= separatorsSelected;
 
             if (charInput == '\b')
             {

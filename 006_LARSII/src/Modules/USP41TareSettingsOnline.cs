@@ -1239,8 +1239,11 @@ namespace LARSII.Modules
             }
 
             // Every combo among the family's controls must have a selection. An index of -1 blocks
-            // locking.
+            // locking, and so does a family not selected.
             ObjectCollection collection = this.comboBoxEditBalanceFamily.SelectedItem as ObjectCollection;
+            if (collection == null)
+                isOK = false;
+            else
             foreach (var item in collection.Items)
             {
                 System.Type type = item.GetType();
