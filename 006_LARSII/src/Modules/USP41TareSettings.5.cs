@@ -153,6 +153,11 @@ namespace LARSII.Modules
 					this.uspCertificate.SelectedAccuracyTests.EccentricityAccuracyTest = true;
 					this.uspCertificate.SelectedAccuracyTests.EccentricityAccuracyTestSpecified = true;
 				}
+				else
+				{
+					this.uspCertificate.SelectedAccuracyTests.EccentricityAccuracyTest = false;
+					this.uspCertificate.SelectedAccuracyTests.EccentricityAccuracyTestSpecified = false;
+				}
 
 				if (this.checkEditLinearity.Checked)
 				{
@@ -266,7 +271,8 @@ namespace LARSII.Modules
 				{
 					if (indexExponent > 0)
 					{
-						int exponent = Convert.ToInt32(text.Substring(indexExponent + 2));
+						int exponent;
+						int.TryParse(text.Substring(indexExponent + 1), out exponent);
 						decimalPlaces = (indexExponent - indexSeparator) - 1 - exponent;
 
 						if (decimalPlaces < 0)
