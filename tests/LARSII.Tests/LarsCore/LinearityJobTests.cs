@@ -75,5 +75,18 @@ namespace LARSII.Tests.LarsCore
                 }
             }
         }
+
+        [Fact]
+        public void Usp41LinearityPointFailsWhenItsDifferenceExceedsTheToleranceBelowZero()
+        {
+            USP41LinearityAbsoluteTestResult result = new USP41LinearityAbsoluteTestResult();
+            result.TestParameters.Tolerance = 0.001;
+            result.Difference.Add(-0.005);
+            result.Difference.Add(0.0005);
+
+            // The service report shows this text as the point's pass mark.
+            Assert.Equal("False", result.GetPassedAsString(0));
+            Assert.Equal("True", result.GetPassedAsString(1));
+        }
     }
 }

@@ -1,6 +1,7 @@
 using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
+using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
 using Xunit;
 
 namespace LARSII.Tests.LarsCore
@@ -26,6 +27,16 @@ namespace LARSII.Tests.LarsCore
             Assert.Equal(2, settings.GetResolutionForTareAndMinWeight(TareGroup.Tare1));
             Assert.Equal(0.0004, settings.GetPoint4dBasedOnRangeType(TareGroup.Tare2), 10);
             Assert.Equal(3, settings.GetResolutionForTareAndMinWeight(TareGroup.Tare2));
+        }
+
+        [Fact]
+        public void Usp41FactorIsZeroWhenOnlyTheSmallestNetWeightIsSet()
+        {
+            USP41TareStatistics statistics = new USP41TareStatistics();
+            statistics.SmallestNetWeight = 10;
+
+            // The certificate writes this value as the USP accuracy.
+            Assert.Equal(0d, statistics.GetUSPFactor());
         }
     }
 }
