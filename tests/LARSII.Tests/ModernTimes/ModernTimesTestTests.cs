@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using DeviceAdapter;
 using inMotionService;
 using PRIRONOR.ModernTimes;
 using Xunit;
@@ -49,6 +50,24 @@ namespace LARSII.Tests.ModernTimes
             Assert.Equal(5, result.table.Rows.Count);
             Assert.All(result.table.Rows.Cast<DataRow>(), row => Assert.Equal("Yes", row[3]));
             Assert.Equal(1000, ModernTimesTest.Instance.RackDriveResult.pos2);
+        }
+
+        [Fact]
+        public void PumpTestPutsTheOneWireTypesOfThePumpAndItsStirrerBack()
+        {
+            CInMotionService inMotion = new CInMotionService();
+            Assert.True(inMotion.connect("COM7"));
+            try
+            {
+                inMotion.pumpTestSingle(EInMotionPumpTestMode.EInMotionPumpTestMode_OneWire, EInMotionPump.eInMotionPump_Pump1);
+
+                Assert.Equal(EModernTimes_ChannelType.eModernTimes_ChannelTypeSpr, inMotion.getChannelType(EModernTimes_Channel.eModernTimes_ChannelPump1a));
+                Assert.Equal(EModernTimes_ChannelType.eModernTimes_ChannelTypeMagneticStirrer, inMotion.getChannelType(EModernTimes_Channel.eModernTimes_ChannelStirrer1));
+            }
+            finally
+            {
+                inMotion.disconnect();
+            }
         }
 
         [Fact]
