@@ -436,6 +436,27 @@ namespace inMotionService
         }
 
         /// <summary>
+        /// Puts the saved one-wire type back on m_originChannel after a pump test failed; a device
+        /// error on the way is swallowed, so the test's own error is kept.
+        /// </summary>
+        void restorePumpOneWireSettings(EInMotionPump pump)
+        {
+            try
+            {
+                device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
+                // rackTestPos serves here both as a sleep time and, elsewhere, as the
+                // timeout for waitForMessage.
+                System.Threading.Thread.Sleep(rackTestPos);
+                refreshOneWireData(pumpToChannel(pump, false));
+                device.setSensorValueTest(89, 0);
+            }
+            catch (CDeviceAdapterException restoreEx)
+            {
+                restoreEx.finalize();
+            }
+        }
+
+        /// <summary>
         /// Checks the connection, the pump number and the option count, then runs the chosen mode.
         /// Every path returns a result object; device errors never escape from here.
         /// </summary>
@@ -530,19 +551,7 @@ namespace inMotionService
                         ex.finalize();
 
                         /*restore settings*/
-                        try
-                        {
-                            device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
-                            // rackTestPos serves here both as a sleep time and, elsewhere, as the
-                            // timeout for waitForMessage.
-                            System.Threading.Thread.Sleep(rackTestPos);
-                            refreshOneWireData(pumpToChannel(pump, false));
-                            device.setSensorValueTest(89, 0);
-                        }
-                        catch (CDeviceAdapterException restoreEx)
-                        {
-                            restoreEx.finalize();
-                        }
+                        restorePumpOneWireSettings(pump);
 
                         return checkPumpLimits(results);
                     }
@@ -566,17 +575,7 @@ namespace inMotionService
                         ex.finalize();
 
                         /*restore settings*/
-                        try
-                        {
-                            device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
-                            System.Threading.Thread.Sleep(rackTestPos);
-                            refreshOneWireData(pumpToChannel(pump, false));
-                            device.setSensorValueTest(89, 0);
-                        }
-                        catch (CDeviceAdapterException restoreEx)
-                        {
-                            restoreEx.finalize();
-                        }
+                        restorePumpOneWireSettings(pump);
 
                         return checkPumpLimits(results);
                     }
@@ -621,17 +620,7 @@ namespace inMotionService
                         ex.finalize();
 
                         /*restore settings*/
-                        try
-                        {
-                            device.setChannelOneWireType((uint)m_originChannel, (uint)m_originType, 123);
-                            System.Threading.Thread.Sleep(rackTestPos);
-                            refreshOneWireData(pumpToChannel(pump, false));
-                            device.setSensorValueTest(89, 0);
-                        }
-                        catch (CDeviceAdapterException restoreEx)
-                        {
-                            restoreEx.finalize();
-                        }
+                        restorePumpOneWireSettings(pump);
                     }
 
                     // The extended test catches its own device errors, so it is left outside the
