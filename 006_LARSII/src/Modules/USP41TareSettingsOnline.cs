@@ -87,6 +87,7 @@ namespace LARSII.Modules
             this.textEditTare1Tare.Leave += new EventHandler(Edit_Leave);
             // Keeps the tare edit formats in step with Settings. This only fires while
             // Settings.NotifyOnPropertyChanged is true.
+            this.Settings.PropertyChanged -= Settings_PropertyChanged;
             this.Settings.PropertyChanged += Settings_PropertyChanged;
 
             // Used for OEM devices, which take the bridge serial as the balance serial and get the
@@ -347,7 +348,7 @@ namespace LARSII.Modules
                             SetDecimalPlaces();
 
                             textEditMethodName.Text = data.MinWeighInfo.GetMethodName();
-                            textEditBalance.Text = this.Settings.Balance;
+                            textEditBalance.Text = data.BalanceType;
 
                             this.Settings.BridgeSerial = data.BridgeSNR;
                             this.Settings.BridgeType = data.BridgeType;
@@ -857,12 +858,12 @@ namespace LARSII.Modules
 
                     this.comboBoxEditMethodSelect.Enabled = true;
                     // Records which tare groups were unlocked. NumberOfTares is an index, so 0
-                    // marks only BaseTare, 1 adds Tare1, and 2 adds Tare2.
+                    // marks only BaseTare (group Tare1), 1 adds Tare2, and 2 adds Tare3.
                     testResult.SetSettingsWereUnlocked(USP41TareGroup.BaseTare, true);
-                    if (Settings.NumberOfTares > 1)
-                        testResult.SetSettingsWereUnlocked(USP41TareGroup.Tare1, true);
-                    if (Settings.NumberOfTares > 2)
+                    if (Settings.NumberOfTares >= 1)
                         testResult.SetSettingsWereUnlocked(USP41TareGroup.Tare2, true);
+                    if (Settings.NumberOfTares >= 2)
+                        testResult.SetSettingsWereUnlocked(USP41TareGroup.Tare3, true);
                 }
             }
             else
@@ -912,7 +913,9 @@ namespace LARSII.Modules
             testResult.CurrentIndex = currentMethod;
             // The method index is 1-based on the device side: combo index 0 is method 1.
             testResult.MinWeighInfo.SetCurrentMethod(currentMethod + 1);
+            Settings.PropertyChanged -= Settings_PropertyChanged;
             Settings = testResult.MinWeighSettings;
+            Settings.PropertyChanged += Settings_PropertyChanged;
             InitializeBinding();
             Activity.Execute(USP41MinWeighFunction.ChangeMethod, currentMethod, testResult.MinWeighSettings, testResult.MinWeighInfo);
             this.ActiveControl = textEditMethodName;
@@ -1105,7 +1108,7 @@ namespace LARSII.Modules
                 }
             }
 
-            if (this.Settings.NumberOfTares >= (int)USP41TareGroup.Tare1)
+            if (this.Settings.NumberOfTares >= (int)USP41TareGroup.Tare2)
             {
                 // Tares must rise strictly. Equal tares fail too.
                 isOK &= (this.Settings.TareValue1 < this.Settings.TareValue2);
@@ -1157,7 +1160,7 @@ namespace LARSII.Modules
                 }
             }
 
-            if (this.Settings.NumberOfTares >= (int)USP41TareGroup.Tare2)
+            if (this.Settings.NumberOfTares >= (int)USP41TareGroup.Tare3)
             {
                 isOK &= (this.Settings.TareValue1 < this.Settings.TareValue2 && this.Settings.TareValue2 < this.Settings.TareValue3);
 
@@ -1220,12 +1223,12 @@ namespace LARSII.Modules
                 if (this.Settings.SmallestNetWeight1 <= 0 || this.Settings.SmallestNetWeight1 > (double)this.Settings.GetMaximumCapacity())
                     one = "Tare1, ";
             }
-            if (this.Settings.NumberOfTares >= (int)USP41TareGroup.Tare1)
+            if (this.Settings.NumberOfTares >= (int)USP41TareGroup.Tare2)
             {
                 if (this.Settings.SmallestNetWeight2 <= 0 || this.Settings.SmallestNetWeight2 > (double)this.Settings.GetMaximumCapacity())
                     two = "Tare2, ";
             }
-            if (this.Settings.NumberOfTares >= (int)USP41TareGroup.Tare2)
+            if (this.Settings.NumberOfTares >= (int)USP41TareGroup.Tare3)
             {
                 if (this.Settings.SmallestNetWeight3 <= 0 || this.Settings.SmallestNetWeight3 > (double)this.Settings.GetMaximumCapacity())
                     three = "Tare3, ";
@@ -1275,8 +1278,8 @@ namespace LARSII.Modules
         }
 
         /// <summary>
-        /// Each tare row uses the resolution of its own group: row 1 BaseTare, row 2 Tare1, row 3
-        /// Tare2. The result becomes a fixed-point format, for example resolution 4 gives "F4" and
+        /// Each tare row uses the resolution of its own group: row 1 BaseTare, row 2 Tare2, row 3
+        /// Tare3. The result becomes a fixed-point format, for example resolution 4 gives "F4" and
         /// shows 12.3457.
         /// </summary>
         private void SetDecimalPlaces()
@@ -1284,26 +1287,26 @@ namespace LARSII.Modules
             this.Settings.SetTareDecimalPlaces(this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.BaseTare), USP41TareGroup.BaseTare);
             this.Settings.SetMinWeightDecimalPlaces(this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.BaseTare), USP41TareGroup.BaseTare);
 
-            this.Settings.SetTareDecimalPlaces(this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare1), USP41TareGroup.Tare1);
-            this.Settings.SetMinWeightDecimalPlaces(this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare1), USP41TareGroup.Tare1);
-
             this.Settings.SetTareDecimalPlaces(this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2), USP41TareGroup.Tare2);
             this.Settings.SetMinWeightDecimalPlaces(this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2), USP41TareGroup.Tare2);
+
+            this.Settings.SetTareDecimalPlaces(this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare3), USP41TareGroup.Tare3);
+            this.Settings.SetMinWeightDecimalPlaces(this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare3), USP41TareGroup.Tare3);
 
             this.textEditTare1Tare.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.BaseTare).ToString();
             this.textEditTare1Tare.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.BaseTare).ToString();
             this.textEditTare1MinWeight.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.BaseTare).ToString();
             this.textEditTare1MinWeight.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.BaseTare).ToString();
 
-            this.textEditTare2Tare.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare1).ToString();
-            this.textEditTare2Tare.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare1).ToString();
-            this.textEditTare2MinWeight.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare1).ToString();
-            this.textEditTare2MinWeight.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare1).ToString();
+            this.textEditTare2Tare.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2).ToString();
+            this.textEditTare2Tare.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2).ToString();
+            this.textEditTare2MinWeight.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2).ToString();
+            this.textEditTare2MinWeight.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2).ToString();
 
-            this.textEditTare3Tare.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2).ToString();
-            this.textEditTare3Tare.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2).ToString();
-            this.textEditTare3MinWeight.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2).ToString();
-            this.textEditTare3MinWeight.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare2).ToString();
+            this.textEditTare3Tare.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare3).ToString();
+            this.textEditTare3Tare.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare3).ToString();
+            this.textEditTare3MinWeight.Properties.DisplayFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare3).ToString();
+            this.textEditTare3MinWeight.Properties.EditFormat.FormatString = "F" + this.Settings.GetResolutionForTareAndMinWeight(USP41TareGroup.Tare3).ToString();
         }
 
         public event ModuleClosedNotification ModuleClosed;
