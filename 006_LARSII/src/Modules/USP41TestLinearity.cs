@@ -1481,7 +1481,7 @@ namespace LARSII.Modules
 
             if (LinearityTestConfig.Instance.ReadXmlFile(System.IO.Path.Combine(LarsApplication.DataFolderRoot, "Data", "Usp41LinTestConfig.xml")))
             {
-                if (LinearityTestConfig.Instance.LoadTestPoints(Settings.BridgeSerial, Settings.Balance, loadValues, rowCnt))
+                if (LinearityTestConfig.Instance.LoadTestPoints(Settings.Serial, Settings.Balance, loadValues, rowCnt))
                 {
                     foundLoadPoints = true;
 
@@ -1820,7 +1820,7 @@ namespace LARSII.Modules
 
                 accuracyTestResult.ToleranceResultSpecified = true;
 
-                bool passed = (bool)testResult.ListOfMeasurements[ix].Passed;
+                bool passed = testResult.ListOfMeasurements[ix].Passed != false;
 
                 if (passed == false)
                 {
