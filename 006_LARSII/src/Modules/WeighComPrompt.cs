@@ -31,9 +31,8 @@ namespace LARSII.Modules
 
 		public bool MarqueeMode
 		{
-			// Any assigned value, even false, switches the bar to marquee. No setter path goes
-			// back to the block style.
-			set { myProgressBar.Style = ProgressBarStyle.Marquee; }
+			// True switches the bar to marquee and false keeps or restores the block style.
+			set { myProgressBar.Style = value ? ProgressBarStyle.Marquee : ProgressBarStyle.Blocks; }
 		}
 
 		public WeighComPrompt(bool showDoorControls)
