@@ -107,7 +107,7 @@ namespace LARSII.Modules {
 				return bindWeightSets != null;
 			}
 			catch {
-				throw;
+				return false;
 			}
 		}
 		#endregion
@@ -715,7 +715,7 @@ namespace LARSII.Modules {
 			// Picking a nominal also resets Conventional and Unit of the same weight from the
 			// parsed value. The set is taken from dgvWeightSet's current row, so the details grid
 			// must be showing that set.
-			Weight weight = Weight.Parse((string)dgvWeightSetDetails.CurrentCell.Value);
+			Weight weight = Weight.Parse((string)((ComboBox)sender).SelectedItem);
 			int row = dgvWeightSet.CurrentCell.RowIndex;
 			int detailRow = dgvWeightSetDetails.CurrentCell.RowIndex;
 			bindWeightSets[row].Weights[detailRow].Conventional = weight.Value.ToString();
