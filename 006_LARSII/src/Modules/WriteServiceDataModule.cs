@@ -195,7 +195,7 @@ namespace LARSII.Modules
 								if( e.Result.Data != null)
 								{
 									DataItem item = new DataItem();
-									item.ID = DataID.ServiceProvider;
+									item.ID = DataID.ServiceTechnician;
 									// An empty technician name is reported as New, and any other
 									// name as Loaded. For example, "" gives New and "ABC" gives
 									// Loaded.
