@@ -36,6 +36,7 @@ namespace PRIRONOR.Lars.Core
                     return weightSets;
                 }
                 string text = reader.ReadToEnd();
+                reader.Close();
                 StringWriter writer = new StringWriter();
                 writer.Write(text);
                 string s = writer.GetStringBuilder().ToString();
@@ -97,6 +98,7 @@ namespace PRIRONOR.Lars.Core
         /// </summary>
         private static List<TestWeightItem> GetCopyOfCurrentSet(string weightSetNumber)
         {
+            currentSet = null;
             foreach (TestWeightSet set in weightSets)
             {
                 // Matching ignores leading and trailing spaces here, while the Get... lookups
@@ -153,12 +155,14 @@ namespace PRIRONOR.Lars.Core
             Weight weight2;
             decimal num;
             Unit gram = null;
-            Unit unit2 = Unit.Parse(currentSet.Weights[0].Unit);
+            Unit unit2 = Unit.Gram;
             if (input.Unit != Unit.Gram)
             {
                 gram = input.Unit;
-                input.ChangeToUnit(unit2);
-                num = (decimal) input.Value;
+                Weight converted = new Weight(input.Value, input.Unit);
+                converted.Precision = input.Precision;
+                converted.ChangeToUnit(unit2);
+                num = (decimal) converted.Value;
             }
             else
             {
@@ -200,7 +204,7 @@ namespace PRIRONOR.Lars.Core
                 Weight weight = Weight.Parse(copyOfCurrentSet[i].Nominal + " " + copyOfCurrentSet[i].Unit);
                 if (num >= ((decimal) weight.Value))
                 {
-                    if ((copyOfCurrentSet.Count > 1) && (i > 1))
+                    if ((copyOfCurrentSet.Count > 1) && (i > 0))
                     {
                         // Among pieces with equal nominal value, steps back to the first of the
                         // run, so the one with the lowest Order is used first.
