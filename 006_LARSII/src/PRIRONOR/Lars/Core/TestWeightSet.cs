@@ -261,9 +261,13 @@ namespace PRIRONOR.Lars.Core
                 }
                 else
                 {
-                    // Only the stored date is cleared on this path, and no PropertyChanged is
-                    // raised.
-                    this.dateOfIssueField = null;
+                    // The stored date is cleared on this path, and PropertyChanged is raised if a
+                    // date was stored.
+                    if (dateOfIssueField != null)
+                    {
+                        this.dateOfIssueField = null;
+                        OnPropertyChanged("DateOfIssue");
+                    }
                 }
             }
         }
@@ -295,7 +299,11 @@ namespace PRIRONOR.Lars.Core
                 }
                 else
                 {
-                    this.calibrationDueDateField = null;
+                    if (calibrationDueDateField != null)
+                    {
+                        this.calibrationDueDateField = null;
+                        OnPropertyChanged("CalibrationDueDate");
+                    }
                 }
             }
         }
