@@ -7,7 +7,7 @@ using DevExpress.XtraBars.Ribbon;
 namespace LARSII.Reports
 {
     /// <summary>
-    /// XML writer that keeps string content to ASCII by replacing characters above 128 with decimal
+    /// XML writer that keeps string content to ASCII by replacing characters above 127 with decimal
     /// numeric character references.
     /// </summary>
     public sealed class AsciiXmlWriter : System.Xml.XmlTextWriter
@@ -20,28 +20,45 @@ namespace LARSII.Reports
         /// <summary>
         /// Builds the escaped text itself and emits it with WriteRaw, so the base class never
         /// re-escapes the "&amp;#" sequences; markup characters such as '&lt;' and '&amp;' in the
-        /// input are therefore not escaped here.
+        /// input are therefore escaped here as well.
         /// </summary>
         public override void WriteString(string text)
         {
-            // A null text throws here on Length; an empty text writes nothing.
+            // A null or empty text writes nothing.
+            text = text ?? string.Empty;
             System.Text.StringBuilder builder = new System.Text.StringBuilder(text.Length);
 
-            foreach (char _char in text)
+            for (int i = 0; i < text.Length; i++)
             {
-                // Only code points above 128 are escaped; 128 itself is appended as is. Example:
+                char _char = text[i];
+                // Code points above 127 are escaped. Example:
                 // 'é' (233) becomes "&#233;".
-                if (_char > 128)
+                if (_char > 127)
                 {
                     builder.Append("&#");
-                    // Each UTF-16 char is written separately, so a surrogate pair yields two
-                    // references rather than one for the combined code point.
-                    builder.Append((int)_char);
+                    // A surrogate pair is written as one reference for the combined code point.
+                    if (char.IsHighSurrogate(_char) && i + 1 < text.Length && char.IsLowSurrogate(text[i + 1]))
+                    {
+                        builder.Append(char.ConvertToUtf32(_char, text[i + 1]));
+                        i++;
+                    }
+                    else
+                    {
+                        builder.Append((int)_char);
+                    }
                     builder.Append(';');
                 }
                 else
                 {
-                    builder.Append(_char);
+                    switch (_char)
+                    {
+                        case '&': builder.Append("&amp;"); break;
+                        case '<': builder.Append("&lt;"); break;
+                        case '>': builder.Append("&gt;"); break;
+                        case '"': builder.Append("&quot;"); break;
+                        case '\'': builder.Append("&apos;"); break;
+                        default: builder.Append(_char); break;
+                    }
                 }
             }
 
