@@ -2860,7 +2860,6 @@ namespace LARSII
 											node4.Attributes.Append(xmlAttribute);
 
 											node4.InnerText = eccentricityTestResult.CenterValue.ToString();
-											node3.AppendChild(node4);
 											for (int index2 = 0; index2 < 5; ++index2)
 											{
 												node4 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4805,7 +4804,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.GalileoType:
-					node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+					node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 					if (node1 != null)
 					{
 						this.xmlCurrentReportNode.RemoveChild(node1);
@@ -4895,7 +4894,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.GalileoModules:
-					node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+					node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 					if (node1 != null)
 					{
 						this.xmlCurrentReportNode.RemoveChild(node1);
@@ -5027,7 +5026,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.GalileoTechnician:
-					node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+					node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 					if (node1 != null)
 					{
 						this.xmlCurrentReportNode.RemoveChild(node1);
@@ -5064,7 +5063,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.GalileoListOfReports:
-					node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+					node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 					if (node1 != null)
 					{
 						this.xmlCurrentReportNode.RemoveChild(node1);
@@ -5113,7 +5112,7 @@ namespace LARSII
 					this.xmlCurrentReportNode.AppendChild(node1);
 					break;
 				case ReportHeaderBlock.GalileoReports:
-					node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+					node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 					if (node1 != null)
 					{
 						this.xmlCurrentReportNode.RemoveChild(node1);
@@ -5153,7 +5152,7 @@ namespace LARSII
 				case ReportHeaderBlock.SoftwareVersionList:
 					if (item.Data == null)
 						break;
-					node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+					node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 					if (node1 != null)
 					{
 						this.xmlCurrentReportNode.RemoveChild(node1);
@@ -5203,7 +5202,7 @@ namespace LARSII
 				case ReportHeaderBlock.HardwareIdentificationNumber:
 					if (item.Data != null)
 					{
-						node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+						node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
                         if (node1 != null)
                         {
                             this.xmlCurrentReportNode.RemoveChild(node1);
@@ -5249,7 +5248,7 @@ namespace LARSII
 				case ReportHeaderBlock.TechVersion:
 					if (item.Data != null)
 					{
-						node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+						node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 						if (node1 != null)
 						{
 							this.xmlCurrentReportNode.RemoveChild(node1);
@@ -5292,7 +5291,7 @@ namespace LARSII
 
 
 				case ReportHeaderBlock.InclinoState:
-					node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+					node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 					if (node1 != null)
 					{
 						this.xmlCurrentReportNode.RemoveChild(node1);
@@ -5376,7 +5375,7 @@ namespace LARSII
                     break;
 
 				case ReportHeaderBlock.ProductRevision:
-					node1 = this.xmlCurrentReportNode.SelectSingleNode(str);
+					node1 = this.xmlCurrentReportNode.SelectSingleNode(this.GetHeaderForHeaderBlock(block));
 					if (node1 != null)
 					{
 						this.xmlCurrentReportNode.RemoveChild(node1);
