@@ -249,7 +249,7 @@ namespace LARSII
                 attribute.Value = CCSettings.CCOnlineTestResult.ComparatorWeighSettings.ComparatorBalanceData.MaxCapacity1.ToString();
                 header.Attributes.Append(attribute);
                 attribute = myDoc.CreateAttribute("readability");
-                attribute.Value = Convert.ToDecimal(CCSettings.CCOnlineTestResult.ComparatorWeighSettings.ComparatorBalanceData.Repeatability1).ToString();
+                attribute.Value = Convert.ToDecimal(CCSettings.CCOnlineTestResult.ComparatorWeighSettings.ComparatorBalanceData.Repeatability1).ToString() + " " +
                 CCSettings.CCOnlineTestResult.ComparatorWeighSettings.Unit.ToString();
                 header.Attributes.Append(attribute);
                 attribute = myDoc.CreateAttribute("model");
