@@ -626,8 +626,12 @@ namespace LARSII
             DateTime date = DateTime.Now;
 
             XmlDocument backupSRCopy = myDoc;
+            string oldDate = null, oldVersion = null;
+            XmlNode newFileDateNode = null;
             try
             {
+                oldDate = myDoc.FirstChild.Attributes["date"].Value;
+                oldVersion = myDoc.FirstChild.Attributes["version"].Value;
                 // FirstChild is the mainreport element, because the XML declaration is written
                 // only at save time and never added to myDoc.
                 myDoc.FirstChild.Attributes["date"].Value = date.ToLongDateString();
@@ -638,13 +642,19 @@ namespace LARSII
                 // CreateFileDateNodeForXml has already appended the new node to the current
                 // report. ReplaceChild removes it from there and puts it in the old node's place,
                 // so one filedate remains when the last report is the current one.
-                XmlNode newFileDateNode = CreateFileDateNodeForXml(date);
+                newFileDateNode = CreateFileDateNodeForXml(date);
                 myDoc.DocumentElement.LastChild.ReplaceChild(newFileDateNode, oldFileDateNode);
             }
             catch(Exception e)
             {
                 MessageBox.Show("Exception error: " + e.Message);
                 myDoc = backupSRCopy;
+                if (oldDate != null)
+                    myDoc.FirstChild.Attributes["date"].Value = oldDate;
+                if (oldVersion != null)
+                    myDoc.FirstChild.Attributes["version"].Value = oldVersion;
+                if (newFileDateNode != null && newFileDateNode.ParentNode != null)
+                    newFileDateNode.ParentNode.RemoveChild(newFileDateNode);
             }            
 
         }
