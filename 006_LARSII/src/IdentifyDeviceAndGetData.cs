@@ -75,7 +75,7 @@ namespace LARSII
 		}
 
 		/// <summary>
-		/// The controller leaves the layout of UIRoot suspended after it has put a panel in.
+		/// Lays UIRoot out again after the controller has put a panel in.
 		/// </summary>
 		public void OnNext()
 		{

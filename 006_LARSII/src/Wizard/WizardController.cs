@@ -160,15 +160,11 @@ namespace LARSII.Wizard
 
 		
 		/// <summary>
-		/// The timer is created and started before the checks, so it keeps ticking even when this
-		/// method throws.
+		/// The timer is created and started after the checks, replacing any timer left from an
+		/// earlier run.
 		/// </summary>
 		public void StartWizard()
 		{
-			timer = new System.Windows.Forms.Timer();
-			timer.Interval = 100;
-			timer.Tick += new EventHandler(Timer_Tick);
-			timer.Start();
 			if(wizardPanels.Count == 0)
 			{
 				throw new Exception("Must add panels to the wizard");
@@ -178,6 +174,14 @@ namespace LARSII.Wizard
 			{
 				throw new Exception("Wizard has already been started");
 			}
+			if(timer != null)
+			{
+				timer.Dispose();
+			}
+			timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += new EventHandler(Timer_Tick);
+			timer.Start();
 			complete = false;
 			wizardIndex = 0;
 			Control wc = wizardPanels[wizardIndex] as Control;
@@ -271,6 +275,10 @@ namespace LARSII.Wizard
 		private void OnWizard_NavigatePrevious()
 		{
 			movePrevious = false;
+			if(wizardIndex >= wizardPanels.Count)
+			{
+				return;
+			}
 			// Unlike Next, an unknown previous target or being on the first panel leaves the index
 			// unchanged and does nothing.
 			IWizardNavigation n = wizardPanels[wizardIndex] as IWizardNavigation;
@@ -322,6 +330,10 @@ namespace LARSII.Wizard
 			
 			wizardDialog.UIRoot.Controls.Clear();
 			complete = true;
+			if(timer != null)
+			{
+				timer.Stop();
+			}
 			wizardDialog.Display = false;
 		}
 
@@ -339,7 +351,7 @@ namespace LARSII.Wizard
 		/// </summary>
 		private void InitPanel(Control wizardPanel)
 		{
-			if (this.wizardDialog.NavigatePrevious.InvokeRequired)
+			if (this.wizardDialog.NavigatePrevious != null && this.wizardDialog.NavigatePrevious.InvokeRequired)
 			{
 				wizardPanel.Invoke(new InitDelegate(InitPanel), new object[] { wizardPanel });
 				return;
@@ -362,9 +374,10 @@ namespace LARSII.Wizard
 				}
 			}
 			wizardDialog.UIRoot.Controls.Clear();
-			// Layout is suspended and not resumed here.
+			// Layout is suspended while the panel is added, then resumed.
 			wizardDialog.UIRoot.SuspendLayout(); //for flicker
 			wizardDialog.UIRoot.Controls.Add(wizardPanel);
+			wizardDialog.UIRoot.ResumeLayout();
 		}
 
 		public void SetFormTitle(string title)
