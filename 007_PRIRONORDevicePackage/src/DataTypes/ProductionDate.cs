@@ -73,8 +73,8 @@ namespace PRIRONOR.DevicePackage.DataTypes
             // Both values must be numeric here, since only the "Unknown" text is screened out
             // above.
             int year = Int32.Parse(serial.ProductionYear);
-            // Week 53 is rejected, so the last days of a 53-week year cannot be produced.
-            if (week > 52)  
+            // Weeks above 53 are rejected, since an ISO year has at most 53 weeks.
+            if (week > 53)  
                 return;
 
             // First day of the year
