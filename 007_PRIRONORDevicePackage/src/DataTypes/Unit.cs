@@ -222,7 +222,7 @@ namespace PRIRONOR.DevicePackage.DataTypes
                 UnitTable.Add(Unit.K.text, Unit.K);
 
 
-                // Names for C.M., m, Tael, cl and k are not added here because their names equal
+                // Names for C.M., m, cl and k are not added here because their names equal
                 // their symbols, which the first block already added.
                 UnitTable.Add("Gram", Unit.Gram);
                 UnitTable.Add("Kilogram", Unit.Kilogram);
@@ -245,6 +245,7 @@ namespace PRIRONOR.DevicePackage.DataTypes
                 UnitTable.Add("Tola", Unit.Tola);
                 UnitTable.Add("Baht", Unit.Baht);
                 UnitTable.Add("PoundOunces", Unit.PoundOunces);
+                UnitTable.Add("Tael", Unit.Tael);
                 // Extra alias so a reading with the micro sign maps to Microgram, whose own symbol
                 // is "ug".
                 UnitTable.Add("µg", Unit.Microgram);
@@ -385,7 +386,7 @@ namespace PRIRONOR.DevicePackage.DataTypes
             1000, // Milligram
             1000000,// Microgram
             5,// Carat
-            9.80655e-3,// Newton
+            9.80665e-3,// Newton
             2.20462e-3,// Pound
             3.527396e-2,// Ounce
             3.21507466e-2,// Troy Ounce
