@@ -243,8 +243,8 @@ namespace PRIRONOR.DevicePackage.DataTypes
             {
                 this.Value /= Unit.UnitConversionFactor[Unit.Code];
                 // Precision shifts by the factor's decimal magnitude, e.g. kg to g: factor 0.001,
-                // Log10 -3, so 2 decimals become 5.
-                this.Precision -= (int)Math.Ceiling(Math.Log10(Unit.UnitConversionFactor[Unit.Code]));
+                // Log10 -3, so the count of decimals drops by 3.
+                this.Precision += (int)Math.Ceiling(Math.Log10(Unit.UnitConversionFactor[Unit.Code]));
                 this.Unit = Unit.Gram;
             }
 
