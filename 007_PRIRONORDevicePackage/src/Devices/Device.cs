@@ -85,6 +85,7 @@ namespace PRIRONOR.DevicePackage.Devices
                     case Platforms.Vulkan:
                     case Platforms.Gobi:
                     case Platforms.GobiBoost:
+                    case Platforms.GobiF:
                         return Platforms.Vulkan;
                     case Platforms.Taurus:
                         return Platforms.Taurus;
