@@ -106,7 +106,7 @@ namespace PRIRONOR.DevicePackage.Devices
                     }
 
                     // Set item state
-                    if (value.ToString() == string.Empty)
+                    if (item.Data.ToString() == string.Empty)
                         item.Status = DataItemState.Absent;
                     else
                         item.Status = DataItemState.Present;
