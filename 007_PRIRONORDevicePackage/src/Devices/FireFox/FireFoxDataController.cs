@@ -225,10 +225,13 @@ namespace PRIRONOR.DevicePackage.Devices.FireFox
             case Kernel.DataID.LampWorkingHours:
                return new Kernel.PendingCommand(Kernel.CommandID.GetTotalLampWorkingHours);
             case Kernel.DataID.Report_InitialUserTempAdjustmentHistory:
+               (DeviceDataBlock.GetData(id)?.Data as System.Collections.Generic.List<string>)?.Clear();
                return new Kernel.PendingCommand(Kernel.CommandID.GetUserTempAdjustmentHistory);
             case Kernel.DataID.Report_InitialUserTempTestHistory:
+               (DeviceDataBlock.GetData(id)?.Data as System.Collections.Generic.List<string>)?.Clear();
                return new Kernel.PendingCommand(Kernel.CommandID.GetUserTempTestHistory);
             case Kernel.DataID.GetSmartCalAdjustmentData:
+               (DeviceDataBlock.GetData(id)?.Data as System.Collections.Generic.List<string>)?.Clear();
                return new Kernel.PendingCommand(Kernel.CommandID.GetSmartCalAdjustmentData);
             default:
                return base.GetCommandToReadData(id);
