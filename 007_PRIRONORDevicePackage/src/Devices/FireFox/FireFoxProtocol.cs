@@ -87,11 +87,11 @@ namespace PRIRONOR.DevicePackage.Devices.FireFox
 
 
             // Unless the reply is exactly "ES", a further item holding reply characters 4 and 5 is
-            // appended after the formatted items; a reply shorter than six characters makes
-            // Substring throw.
+            // appended after the formatted items; a reply shorter than six characters adds no
+            // such item.
             if (command.ID == CommandID.GetInfoFromSignalProcessingBlock)
             {
-                if (response != "ES")
+                if (response != "ES" && response.Length >= 6)
                 {
                     if (resultItems == null) resultItems = new ResponseItems();
                     resultItems.Add(new ResponseItem(i1, response.Substring(4, 2), DataItemState.Present));
