@@ -98,10 +98,18 @@ namespace PRIRONOR.DevicePackage.Devices.Generic
 
             ResponseItems items = null;
 
-            // Only the weight commands produce items. Every other command gets null, which
-            // ProcessResponse reports as SyntaxError.
+            // Only the weight, zero and tare commands produce items. Every other command gets
+            // null, which ProcessResponse reports as SyntaxError.
             switch (command.ID)
             {
+                case CommandID.Zero:
+                case CommandID.Tare:
+                    items = new ResponseItems();
+                    foreach (String s in responses)
+                    {
+                        items.Add(new ResponseItem(count++, s, DataItemState.Present));
+                    }
+                    break;
                 case CommandID.SendStableWeight:
                 case CommandID.SendWeightValueImmediately:
                     items = new ResponseItems();
@@ -178,6 +186,8 @@ namespace PRIRONOR.DevicePackage.Devices.Generic
                 {
                     case CommandID.SendStableWeight:
                     case CommandID.SendWeightValueImmediately:
+                    case CommandID.Zero:
+                    case CommandID.Tare:
                         // With two or more items, index 1 holds the status. A single-token reply
                         // such as "ES" is interpreted as a whole, which gives SyntaxError.
                         if (result.Items.Count > 1)
