@@ -214,12 +214,20 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
 					}
 					break;
 
-				// A failed format reply leaves the state unchanged and sends nothing further.
+				// A failed format reply marks the result still defective and goes on to the
+				// factory storage check.
 				case ClearEaromStates.EaromClearStatus_WaitRestart0700:
 					if(cmdResult.Status == ResponseStatus.Success)
 					{
 						myResult.State = ClearEaromStates.EaromClearStatus_UnlockXPSecond;
 						command.Execute(CommandID.UnlockXPCommands, null);
+						timeout.StartTimeout(1000);
+					}
+					else
+					{
+						myResult.TermStatus = ClearEaromResultType.EaromClearResult_StillDefect;
+						myResult.State = ClearEaromStates.EaromClearStatus_UnlockXAFirst;
+						command.Execute(CommandID.UnlockXACommands, null);
 						timeout.StartTimeout(1000);
 					}
 					break;
@@ -239,13 +247,11 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
 					}
 					break;
 				
+				// A failed format reply goes on to the factory storage check as well.
 				case ClearEaromStates.EaromClearStatus_WaitRestart0701:
-					if(cmdResult.Status == ResponseStatus.Success)
-					{
-						myResult.State = ClearEaromStates.EaromClearStatus_UnlockXAFirst;
-						command.Execute(CommandID.UnlockXACommands, null);
-						timeout.StartTimeout(1000);
-					}
+					myResult.State = ClearEaromStates.EaromClearStatus_UnlockXAFirst;
+					command.Execute(CommandID.UnlockXACommands, null);
+					timeout.StartTimeout(1000);
 					break;
 				
 					//After a factory storage clear completed, in order to keep function consistency with others,  
@@ -311,6 +317,11 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
 						myResult.State = ClearEaromStates.EaromClearStatus_UnlockXASecond;
 						command.Execute(CommandID.UnlockXACommands, null);
 						timeout.StartTimeout(1000);
+					}
+					else
+					{
+						myResult.State = ClearEaromStates.EaromClearStatus_Nil;
+						JobDone(false, (int)ClearEaromResultType.EaromClearResult_StillDefect);
 					}
 					break;
 					
