@@ -179,7 +179,13 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                     commandToIssue = CommandID.GetCornerLoadTolerance;
                     break;
 
-                case DataID.AdjustBlocks: commandToIssue = CommandID.GetAdjustableFunctionBlocksSpecialization; break;
+                case DataID.AdjustBlocks:
+                    // A new read starts a new block list, count and index; the old list is not
+                    // cleared, as it may be the AdjustBlocksInterest list.
+                    this.maxSpecialBlocks = this.specialBlockNumber = 0;
+                    this.DeviceDataBlock.SetData(DataID.AdjustBlocks, (object)null);
+                    commandToIssue = CommandID.GetAdjustableFunctionBlocksSpecialization;
+                    break;
                 case DataID.AdjustBlocksStates:
                     DataItem interestBlocks = this.DeviceDataBlock.GetData(DataID.AdjustBlocks);
                     if (interestBlocks.Status == DataItemState.Present)
@@ -612,6 +618,8 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
             //   special case with the following conditional:
             if (result.Status == ResponseStatus.SyntaxError &&
                 id != DataID.AdjustBlocksStates &&
+                id != DataID.ServiceInterval &&
+                id != DataID.OperatingHoursSinceLastService &&
                 id != DataID.ServiceWeighingSettingsGetCommand)
             {
                 // we always expect a syntax error at the end of this command when the data does
@@ -989,14 +997,14 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                 case DataID.CornerLoadToleranceRange3:
                 case DataID.CornerLoadToleranceRange4:
                 case DataID.CornerLoadToleranceRange5:
-                    // Items 3 to 6 are parsed with float.Parse and the current culture, unlike the
-                    // other numeric fields, which use Utilities.NumberFormat. Item 7 is kept as
+                    // Items 3 to 6 are parsed with float.Parse and Utilities.NumberFormat, like the
+                    // other numeric fields. Item 7 is kept as
                     // text.
                     Tolerances tolerance = new Tolerances(
-                        float.Parse(result.Items[3].Item),
-                        float.Parse(result.Items[4].Item),
-                        float.Parse(result.Items[5].Item),
-                        float.Parse(result.Items[6].Item),
+                        float.Parse(result.Items[3].Item, Utilities.NumberFormat),
+                        float.Parse(result.Items[4].Item, Utilities.NumberFormat),
+                        float.Parse(result.Items[5].Item, Utilities.NumberFormat),
+                        float.Parse(result.Items[6].Item, Utilities.NumberFormat),
                         result.Items[7].Item
                         );
                     dataResult.DataItem = this.DeviceDataBlock.SetData(this.CurrentDataItem, tolerance);
@@ -1031,8 +1039,8 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
 
                     dataResult.DataItem = this.DeviceDataBlock.SetData(this.CurrentDataItem, blocksOfInterest);
 
-                    // maxSpecialBlocks is never reset in the code shown, so repeated AdjustBlocks
-                    // reads on the same controller keep adding to it and to the stored list.
+                    // maxSpecialBlocks and the stored list are reset when the AdjustBlocks read
+                    // command is built.
                     this.maxSpecialBlocks += 1;
 
                     // if it is the fine linearization block, set it
@@ -1088,6 +1096,7 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                         // If we've just read the last special block, then we're done
                         if (this.specialBlockNumber >= (this.maxSpecialBlocks - 1))
                         {
+                            this.specialBlockNumber = 0;
                             goto case DataID.ModExtCalibrationWeight;
                         }
 
@@ -1151,6 +1160,7 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                     // If we've just read the last special block, then we're done
                     if (this.specialBlockNumber >= (this.maxSpecialBlocks - 1))
                     {
+                        this.specialBlockNumber = 0;
                         goto case DataID.ModExtCalibrationWeight;
                     }
 
