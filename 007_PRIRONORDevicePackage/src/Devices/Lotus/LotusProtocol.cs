@@ -145,7 +145,7 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
             }
          }
 
-         if (command.ID == CommandID.GetInfoFromSignalProcessingBlock && response != "ES")
+         if (command.ID == CommandID.GetInfoFromSignalProcessingBlock && response != "ES" && response.Length >= 6)
          {
             // Unlike the Tigris parser, an unmatched reply still yields a list holding just the
             // block number.
