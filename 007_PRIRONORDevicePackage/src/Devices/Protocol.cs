@@ -136,7 +136,10 @@ namespace PRIRONOR.DevicePackage.Devices
       {
          System.Xml.XmlDocument defs = new System.Xml.XmlDocument();
          // The file name names an embedded resource read through FileUtils, not a path on disk.
-         defs.Load(FileUtils.GetXMLResourceStream(xmlCmdDefinitionFile));
+         using (var resourceStream = FileUtils.GetXMLResourceStream(xmlCmdDefinitionFile))
+         {
+            defs.Load(resourceStream);
+         }
 
          var commands = defs.SelectNodes("ProtocolCommands/Command");
 
