@@ -98,8 +98,10 @@ namespace PRIRONOR.DevicePackage.Devices.SICSBalance
           // Format: v1.1-xx TDNR, with TDNR being optional until the balance is configured.
           if (strings.Length > 2)
             dataResult.DataItem = DeviceDataBlock.SetData(DataID.TDNR, strings[2]);
-          else  // No TDNR configured yet.
+          else if (strings.Length > 1)
             dataResult.DataItem = DeviceDataBlock.SetData(DataID.TDNR, strings[1]);
+          else  // No TDNR configured yet.
+            dataResult.DataItem = DeviceDataBlock.SetData(DataID.TDNR, string.Empty);
           break;
         case DataID.InquirePowerUpTime:
           dataResult.DataItem = DeviceDataBlock.SetData(CurrentDataItem,
