@@ -141,10 +141,14 @@ namespace PRIRONOR.DevicePackage.Devices
                try
                {
                   // A field that is absent holds null, and Int32.Parse throws
-                  // ArgumentNullException for it, which this catch does not handle.
+                  // ArgumentNullException for it, which is caught below.
                   result.CustomError = Int32.Parse(result.Items[2].Item);
                }
                catch (FormatException)
+               {
+                  result.CustomError = -1;
+               }
+               catch (ArgumentNullException)
                {
                   result.CustomError = -1;
                }
