@@ -69,6 +69,13 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
             }
         }
 
+        private static int LeadingNumber(string s)
+        {
+            int n = 0;
+            while (n < s.Length && Char.IsDigit(s[n])) n++;
+            return (n > 0) ? Int32.Parse(s.Substring(0, n)) : 0;
+        }
+
         /// <summary>
         /// Analyze the type definition and decide
         /// how to handle sticker and INR.
@@ -121,11 +128,11 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                     if (index > 0)
                     {
                         string[] sV = si.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
-                        // Int32.Parse needs a clean number, so "1.23-xx" would throw on "23-xx".
-                        swGeneration = Int32.Parse(sV[0]);
+                        // Only the leading digits count, so "1.23-xx" reads as generation 1, index 23.
+                        swGeneration = LeadingNumber(sV[0]);
                         if (sV.Length > 1)
                         {
-                            swIndex = Int32.Parse(sV[1]);
+                            swIndex = LeadingNumber(sV[1]);
                         }
                         else return false;
                     }
@@ -225,7 +232,7 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                     // Storing the version must precede the analysis, since the analysis reads it
                     // back from the block.
                     AnalyzeSWVersion();
-                    break;
+                    return (dataItem);
                 case DataID.ModStdCalWeight:
                     dataItem = new DataItem(id, value);
                     // Calibration weights of 0.09 or less are flagged with a range error but are
@@ -244,7 +251,7 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                 case DataID.SNRBalance:
                     ret = DeviceDataBlock.CheckSNRINRTaurusEisberg((string)value);
 
-                    dataItem = new DataItem(id, value);
+                    dataItem = new DataItem(DataID.SNRBalance, value);
                     switch (ret)
                     {
 
@@ -271,9 +278,9 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                             break;
 
                     }
-                    // The raw value is stored under SNRBalance, so the error and truncated value
-                    // set above never reach the block.
-                    return (base.SetData(DataID.SNRBalance, value));
+                    // The item is stored under SNRBalance, with the error and any truncated value
+                    // set above.
+                    return (base.SetData(DataID.SNRBalance, dataItem));
                 case DataID.INR:
                     ret = DeviceDataBlock.CheckSNRINRTaurusEisberg((string)value);
 
