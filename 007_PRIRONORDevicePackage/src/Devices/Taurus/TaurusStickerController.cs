@@ -73,7 +73,10 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                 Sticker = (TaurusSticker)((TaurusData)DeviceContext.GetDataBlock()).GetSticker(StickerType.Sticker_TAU);
 
                 if (Sticker == null)
+                {
                     Sticker = new TaurusSticker();
+                    ((TaurusData)DeviceContext.GetDataBlock()).Sticker = Sticker;
+                }
 
                 Result.Data = Sticker;
 
@@ -134,9 +137,9 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                             return false;
                         }
 
-                        // No handler is attached to this timer in the read path, so
-                        // Timeout_Handler is not called for a read started here.
+                        // Timeout_Handler reports a timeout for a read started here.
                         timeout = Timeout.CreateTimeout(600000);
+                        timeout.TimeoutHandler += new TimeoutEventHandler(Timeout_Handler);
                         Status = TaurusStickerControllerStatus.Status_WaitForX12;
                         DeviceContext.Interface.Send("%X12");
                         return true;
