@@ -267,9 +267,9 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                         else
                         {
                             DeviceContext.Interface.Send("%X11");
-                            // Nothing handles WaitForX11, so completion then depends on the timer
-                            // started by the last digit.
-                            activityResult.LoaderState = TaurusTDLoaderResult.TaurusTDState.TCStatus_WaitForX11;
+                            // Wait for the type reply, as after an unconfirmed last digit.
+                            timeout.StartTimeout(12000);
+                            activityResult.LoaderState = TaurusTDLoaderResult.TaurusTDState.TCStatus_WaitForTYPEOK;
                         }
                     }
 
