@@ -249,10 +249,11 @@ namespace PRIRONOR.DevicePackage.Devices.Tigris
          }
 
          // The block number is taken from characters 4 and 5 of the raw reply, as in XP0203, and
-         // added after the formatted items. A reply shorter than six characters throws here.
-         if (command.ID == CommandID.GetInfoFromSignalProcessingBlock && response != "ES")
+         // added after the formatted items. A reply shorter than six characters is left without it.
+         if (command.ID == CommandID.GetInfoFromSignalProcessingBlock && response != "ES"
+             && items != null && response.Length >= 6)
          {
-            // items is null when no format matched, so this throws NullReferenceException.
+            // items is null when no format matched; that case is skipped by the condition above.
             items.Add(new ResponseItem(i, response.Substring(4, 2), DataItemState.Present));
          }
          return items;
