@@ -320,10 +320,10 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                         }
                     case DataID.G_TCalValid:
                         {
-                            // Only the two literal strings matched earlier reach this case.
-                            // "Calibration missing" is 19 characters long, so the 10-character
-                            // Substring cannot throw here.
-                            if (result.Items[0].Item.Substring(0, 10) == "Calibrated")
+                            // Any line that matched no other text also reaches this case when
+                            // G_TCalValid was requested; only a line starting with "Calibrated"
+                            // counts as calibrated.
+                            if (result.Items[0].Item.StartsWith("Calibrated"))
                             {
                                 b = true;
                             }
@@ -440,8 +440,8 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
         /// </summary>
         public override bool LoadTDNR(TD typeDef, EventHandler<UpdatedEventArgs> updatedEventHandler)
         {
-            // The handler is added, not assigned. It is removed again once the write completes, in
-            // EaromControllerUpdatedEventHandler.
+            // The handler is added, not assigned. It is removed again once a result has been
+            // delivered to it.
             if (updatedEventHandler != null)
             {
                 TdnrUpdatedEventHandler += updatedEventHandler;
@@ -476,6 +476,11 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 
             if (((VulkanData)DeviceDataBlock).EaromSet)
             {
+                if (this.slave != null)
+                {
+                    this.slave.Updated -= new ActivityUpdatedEventHandler(this.EaromControllerUpdatedEventHandler);
+                    this.slave.End();
+                }
                 this.slave = new EaromController();
                 this.slave.Updated += new ActivityUpdatedEventHandler(this.EaromControllerUpdatedEventHandler);
                 bSuccess = slave.Execute(DevicePackageFunction.Function_Write, ((VulkanData)DeviceDataBlock).Earom);
@@ -488,6 +493,13 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                     res.State = ActivityEventState.Error;
                     res.Error = DevicePackageError.Err_Earom_NotSet;
                     TdnrUpdatedEventHandler.Invoke(this, new UpdatedEventArgs(res));
+                    if (TdnrUpdatedEventHandler != null)
+                    {
+                        foreach (Delegate d in TdnrUpdatedEventHandler.GetInvocationList())
+                        {
+                            TdnrUpdatedEventHandler -= (d as EventHandler<UpdatedEventArgs>);
+                        }
+                    }
                 }
                 return false;
             }
