@@ -83,7 +83,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 				if (value.GetType() == typeof(string))
 				{
 					SimpleDate date = SimpleDate.Parse((string)value);
-					PutDate(date.Day,date.Month,date.Year);
+					PutDate(date.Day,date.Month,date.Year%100);
 					return DevicePackageError.Err_None;
 				}
 				rc = PutDate((DateTime)value);
@@ -593,6 +593,10 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 					sub = serialNumber.Substring(2);
 					result = long.Parse(sub);
 					result -= 13000000L;
+					if (result > 16777215)
+					{
+						return DevicePackageError.Err_SNR_Year;
+					}
 				break;
 
 				case 8:
