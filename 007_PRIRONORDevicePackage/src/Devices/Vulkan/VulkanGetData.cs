@@ -102,18 +102,22 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
             if (slave != null)
             {
                 ActivityResult ares = e.Result;
-                // Only a Done result is forwarded. Errors and timeouts from the read send no
-                // update.
-                dataResult.NoMoreResponseForLastCommand = (ares.State == ActivityEventState.Done);
+                // Every outcome of the read ends the request. Errors and timeouts report the
+                // item as absent.
+                dataResult.NoMoreResponseForLastCommand = true;
 
-                if (dataResult.NoMoreResponseForLastCommand)
+                if (ares.State == ActivityEventState.Done)
                 {
                     // The controller has filled the shared block, so the requested field is read
                     // from there.
                     dataResult.DataItem = dataBlock.GetData(DataID);
-                    Result.Data = dataResult;
-                    Update();
                 }
+                else
+                {
+                    dataResult.DataItem = new DataItem(DataID, string.Empty, DataItemState.Absent);
+                }
+                Result.Data = dataResult;
+                Update();
             }
         }
 
