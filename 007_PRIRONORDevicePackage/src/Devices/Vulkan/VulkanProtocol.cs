@@ -63,10 +63,11 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
             {
                 // For these two commands the result ID is kept on "ES", so the caller can tell
                 // which step was rejected. For every other command a syntax error leaves the ID
-                // unset. The command is dereferenced here before the null check further down.
-                if (this.Command.ID == CommandID.StartStandardCalibration
+                // unset. A null command also leaves the ID unset.
+                if (this.Command != null
+                    && (this.Command.ID == CommandID.StartStandardCalibration
                     ||
-                    this.Command.ID == CommandID.SetAdjustmentWeight)
+                    this.Command.ID == CommandID.SetAdjustmentWeight))
                 {
                     result.ID = (int)this.Command.ID;
                 }
