@@ -23,6 +23,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
         public VulkanSetData(DataID dataID)
             : base(dataID)
         {
+            this.dataBlock = (VulkanData)DeviceContext.GetDataBlock();
         }
 
         public override void End()
