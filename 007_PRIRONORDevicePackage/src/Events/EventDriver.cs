@@ -57,9 +57,10 @@ namespace PRIRONOR.DevicePackage.Events
             {
                 return;
             }
-            if (UpdateEvent != null)
+            EventHandler handler = UpdateEvent;
+            if (handler != null)
             {
-                UpdateEvent(null, null);
+                handler(null, null);
             }
         }
         public void AttachToUpdater(IEventDriverClient target)
@@ -100,9 +101,10 @@ namespace PRIRONOR.DevicePackage.Events
             // lock from another thread can deadlock.
             lock (syncLock)
             {
-                if (EventDriverEvent != null)
+                EventHandler handler = EventDriverEvent;
+                if (handler != null)
                 {
-                    EventDriverEvent(sender, e);
+                    handler(sender, e);
                 }
             }
         }
