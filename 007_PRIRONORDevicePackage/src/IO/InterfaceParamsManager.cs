@@ -206,6 +206,9 @@ namespace PRIRONOR.DevicePackage.IO
                 serviceIParams.PortName = serialCOMPort;
                 serviceIIParams.PortName = serialCOMPort;
                 pHMeterParams.PortName = serialCOMPort;
+                printerParams.PortName = serialCOMPort;
+                tgaUserParams.PortName = serialCOMPort;
+                tgaServiceParams.PortName = serialCOMPort;
             }
         }
         /// <summary>
@@ -325,19 +328,19 @@ namespace PRIRONOR.DevicePackage.IO
                     break;
 
                 case InterfaceParamsMode.SerialInterfaceTGAService:
-                    customParams.Mode = id;
+                    tgaUserParams.Mode = id;
                     activeParamPointer = tgaUserParams;
                     SmartMode = false;
                     break;
 
                 case InterfaceParamsMode.SerialInterfaceTGAUser:
-                    customParams.Mode = id;
+                    tgaServiceParams.Mode = id;
                     activeParamPointer = tgaServiceParams;
                     SmartMode = false;
                     break;
 
                 case InterfaceParamsMode.SerialInterfacePHMeter:
-                    customParams.Mode = id;
+                    pHMeterParams.Mode = id;
                     activeParamPointer = pHMeterParams;
                     SmartMode = false;
                     break;
