@@ -106,8 +106,9 @@ namespace PRIRONOR.DevicePackage.Kernel
       // handler that blocks for a long time holds up every other updater.
       lock (this.syncObj)
       {
-        if (this.Updated != null)
-          this.Updated(this, new UpdatedEventArgs(this.Result));
+        ActivityUpdatedEventHandler handler = this.Updated;
+        if (handler != null)
+          handler(this, new UpdatedEventArgs(this.Result));
       }
     }
 
