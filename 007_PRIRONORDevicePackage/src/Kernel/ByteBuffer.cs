@@ -293,7 +293,7 @@ namespace PRIRONOR.DevicePackage.Kernel
             for (int i = 0, j = 0; i < Length; i++ )
             {
                 sw.Write(buffer[i]);
-                if (j == 15) { sw.WriteLine(); j = 0; }
+                if (j == 15) { sw.WriteLine(); j = -1; }
                 else
                 {
                     sw.Write(" ");
