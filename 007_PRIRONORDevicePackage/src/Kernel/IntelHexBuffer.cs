@@ -31,10 +31,10 @@ namespace PRIRONOR.DevicePackage.Kernel
 
             //strip any junk at start of string 
             int k = 0;
-            while (hexLine[k] != ':' && k <= 10)
+            while (k <= 10 && k < hexLine.Length && hexLine[k] != ':')
                 k++;
 
-            if (k > 10)
+            if (k > 10 || k >= hexLine.Length)
             {
                 return (-5);        //invalid hex format error
             }
@@ -88,7 +88,7 @@ namespace PRIRONOR.DevicePackage.Kernel
                     while (k < nbyteHex)
                     {
                         //skip data that doesn't fit in the buffer
-                        if (i16BitHex + k >= StartAddress && i16BitHex + k <= StartAddress + Length)
+                        if (i16BitHex + k >= StartAddress && i16BitHex + k < StartAddress + Length)
                         {
                             SetByte(i16BitHex + k, ii[k]);
                         }
