@@ -562,7 +562,7 @@ namespace PRIRONOR.DevicePackage.Kernel
 
                         case 10:
                             int revision = runningSystem.Version.Revision;
-                            if (revision.ToString() == "2222A")
+                            if (runningSystem.Version.Build == 2222)
                             {
                                 returnString = "Windows 98 Second Edition";
                             }
