@@ -38,6 +38,12 @@ namespace PRIRONOR.DevicePackage.Task
 				// longer processed.
 				DeviceManager.Instance.CurrentDevice.Interface.StringReceived -= OnStringReceived;
 			}
+			if (receiveIntelHex != null)
+			{
+				receiveIntelHex.Updated -= ReceiveIntelHexUpdatedEventHandler;
+				receiveIntelHex.End();
+				receiveIntelHex = null;
+			}
 			timeout.TimeoutHandler -= OnTimeout;
 			timeout.DeleteTimeout();
 			base.End();
@@ -82,13 +88,16 @@ namespace PRIRONOR.DevicePackage.Task
 				myEarom.Attach(hexBuffer);
 				if (!myEarom.Check())
 				{
-					// On a checksum failure myEarom is set to null before SetEarom, so the data
-					// block gets null instead of bad data.
+					// On a checksum failure myEarom is set to null, so the data block keeps what
+					// it held instead of bad data.
 					myEarom = null;
 					Result.Error = DevicePackageError.Err_Earom_Checksum;
 				}
-				((VulkanData)DeviceManager.Instance.CurrentDevice.GetDataBlock()).SetEarom(Earom);
-				Result.State = ActivityEventState.Done;
+				else
+				{
+					((VulkanData)DeviceManager.Instance.CurrentDevice.GetDataBlock()).SetEarom(Earom);
+				}
+				Result.State = (myEarom != null) ? ActivityEventState.Done : ActivityEventState.Error;
 				Result.Data = Result;
 				Update();
 			}
