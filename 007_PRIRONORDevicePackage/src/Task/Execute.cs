@@ -26,6 +26,8 @@ namespace PRIRONOR.DevicePackage.Task
         private Timer replyTimer = null;
         private string commandString = null;
         private Command command = null;
+        private readonly object replyLock = new object();
+        private volatile bool isReplyPending = false;
 
         private bool isWaitingForSingleReply = false;
         private bool isWaitingForMultipleReply = false;
@@ -296,6 +298,19 @@ namespace PRIRONOR.DevicePackage.Task
                 return;
             }
 
+            // The reply timer's handler takes the same lock, so a reply and a timeout are
+            // never both reported.
+            lock (replyLock)
+            {
+                if (isReplyPending)
+                {
+                    HandleReply(e);
+                }
+            }
+        }
+
+        private void HandleReply(StringReceivedEventArgs e)
+        {
             string responseString = e.ReceivedString;
 
             CommandResult cmdResult = myDeviceContext.Protocol.ProcessResponse(command, responseString);
@@ -355,6 +370,9 @@ namespace PRIRONOR.DevicePackage.Task
                     Update();
                     return;
                 }
+
+                // Any other status is mapped to the result below.
+                isWaitingForSingleReply = true;
             }
 
             //
@@ -444,6 +462,7 @@ namespace PRIRONOR.DevicePackage.Task
         #region Timeout logic
         private void StartReplyTimer()
         {
+            isReplyPending = true;
             if (replyTimer != null)
             {
                 replyTimer.Start();    
@@ -452,6 +471,7 @@ namespace PRIRONOR.DevicePackage.Task
 
         private void StopReplyTimer()
         {
+            isReplyPending = false;
             if (replyTimer != null)
             {
                 replyTimer.Stop();
@@ -459,18 +479,26 @@ namespace PRIRONOR.DevicePackage.Task
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread, so Update can race with a reply that arrives at the same
-        /// moment.
+        /// Runs on a thread-pool thread, so it shares a lock with the reply handler and does
+        /// nothing once the reply has already been handled.
         /// </summary>
         private void ReplyTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            myDeviceContext.Interface.StringReceived -= new StringReceivedHandler(StringReceivedHandler);
-            StopReplyTimer();
+            lock (replyLock)
+            {
+                if (!isReplyPending)
+                {
+                    return;
+                }
 
-            Result.State = ActivityEventState.Error;
-            Result.Error = DevicePackageError.Err_Timeout;
-            Result.Data = new CommandResult(string.Empty) {Status = ResponseStatus.TimeoutError};
-            Update();
+                myDeviceContext.Interface.StringReceived -= new StringReceivedHandler(StringReceivedHandler);
+                StopReplyTimer();
+
+                Result.State = ActivityEventState.Error;
+                Result.Error = DevicePackageError.Err_Timeout;
+                Result.Data = new CommandResult(string.Empty) {Status = ResponseStatus.TimeoutError};
+                Update();
+            }
         }
 
         private void EndReplyTimer()
@@ -543,7 +571,7 @@ namespace PRIRONOR.DevicePackage.Task
         #region Instance Methods
         /// <summary>
         /// Maps the parsed reply to a Weight or an error, then hands it to the base Update. A reply
-        /// with too few items returns without calling base.Update, so no update is raised.
+        /// with too few items is reported as an unknown error.
         /// </summary>
         public override void Update()
         {
@@ -586,7 +614,9 @@ namespace PRIRONOR.DevicePackage.Task
 
                         else
                         {
-                            return;
+                            Result.State = ActivityEventState.Error;
+                            Result.Error = DevicePackageError.Err_Unknown;
+                            break;
                         }
 
                         // A dynamic reading to a stable-only request is an error. The parsed
@@ -625,7 +655,9 @@ namespace PRIRONOR.DevicePackage.Task
                         }
                         else
                         {
-                            return;
+                            Result.State = ActivityEventState.Error;
+                            Result.Error = DevicePackageError.Err_Unknown;
+                            break;
                         }
 
                         // This condition is never true here, because this case only handles
