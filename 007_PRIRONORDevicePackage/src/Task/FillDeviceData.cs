@@ -52,6 +52,9 @@ namespace PRIRONOR.DevicePackage.Task
             // Unsubscribes from Idle first, so DoWork cannot run against the timers while they are
             // being torn down below.
             Application.Idle -= ApplicationIdleEventHandler;
+            prime = -1;
+            myInterface.StringReceived -= StringReceivedHandler;
+            myInterface.StringReceived -= ESD_StringReceived;
 
             if (getData != null)
             {
@@ -212,11 +215,14 @@ namespace PRIRONOR.DevicePackage.Task
                     }
                 }
 
-                // ProductionDate parses the date from the serial text.
-                ProductionDate tes = new ProductionDate(di.Data.ToString());
+                if (di != null && di.Data != null)
+                {
+                    // ProductionDate parses the date from the serial text.
+                    ProductionDate tes = new ProductionDate(di.Data.ToString());
 
-                dataResult.DataItem = DeviceManager.Instance.CurrentDevice.SetDataToDataBlock(dataID, tes);
-                Result.Data = dataResult;
+                    dataResult.DataItem = DeviceManager.Instance.CurrentDevice.SetDataToDataBlock(dataID, tes);
+                    Result.Data = dataResult;
+                }
             }
 
             if (dataID == DataID.AdjustBlocks && DeviceManager.Instance.GetDevicePlatform() == Platforms.DaVinci && dataResult.DataItem == null)  // Again in case we are updating from a off-line device
@@ -511,14 +517,15 @@ namespace PRIRONOR.DevicePackage.Task
                             {
                                 DataItem di = DeviceContext.GetDataFromDataBlock(DataID.AdjustBlocksInterest);
                                 // Without AdjustBlocksInterest support, AdjustBlocks is replaced
-                                // by a fixed report item. The next queued entry is dropped without
-                                // being checked, and a following InclinoState is dropped too. Peek
-                                // throws if the queue is now empty.
+                                // by a fixed report item. The AdjustBlocksStates queued after it,
+                                // and a directly following InclinoState, are dropped too.
                                 if (di.Status != DataItemState.Present) // Not supported then use NoAdjustmentInfoAvailable
                                 {
                                     dataID = DataID.Report_NoAdjustmentInfoAvailable;
-                                    dataIDQueue.Dequeue();// remove InclinoState info case it is queued
-                                    if (dataIDQueue.Peek() == DataID.InclinoState)
+                                    if (dataIDQueue.Count > 0 && dataIDQueue.Peek() == DataID.AdjustBlocksStates)
+                                        dataIDQueue.Dequeue();
+                                    // remove InclinoState info case it is queued
+                                    if (dataIDQueue.Count > 0 && dataIDQueue.Peek() == DataID.InclinoState)
                                         dataIDQueue.Dequeue();
                                 }
                             }
@@ -813,10 +820,11 @@ namespace PRIRONOR.DevicePackage.Task
                     {
                         if (s.StartsWith("ZZ13 C D I3 A"))
                         {
-                            // Adds a handler before deleting the timer. The StartTimeout below
-                            // then reuses this same object.
+                            // Keeps exactly one handler attached and stops the timer. The
+                            // StartTimeout below then reuses this same object.
+                            toESDTimeout.TimeoutHandler -= OnESDResponseTimeout;
                             toESDTimeout.TimeoutHandler += OnESDResponseTimeout;
-                            toESDTimeout.DeleteTimeout();
+                            toESDTimeout.StopTimeOut();
 
 
                             // parts[5] holds the quoted value. The quotes are removed.
@@ -904,6 +912,7 @@ namespace PRIRONOR.DevicePackage.Task
                         if (s.StartsWith("ZZ13 C D EsdAlgo A"))
                         {
                             algomode = parts[5];
+                            toESDTimeout.StopTimeOut();
                             bESDisdone = true;
                             myInterface.StringReceived -= ESD_StringReceived;
                             // Stored order: algorithm mode, software ID, software version.
@@ -940,6 +949,7 @@ namespace PRIRONOR.DevicePackage.Task
             Console.WriteLine("***** ESD CANCELLED ***** state={0}", state.ToString());
 
             bESDisdone = true;
+            toESDTimeout.StopTimeOut();
             Update(ActivityEventState.Busy);
             myInterface.StringReceived -= ESD_StringReceived;
         }
