@@ -35,9 +35,11 @@ namespace PRIRONOR.DevicePackage.Task
             set
             {
                 myDevice = value;
-                // The command must exist before this setter is used, because it is created only in
-                // Execute.
-                command.Device = value;
+                // The command is created only in Execute, which passes this device on to it.
+                if (command != null)
+                {
+                    command.Device = value;
+                }
             }
         }
 
@@ -117,6 +119,7 @@ namespace PRIRONOR.DevicePackage.Task
             }
             pendingCommand = myDevice.GetCommandToReadData(dataID);
             command = new ExecuteCommand();
+            command.Device = myDevice;
             command.Updated += new ActivityUpdatedEventHandler(CommandUpdatedEventHandler);
             return command.Execute(pendingCommand.Command, pendingCommand.Args);
         }
