@@ -38,6 +38,11 @@ namespace PRIRONOR.DevicePackage.Task
 						dataWriter.End();
 						dataWriter = null;
 					}
+					if(dataGetter != null)
+					{
+						dataGetter.Updated -= new ActivityUpdatedEventHandler(DataGetterUpdatedEventHandler);
+						dataGetter.End();
+					}
 					dataGetter = new GetDataActivity(dataID);
 					dataGetter.Updated += new ActivityUpdatedEventHandler(DataGetterUpdatedEventHandler);
 					function = DevicePackageFunction.Function_Read;
@@ -50,6 +55,11 @@ namespace PRIRONOR.DevicePackage.Task
 					{
 						dataGetter.End();
 						dataGetter = null;
+					}
+					if(dataWriter != null)
+					{
+						dataWriter.Updated -= new ActivityUpdatedEventHandler(DataWriterUpdatedEventHandler);
+						dataWriter.End();
 					}
 					dataWriter = new SetDataActivity(dataID);
 					dataWriter.Updated += new ActivityUpdatedEventHandler(DataWriterUpdatedEventHandler);
