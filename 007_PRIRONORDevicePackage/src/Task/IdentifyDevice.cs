@@ -651,6 +651,9 @@ namespace PRIRONOR.DevicePackage.Task
 
         private void SetNextState()
         {
+            // This re-arms the delay so the next tick counts toward sending the probe for the new
+            // state. A probe sent from inside this method stops it again until a reply arrives.
+            nextCommandCounter = 0;
             switch (identifyDeviceState)
             {
                 case IdentifyDeviceState.SetNextParams:
@@ -790,9 +793,6 @@ namespace PRIRONOR.DevicePackage.Task
                 passInitialState = 0;
             Result.Data = identifyDeviceResult;
             Update();
-            // This re-arms the delay so the next tick counts toward sending the probe for the new
-            // state.
-            nextCommandCounter = 0;
         }
 
         private void SendToInterface(String output)
@@ -833,7 +833,7 @@ namespace PRIRONOR.DevicePackage.Task
                     {
                         default:
                             SetNextState();
-                            nextCommandCounter = 0;
+                            Execute();
                             return;
                         case IdentifyDeviceState.TryGobiBoost:
                             Result.Success = true;
@@ -849,7 +849,7 @@ namespace PRIRONOR.DevicePackage.Task
                             {
                                 trySendingXM1070 = 0;
                                 SetNextState();
-                                nextCommandCounter = 0;
+                                Execute();
                                 return;
                             }
                             Execute();
