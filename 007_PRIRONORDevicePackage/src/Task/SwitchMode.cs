@@ -139,6 +139,8 @@ namespace PRIRONOR.DevicePackage.Task
 				this.timeoutCheckIfTgaDevice.DeleteTimeout();
 			}
 
+			DeviceContext.Interface.StringReceived -= new StringReceivedHandler(OnStringReceived);
+
 			base.End();
 		}
 
@@ -399,8 +401,11 @@ namespace PRIRONOR.DevicePackage.Task
 				if (this.serviceMode && DeviceContext.Platform != Platforms.PHMeter )
 				{
 					// Create switch params timout
-					this.timeToSwitchSerialParams = Timeout.CreateTimeout(100, "serial-params");
-					this.timeToSwitchSerialParams.TimeoutHandler += new TimeoutEventHandler(SwitchSerialParamsTimeoutEventHandler);
+					if (this.timeToSwitchSerialParams == null)
+					{
+						this.timeToSwitchSerialParams = Timeout.CreateTimeout(100, "serial-params");
+						this.timeToSwitchSerialParams.TimeoutHandler += new TimeoutEventHandler(SwitchSerialParamsTimeoutEventHandler);
+					}
 					this.timeToSwitchSerialParams.StartTimeout();
 
 					// do not update for intermediate results here
@@ -506,6 +511,7 @@ namespace PRIRONOR.DevicePackage.Task
             if (DeviceContext.Platform == Platforms.PLL && !resetCommandSent)
             {
 				DeviceContext.Interface.StringReceived += new StringReceivedHandler(OnStringReceived);
+				serialInterfaceSmartModeCopy = InterfaceParamsManager.Instance.SmartMode;
 				DeviceContext.Interface.Send("@");
 				resetCommandSent = true;
 				timeoutToSwitchMode.StartTimeout();
@@ -518,6 +524,7 @@ namespace PRIRONOR.DevicePackage.Task
 					// pass, so one handler is hooked and the user's flag is kept.
 					if (this.tryAllSerialConfigurations == 0)
 					{
+						DeviceContext.Interface.StringReceived -= new StringReceivedHandler(OnStringReceived);
 						DeviceContext.Interface.StringReceived += new StringReceivedHandler(OnStringReceived);
 
 						// "Smart Mode": saving current state of setting
