@@ -163,8 +163,8 @@ namespace PRIRONOR.DevicePackage.TypeDefinition
         public bool SetTDNR(string lpszTDNR)
         {
             Reset();
-            // n counts the dot-separated parts that parse as int, wherever they sit. "1.x.3" gives
-            // n = 2, yet it stores "1" and then fails on "x".
+            // n counts the dot-separated parts that parse as int. If a dotted string has any part
+            // that does not, n is set to -1 and the string is rejected.
             int n = 0;								//Number of used fragments (divided by .)
 
             if (lpszTDNR.Length == 0)
@@ -178,6 +178,11 @@ namespace PRIRONOR.DevicePackage.TypeDefinition
                 if (int.TryParse(s, out pos))
                 {
                     n++;
+                }
+                else if (subString.Length > 1)
+                {
+                    n = -1;
+                    break;
                 }
             }
 
@@ -199,6 +204,7 @@ namespace PRIRONOR.DevicePackage.TypeDefinition
             }
             catch
             {
+                n = -1;
             }
 
 	        switch(n)
