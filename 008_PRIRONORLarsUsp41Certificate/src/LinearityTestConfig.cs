@@ -48,9 +48,10 @@ namespace PRIRONOR.Lars.Usp41Certificate
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(LinearityTestConfig));
-                TextWriter textWriter = new StreamWriter(fileName);
-                serializer.Serialize(textWriter, this);
-                textWriter.Close();
+                using (TextWriter textWriter = new StreamWriter(fileName))
+                {
+                    serializer.Serialize(textWriter, this);
+                }
                 return true;
             }
             catch { return false; }
@@ -61,9 +62,12 @@ namespace PRIRONOR.Lars.Usp41Certificate
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(LinearityTestConfig));
-                FileStream fs = new FileStream(fileName, FileMode.Open);
-                LinearityTestConfig config = (LinearityTestConfig)serializer.Deserialize(fs);
-                fs.Close();
+                LinearityTestConfig config;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                {
+                    config = (LinearityTestConfig)serializer.Deserialize(fs);
+                    fs.Close();
+                }
                 LinTestConfig = config.LinTestConfig;
                 return true;
             }
