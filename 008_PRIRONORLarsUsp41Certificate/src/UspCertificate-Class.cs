@@ -91,6 +91,8 @@ namespace PRIRONOR.Lars.Usp41Certificate
         //Called whenever a new USP certificate is requested.
         public void Reset()
         {
+            this.repeatabilityAsFoundTestsList = null;
+            this.repeatabilityAsLeftTestsList = null;
             this.AccuracySummary = new AccuracySummary();
             this.AccuracySummary.AsFoundEccentricityResult = ResultValuesType.Na;
             this.AccuracySummary.AsLeftEccentricityResult = ResultValuesType.Na;
@@ -328,9 +330,11 @@ namespace PRIRONOR.Lars.Usp41Certificate
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(PRIRONOR.Lars.Usp41Certificate.UspCertificate));
 
-                TextWriter textWriter = new StreamWriter(fileName);
-                serializer.Serialize(textWriter, this);
-                textWriter.Close();
+                using (TextWriter textWriter = new StreamWriter(fileName))
+                {
+                    serializer.Serialize(textWriter, this);
+                    textWriter.Close();
+                }
 
                 return true;
             }
