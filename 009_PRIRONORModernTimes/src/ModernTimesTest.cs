@@ -64,7 +64,7 @@ namespace PRIRONOR.ModernTimes
         public inMotionService.InMotionTolerances Tolerances { get; internal set; }
         public inMotionService.InMotionInstrumentInfo InstrumentInfo { get; internal set; }
         public inMotionService.InMotionDiagnosticsResults DiagnosticsResult { get { return diagnosticResult; } 
-                                                                       internal set { return; }}
+                                                                       internal set { diagnosticResult = value; }}
         public inMotionService.InMotionPowerSupplyResults PowerSupplyResult { get; internal set; }
         public inMotionService.InMotionUsbResults USBResult { get; internal set;}
         public inMotionService.InMotionError LEDStatusResult { get; internal set; }
@@ -1338,7 +1338,7 @@ namespace PRIRONOR.ModernTimes
             tbl.Rows.Add("Pump " + ((int)pump).ToString() + " reversible at 50% speed", pumpSPRVoltage50, criterionspr50, passedPumpSPRVoltage50);
             tbl.Rows.Add("Pump " + ((int)pump).ToString() + " reversible at 100% speed", pumpSPRVoltage100, criterionspr100, passedPumpSPRVoltage100);
             tbl.Rows.Add("", "", "", "");
-            tbl.Rows.Add("OneWire", "", criterionOperability, passedPumpADetection);
+            tbl.Rows.Add("OneWire", "", criterionOperability, (oneWire == true) ? "Yes" : "No");
 
             tempResult.result = PumpResult[(int)pump - 1];
             tempResult.table = tbl;
@@ -1382,7 +1382,7 @@ namespace PRIRONOR.ModernTimes
                 string passedVoltageHMOff = (CoverUpResult[(int)coverUp - 1].voltageHMoff_success == true) ? "Yes" : "No";
                 string passedVoltageHMOn = (CoverUpResult[(int)coverUp - 1].voltageHMon_success == true) ? "Yes" : "No";
                 string passedVoltageHeDetectionOff = (CoverUpResult[(int)coverUp - 1].voltageEMoff_success == true) ? "Yes" : "No";
-                string passedVoltageHeDetectionOn = (CoverUpResult[(int)coverUp - 1].voltageHMon_success == true) ? "Yes" : "No";
+                string passedVoltageHeDetectionOn = (CoverUpResult[(int)coverUp - 1].voltageEMon_success == true) ? "Yes" : "No";
 
                 tbl.Rows.Add("Detection", coverUpDetection, criterionOperability, passedCoverUpDetection);
                 // This row is left entirely blank apart from an empty name.
