@@ -139,9 +139,12 @@ namespace PRIRONOR.Workflow
             
             indexOfLastItem++;
 
-            // Reallocated on every add, so its length follows the TaskIndex of the latest task and
-            // all earlier entries go back to false.
-            status = new bool[task.TaskIndex + 1];
+            // Grown when needed, so its length covers the highest TaskIndex added and earlier
+            // entries keep their values.
+            if (task.TaskIndex + 1 > status.Length)
+            {
+                Array.Resize(ref status, task.TaskIndex + 1);
+            }
 
             this.Invalidate(true);
         }
@@ -218,8 +221,9 @@ namespace PRIRONOR.Workflow
                 }
             }
 
-            // Recomputed on each call, so once every entry is true, each further call shows the
-            // notice and raises Finished again.
+            // Recomputed on each call; the notice and Finished follow only when the state turns
+            // from unfinished to finished.
+            bool wasProcessed = this.allItemsProcessed;
             this.allItemsProcessed = true;
             for (int i = 0; i < status.Length; i++)
             {
@@ -230,7 +234,7 @@ namespace PRIRONOR.Workflow
                 }
             }
 
-            if (this.allItemsProcessed)
+            if (this.allItemsProcessed && !wasProcessed)
             {
                 XtraMessageBox.Show(this, "Workflow complete.", "LARS II");
                 // Raised after the modal notice is dismissed, with a new object as sender rather
@@ -316,9 +320,9 @@ namespace PRIRONOR.Workflow
                     }
 
 
-                    // Reached only when no later task index was found; completion here depends on
-                    // that alone, not on the values in status.
-                    if (i > status.Length + 1)
+                    // Reached only when no later task index was found and every entry in status
+                    // is true.
+                    if (i > status.Length + 1 && Array.IndexOf(status, false) < 0)
                     {
                         // mark workflow as done
                         this.allItemsProcessed = true;
@@ -336,11 +340,11 @@ namespace PRIRONOR.Workflow
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
                 // Any failure, including one from a Finished handler, reaches the caller as this
-                // exception without the original.
-                throw new Exception("Exception error: EnableNextTask()");
+                // exception, with the original as its inner exception.
+                throw new Exception("Exception error: EnableNextTask()", ex);
             }            
         }
 
