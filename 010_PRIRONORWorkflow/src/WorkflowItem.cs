@@ -182,6 +182,7 @@ namespace PRIRONOR.Workflow
                 XmlDocument doc = new XmlDocument();
 
                 string s = SR.ReadToEnd();
+                SR.Close();
 
                 // An empty file leaves the document without a root, so every later lookup finds
                 // nothing and the method returns null.
@@ -195,9 +196,6 @@ namespace PRIRONOR.Workflow
                     
                     doc.LoadXml(s);
                 }
-                // Skipped when parsing or decryption throws, because the catch below returns
-                // without closing the reader.
-                SR.Close();
 
                 // try to find description
                 XmlNode descriptionNode = doc.SelectSingleNode( "workflow/descriptions/description" );
