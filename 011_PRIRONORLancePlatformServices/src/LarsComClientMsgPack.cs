@@ -27,6 +27,20 @@ namespace PRIRONOR.Lance.Platform.Services
 		/// </summary>
 		private int MessageId { get { return _messageId++; } }
 
+		/// <summary>
+		/// Reads the reply to the request just sent; a late reply to an earlier request, which carries
+		/// an older message id, is skipped.
+		/// </summary>
+		private bool ReadReply(out byte[] response)
+		{
+			while (_port.ReadMessage(out response))
+			{
+				MessagePackObject reply = Unpacking.UnpackObject(response).Value;
+				if (!reply.IsList || reply.AsList().Count < 2 || reply.AsList()[1].AsInt32() == _messageId - 1) return true;
+			}
+			return false;
+		}
+
 		private static readonly ILog logger = LogManager.GetLogger(typeof(LarsComClientMsgPack));
 		/// <summary>
 		/// The lock object is static, so calls are serialized across all instances of this client,
@@ -97,7 +111,7 @@ namespace PRIRONOR.Lance.Platform.Services
 				byte[] response;
 				// If no response is read, the method keeps its initial value: false here, null for
 				// strings, arrays and InstrumentInfo, 0 for handles.
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -106,9 +120,8 @@ namespace PRIRONOR.Lance.Platform.Services
 							// unpack entire message array
 							if (unpacker.Read() && unpacker.IsArrayHeader)
 							{
-								// Type, id and the third element are read but never checked, so a
-								// reply with a different message id or a non-null error value is
-								// still accepted.
+								// Type and the third element are read but never checked, so a
+								// non-null error value is still accepted.
 								unpacker.Read(); int type = MsgPack.PackerUnpackerExtensions.Unpack<int>(unpacker);
 								unpacker.Read(); int id = MsgPack.PackerUnpackerExtensions.Unpack<int>(unpacker);
 								unpacker.Read(); MessagePackObject retVal = MsgPack.PackerUnpackerExtensions.Unpack<MessagePackObject>(unpacker);
@@ -172,7 +185,7 @@ namespace PRIRONOR.Lance.Platform.Services
 				#region --- wait for response and unpack the telegram ---
 				
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -229,7 +242,7 @@ namespace PRIRONOR.Lance.Platform.Services
 
 				#region --- wait for response and unpack the telegram ---
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -317,7 +330,7 @@ namespace PRIRONOR.Lance.Platform.Services
 
 				#region --- wait for response and unpack the telegram ---
 				byte[] response;
-                if (_port.ReadMessage(out response))
+                if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -382,7 +395,7 @@ namespace PRIRONOR.Lance.Platform.Services
 
 				#region --- wait for response and unpack the telegram ---
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -440,7 +453,7 @@ namespace PRIRONOR.Lance.Platform.Services
 				#region --- wait for response and unpack the telegram ---
 				logger.DebugFormat("getServiceState- wait for response ");
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					logger.DebugFormat("getServiceState: Telegram of {0} Bytes", response.Length);
 					using (var memrepsonse = new MemoryStream(response))
@@ -494,7 +507,7 @@ namespace PRIRONOR.Lance.Platform.Services
 
 				#region --- wait for response and unpack the telegram ---
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -542,7 +555,7 @@ namespace PRIRONOR.Lance.Platform.Services
 
 				#region --- wait for response and unpack the telegram ---
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -608,7 +621,7 @@ namespace PRIRONOR.Lance.Platform.Services
 
 				#region --- wait for response and unpack the telegram ---
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -655,7 +668,7 @@ namespace PRIRONOR.Lance.Platform.Services
 
 				#region --- wait for response and unpack the telegram ---
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -691,9 +704,10 @@ namespace PRIRONOR.Lance.Platform.Services
 
 		public bool closeFile(int handle)
 		{
-			// Result code from the server, where 0 means done. It also stays 0 when no response
-			// arrives, so a missing reply reports true.
+			// Result code from the server, where 0 means done. A missing or malformed reply
+			// reports false.
 			int ResultErrRetVal = 0; // ErrDone
+			bool confirmed = false;
 			lock (_object)
 			{
 				#region --- prepare the telegram ---
@@ -714,7 +728,7 @@ namespace PRIRONOR.Lance.Platform.Services
 
 				#region --- wait for response and unpack the telegram ---
 				byte[] response;
-				if (_port.ReadMessage(out response))
+				if (ReadReply(out response))
 				{
 					using (var memrepsonse = new MemoryStream(response))
 					{
@@ -728,6 +742,7 @@ namespace PRIRONOR.Lance.Platform.Services
 								unpacker.Read(); MessagePackObject retval = MsgPack.PackerUnpackerExtensions.Unpack<MessagePackObject>(unpacker);
 
 								unpacker.Read(); ResultErrRetVal = MsgPack.PackerUnpackerExtensions.Unpack<int>(unpacker);
+								confirmed = true;
 							}
 						}
 					}
@@ -735,7 +750,7 @@ namespace PRIRONOR.Lance.Platform.Services
 				#endregion
 			}
 			// 0 is the "done" result code; any other code reports failure.
-			return (ResultErrRetVal == 0);  // ErrDone = 0
+			return confirmed && (ResultErrRetVal == 0);  // ErrDone = 0
 		}
 
 
