@@ -110,6 +110,11 @@ namespace PRIRONOR.Lance.Platform.Services
 		/// </summary>
 		public void Shutdown()
 		{
+			ICommunicationObject channelObject = _channel as ICommunicationObject;
+			if (channelObject != null)
+				channelObject.Abort();
+			if (_factory != null)
+				_factory.Abort();
 			DispatcherManager.StopMessgeDispatcher(_activeUrl);
 			_factory = null;
 			_channel = null;
