@@ -126,6 +126,7 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 		/// </summary>
 		public bool EndTryReceiveRequest(IAsyncResult result, out RequestContext context)
 		{
+			((ChannelChecker)((System.Runtime.Remoting.Messaging.AsyncResult)result).AsyncDelegate).EndInvoke(result);
 			try
 			{
 				context = ReceiveRequest(DefaultReceiveTimeout);
@@ -175,9 +176,9 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 		public RequestContext ReceiveRequest() { return ReceiveRequest(TimeSpan.MaxValue); }
 
 		/// <summary>
-		/// WaitForRequest always returns true. This method therefore always receives with
-		/// DefaultReceiveTimeout and returns true, and context can still be null after a cancelled
-		/// receive.
+		/// WaitForRequest always returns true. This method therefore receives with the given
+		/// timeout and returns true, or false with a null context on timeout, and context can still
+		/// be null after a cancelled receive.
 		/// </summary>
 		public bool TryReceiveRequest(TimeSpan timeout, out RequestContext context)
 		{
@@ -188,7 +189,15 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 			{
 				return false;
 			}
-			context = ReceiveRequest(DefaultReceiveTimeout);
+			try
+			{
+				context = ReceiveRequest(timeout);
+			}
+			catch (TimeoutException)
+			{
+				context = null;
+				return false;
+			}
 			return true;
 		}
 
