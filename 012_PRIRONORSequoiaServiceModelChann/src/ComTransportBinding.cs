@@ -24,7 +24,10 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 				(
 				MessageVersion.Soap11,
 				Encoding.UTF8
-				);
+				)
+				{
+					ReaderQuotas = quotas
+				};
 
 			// TRANSPORT
 			_transportElement = new ComTransportBindingElement();
