@@ -149,7 +149,7 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public object OldValue { get; private set; }
-        public object NewValue { get; private set; }
+        public object NewValue { get; set; }
     }
 
     public class ButtonPressedEventArgs : EventArgs

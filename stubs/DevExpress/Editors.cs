@@ -80,8 +80,8 @@ namespace DevExpress.XtraEditors
                 UpdateDisplay();
                 return false;
             }
-            editValue = value;
-            if (updateDisplay) UpdateDisplay();
+            editValue = args.NewValue;
+            if (updateDisplay || !Equals(args.NewValue, value)) UpdateDisplay();
             if (!properties.IsLoading) OnEditValueChanged();
             return true;
         }

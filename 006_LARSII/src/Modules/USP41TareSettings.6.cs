@@ -263,7 +263,7 @@ namespace LARSII.Modules {
       string name = editor.Name;
       if ((editor != null) && ((string)e.NewValue == string.Empty)) {
         // A cleared field is replaced by "0", so the value never becomes empty.
-        editor.Text = "0";
+        e.NewValue = "0";
       }
     }
     private void TextEditTareMinWeight_Enter(object sender, EventArgs e) {
