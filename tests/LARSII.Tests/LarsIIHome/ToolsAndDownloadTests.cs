@@ -257,5 +257,27 @@ namespace LARSII.Tests.LarsIIHome
                     File.WriteAllText(file, kept);
             }
         }
+
+        /// <summary>A set kept in kg, loads in kg: the CMV is the sum of the pieces' conventional masses, in kg.</summary>
+        [Fact]
+        public void AKilogramSetGivesTheConventionalMassOfAKilogramLoad()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "larsii-kg-weightset.xml");
+            TestWeightSet set = new TestWeightSet { WeightSetNumber = "WS-KG", Class = "F1" };
+            set.Weights.Add(new TestWeightItem(1, "1 kg", "1.00001", "kg"));
+            set.Weights.Add(new TestWeightItem(2, "2 kg", "2.00002", "kg"));
+            try
+            {
+                TestWeight.SaveAllWeightSets(new List<TestWeightSet> { set }, file);
+                TestWeight.ReadWeightSets(file);
+                bool incomplete;
+                double? cmv = TestWeight.GetCMV("WS-KG", new PRIRONOR.DevicePackage.DataTypes.Weight(3, PRIRONOR.DevicePackage.DataTypes.Unit.Kilogram), false, out incomplete);
+                Assert.Equal(3.00003, cmv.Value, 9);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
