@@ -51,5 +51,29 @@ namespace LARSII.Tests.LarsII
             Assert.Equal(1, saved.DocumentElement.ChildNodes.Count);
             File.Delete(file);
         }
+
+        [Fact]
+        public void ASectionReadAgainReplacesTheOldOne()
+        {
+            LanguageHelper.LoadLanguageXML("English");
+            DeviceManager.Instance.CreateVirtualDevice("XPE205");
+            ServiceReport report = ServiceReport.Instance;
+            report.WebBrowser = new WebBrowser();
+            ServiceReport.Reset();
+
+            ServiceReport.AppendeNewReport();
+            report.Update(new DataItem(DataID.DeviceRevision, "1.0", DataItemState.OK));
+            report.Update(new DataItem(DataID.DeviceRevision, "2.0", DataItemState.OK));
+
+            string file = Path.Combine(Path.GetTempPath(), "LarsServiceReportRevisionTest.xml");
+            report.FileName = file;
+            report.Save(false);
+            XmlDocument saved = new XmlDocument();
+            saved.Load(file);
+            XmlNodeList sections = saved.SelectNodes("mainreport/servicereport1/ProductRevision");
+            Assert.Equal(1, sections.Count);
+            Assert.Equal("2.0", sections[0].SelectSingleNode(".//value").InnerText);
+            File.Delete(file);
+        }
     }
 }
