@@ -18,6 +18,15 @@ namespace LARSII.Tests.Kernel
         }
 
         [Fact]
+        public void ChangeToGramKeepsTheDecimalsOfTheReading()
+        {
+            Weight w = Weight.Parse("123.4 mg");
+
+            Assert.True(w.ChangeToUnit(Unit.Gram));
+            Assert.Equal("0.1234 g", w.ToString());
+        }
+
+        [Fact]
         public void DifferenceKeepsTheLeftUnit()
         {
             Weight d = new Weight(100.02, Unit.Gram) - new Weight(99.98, Unit.Gram);
