@@ -56,5 +56,22 @@ namespace LARSII.Tests.DevicePackage
             Assert.Equal(ResponseStatus.SyntaxError, Reply(CommandID.SendStableWeight, "ES").Status);
             Assert.Equal(ResponseStatus.LogicalError, Reply(CommandID.SendStableWeight, "EL").Status);
         }
+
+        [Fact]
+        public void ShortSignalBlockReplyIsClassifiedAsAWhole()
+        {
+            SICSProtocol protocol = new PRIRONOR.DevicePackage.Devices.Lotus.LotusProtocol();
+            protocol.Initialize();
+            Command command = protocol.CreateCommand(CommandID.GetInfoFromSignalProcessingBlock);
+            Assert.Equal(ResponseStatus.LogicalError, protocol.ProcessResponse(command, "EL").Status);
+        }
+
+        [Fact]
+        public void GenericZeroAndTareRepliesGiveTheirStatus()
+        {
+            var protocol = PRIRONOR.DevicePackage.Devices.Generic.GenericProtocol.Instance;
+            Assert.Equal(ResponseStatus.Success, protocol.ProcessResponse(protocol.CreateCommand(CommandID.Zero), "Z A").Status);
+            Assert.Equal(ResponseStatus.Stable, protocol.ProcessResponse(protocol.CreateCommand(CommandID.Tare), "T S 100.00 g").Status);
+        }
     }
 }
