@@ -39,6 +39,14 @@ namespace LARSII.Tests.DevicePackage
         }
 
         [Fact]
+        public void ErrorReplyWithoutANumberIsMarkedMinusOne()
+        {
+            CommandResult error = Reply(CommandID.InquireDeviceData, "I2 E");
+            Assert.Equal(ResponseStatus.CustomError, error.Status);
+            Assert.Equal(-1, error.CustomError);
+        }
+
+        [Fact]
         public void CommandStringTakesTheArgumentsInOrderAndRefusesAWrongType()
         {
             // The Lotus table is loaded over the shared SICS one.
