@@ -59,5 +59,38 @@ namespace LARSII.Tests.DevicePackage
                 DeviceManager.Instance.CloseInterface();
             }
         }
+
+        [Fact]
+        public void VulkanGetDataEndsTheRequestWhenTheEaromReadFails()
+        {
+            // The device rejects the EAROM read, so the controller gives up after its 30 s timeout.
+            using (LoopbackDevice device = new LoopbackDevice(line => "ES"))
+            {
+                SerialInterfaceParams p = new SerialInterfaceParams();
+                p.SerialInterfaceMode = SerialInterfaceMode.EthernetPort;
+                p.EthernetIPAddress = "127.0.0.1";
+                p.EthernetPort = device.Port;
+                DeviceManager.Instance.InitInterface(p);
+                Assert.True(DeviceManager.Instance.Interface.OpenConnection());
+                DeviceManager.Instance.CreateDevice(Platforms.Vulkan, DeviceManager.Instance.Interface);
+
+                VulkanGetData getter = new VulkanGetData(DataID.TDNR);
+                ManualResetEvent finished = new ManualResetEvent(false);
+                getter.Updated += (s, e) =>
+                {
+                    DataResult d = e.Result.Data as DataResult;
+                    if (d != null && d.NoMoreResponseForLastCommand)
+                    {
+                        finished.Set();
+                    }
+                };
+                getter.Execute();
+
+                Assert.True(finished.WaitOne(40000));
+                Assert.Equal(DataItemState.Absent, ((DataResult)getter.Result.Data).DataItem.Status);
+                getter.End();
+                DeviceManager.Instance.CloseInterface();
+            }
+        }
     }
 }
