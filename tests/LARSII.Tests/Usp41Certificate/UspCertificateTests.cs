@@ -69,6 +69,17 @@ namespace LARSII.Tests.Usp41Certificate
         }
 
         [Fact]
+        public void ANewCertificateAfterResetHoldsOnlyItsOwnRepeatabilityTests()
+        {
+            UspCertificate certificate = new UspCertificate();
+            certificate.AddRepeatabilityTest(true, new RepeatabilityTestBase());
+            certificate.Reset();
+            certificate.AddRepeatabilityTest(true, new RepeatabilityTestBase());
+
+            Assert.Equal(new[] { 1 }, certificate.Repeatability.RepeatabilityAsFoundTests.Select(t => t.Order));
+        }
+
+        [Fact]
         public void DualRangeDeviceGivesOneRangeEachAndMultiRange()
         {
             ArmDevice device = new ArmDevice { DeviceConfigurationWeighingData = new PRIRONOR.Lars.Core.ArmService.DeviceConfigurationWeighing {
