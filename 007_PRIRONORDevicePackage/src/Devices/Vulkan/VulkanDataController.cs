@@ -487,20 +487,10 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
             }
             else
             {
-                if (TdnrUpdatedEventHandler != null)
-                {
-                    ActivityResult res = new ActivityResult();
-                    res.State = ActivityEventState.Error;
-                    res.Error = DevicePackageError.Err_Earom_NotSet;
-                    TdnrUpdatedEventHandler.Invoke(this, new UpdatedEventArgs(res));
-                    if (TdnrUpdatedEventHandler != null)
-                    {
-                        foreach (Delegate d in TdnrUpdatedEventHandler.GetInvocationList())
-                        {
-                            TdnrUpdatedEventHandler -= (d as EventHandler<UpdatedEventArgs>);
-                        }
-                    }
-                }
+                ActivityResult res = new ActivityResult();
+                res.State = ActivityEventState.Error;
+                res.Error = DevicePackageError.Err_Earom_NotSet;
+                DeliverTdnrResult(res);
                 return false;
             }
 
@@ -548,19 +538,24 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                 // deliver the result a second time.
                 this.slave.Updated -= new ActivityUpdatedEventHandler(this.EaromControllerUpdatedEventHandler);
 
+                DeliverTdnrResult(tr);
+            }
+        }
+
+        private void DeliverTdnrResult(ActivityResult tr)
+        {
+            if (TdnrUpdatedEventHandler != null)
+            {
+                TdnrUpdatedEventHandler.Invoke(this, new UpdatedEventArgs(tr));
+                // Re-checked because a client may unsubscribe during the Invoke. Afterwards,
+                // every handler that remains is removed, so each LoadTDNR call receives
+                // exactly one result.
                 if (TdnrUpdatedEventHandler != null)
                 {
-                    TdnrUpdatedEventHandler.Invoke(this, new UpdatedEventArgs(tr));
-                    // Re-checked because a client may unsubscribe during the Invoke. Afterwards,
-                    // every handler that remains is removed, so each LoadTDNR call receives
-                    // exactly one result.
-                    if (TdnrUpdatedEventHandler != null)
+                    Delegate[] clientList = this.TdnrUpdatedEventHandler.GetInvocationList();
+                    foreach (var d in clientList)
                     {
-                        Delegate[] clientList = this.TdnrUpdatedEventHandler.GetInvocationList();
-                        foreach (var d in clientList)
-                        {
-                            TdnrUpdatedEventHandler -= (d as EventHandler<UpdatedEventArgs>);
-                        }
+                        TdnrUpdatedEventHandler -= (d as EventHandler<UpdatedEventArgs>);
                     }
                 }
             }
