@@ -51,15 +51,15 @@ namespace LARSII
 			XmlNode? node5 = null;
 			XmlNode? node6 = null;
 			XmlAttribute? xmlAttribute = null;
-			int num1 = 0;
-			bool flag1 = true;
-			int num2 = 0;
-			int num3 = 0;
+			int valueCount = 0;
+			bool isReadingWithoutWeight = true;
+			int pairIndex = 0;
+			int averageDifferenceIndex = 0;
 			PRIRONOR.Lance.Platform.Services.InstrumentInfo? instrumentInfo = null;
 
 			// Sections have to hang below a report node, not below the root. When the current
 			// report node carries the root's name, a report node is created first, which also
-			// keeps the path in str at three levels.
+			// keeps the path in sectionPath at three levels.
 			if (this.xmlRoot.Name == this.xmlCurrentReportNode.Name)
 				CreateNewReportNode();
 
@@ -68,12 +68,12 @@ namespace LARSII
 			// header "moderntimeskftest" it reads "mainreport/servicereport1/moderntimeskftest".
 			// The report node is named by element name only, so myDoc.SelectSingleNode returns the
 			// section under the first report node of that name.
-			string str = this.xmlRoot.Name + "/" + this.xmlCurrentReportNode.Name + "/" + this.GetHeaderForHeaderBlock(block);
+			string sectionPath = this.xmlRoot.Name + "/" + this.xmlCurrentReportNode.Name + "/" + this.GetHeaderForHeaderBlock(block);
 			switch (block)
 			{
 				case ReportHeaderBlock.ModernTimesAdjustment:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -128,7 +128,7 @@ namespace LARSII
 					{
 						// The section is removed and rebuilt on every call, so it shows only the
 						// latest list, stamped with the current date and time.
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 != null)
 							this.xmlCurrentReportNode.RemoveChild(node1);
 
@@ -153,22 +153,22 @@ namespace LARSII
 						node1.AppendChild(node2);
 
 
-						foreach (string str2 in ((IEnumerable<string>)item.Data))
+						foreach (string entry in ((IEnumerable<string>)item.Data))
 						{
-							char[] chArray = new char[1] { ';' };
+							char[] separator = new char[1] { ';' };
 							// Each entry is "name;value": "Filter;3" gives name "Filter" and value
 							// "3". An entry without ';' throws, and text after a second ';' is
 							// dropped.
-							string[] strArray = str2.Split(chArray);
+							string[] nameAndValue = entry.Split(separator);
 							node2 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "data",
 														  string.Empty);
 							xmlAttribute = this.myDoc.CreateAttribute("name");
-							xmlAttribute.Value = strArray[0];
+							xmlAttribute.Value = nameAndValue[0];
 
 							node2.Attributes.Append(xmlAttribute);
 							xmlAttribute = this.myDoc.CreateAttribute("value");
-							xmlAttribute.Value = strArray[1];
+							xmlAttribute.Value = nameAndValue[1];
 							node2.Attributes.Append(xmlAttribute);
 
 							node1.AppendChild(node2);
@@ -211,7 +211,7 @@ namespace LARSII
 					break;
 				case ReportHeaderBlock.ModernTimesType:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -272,7 +272,7 @@ namespace LARSII
 				case ReportHeaderBlock.ModernTimesOptionTest:
 				case ReportHeaderBlock.ModernTimesKFTest:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -297,7 +297,7 @@ namespace LARSII
 							node1.Attributes.Append(xmlAttribute);
 							this.xmlCurrentReportNode.AppendChild(node1);
 						}
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -364,7 +364,7 @@ namespace LARSII
 					}
 				case ReportHeaderBlock.Type:
 
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -440,13 +440,13 @@ namespace LARSII
 						xmlAttribute = myDoc.CreateAttribute("enum");
 						xmlAttribute.Value = "yes";
 						node3.Attributes.Append(xmlAttribute);
-						num1 = 0;
-						foreach (string str2 in ((IEnumerable<string>)item.Data))
+						valueCount = 0;
+						foreach (string entry in ((IEnumerable<string>)item.Data))
 						{
 							XmlNode? node8 = myDoc.CreateNode(XmlNodeType.Element, "value", string.Empty);
 							// node5 is set only for the first string, so later assignments of
 							// textForLabel keep writing to that first label.
-							if (num1++ == 0)
+							if (valueCount++ == 0)
 							{
 								node5 = node8.SelectSingleNode("label");
 								if (node5 == null)
@@ -457,7 +457,7 @@ namespace LARSII
 							}
 							node5.InnerText = textForLabel;
 							node6 = this.myDoc.CreateNode(XmlNodeType.Element, "data", string.Empty);
-							node6.InnerText = str2;
+							node6.InnerText = entry;
 							node8.AppendChild(node6);
 							node3.AppendChild(node8);
 						}
@@ -471,7 +471,7 @@ namespace LARSII
 					break;
 				case ReportHeaderBlock.ModernTimesServiceInfo:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -601,7 +601,7 @@ namespace LARSII
 					}
 				case ReportHeaderBlock.ServiceDate:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -707,7 +707,7 @@ namespace LARSII
 					break;
 				case ReportHeaderBlock.ServiceData:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -750,7 +750,7 @@ namespace LARSII
 					break;
 				case ReportHeaderBlock.ProductionDate:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -795,7 +795,7 @@ namespace LARSII
 				case ReportHeaderBlock.CellID:
 				case ReportHeaderBlock.AnalogPCBACIdentification:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -902,11 +902,11 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("enum");
 							xmlAttribute.Value = "yes";
 							node3.Attributes.Append(xmlAttribute);
-							num1 = 0;
-							foreach (string str2 in ((IEnumerable<string>)item.Data))
+							valueCount = 0;
+							foreach (string entry in ((IEnumerable<string>)item.Data))
 							{
 								XmlNode? node8 = this.myDoc.CreateNode(XmlNodeType.Element, "value", string.Empty);
-								if(num1++ == 0)
+								if(valueCount++ == 0)
 								{
 									node5 = node8.SelectSingleNode("label");
 									if (node5 == null)
@@ -917,7 +917,7 @@ namespace LARSII
 								}
 								node5.InnerText = textForLabel;
 								node6 = this.myDoc.CreateNode(XmlNodeType.Element, "data", string.Empty);
-								node6.InnerText = str2;
+								node6.InnerText = entry;
 								node8.AppendChild(node6);
 								node3.AppendChild(node8);
 							}
@@ -941,7 +941,7 @@ namespace LARSII
 				case ReportHeaderBlock.SystemNumber:
 				case ReportHeaderBlock.HistoryData:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -1028,11 +1028,11 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("enum");
 							xmlAttribute.Value = "yes";
 							node3.Attributes.Append(xmlAttribute);
-							num1 = 0;
-							foreach (string str2 in ((IEnumerable<string>)item.Data))
+							valueCount = 0;
+							foreach (string entry in ((IEnumerable<string>)item.Data))
 							{
 								XmlNode? node8 = this.myDoc.CreateNode(XmlNodeType.Element, "value", string.Empty);
-								if (num1++ == 0)
+								if (valueCount++ == 0)
 								{
 									node5 = node8.SelectSingleNode("label");
 									if (node5 == null)
@@ -1043,7 +1043,7 @@ namespace LARSII
 								}
 								node5.InnerText = textForLabel;
 								node6 = this.myDoc.CreateNode(XmlNodeType.Element, "data", string.Empty);
-								node6.InnerText = str2;
+								node6.InnerText = entry;
 								node8.AppendChild(node6);
 								node3.AppendChild(node8);
 							}
@@ -1404,13 +1404,13 @@ namespace LARSII
 						// Every raw entry gets an entry element. Its columns are written only when
 						// the result has the type the mode expects and ParseHistoryEntry accepts
 						// the string; otherwise the row stays empty.
-						foreach (string str2 in historyResult.AllEntries)
+						foreach (string entry in historyResult.AllEntries)
 						{
 							node4 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "entry",
 														  string.Empty);
 							node3.AppendChild(node4);
-							string str3 = string.Empty;
+							string entryText = string.Empty;
 							switch (historyResult.HistoryMode)
 							{
 								case DeviceHistoryMode.ServiceHistory:
@@ -1421,7 +1421,7 @@ namespace LARSII
 										// the current culture. The other history dates follow the
 										// culture's short formats.
 										string format = "yyyy-MM-dd";
-										if (serviceHistoryResult != null && serviceHistoryResult.ParseHistoryEntry(str2))
+										if (serviceHistoryResult != null && serviceHistoryResult.ParseHistoryEntry(entry))
 										{
 											node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																		  "col",
@@ -1449,7 +1449,7 @@ namespace LARSII
 									{
 										MA.SoftwareHistoryResult? softwareHistoryResult = historyResult as MA.SoftwareHistoryResult;
 
-										if (softwareHistoryResult != null && softwareHistoryResult.ParseHistoryEntry(str2))
+										if (softwareHistoryResult != null && softwareHistoryResult.ParseHistoryEntry(entry))
 										{
 											node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																		  "col",
@@ -1489,7 +1489,7 @@ namespace LARSII
 								case DeviceHistoryMode.CalIntUni:
 
 									MA.CalibrationHistoryResult? calibrationHistoryResult = historyResult as MA.CalibrationHistoryResult;
-									if (calibrationHistoryResult != null && calibrationHistoryResult.ParseHistoryEntry(str2))
+									if (calibrationHistoryResult != null && calibrationHistoryResult.ParseHistoryEntry(entry))
 									{
 										node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																	  "col",
@@ -1597,7 +1597,7 @@ namespace LARSII
 									break;
 								case DeviceHistoryMode.OperatingHistory:
 									MA.AdminHistoryResult? adminHistoryResult = historyResult as MA.AdminHistoryResult;
-									if (adminHistoryResult != null && adminHistoryResult.ParseHistoryEntry(str2))
+									if (adminHistoryResult != null && adminHistoryResult.ParseHistoryEntry(entry))
 									{
 										node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																	  "col",
@@ -1647,7 +1647,7 @@ namespace LARSII
 								case DeviceHistoryMode.TempAdjCalUni:
 									MA.TempAdjustmentHistoryResult? temperatureAdjustmentHistoryResult =
 										historyResult as MA.TempAdjustmentHistoryResult;
-									if (temperatureAdjustmentHistoryResult != null && temperatureAdjustmentHistoryResult.ParseHistoryEntry(str2))
+									if (temperatureAdjustmentHistoryResult != null && temperatureAdjustmentHistoryResult.ParseHistoryEntry(entry))
 									{
 										node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																	 "col",
@@ -1717,12 +1717,12 @@ namespace LARSII
 									}
 									break;
 							}
-							if (str3 != string.Empty)
+							if (entryText != string.Empty)
 							{
 								node4 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "entry",
 															  string.Empty);
-								node4.InnerText = str3;
+								node4.InnerText = entryText;
 								node3.AppendChild(node4);
 							}
 						}
@@ -1746,11 +1746,11 @@ namespace LARSII
 						if (node1 != null)
 							this.xmlCurrentReportNode.RemoveChild(node1);
 						
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 != null)
 							this.xmlCurrentReportNode.RemoveChild(node1);
 					}
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -1767,7 +1767,7 @@ namespace LARSII
 					{
 						// The date lookup uses the document-wide path, so it finds the date of
 						// this section under the first report node of that name.
-						node2 = this.myDoc.SelectSingleNode(str + "/date");
+						node2 = this.myDoc.SelectSingleNode(sectionPath + "/date");
 						if (node2 != null)
 						{
 							node1.RemoveChild(node2);
@@ -1815,18 +1815,18 @@ namespace LARSII
 							}
 
 							// Data other than a List<string> leaves the sticker without entries.
-							List<string>? stringList1 = item.Data as List<string>;
-							if (stringList1 == null)
+							List<string>? stickerEntries = item.Data as List<string>;
+							if (stickerEntries == null)
 								break;
 							// The last list entry is the checksum: it gets checksum="yes" and the
 							// " <" and "> " brackets. The others get a running "n>" label from 0,
 							// so a list of three gives "0>", "1>" and the checksum.
-							for (int index = 0; index < stringList1.Count; ++index)
+							for (int index = 0; index < stickerEntries.Count; ++index)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "entry",
 															  string.Empty);
-								if (index == stringList1.Count - 1)
+								if (index == stickerEntries.Count - 1)
 								{
 									xmlAttribute = this.myDoc.CreateAttribute("checksum");
 									xmlAttribute.Value = "yes";
@@ -1846,7 +1846,7 @@ namespace LARSII
 									xmlAttribute.Value = string.Format("{0}>", index);
 									node3.Attributes.Append(xmlAttribute);
 								}
-								node3.InnerText = stringList1[index];
+								node3.InnerText = stickerEntries[index];
 								node2.AppendChild(node3);
 							}
 							break;
@@ -1872,15 +1872,15 @@ namespace LARSII
 								node1.AppendChild(node2);
 							}
 
-							stringList1 = item.Data as List<string>;
-							if (stringList1 == null)
+							stickerEntries = item.Data as List<string>;
+							if (stickerEntries == null)
 								break;
-							for (int index = 0; index < stringList1.Count; ++index)
+							for (int index = 0; index < stickerEntries.Count; ++index)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "entry",
 															  string.Empty);
-								if (index == stringList1.Count - 1)
+								if (index == stickerEntries.Count - 1)
 								{
 									xmlAttribute = this.myDoc.CreateAttribute("checksum");
 									xmlAttribute.Value = "yes";
@@ -1900,7 +1900,7 @@ namespace LARSII
 									xmlAttribute.Value = string.Format("{0}>", index);
 									node3.Attributes.Append(xmlAttribute);
 								}
-								node3.InnerText = stringList1[index];
+								node3.InnerText = stickerEntries[index];
 								node2.AppendChild(node3);
 							}
 							break;
@@ -1926,15 +1926,15 @@ namespace LARSII
 								node1.AppendChild(node2);
 							}
 
-							stringList1 = item.Data as List<string>;
-							if (stringList1 == null)
+							stickerEntries = item.Data as List<string>;
+							if (stickerEntries == null)
 								break;
-							for (int index = 0; index < stringList1.Count; ++index)
+							for (int index = 0; index < stickerEntries.Count; ++index)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "entry",
 															  string.Empty);
-								if (index == stringList1.Count - 1)
+								if (index == stickerEntries.Count - 1)
 								{
 									xmlAttribute = this.myDoc.CreateAttribute("checksum");
 									xmlAttribute.Value = "yes";
@@ -1954,7 +1954,7 @@ namespace LARSII
 									xmlAttribute.Value = string.Format("{0}>", index);
 									node3.Attributes.Append(xmlAttribute);
 								}
-								node3.InnerText = stringList1[index];
+								node3.InnerText = stickerEntries[index];
 								node2.AppendChild(node3);
 							}
 							break;
@@ -1980,13 +1980,13 @@ namespace LARSII
 								node1.AppendChild(node2);
 							}
 
-							stringList1 = item.Data as List<string>;
-							if (stringList1 == null)
+							stickerEntries = item.Data as List<string>;
+							if (stickerEntries == null)
 								break;
 							// Tau entries are numbered from 1 and none of them is the checksum.
 							// The checksum entry is added afterwards from the sticker of the
 							// current device, whose data block must be TaurusData.
-							for (int index = 0; index < stringList1.Count; ++index)
+							for (int index = 0; index < stickerEntries.Count; ++index)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "entry",
@@ -1995,7 +1995,7 @@ namespace LARSII
 								xmlAttribute.Value = string.Format("{0}>", index + 1);
 								node3.Attributes.Append(xmlAttribute);
 
-								node3.InnerText = stringList1[index];
+								node3.InnerText = stickerEntries[index];
 								node2.AppendChild(node3);
 							}
 							
@@ -2021,7 +2021,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.Activities:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -2070,7 +2070,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.Statistics:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -2119,7 +2119,7 @@ namespace LARSII
 
 				case ReportHeaderBlock.ModernTimesHWConfig:
 					{
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -2131,7 +2131,7 @@ namespace LARSII
 							this.xmlCurrentReportNode.AppendChild(node1);
 						}
 
-						node1 = this.myDoc.SelectSingleNode(str);
+						node1 = this.myDoc.SelectSingleNode(sectionPath);
 						if (node1 == null)
 						{
 							node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -2272,9 +2272,9 @@ namespace LARSII
 						{
 							if (eccentricityAdjustmentResult.NumberOfSamples > 0)
 							{
-								for (int index1 = 0; index1 < eccentricityAdjustmentResult.NumberOfSamples; ++index1)
+								for (int sampleIndex = 0; sampleIndex < eccentricityAdjustmentResult.NumberOfSamples; ++sampleIndex)
 								{
-									eccentricityAdjustmentResult.GoToSample(index1);
+									eccentricityAdjustmentResult.GoToSample(sampleIndex);
 									node3 = this.myDoc.CreateNode(XmlNodeType.Element, "sample", string.Empty);
 									// Samples of an adjustment that had not started get
 									// placeholders: "?" for the centre value, "." for each of the
@@ -2291,10 +2291,10 @@ namespace LARSII
 
 										node4.InnerText = "?";
 										node3.AppendChild(node4);
-										for (int index2 = 0; index2 < 5; ++index2)
+										for (int position = 0; position < 5; ++position)
 										{
 											node4 = this.myDoc.CreateNode(XmlNodeType.Element,
-																		  "dev" + index2.ToString(),
+																		  "dev" + position.ToString(),
 																		  string.Empty);
 											node4.InnerText = ".";
 											node3.AppendChild(node4);
@@ -2331,12 +2331,12 @@ namespace LARSII
 
 										node4.InnerText = eccentricityAdjustmentResult.CenterValue.ToString();
 										node3.AppendChild(node4);
-										for (int index2 = 0; index2 < 5; ++index2)
+										for (int position = 0; position < 5; ++position)
 										{
 											node4 = this.myDoc.CreateNode(XmlNodeType.Element,
-																		  "dev" + index2.ToString(),
+																		  "dev" + position.ToString(),
 																		  string.Empty);
-											node4.InnerText = eccentricityAdjustmentResult.GetDeviationForServiceReport(index2);
+											node4.InnerText = eccentricityAdjustmentResult.GetDeviationForServiceReport(position);
 											node3.AppendChild(node4);
 										}
 										node4 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -2366,7 +2366,7 @@ namespace LARSII
 
 										// An aborted adjustment marks only its last sample as
 										// "Aborted"; earlier samples keep their own pass or fail.
-										if (eccentricityAdjustmentResult.AdjustmentAborted && index1 == eccentricityAdjustmentResult.NumberOfSamples - 1)
+										if (eccentricityAdjustmentResult.AdjustmentAborted && sampleIndex == eccentricityAdjustmentResult.NumberOfSamples - 1)
 											node4.InnerText = "Aborted";
 										else
 											node4.InnerText = eccentricityAdjustmentResult.CurrentSample.Passed ? LANG.LanguageHelper.GetCaption("ttPassed") : LANG.LanguageHelper.GetCaption("ttFailed");
@@ -2651,7 +2651,7 @@ namespace LARSII
 					// therefore share one section together with its device header.
 					if (ComparatorCalibrationIsAdded)
 					{
-						XmlNodeList? nodeList = this.myDoc.SelectNodes(str);
+						XmlNodeList? nodeList = this.myDoc.SelectNodes(sectionPath);
 						tmpcompnode = nodeList[nodeList.Count - 1];
 					}
 					else
@@ -2804,12 +2804,12 @@ namespace LARSII
 
 											node4.InnerText = string.Empty;
 											node3.AppendChild(node4);
-											for (int index2 = 0; index2 < 5; ++index2)
+											for (int position = 0; position < 5; ++position)
 											{
 												node4 = this.myDoc.CreateNode(XmlNodeType.Element,
-																			  "dev" + index2.ToString(),
+																			  "dev" + position.ToString(),
 																			  string.Empty);
-												if (index2 == 4)
+												if (position == 4)
 												{
 													node4.InnerText = "?";
 												}
@@ -2860,12 +2860,12 @@ namespace LARSII
 											node4.Attributes.Append(xmlAttribute);
 
 											node4.InnerText = eccentricityTestResult.CenterValue.ToString();
-											for (int index2 = 0; index2 < 5; ++index2)
+											for (int position = 0; position < 5; ++position)
 											{
 												node4 = this.myDoc.CreateNode(XmlNodeType.Element,
-																			  "dev" + index2.ToString(),
+																			  "dev" + position.ToString(),
 																			  string.Empty);
-												node4.InnerText = eccentricityTestResult.GetWeightForServiceReport(index2);
+												node4.InnerText = eccentricityTestResult.GetWeightForServiceReport(position);
 												node3.AppendChild(node4);
 											}
 											node4 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -3324,7 +3324,7 @@ namespace LARSII
 
 							RepeatabilityInternalTestResult repeatabilityInternalTestResult = (LARS.Tests.RepeatabilityInternalTestResult)item.Data;
 							PRIRONOR.DevicePackage.DataTypes.Weight internalWeight = null;
-							flag1 = true;
+							isReadingWithoutWeight = true;
 
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "mode",
@@ -3534,34 +3534,34 @@ namespace LARSII
 								node6.InnerText = sample.StartDateTime.ToLongTimeString();
 								node5.AppendChild(node6);
 
-								// The counters restart for every series: num4 walks
-								// sample.Difference and num3 walks sample.AverageDifference, so
+								// The counters restart for every series: differenceIndex walks
+								// sample.Difference and averageDifferenceIndex walks sample.AverageDifference, so
 								// each series begins at its own first entry.
-								num2 = -1;
-								num3 = 0;
-								int num4 = 0;
-								flag1 = true;
+								pairIndex = -1;
+								averageDifferenceIndex = 0;
+								int differenceIndex = 0;
+								isReadingWithoutWeight = true;
 								// WeightValues alternates readings without and with the internal
-								// weight, starting without. flag1 flips on every value, and index2
-								// / 2 gives the pair number. For index2 0, 1, 2, 3 this reads
+								// weight, starting without. isReadingWithoutWeight flips on every value, and valueIndex
+								// / 2 gives the pair number. For valueIndex 0, 1, 2, 3 this reads
 								// readingA(0), readingB(0), readingA(1), readingB(1).
-								for (int index2 = 0; index2 < sample.WeightValues.Count; ++index2)
+								for (int valueIndex = 0; valueIndex < sample.WeightValues.Count; ++valueIndex)
 								{
 									node6 = this.myDoc.CreateNode(XmlNodeType.Element,
 																  "sample",
 																  string.Empty);
 									xmlAttribute = this.myDoc.CreateAttribute("index");
-									xmlAttribute.Value = (index2 + 1).ToString();
+									xmlAttribute.Value = (valueIndex + 1).ToString();
 									node6.Attributes.Append(xmlAttribute);
 									node5.AppendChild(node6);
 									node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 																  "timestamp",
 																  string.Empty);
-									node3.InnerText = sample.SampleTimestamps[index2].ToLongTimeString();
+									node3.InnerText = sample.SampleTimestamps[valueIndex].ToLongTimeString();
 									node6.AppendChild(node3);
-									if (flag1)
+									if (isReadingWithoutWeight)
 									{
-										internalWeight = sample.GetReadingWithoutWeight(index2 / 2);
+										internalWeight = sample.GetReadingWithoutWeight(valueIndex / 2);
 										node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 																	  "readingA",
 																	  string.Empty);
@@ -3570,7 +3570,7 @@ namespace LARSII
 									}
 									else
 									{
-										internalWeight = sample.GetReadingWithWeight(index2 / 2);
+										internalWeight = sample.GetReadingWithWeight(valueIndex / 2);
 										// When no reading with weight exists for this pair, the
 										// row has no readingB element.
 										if (internalWeight != null)
@@ -3585,35 +3585,35 @@ namespace LARSII
 									// A difference is attached to every row from the second on
 									// while Difference still has entries. With five values and
 									// four differences, rows 2 to 5 each get one.
-									if (index2 > 0 && num4 < sample.Difference.Count)
+									if (valueIndex > 0 && differenceIndex < sample.Difference.Count)
 									{
 										node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 																	  "difference",
 																	  string.Empty);
-										node3.InnerText = sample.GetDifferenceAsString(num4++);
+										node3.InnerText = sample.GetDifferenceAsString(differenceIndex++);
 										node6.AppendChild(node3);
 									}
-									// An average difference is attached to even index2 values from
+									// An average difference is attached to even valueIndex values from
 									// 2 on, which are rows 3, 5, 7 and so on in the 1-based
 									// numbering, while AverageDifference still has entries.
-									if (index2 % 2 == 0 && index2 > 1 && num3 < sample.AverageDifference.Count)
+									if (valueIndex % 2 == 0 && valueIndex > 1 && averageDifferenceIndex < sample.AverageDifference.Count)
 									{
 										node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 																	  "stddevs",
 																	  string.Empty);
-										node3.InnerText = sample.GetAverageDifferenceAsString(num3++);
+										node3.InnerText = sample.GetAverageDifferenceAsString(averageDifferenceIndex++);
 										node6.AppendChild(node3);
 									}
 									// The series element is already a child of the test, so
 									// appending it again only keeps it as the last child.
 									node2.AppendChild(node5);
-									if (flag1)
+									if (isReadingWithoutWeight)
 									{
-										flag1 = false;
-										++num2;
+										isReadingWithoutWeight = false;
+										++pairIndex;
 									}
 									else
-										flag1 = true;
+										isReadingWithoutWeight = true;
 								}
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "meanwithweight",
@@ -3781,8 +3781,8 @@ namespace LARSII
 															  string.Empty);
 								// GetPassedAsString has to return text bool.Parse accepts, "True"
 								// or "False" in any case; anything else throws.
-								bool flag2 = bool.Parse(absoluteTestResult.GetPassedAsString(index));
-								if (flag2)
+								bool passed = bool.Parse(absoluteTestResult.GetPassedAsString(index));
+								if (passed)
 								{
 									node6.InnerText = "✔";
 								}
@@ -3980,18 +3980,18 @@ namespace LARSII
 						case DataID.TerminalTest:
 							try
 							{
-								bool flag2 = false;
+								bool terminalTestFound = false;
 								XmlNodeList? nodes = ((XmlElement)node1).SelectNodes("test");
 								foreach (XmlNode testNode in nodes)
 								{
 									if (testNode.Attributes["terminaltest"] != null)
 									{
-										flag2 = true;
+										terminalTestFound = true;
 										node2 = testNode;
 										break;
 									}
 								}
-								if (!flag2)
+								if (!terminalTestFound)
 								{
 									node2 = this.myDoc.CreateNode(XmlNodeType.Element,
 																  "test",
@@ -4070,17 +4070,17 @@ namespace LARSII
 								// "text$status" string per step after it. A list with only the
 								// name returns here; the section appended above then stays in the
 								// report without a test element.
-								List<string>? stringList1 = (List<string>)item.Data;
-								if (stringList1.Count == 1)
+								List<string>? steps = (List<string>)item.Data;
+								if (steps.Count == 1)
 									return;
-								bool flag2 = true;
-								for (int index = 1; index < stringList1.Count; ++index)
+								bool completed = true;
+								for (int index = 1; index < steps.Count; ++index)
 								{
 									// A single step marked "$(Not executed)" makes the whole
 									// workflow count as cancelled.
-									if (stringList1[index].Contains("$(Not executed)"))
+									if (steps[index].Contains("$(Not executed)"))
 									{
-										flag2 = false;
+										completed = false;
 										break;
 									}
 								}
@@ -4092,13 +4092,13 @@ namespace LARSII
 								node2.Attributes.Append(xmlAttribute);
 
 								xmlAttribute = this.myDoc.CreateAttribute("text");
-								if (flag2)
-									xmlAttribute.Value = string.Format("Workflow \"{0}\" completed", stringList1[0]);
+								if (completed)
+									xmlAttribute.Value = string.Format("Workflow \"{0}\" completed", steps[0]);
 								else
-									xmlAttribute.Value = string.Format("Workflow \"{0}\" cancelled", stringList1[0]);
+									xmlAttribute.Value = string.Format("Workflow \"{0}\" cancelled", steps[0]);
 								node2.Attributes.Append(xmlAttribute);
 
-								for (int index = 1; index < stringList1.Count; ++index)
+								for (int index = 1; index < steps.Count; ++index)
 								{
 									node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 																  "steps",
@@ -4107,11 +4107,11 @@ namespace LARSII
 									// Step text is split at '$', so "Tare$Done" gives text "Tare"
 									// and value "Done". A step with no '$' throws, and the catch
 									// swallows it, so the steps written up to that point are kept.
-									string[] strArray = stringList1[index].Split('$');
-									xmlAttribute.Value = strArray[0];
+									string[] textAndStatus = steps[index].Split('$');
+									xmlAttribute.Value = textAndStatus[0];
 									node3.Attributes.Append(xmlAttribute);
 
-									node3.InnerText = strArray[1];
+									node3.InnerText = textAndStatus[1];
 									node2.AppendChild(node3);
 								}
 							}
@@ -4129,7 +4129,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.NoAdjustmentInfo:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4163,7 +4163,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.CellDataFixedInfo:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4176,7 +4176,7 @@ namespace LARSII
 					}
 					if (item.Status == DK.DataItemState.Missing)
 					{
-						node2 = this.myDoc.SelectSingleNode(str + "/date");
+						node2 = this.myDoc.SelectSingleNode(sectionPath + "/date");
 						if (node2 != null)
 						{
 							node1.RemoveChild(node2);
@@ -4212,7 +4212,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.CellDataManualInfo:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4239,7 +4239,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.Comment:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4268,7 +4268,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.TotalDoorCycles:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4327,7 +4327,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.LampWorkingHours:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4384,7 +4384,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.MAC_Address:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4397,10 +4397,10 @@ namespace LARSII
 					xmlAttribute = this.myDoc.CreateAttribute("text");
 					xmlAttribute.Value = "MAC Address";
 					node1.Attributes.Append(xmlAttribute);
-					Dictionary<int, List<string>>? dictionary = item.Data as Dictionary<int, List<string>>;
-					foreach (KeyValuePair<int, List<string>> keyValuePair in dictionary)
+					Dictionary<int, List<string>>? macAddresses = item.Data as Dictionary<int, List<string>>;
+					foreach (KeyValuePair<int, List<string>> keyValuePair in macAddresses)
 					{
-						List<string>? stringList1 = keyValuePair.Value;
+						List<string>? valueAndLabel = keyValuePair.Value;
 						// The element name joins the ID name and the dictionary key, so each key
 						// gets its own element. Each list holds the value at index 0 and the label
 						// at index 1.
@@ -4418,13 +4418,13 @@ namespace LARSII
 													  "label",
 													  string.Empty);
 						node3.AppendChild(node4);
-						node4.InnerText = stringList1[1];
+						node4.InnerText = valueAndLabel[1];
 
 						node4 = this.myDoc.CreateNode(XmlNodeType.Element,
 													  "value",
 													  string.Empty);
 						node3.AppendChild(node4);
-						node4.InnerText = stringList1[0];
+						node4.InnerText = valueAndLabel[0];
 					}
 					break;
 
@@ -4442,7 +4442,7 @@ namespace LARSII
 						node1.Attributes.Append(xmlAttribute);
 						this.xmlCurrentReportNode.AppendChild(node1);
 					}
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4479,7 +4479,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.Adjustments:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4557,7 +4557,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.ApplicationActivationCounters:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4570,8 +4570,8 @@ namespace LARSII
 					xmlAttribute = this.myDoc.CreateAttribute("text");
 					xmlAttribute.Value = "Application Activation Counters";
 					node1.Attributes.Append(xmlAttribute);
-					Dictionary<int, int>? dictionary2 = item.Data as Dictionary<int, int>;
-					foreach (KeyValuePair<int, int> keyValuePair in dictionary2)
+					Dictionary<int, int>? activationCounters = item.Data as Dictionary<int, int>;
+					foreach (KeyValuePair<int, int> keyValuePair in activationCounters)
 					{
 						node2 = this.myDoc.CreateNode(XmlNodeType.Element,
 													  item.ID.ToString() + keyValuePair.Key.ToString(),
@@ -4601,7 +4601,7 @@ namespace LARSII
 
 				case ReportHeaderBlock.WeighingMode:
 				case ReportHeaderBlock.EnvironmentSetting:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4634,7 +4634,7 @@ namespace LARSII
 					{
 						// An existing item has its first data element updated in place, so the
 						// latest label and value replace the earlier ones.
-						node2 = this.myDoc.SelectSingleNode(str + "/" + item.ID.ToString());
+						node2 = this.myDoc.SelectSingleNode(sectionPath + "/" + item.ID.ToString());
 						if (node2 == null)
 						{
 							node2 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -4685,7 +4685,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.ESD:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					// The ESD section is built only on the first call. Later calls keep the first
 					// values and only reposition the section below.
 					if (node1 == null)
@@ -5325,7 +5325,7 @@ namespace LARSII
 					break;
 
 				case ReportHeaderBlock.ServiceProviderAddress:
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 					if (node1 == null)
 					{
 						node1 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -5420,7 +5420,7 @@ namespace LARSII
 						break;
 					}
 
-					node1 = this.myDoc.SelectSingleNode(str);
+					node1 = this.myDoc.SelectSingleNode(sectionPath);
 
                     MinWeighData data = new MinWeighData((DK.ResponseItems)item.Data);
 
