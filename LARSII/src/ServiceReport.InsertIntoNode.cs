@@ -400,7 +400,7 @@ namespace LARSII
 					}
 					// On XBPe the hardware identification number gets a data element without a
 					// label, because its label goes into the list written below.
-					if ((int)DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == (int)DP.Devices.Platforms.XBPe && item.ID == DK.DataID.HardwareIdentificationNumber)
+					if (DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == DP.Devices.Platforms.XBPe && item.ID == DK.DataID.HardwareIdentificationNumber)
 					{
 						node3 = node2.SelectSingleNode("data");
 						if (node3 == null)
@@ -426,7 +426,7 @@ namespace LARSII
 						node4.InnerText = textForLabel;
 					}
 
-					if ((int)DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == (int)DP.Devices.Platforms.XBPe && item.ID == DK.DataID.HardwareIdentificationNumber)
+					if (DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == DP.Devices.Platforms.XBPe && item.ID == DK.DataID.HardwareIdentificationNumber)
 					{
 						// Until the item holds a result value, its data element keeps its previous
 						// content.
@@ -847,7 +847,7 @@ namespace LARSII
 							node2 = this.myDoc.CreateNode(XmlNodeType.Element, item.ID.ToString(), string.Empty);
 							node1.AppendChild(node2);
 						}
-						if ((int)DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == (int)DP.Devices.Platforms.XBPe && item.ID == DK.DataID.HardwareIdentificationNumber)
+						if (DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == DP.Devices.Platforms.XBPe && item.ID == DK.DataID.HardwareIdentificationNumber)
 						{
 							node3 = node2.SelectSingleNode("data");
 							if (node3 == null)
@@ -893,7 +893,7 @@ namespace LARSII
 
 						// On XBPe the hardware ID and the platform data become an enum list. The
 						// label written above for platform data is cleared again by RemoveAll.
-						if ((int)DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == (int)DP.Devices.Platforms.XBPe &&
+						if (DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == DP.Devices.Platforms.XBPe &&
 							(item.ID == DK.DataID.HardwareIdentificationNumber || item.ID == DK.DataID.PlatformData))
 						{
 							if (item.Status != DK.DataItemState.ResultValue)
@@ -993,7 +993,7 @@ namespace LARSII
 							node2 = this.myDoc.CreateNode(XmlNodeType.Element, item.ID.ToString(), string.Empty);
 							node1.AppendChild(node2);
 						}
-						if ((int)DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == (int)DP.Devices.Platforms.XBPe && item.ID == DK.DataID.HardwareIdentificationNumber)
+						if (DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == DP.Devices.Platforms.XBPe && item.ID == DK.DataID.HardwareIdentificationNumber)
 						{
 							node3 = node2.SelectSingleNode("data");
 							if (node3 == null)
@@ -1019,7 +1019,7 @@ namespace LARSII
 							node4.InnerText = textForLabel;
 						}
 
-						if ((int)DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == (int)DP.Devices.Platforms.XBPe &&
+						if (DP.Devices.DeviceManager.Instance.CurrentDevice.Platform == DP.Devices.Platforms.XBPe &&
 						(item.ID == DK.DataID.HardwareIdentificationNumber || item.ID == DK.DataID.PlatformData))
 						{
 							if (item.Status != DK.DataItemState.ResultValue)
