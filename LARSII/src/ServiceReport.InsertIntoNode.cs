@@ -2936,7 +2936,7 @@ namespace LARSII
 							xmlAttribute.Value = LARSII.Language.LanguageHelper.GetCaption("IDS_TIMESTAMP");
 							node2.Attributes.Append(xmlAttribute);
 
-							RepeatabilityTestResult repeatabilityTestResult1 = (LARS.Tests.RepeatabilityTestResult)item.Data;
+							RepeatabilityTestResult standardRepeatabilityResult = (LARS.Tests.RepeatabilityTestResult)item.Data;
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "mode",
 														  string.Empty);
@@ -2946,54 +2946,54 @@ namespace LARSII
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "date",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult1.StartDateTime.ToShortDateString();
+							node3.InnerText = standardRepeatabilityResult.StartDateTime.ToShortDateString();
 							node2.AppendChild(node3);
 
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "starttime",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult1.StartDateTime.ToLongTimeString();
+							node3.InnerText = standardRepeatabilityResult.StartDateTime.ToLongTimeString();
 							node2.AppendChild(node3);
 
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "starttemp",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult1.StartTemperature != null ? repeatabilityTestResult1.StartTemperature : "n/a";
+							node3.InnerText = standardRepeatabilityResult.StartTemperature != null ? standardRepeatabilityResult.StartTemperature : "n/a";
 							node2.AppendChild(node3);
 
-							if (repeatabilityTestResult1.StartLevelState == LevelState.NotLevelled || repeatabilityTestResult1.StartLevelState == LevelState.CorrectionExceeded)
+							if (standardRepeatabilityResult.StartLevelState == LevelState.NotLevelled || standardRepeatabilityResult.StartLevelState == LevelState.CorrectionExceeded)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "startlevelstate",
 															  string.Empty);
-								node3.InnerText = LARSII.Reports.ReportUtil.GetLevelStateTextForAdjTest(repeatabilityTestResult1.StartLevelState);
+								node3.InnerText = LARSII.Reports.ReportUtil.GetLevelStateTextForAdjTest(standardRepeatabilityResult.StartLevelState);
 								node2.AppendChild(node3);
 							}
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "endtime",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult1.EndDateTime.ToLongTimeString();
+							node3.InnerText = standardRepeatabilityResult.EndDateTime.ToLongTimeString();
 							node2.AppendChild(node3);
 
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "endtemp",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult1.EndTemperature != null ? repeatabilityTestResult1.EndTemperature : "n/a";
+							node3.InnerText = standardRepeatabilityResult.EndTemperature != null ? standardRepeatabilityResult.EndTemperature : "n/a";
 							node2.AppendChild(node3);
 
-							if (repeatabilityTestResult1.EndLevelState == LevelState.NotLevelled || repeatabilityTestResult1.EndLevelState == LevelState.CorrectionExceeded)
+							if (standardRepeatabilityResult.EndLevelState == LevelState.NotLevelled || standardRepeatabilityResult.EndLevelState == LevelState.CorrectionExceeded)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "endlevelstate",
 															  string.Empty);
-								node3.InnerText = LARSII.Reports.ReportUtil.GetLevelStateTextForAdjTest(repeatabilityTestResult1.EndLevelState);
+								node3.InnerText = LARSII.Reports.ReportUtil.GetLevelStateTextForAdjTest(standardRepeatabilityResult.EndLevelState);
 								node2.AppendChild(node3);
 							}
 
 							// Only samples before CurrentSampleIndex are listed. An invalid
 							// reading leaves its cell blank, and the deviation is shown only when
 							// both readings of the row are valid.
-							for (int index = 0; index < repeatabilityTestResult1.CurrentSampleIndex; ++index)
+							for (int index = 0; index < standardRepeatabilityResult.CurrentSampleIndex; ++index)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "sample",
@@ -3007,29 +3007,29 @@ namespace LARSII
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "withouttestweight",
 															  string.Empty);
-								node5.InnerText = repeatabilityTestResult1.EmptyWeight[index].Valid ? repeatabilityTestResult1.EmptyWeight[index].ToString(false) : string.Empty;
+								node5.InnerText = standardRepeatabilityResult.EmptyWeight[index].Valid ? standardRepeatabilityResult.EmptyWeight[index].ToString(false) : string.Empty;
 								node3.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "withtestweight",
 															  string.Empty);
-								node5.InnerText = repeatabilityTestResult1.LoadWeight[index].Valid ? repeatabilityTestResult1.LoadWeight[index].ToString(false) : string.Empty;
+								node5.InnerText = standardRepeatabilityResult.LoadWeight[index].Valid ? standardRepeatabilityResult.LoadWeight[index].ToString(false) : string.Empty;
 								node3.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "deviation",
 															  string.Empty);
-								node5.InnerText = repeatabilityTestResult1.EmptyWeight[index].Valid && repeatabilityTestResult1.LoadWeight[index].Valid ? repeatabilityTestResult1.GetDifferenceAsString(index) : string.Empty;
+								node5.InnerText = standardRepeatabilityResult.EmptyWeight[index].Valid && standardRepeatabilityResult.LoadWeight[index].Valid ? standardRepeatabilityResult.GetDifferenceAsString(index) : string.Empty;
 								node3.AppendChild(node5);
 
 								// A default DateTime means no time was recorded, so that row gets
 								// no timestamp element.
-								if (repeatabilityTestResult1.TimeStamps[index] != new DateTime())
+								if (standardRepeatabilityResult.TimeStamps[index] != new DateTime())
 								{
 									node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																  "timestamp",
 																  string.Empty);
-									node5.InnerText = repeatabilityTestResult1.TimeStamps[index].ToLongTimeString();
+									node5.InnerText = standardRepeatabilityResult.TimeStamps[index].ToLongTimeString();
 									node3.AppendChild(node5);
 								}
 								node2.AppendChild(node3);
@@ -3042,10 +3042,10 @@ namespace LARSII
 							node3.Attributes.Append(xmlAttribute);
 							// A cancelled test reports CurrentSample as the count, any other
 							// CurrentSample + 1. With CurrentSample 4 that gives "4" or "5".
-							if (repeatabilityTestResult1.State == RepeatabilityTestState.Cancelled)
-								node3.InnerText = repeatabilityTestResult1.CurrentSample.ToString();
+							if (standardRepeatabilityResult.State == RepeatabilityTestState.Cancelled)
+								node3.InnerText = standardRepeatabilityResult.CurrentSample.ToString();
 							else
-								node3.InnerText = (repeatabilityTestResult1.CurrentSample + 1).ToString();
+								node3.InnerText = (standardRepeatabilityResult.CurrentSample + 1).ToString();
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "min",
@@ -3053,7 +3053,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Min";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult1.GetMinimumAsString();
+							node3.InnerText = standardRepeatabilityResult.GetMinimumAsString();
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "max",
@@ -3061,7 +3061,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Max";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult1.GetMaximumAsString();
+							node3.InnerText = standardRepeatabilityResult.GetMaximumAsString();
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "mean",
@@ -3069,7 +3069,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Mean";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult1.GetMeanAsString();
+							node3.InnerText = standardRepeatabilityResult.GetMeanAsString();
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "stddev",
@@ -3077,7 +3077,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Std.Dev.";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult1.GetStdDeviationAsString(true);
+							node3.InnerText = standardRepeatabilityResult.GetStdDeviationAsString(true);
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "tolerance",
@@ -3085,7 +3085,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Specification";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult1.GetSpecificationAsString(true);
+							node3.InnerText = standardRepeatabilityResult.GetSpecificationAsString(true);
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "testresult",
@@ -3093,10 +3093,10 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Test Result";
 							node3.Attributes.Append(xmlAttribute);
-							if (repeatabilityTestResult1.TestAborted)
+							if (standardRepeatabilityResult.TestAborted)
 								node3.InnerText = "Aborted";
 							else
-								node3.InnerText = repeatabilityTestResult1.Passed ? LANG.LanguageHelper.GetCaption("ttPassed") : LANG.LanguageHelper.GetCaption("ttFailed");
+								node3.InnerText = standardRepeatabilityResult.Passed ? LANG.LanguageHelper.GetCaption("ttPassed") : LANG.LanguageHelper.GetCaption("ttFailed");
 							node2.AppendChild(node3);
 							break;
 
@@ -3127,7 +3127,7 @@ namespace LARSII
 							xmlAttribute.Value = LARSII.Language.LanguageHelper.GetCaption("IDS_TIMESTAMP");
 							node2.Attributes.Append(xmlAttribute);
 
-							RepeatabilityTestResult repeatabilityTestResult2 = (LARS.Tests.RepeatabilityTestResult)item.Data;
+							RepeatabilityTestResult lowLoadRepeatabilityResult = (LARS.Tests.RepeatabilityTestResult)item.Data;
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "mode",
 														  string.Empty);
@@ -3137,52 +3137,52 @@ namespace LARSII
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "date",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult2.StartDateTime.ToShortDateString();
+							node3.InnerText = lowLoadRepeatabilityResult.StartDateTime.ToShortDateString();
 							node2.AppendChild(node3);
 
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "starttime",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult2.StartDateTime.ToLongTimeString();
+							node3.InnerText = lowLoadRepeatabilityResult.StartDateTime.ToLongTimeString();
 							node2.AppendChild(node3);
 
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "starttemp",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult2.StartTemperature != null ? repeatabilityTestResult2.StartTemperature : "n/a";
+							node3.InnerText = lowLoadRepeatabilityResult.StartTemperature != null ? lowLoadRepeatabilityResult.StartTemperature : "n/a";
 							node2.AppendChild(node3);
 
-							if (repeatabilityTestResult2.StartLevelState == LevelState.NotLevelled || repeatabilityTestResult2.StartLevelState == LevelState.CorrectionExceeded)
+							if (lowLoadRepeatabilityResult.StartLevelState == LevelState.NotLevelled || lowLoadRepeatabilityResult.StartLevelState == LevelState.CorrectionExceeded)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "startlevelstate",
 															  string.Empty);
-								node3.InnerText = LARSII.Reports.ReportUtil.GetLevelStateTextForAdjTest(repeatabilityTestResult2.StartLevelState);
+								node3.InnerText = LARSII.Reports.ReportUtil.GetLevelStateTextForAdjTest(lowLoadRepeatabilityResult.StartLevelState);
 								node2.AppendChild(node3);
 							}
 
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "endtime",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult2.EndDateTime.ToLongTimeString();
+							node3.InnerText = lowLoadRepeatabilityResult.EndDateTime.ToLongTimeString();
 							node2.AppendChild(node3);
 
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "endtemp",
 														  string.Empty);
-							node3.InnerText = repeatabilityTestResult2.EndTemperature != null ? repeatabilityTestResult2.EndTemperature : "n/a";
+							node3.InnerText = lowLoadRepeatabilityResult.EndTemperature != null ? lowLoadRepeatabilityResult.EndTemperature : "n/a";
 							node2.AppendChild(node3);
 
-							if (repeatabilityTestResult2.EndLevelState == LevelState.NotLevelled || repeatabilityTestResult2.EndLevelState == LevelState.CorrectionExceeded)
+							if (lowLoadRepeatabilityResult.EndLevelState == LevelState.NotLevelled || lowLoadRepeatabilityResult.EndLevelState == LevelState.CorrectionExceeded)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "endlevelstate",
 															  string.Empty);
-								node3.InnerText = LARSII.Reports.ReportUtil.GetLevelStateTextForAdjTest(repeatabilityTestResult2.EndLevelState);
+								node3.InnerText = LARSII.Reports.ReportUtil.GetLevelStateTextForAdjTest(lowLoadRepeatabilityResult.EndLevelState);
 								node2.AppendChild(node3);
 							}
 
-							for (int index = 0; index < repeatabilityTestResult2.CurrentSampleIndex; ++index)
+							for (int index = 0; index < lowLoadRepeatabilityResult.CurrentSampleIndex; ++index)
 							{
 								node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "sample",
@@ -3196,27 +3196,27 @@ namespace LARSII
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "withouttestweight",
 															  string.Empty);
-								node5.InnerText = repeatabilityTestResult2.EmptyWeight[index].Valid ? repeatabilityTestResult2.EmptyWeight[index].ToString(false) : string.Empty;
+								node5.InnerText = lowLoadRepeatabilityResult.EmptyWeight[index].Valid ? lowLoadRepeatabilityResult.EmptyWeight[index].ToString(false) : string.Empty;
 								node3.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "withtestweight",
 															  string.Empty);
-								node5.InnerText = repeatabilityTestResult2.LoadWeight[index].Valid ? repeatabilityTestResult2.LoadWeight[index].ToString(false) : string.Empty;
+								node5.InnerText = lowLoadRepeatabilityResult.LoadWeight[index].Valid ? lowLoadRepeatabilityResult.LoadWeight[index].ToString(false) : string.Empty;
 								node3.AppendChild(node5);
 
 								node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 															  "deviation",
 															  string.Empty);
-								node5.InnerText = repeatabilityTestResult2.EmptyWeight[index].Valid && repeatabilityTestResult2.LoadWeight[index].Valid ? repeatabilityTestResult2.GetDifferenceAsString(index) : string.Empty;
+								node5.InnerText = lowLoadRepeatabilityResult.EmptyWeight[index].Valid && lowLoadRepeatabilityResult.LoadWeight[index].Valid ? lowLoadRepeatabilityResult.GetDifferenceAsString(index) : string.Empty;
 								node3.AppendChild(node5);
 
-								if (repeatabilityTestResult2.TimeStamps[index] != new DateTime())
+								if (lowLoadRepeatabilityResult.TimeStamps[index] != new DateTime())
 								{
 									node5 = this.myDoc.CreateNode(XmlNodeType.Element,
 																  "timestamp",
 																  string.Empty);
-									node5.InnerText = repeatabilityTestResult2.TimeStamps[index].ToLongTimeString();
+									node5.InnerText = lowLoadRepeatabilityResult.TimeStamps[index].ToLongTimeString();
 									node3.AppendChild(node5);
 								}
 								node2.AppendChild(node3);
@@ -3227,10 +3227,10 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "n";
 							node3.Attributes.Append(xmlAttribute);
-							if (repeatabilityTestResult2.State == RepeatabilityTestState.Cancelled)
-								node3.InnerText = repeatabilityTestResult2.CurrentSample.ToString();
+							if (lowLoadRepeatabilityResult.State == RepeatabilityTestState.Cancelled)
+								node3.InnerText = lowLoadRepeatabilityResult.CurrentSample.ToString();
 							else
-								node3.InnerText = (repeatabilityTestResult2.CurrentSample + 1).ToString();
+								node3.InnerText = (lowLoadRepeatabilityResult.CurrentSample + 1).ToString();
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "min",
@@ -3238,7 +3238,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Min";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult2.GetMinimumAsString();
+							node3.InnerText = lowLoadRepeatabilityResult.GetMinimumAsString();
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "max",
@@ -3246,7 +3246,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Max";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult2.GetMaximumAsString();
+							node3.InnerText = lowLoadRepeatabilityResult.GetMaximumAsString();
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "mean",
@@ -3254,7 +3254,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Mean";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult2.GetMeanAsString();
+							node3.InnerText = lowLoadRepeatabilityResult.GetMeanAsString();
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "stddev",
@@ -3262,7 +3262,7 @@ namespace LARSII
 							xmlAttribute = this.myDoc.CreateAttribute("text");
 							xmlAttribute.Value = "Std.Dev.";
 							node3.Attributes.Append(xmlAttribute);
-							node3.InnerText = repeatabilityTestResult2.GetStdDeviationAsString(true);
+							node3.InnerText = lowLoadRepeatabilityResult.GetStdDeviationAsString(true);
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 														  "tolerance",
@@ -3274,13 +3274,13 @@ namespace LARSII
 							// both show "---" and pass or fail is not judged. The unformatted
 							// specification string must parse with DK.Utilities.NumberFormat, or
 							// double.Parse throws.
-							if (double.Parse(repeatabilityTestResult2.GetSpecificationAsString(false), DK.Utilities.NumberFormat) == 0)
+							if (double.Parse(lowLoadRepeatabilityResult.GetSpecificationAsString(false), DK.Utilities.NumberFormat) == 0)
 							{
 								node3.InnerText = "---";
 							}
 							else
 							{
-								node3.InnerText = repeatabilityTestResult2.GetSpecificationAsString(true);
+								node3.InnerText = lowLoadRepeatabilityResult.GetSpecificationAsString(true);
 							}
 							node2.AppendChild(node3);
 							node3 = this.myDoc.CreateNode(XmlNodeType.Element,
@@ -3291,17 +3291,17 @@ namespace LARSII
 							node3.Attributes.Append(xmlAttribute);
 							// The zero check comes before the abort check, so a test without a
 							// specification shows "---" even when aborted.
-							if (double.Parse(repeatabilityTestResult2.GetSpecificationAsString(false), DK.Utilities.NumberFormat) == 0)
+							if (double.Parse(lowLoadRepeatabilityResult.GetSpecificationAsString(false), DK.Utilities.NumberFormat) == 0)
 							{
 								node3.InnerText = "---";
 							}
-							else if (repeatabilityTestResult2.TestAborted)
+							else if (lowLoadRepeatabilityResult.TestAborted)
 							{
 								node3.InnerText = "Aborted";
 							}
 							else
 							{
-								node3.InnerText = repeatabilityTestResult2.Passed ? LANG.LanguageHelper.GetCaption("ttPassed") : LANG.LanguageHelper.GetCaption("ttFailed");
+								node3.InnerText = lowLoadRepeatabilityResult.Passed ? LANG.LanguageHelper.GetCaption("ttPassed") : LANG.LanguageHelper.GetCaption("ttFailed");
 							}
 							node2.AppendChild(node3);
 							break;
@@ -4280,7 +4280,7 @@ namespace LARSII
 						node1.RemoveAll();
 					// item.Data holds the cycle count at index 0 and the start DateTime at index
 					// 1.
-					List<object>? objectList1 = item.Data as List<object>;
+					List<object>? doorCycles = item.Data as List<object>;
 					// RemoveAll above also drops attributes, which is why the caption is appended
 					// again after clearing.
 					xmlAttribute = this.myDoc.CreateAttribute("text");
@@ -4306,7 +4306,7 @@ namespace LARSII
 												  "value",
 												  string.Empty);
 					node3.AppendChild(node4);
-					node4.InnerText = objectList1[0].ToString();
+					node4.InnerText = doorCycles[0].ToString();
 
 					node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 												  "data",
@@ -4323,7 +4323,7 @@ namespace LARSII
 												  "value",
 												  string.Empty);
 					node3.AppendChild(node4);
-					node4.InnerText = ((DateTime)objectList1[1]).ToLongDateString();
+					node4.InnerText = ((DateTime)doorCycles[1]).ToLongDateString();
 					break;
 
 				case ReportHeaderBlock.LampWorkingHours:
@@ -4337,7 +4337,7 @@ namespace LARSII
 					}
 					if (node1.HasChildNodes)
 						node1.RemoveAll();
-					List<object>? objectList2 = item.Data as List<object>;
+					List<object>? workingHours = item.Data as List<object>;
 					xmlAttribute = this.myDoc.CreateAttribute("text");
 					xmlAttribute.Value = "Total Working Hours of Heater";
 					node1.Attributes.Append(xmlAttribute);
@@ -4363,7 +4363,7 @@ namespace LARSII
 					node3.AppendChild(node4);
 					// Index 0 and 1 are joined with ':', so 120 and 30 give "120:30". Index 2
 					// holds the start DateTime.
-					node4.InnerText = objectList2[0].ToString() + ":" + objectList2[1].ToString();
+					node4.InnerText = workingHours[0].ToString() + ":" + workingHours[1].ToString();
 
 					node3 = this.myDoc.CreateNode(XmlNodeType.Element,
 												  "data",
@@ -4380,7 +4380,7 @@ namespace LARSII
 												  "value",
 												  string.Empty);
 					node3.AppendChild(node4);
-					node4.InnerText = ((DateTime)objectList2[2]).ToLongDateString();
+					node4.InnerText = ((DateTime)workingHours[2]).ToLongDateString();
 					break;
 
 				case ReportHeaderBlock.MAC_Address:
