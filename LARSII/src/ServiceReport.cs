@@ -558,8 +558,7 @@ namespace LARSII
             if (File.Exists(filePath))
             {
                 System.Diagnostics.FileVersionInfo fileVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(filePath);
-                string version = fileVersionInfo.ProductVersion;                
-                return version;
+                return fileVersionInfo.ProductVersion;
             }
             return string.Empty;
         }
