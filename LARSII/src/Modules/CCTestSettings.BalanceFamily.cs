@@ -54,8 +54,7 @@ namespace LARSII.Modules
 
             // Going through decimal keeps the text free of exponent notation. A double of 1E-05
             // becomes "0.00001".
-            string newValue = Convert.ToDecimal( toValue.Value ).ToString();
-            return newValue;
+            return Convert.ToDecimal( toValue.Value ).ToString();
         }
 
         private void SettingsLockChangedEventHandler( object sender, EventArgs e )
