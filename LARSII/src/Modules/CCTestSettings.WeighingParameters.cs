@@ -405,7 +405,7 @@ namespace LARSII.Modules
       {
         // BitArray enumerates from bit 0 of the lowest byte, so index is the bit position. For
         // units = 5 (binary 101), the members valued 1 and 4 are added.
-        byte[] bytes = BitConverter.GetBytes((uint)units);
+        byte[] bytes = BitConverter.GetBytes(units);
         System.Collections.BitArray array = new System.Collections.BitArray(bytes);
         int index = 0;
         comboBoxEditUnit.Properties.Items.Clear();
