@@ -406,10 +406,10 @@ namespace LARSII.Modules
         // BitArray enumerates from bit 0 of the lowest byte, so index is the bit position. For
         // units = 5 (binary 101), the members valued 1 and 4 are added.
         byte[] bytes = BitConverter.GetBytes(units);
-        System.Collections.BitArray array = new System.Collections.BitArray(bytes);
+        System.Collections.BitArray unitBits = new System.Collections.BitArray(bytes);
         int index = 0;
         comboBoxEditUnit.Properties.Items.Clear();
-        foreach (bool bit in array)
+        foreach (bool bit in unitBits)
         {
           if (bit)
           {
