@@ -867,9 +867,9 @@ namespace LARSII.Modules
                     if (AllAvailableFilters[i].Family.Contains("/"))
                     {
                         string[] splitFamilyString = AllAvailableFilters[i].Family.Split('/');
-                        foreach (string str in splitFamilyString)
+                        foreach (string family in splitFamilyString)
                         {
-                            filterFamilies.Add(str);
+                            filterFamilies.Add(family);
                         }
                     }
                     else
