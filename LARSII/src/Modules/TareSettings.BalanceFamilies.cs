@@ -545,7 +545,7 @@ namespace LARSII.Modules
         {
             textEditBalance.Enabled = enabled;
             textEditManufacturer.Enabled = enabled;
-            if (Settings.BalanceFamily == 10)
+            if (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical)
             {
                 textEditTerminalSerial.Enabled = enabled;
                 textEditTerminalType.Enabled = enabled;
@@ -589,7 +589,7 @@ namespace LARSII.Modules
                 if (enabled)
                 {
                     // The unit cannot be changed for these balance families.
-                    if (Settings.BalanceFamily == 2 || Settings.BalanceFamily == 4)
+                    if (Settings.BalanceFamily == (int)BalanceFamily.AJ_PJ || Settings.BalanceFamily == (int)BalanceFamily.AE)
                     {
                         comboBoxEditUnit.Enabled = false;
                     }
