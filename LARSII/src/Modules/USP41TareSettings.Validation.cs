@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests;
+using PRIRONOR.Lars.Core.Tests.MinWeigh;
 using PRIRONOR.Lars.Core.Tests.USP41MinWeigh;
 using LARSII.Language;
 using PRIRONOR.Lars.Usp41Certificate;
@@ -129,7 +130,7 @@ namespace LARSII.Modules
 
             // Family 10 has separate terminal and bridge parts, so all four of their fields are
             // required; other families need only one of the three serial numbers.
-            if (Settings.BalanceFamily == 10)
+            if (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical)
             {
                 OKToLock &= textEditBridgeSerial.Text != string.Empty
                     && textEditBridgeType.Text != string.Empty
@@ -480,7 +481,7 @@ namespace LARSII.Modules
             textEditTerminalModel.Enabled = enabled;
             textEditTerminalSerialNumber.Enabled = enabled;
 
-            if (Settings.BalanceFamily == 10)
+            if (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical)
             {
                 textEditTerminalSerial.Enabled = enabled;
                 textEditTerminalType.Enabled = enabled;
@@ -518,8 +519,8 @@ namespace LARSII.Modules
                 {
                     // For families 2 and 4 the unit combo stays disabled even when the page is
                     // enabled.
-                    if (Settings.BalanceFamily == 2 ||
-                        Settings.BalanceFamily == 4)
+                    if (Settings.BalanceFamily == (int)BalanceFamily.AJ_PJ ||
+                        Settings.BalanceFamily == (int)BalanceFamily.AE)
                     {
                         comboBoxEditUnit.Enabled = false;
                     }
