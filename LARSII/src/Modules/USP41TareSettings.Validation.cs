@@ -580,7 +580,7 @@ namespace LARSII.Modules
             double minWeigh = 0;
 
             // Only test type 2 has a lower bound; for other types the minimum is 0.
-            if (Settings.TestType == 2)
+            if (Settings.TestType == (int)USP41TestType.Repeatability)
             {
                 minWeigh = Settings.GetPoint41dBasedOnRangeType(tareGroup);
             }
@@ -606,7 +606,7 @@ namespace LARSII.Modules
                 textEdit = tareGroup == USP41TareGroup.Tare2 ? textEditTare2Tare :
                     tareGroup == USP41TareGroup.Tare1 ? textEditTare1Tare : textEditTare3Tare;
             }
-            else if (Settings.TestType == 2)
+            else if (Settings.TestType == (int)USP41TestType.Repeatability)
             {
                 // For test type 2 the min weight must reach the range-dependent lower bound, which
                 // is then shown in the message.

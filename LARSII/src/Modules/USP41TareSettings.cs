@@ -274,7 +274,7 @@ namespace LARSII.Modules
                 Settings.MethodName = "USP41";
 
             // TestType is always forced to 2 here, whatever value Settings carried in.
-            Settings.TestType = 2;
+            Settings.TestType = (int)USP41TestType.Repeatability;
 
             // Copy values for the selected tests from the fixed setting
             AccuracyTestSelection.Instance.GetTechnicianSettings();
