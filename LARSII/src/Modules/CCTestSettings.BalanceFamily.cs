@@ -276,7 +276,7 @@ namespace LARSII.Modules
             settingsTabRepeatability.Text = "Repeatability";
             // Index 0 shows only the ABA target row. The absolute row is hidden, and the weighings
             // row moves up to sit 26 px below the ABA row.
-            if( Settings.DoRepeatability == 0 )
+            if( Settings.DoRepeatability == (int)RepeatabilityType.ABA )
             {
                 wcTargetAbsRepValue.Visible = false;
                 wcTargetAbsLabel.Visible = false;
@@ -284,7 +284,7 @@ namespace LARSII.Modules
                 wcWeighingsLabel.Location = new System.Drawing.Point( wcTargetABALabel.Location.X, wcTargetABALabel.Location.Y + 26 );
                 wcNumberOfWeighingsValue.Location = new System.Drawing.Point( wcTargetABARepValue.Location.X, wcTargetABARepValue.Location.Y + 26 );
             }
-            else if( Settings.DoRepeatability == 1 )
+            else if( Settings.DoRepeatability == (int)RepeatabilityType.Combined )
             {
                 wcTargetAbsRepValue.Visible = true;
                 wcTargetAbsLabel.Visible = true;

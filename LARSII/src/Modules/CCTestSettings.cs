@@ -706,8 +706,8 @@ namespace LARSII.Modules
             else
             {
                 // DoRepeatability 0 and 1 pick which repeatability test status counts as done.
-                if ((Settings.DoRepeatability == 0 && Settings.RepeatabilityABATestStatus == CCTestStatus.Done) ||
-                    (Settings.DoRepeatability == 1 && Settings.RepeatabilityCombinedTestStatus == CCTestStatus.Done) ||
+                if ((Settings.DoRepeatability == (int)RepeatabilityType.ABA && Settings.RepeatabilityABATestStatus == CCTestStatus.Done) ||
+                    (Settings.DoRepeatability == (int)RepeatabilityType.Combined && Settings.RepeatabilityCombinedTestStatus == CCTestStatus.Done) ||
                     (Settings.DoEccentricity && Settings.EccentricityTestStatus == CCTestStatus.Done) ||
                     (Settings.DoSensitivity && Settings.SensitivityTestStatus == CCTestStatus.Done) ||
                     (Settings.DoLinearity && Settings.LinearityTestStatus == CCTestStatus.Done))
