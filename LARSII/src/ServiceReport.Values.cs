@@ -234,12 +234,12 @@ namespace LARSII
                     {
                         // These cases return at once and never reach the common return. An error
                         // code not listed here gives an empty string.
-                        switch (( int )dataItem.Error)
+                        switch (dataItem.Error)
                         {
-                            case -1000: return LARSII.Language.LanguageHelper.GetCaption("terminalTestTimeout");
-                            case -926: return LARSII.Language.LanguageHelper.GetCaption("ttFailed");
-                            case -998: return LARSII.Language.LanguageHelper.GetCaption("IDS_MSG_CANCELLED");
-                            case 1: return LARSII.Language.LanguageHelper.GetCaption("ttPassed");
+                            case DevicePackageError.Err_Timeout: return LARSII.Language.LanguageHelper.GetCaption("terminalTestTimeout");
+                            case DevicePackageError.Err_InvalidValue: return LARSII.Language.LanguageHelper.GetCaption("ttFailed");
+                            case DevicePackageError.Err_Cancel: return LARSII.Language.LanguageHelper.GetCaption("IDS_MSG_CANCELLED");
+                            case DevicePackageError.Err_None: return LARSII.Language.LanguageHelper.GetCaption("ttPassed");
                             default: return string.Empty;
                         }
                     }
