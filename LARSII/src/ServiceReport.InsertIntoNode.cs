@@ -2624,13 +2624,13 @@ namespace LARSII
 						// including other negatives, is shown as failed.
 						switch (adjustmentResult.State)
 						{
-							case -10:
+							case (int)AdjustmentStates.Timeout:
 								node3.InnerText = "Timeout";
 								break;
-							case -11:
+							case (int)AdjustmentStates.Cancelled:
 								node3.InnerText = "Aborted";
 								break;
-							case 7:
+							case (int)AdjustmentStates.Completed:
 								node3.InnerText = "Successful";
 								break;
 							default:
