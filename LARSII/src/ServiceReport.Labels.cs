@@ -197,14 +197,14 @@ namespace LARSII
                     // Target is 120. Data must be a ModernTimesTestResult or the cast throws
                     // InvalidCastException. The number is printed with Target.ToString(), so its
                     // format follows the current culture.
-                    string target6 = ((ModernTimesTestResult)dataItem.Data).Target.ToString();
-                    label = string.Format("Temperature ({0})", target6);
+                    string temperatureTarget = ((ModernTimesTestResult)dataItem.Data).Target.ToString();
+                    label = string.Format("Temperature ({0})", temperatureTarget);
                     break;
                 case DataID.EXT1FlowRate:
                     // Same rule as the temperature caption: Data must be a ModernTimesTestResult,
                     // and its Target is shown in brackets, for example "Flow Rate (5)".
-                    string target7 = ((ModernTimesTestResult)dataItem.Data).Target.ToString();
-                    label = string.Format("Flow Rate ({0})", target7);
+                    string flowRateTarget = ((ModernTimesTestResult)dataItem.Data).Target.ToString();
+                    label = string.Format("Flow Rate ({0})", flowRateTarget);
                     break;
 
                 case DataID.EXTType:
