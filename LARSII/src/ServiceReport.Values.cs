@@ -226,7 +226,7 @@ namespace LARSII
                 case PRIRONOR.DevicePackage.Kernel.DataID.POWERunitTest:
                     // Only error code -924 counts as a failure. Every other code, including 0, is
                     // reported as "Passed".
-                    itemText = ( int )dataItem.Error == -924 ? "Failed" : "Passed";
+                    itemText = dataItem.Error == DevicePackageError.Err_CustomError ? "Failed" : "Passed";
                     break;
 
                 case PRIRONOR.DevicePackage.Kernel.DataID.terminalTest:
