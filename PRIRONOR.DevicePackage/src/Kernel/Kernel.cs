@@ -276,7 +276,7 @@ namespace PRIRONOR.DevicePackage.Kernel
         // its service (003 Tests.ComparatorCalibration.ComparatorEccentricityTest) so.
         New = Initialize,
         Capture = Busy,
-        // The password reset handler (006 MainForm.17) waits for the end and the error of the
+        // The password reset handler (006 MainForm.DelegatesAndPasswordReset) waits for the end and the error of the
         // clear-password services (003 Maintenance.ClearPasswordAndId, ClearELoaderTerminalPassword,
         // ClearELoaderBridgePassword) so; the comparator repeatability service (003 Tests.RepeatabilityCombined)
         // ends its test with Stopped, which its page (006 CCRepeatabilityCombined) waits for as Completed.
