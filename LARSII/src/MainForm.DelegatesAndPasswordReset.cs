@@ -52,7 +52,7 @@ namespace LARSII
                     myE.Result.Data = false; 
                 }
             }
-            else if (res == PRIRONOR.DevicePackage.Kernel.ActivityEventState.Stopped || (int)res == -1) // End der Activity
+            else if (res == PRIRONOR.DevicePackage.Kernel.ActivityEventState.Stopped || res == PRIRONOR.DevicePackage.Kernel.ActivityEventState.None) // End der Activity
             {
                 // Every end path first detaches all ServiceNotify handlers and only then ends the
                 // service. This keeps later notifications from reaching this form after the
@@ -66,12 +66,12 @@ namespace LARSII
                     LarsApplication.Instance.ServiceNotify -= del as ServiceNotification;
                 LarsApplication.Instance.EndCurrentService();
 
-                // A state of -1 also ends the service, but only Stopped counts as success. Only
+                // A state of None also ends the service, but only Stopped counts as success. Only
                 // Stopped writes the report entry and shows the restart prompt.
                 if (myE.Result.State == PRIRONOR.DevicePackage.Kernel.ActivityEventState.Stopped)
                 {
                     //update service report
-                    var newDataItem = new PRIRONOR.DevicePackage.Kernel.DataItem((PRIRONOR.DevicePackage.Kernel.DataID)153, LanguageHelper.GetCaption("msgTermBootPwdClearOK"), PRIRONOR.DevicePackage.Kernel.DataItemState.Ok);
+                    var newDataItem = new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.Report_PasswordReset, LanguageHelper.GetCaption("msgTermBootPwdClearOK"), PRIRONOR.DevicePackage.Kernel.DataItemState.Ok);
                     // The reset is recorded in the service report before the user sees the success
                     // message.
                     ServiceReport.Instance.Update(newDataItem);
@@ -90,9 +90,9 @@ namespace LARSII
                 foreach (Delegate del in invocationList)
                     LarsApplication.Instance.ServiceNotify -= del as ServiceNotification;
                 LarsApplication.Instance.EndCurrentService();
-                // Error -927 gets its own message; every other error shows the generic
+                // Err_CannotExecute gets its own message; every other error shows the generic
                 // password-clear error.
-                if ((int)myE.Result.Error == -927)
+                if (myE.Result.Error == PRIRONOR.DevicePackage.Kernel.DevicePackageError.Err_CannotExecute)
                 {
                     XtraMessageBox.Show(this, LanguageHelper.GetCaption("msgErrorNotExecute"), LanguageHelper.LarsII);
                 }
