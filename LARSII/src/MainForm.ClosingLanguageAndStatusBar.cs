@@ -737,13 +737,13 @@ namespace LARSII
 		{
 			// GetCaption picks an item index 0 or 1, while UseItemInCaption uses 1 or 2; a
 			// disabled connection maps to 0 and to 2.
-			int item = statusConnection.Enabled ? 1 : 0;
-			int item2 = statusConnection.Enabled ? 1 : 2;
-			statusConnect.Caption = LanguageHelper.GetCaption(statusConnect.Name, item);
-			statusLink.Caption = LanguageHelper.UseItemInCaption(statusLink.Name, item2);
+			int connectItem = statusConnection.Enabled ? 1 : 0;
+			int linkItem = statusConnection.Enabled ? 1 : 2;
+			statusConnect.Caption = LanguageHelper.GetCaption(statusConnect.Name, connectItem);
+			statusLink.Caption = LanguageHelper.UseItemInCaption(statusLink.Name, linkItem);
 
-			int item3 = DeviceManager.Instance.ServiceModeStatus == true ? 1 : 2;
-			statusMode.Caption = LanguageHelper.UseItemInCaption(statusMode.Name, item3);
+			int modeItem = DeviceManager.Instance.ServiceModeStatus == true ? 1 : 2;
+			statusMode.Caption = LanguageHelper.UseItemInCaption(statusMode.Name, modeItem);
 
 			string lbtype = DeviceManager.Instance.GetDeviceTypeName();
 			statusBalanceType.Caption = LanguageHelper.GetCaption(statusBalanceType.Name) + lbtype;
@@ -766,8 +766,8 @@ namespace LARSII
 			// "Internal Weight". Without a ':' IndexOf gives -1 and the whole caption is used.
 			pageModule.Text		= caption.Substring(caption.IndexOf(':') + 1).Trim();
 
-			int item4 = (homeProtectMode.ImageIndex == 25) ? 1 : 0;			
-			homeProtectMode.Caption = LanguageHelper.GetCaption(homeProtectMode.Name, item4);
+			int protectModeItem = (homeProtectMode.ImageIndex == 25) ? 1 : 0;			
+			homeProtectMode.Caption = LanguageHelper.GetCaption(homeProtectMode.Name, protectModeItem);
 			
 			//Update supertip's
 			ChangeToolTip(statusCalibrationMotorUp, LanguageHelper.GetCaption(statusCalibrationMotorUp.Name));
