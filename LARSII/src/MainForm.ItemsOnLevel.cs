@@ -1070,8 +1070,8 @@ namespace LARSII
                 }
 
                 string devicetype = DeviceManager.Instance.GetDeviceTypeName();
-                string devicename1 = ((DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.DeviceName).Data ?? string.Empty).ToString());
-                if (devicename1.StartsWith("LO.003"))
+                string currentDeviceName = ((DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.DeviceName).Data ?? string.Empty).ToString());
+                if (currentDeviceName.StartsWith("LO.003"))
                 {
                     if (devicetype.StartsWith("WXS") || devicetype.StartsWith("WXT")) 
                     {
