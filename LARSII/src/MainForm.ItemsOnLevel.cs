@@ -92,7 +92,7 @@ namespace LARSII
             switch (level)
             {
                 // items of the "standard" ribbon page of all devices
-                case 1:
+                case (int)SkillSet.Standard:
                     show = BarItemVisibility.Always;
                     statusUserLevel.Caption = LanguageHelper.UseItemInCaption(statusUserLevel.Name, 2);
                     this.headerChangeUILevel.Hint = "Standard UI";
@@ -103,7 +103,7 @@ namespace LARSII
                     break;
 
                 // items of the "expert" ribbon page of all devices (Low actions)
-                case 2:
+                case (int)SkillSet.Expert:
                     showEngineer = BarItemVisibility.Always;				
                     showRibbonPage = true;
                     show = BarItemVisibility.Always;
@@ -116,7 +116,7 @@ namespace LARSII
                     break;
 
                 // items of the "special" ribbon page of all devices (Engineer actions)
-                case 3:
+                case (int)SkillSet.Special:
                     showEngineer = BarItemVisibility.Always;
                     showRibbonPage = true;
                     show = BarItemVisibility.Always;
@@ -985,7 +985,7 @@ namespace LARSII
 
                         //Device data
 
-                        if (level == 2)
+                        if (level == (int)SkillSet.Expert)
                         {
                             this.dataSerialNumber.Visibility = BarItemVisibility.Never;
                             this.dataTypeDefinition.Visibility = BarItemVisibility.Never;
