@@ -258,7 +258,7 @@ namespace LARSII
             this.levelUIStandard.Down = false;
             this.levelUIExpert.Down = false;
             // Levels used here: 0 Basic, 1 Standard, 2 Expert, 3 All.
-            ShowItemsOnLevel(0);
+            ShowItemsOnLevel((int)PRIRONOR.Lars.Core.DSMTools.SkillSet.Basic);
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace LARSII
         {
             this.levelUIBasic.Down = false;
             this.levelUIExpert.Down = false;
-            ShowItemsOnLevel(1);
+            ShowItemsOnLevel((int)PRIRONOR.Lars.Core.DSMTools.SkillSet.Standard);
         }
 
         /// <summary>
@@ -278,7 +278,7 @@ namespace LARSII
         {
             this.levelUIBasic.Down = false;
             this.levelUIStandard.Down = false;
-            ShowItemsOnLevel(2);
+            ShowItemsOnLevel((int)PRIRONOR.Lars.Core.DSMTools.SkillSet.Expert);
         }
 
         /// <summary>
@@ -290,7 +290,7 @@ namespace LARSII
             this.levelUIBasic.Down = false;
             this.levelUIStandard.Down = false;
             this.levelUIExpert.Down = false;
-            ShowItemsOnLevel(3);
+            ShowItemsOnLevel((int)PRIRONOR.Lars.Core.DSMTools.SkillSet.Special);
         }
 
         #endregion
@@ -414,13 +414,13 @@ namespace LARSII
                 // The name then reads, for example, "A_User_-<timestamp>".
                 switch (LARSII.Properties.Settings.Default.User_Level)
                 {
-                    case 0:
+                    case (int)PRIRONOR.Lars.Core.DSMTools.SkillSet.Basic:
                         level = "Basic";
                         break;
-                    case 1:
+                    case (int)PRIRONOR.Lars.Core.DSMTools.SkillSet.Standard:
                         level = "Standard";
                         break;
-                    case 2:
+                    case (int)PRIRONOR.Lars.Core.DSMTools.SkillSet.Expert:
                         level = "Expert";
                         break;
                 }
