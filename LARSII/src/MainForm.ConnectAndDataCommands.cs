@@ -317,7 +317,7 @@ namespace LARSII
             }
             else if (ModernTimesTest.Instance.Connected)
             {
-                ShowItemsOnLevel(2);
+                ShowItemsOnLevel((int)SkillSet.Expert);
                 ShowItemsForModernTimes();
                 ribbonMain.Toolbar.ItemLinks.Clear();
                 ribbonMain.Toolbar.ItemLinks.Add(filePrint);
@@ -330,8 +330,8 @@ namespace LARSII
 
 
                 // The level is written to persisted settings, not only to the UI, so it is still
-                // level 2 on the next start.
-                Settings.Default.User_Level = 2;
+                // Expert on the next start.
+                Settings.Default.User_Level = (int)SkillSet.Expert;
                 Settings.Default.Save();
 
                 levelUIBasic.Enabled = false;
@@ -342,13 +342,13 @@ namespace LARSII
             }
             else if (Galileo.Instance.Connected)
             {
-                ShowItemsOnLevel(2);
+                ShowItemsOnLevel((int)SkillSet.Expert);
                 ShowItemsForGalileo();
 
                 OnInterfaceConnectionCompleted(new object(), new InterfaceConnectionStateChangedArgs(true));
 
 
-                Settings.Default.User_Level = 2;
+                Settings.Default.User_Level = (int)SkillSet.Expert;
                 Settings.Default.Save();
 
                 statusBalanceType.Caption = LanguageHelper.GetCaption("statusBalanceType") + Settings.Default.DeviceType;
