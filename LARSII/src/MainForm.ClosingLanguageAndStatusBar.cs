@@ -357,9 +357,9 @@ namespace LARSII
 			Trace.WriteLine(string.Format("{0}+{1}", e.CtrlKeyPressed, e.KeyPressedCode));
 
 			// Handle Ctrl+C here
-			if (e.CtrlKeyPressed && e.KeyPressedCode == 67)
+			if (e.CtrlKeyPressed && e.KeyPressedCode == (int)Keys.C)
 			{
-				// 67 is the key code of 'C'. The copy is done here because the hosted browser is
+				// The copy is done here because the hosted browser is
 				// otherwise left to handle Ctrl+C itself, and ReturnValue marks the key as
 				// handled.
 				webBrowser1.Document.ExecCommand("Copy", false, null);
