@@ -331,14 +331,14 @@ namespace LARSII
 					adjustStandard.Visibility = visibilityStandard;
 					// The DV.1 and DV.2 branches exclude each other; for DV.1 the internal 3-point
 					// linearity is hidden when the type definition's raw text matches this exact
-					// string. item1.Data is cast to CommandResult with a direct cast, so any other
+					// string. typeDefinitionItem.Data is cast to CommandResult with a direct cast, so any other
 					// type throws.
 					if (item.Data.ToString().StartsWith("DV.1"))
 					{
-						DataItem item1 = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(PRIRONOR.DevicePackage.Kernel.DataID.DataID_TypeDefinition);
-						if (item1.Data != null)
+						DataItem typeDefinitionItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(PRIRONOR.DevicePackage.Kernel.DataID.DataID_TypeDefinition);
+						if (typeDefinitionItem.Data != null)
 						{
-							CommandResult result = (CommandResult)item1.Data;
+							CommandResult result = (CommandResult)typeDefinitionItem.Data;
 							if (result.RawData == "XP0931 A 7 1")
 							{
 								adjustLin3PtInternal.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
