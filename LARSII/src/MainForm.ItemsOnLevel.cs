@@ -502,16 +502,16 @@ namespace LARSII
                     {
                         this.adjustSensor.Visibility = showEngineer;
                         // Readout ESD
-                        string CurrentUserLevel = (device.GetDataFromDataBlock(DataID.DeviceName).Data ?? string.Empty).ToString();
-                        if (CurrentUserLevel.StartsWith("DA.") ||
-                                CurrentUserLevel.StartsWith("DP.") ||
-                                CurrentUserLevel.StartsWith("MP."))
+                        string deviceName = (device.GetDataFromDataBlock(DataID.DeviceName).Data ?? string.Empty).ToString();
+                        if (deviceName.StartsWith("DA.") ||
+                                deviceName.StartsWith("DP.") ||
+                                deviceName.StartsWith("MP."))
                         {
                             // Device names starting with "DA.", "DP." or "MP." never show sensor
                             // adjustment, even in service mode.
                             this.adjustSensor.Visibility = BarItemVisibility.Never;
                         }
-                        if (CurrentUserLevel.StartsWith("DA.000"))
+                        if (deviceName.StartsWith("DA.000"))
                         {
                             // ESD is shown at every level, but only for names starting with
                             // "DA.000".
