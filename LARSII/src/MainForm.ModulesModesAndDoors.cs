@@ -17,7 +17,7 @@ namespace LARSII
             if (deviceInterfaceModule == null)
             {
                 deviceInterfaceModule = new Modules.DeviceInterface();
-                ((ILarsModule)deviceInterfaceModule).ModuleClosed += new ModuleClosedNotification(DeviceInterface_ModuleClosed);
+                deviceInterfaceModule.ModuleClosed += new ModuleClosedNotification(DeviceInterface_ModuleClosed);
 
                 panelDeviceInterface.SuspendLayout();
                 panelDeviceInterface.Controls.Add(deviceInterfaceModule);
