@@ -327,13 +327,13 @@ namespace LARSII
 
             // Cancel aborts before any wizard is created, so neither the device nor the report
             // changes.
-            DialogResult q = DevExpress.XtraEditors.XtraMessageBox.Show(this, "Do you want to append the Service Report?", Language.LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel);
-            if (q == DialogResult.Cancel)
+            DialogResult appendAnswer = DevExpress.XtraEditors.XtraMessageBox.Show(this, "Do you want to append the Service Report?", Language.LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel);
+            if (appendAnswer == DialogResult.Cancel)
                 return;
-            else if (q == DialogResult.Yes)
+            else if (appendAnswer == DialogResult.Yes)
             {
             }
-            else if (q == DialogResult.No)
+            else if (appendAnswer == DialogResult.No)
             {
                 ServiceReport.Reset();
                 preserveData = true;
