@@ -589,11 +589,10 @@ namespace LARSII
                             {
                                 foreach (DevExpress.XtraBars.BarItemLink sublink in sub.ItemLinks)
                                 {
-                                    DevExpress.XtraBars.BarItemLink subitem = sublink;
-                                    if (subitem.Item.Visibility == DevExpress.XtraBars.BarItemVisibility.Always)
+                                    if (sublink.Item.Visibility == DevExpress.XtraBars.BarItemVisibility.Always)
                                     {
                                         // Control is visible, write it to the list.
-                                        writer.WriteLine("            " + subitem.Item.Caption);
+                                        writer.WriteLine("            " + sublink.Item.Caption);
                                     }
                                 }
                             }
