@@ -567,11 +567,11 @@ namespace LARSII
                 // Control is visible, write it to the list.
                 writer.WriteLine("    " + ribbonPageGroup.Text);
 
-                foreach (object obj in ribbonPageGroup.ItemLinks)
+                foreach (object entry in ribbonPageGroup.ItemLinks)
                 {
-                    if (obj is DevExpress.XtraBars.BarItemLink)
+                    if (entry is DevExpress.XtraBars.BarItemLink)
                     {
-                        DevExpress.XtraBars.BarItemLink link = (DevExpress.XtraBars.BarItemLink)obj;
+                        DevExpress.XtraBars.BarItemLink link = (DevExpress.XtraBars.BarItemLink)entry;
 
                         // Only items with Visibility Always are listed. Items shown only in
                         // runtime or design mode are left out.
