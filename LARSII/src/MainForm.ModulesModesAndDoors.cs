@@ -727,10 +727,10 @@ namespace LARSII
                         {
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                             // Cleanup
-                            Delegate[] arr = PRIRONOR.Lars.Core.LarsApplication.Instance.GetServiceNotifyInvocationList();
-                            if (arr != null)
+                            Delegate[] invocationList = PRIRONOR.Lars.Core.LarsApplication.Instance.GetServiceNotifyInvocationList();
+                            if (invocationList != null)
                             {
-                                foreach (Delegate delg in arr)
+                                foreach (Delegate delg in invocationList)
                                 {
                                     PRIRONOR.Lars.Core.LarsApplication.Instance.ServiceNotify -= delg as PRIRONOR.Lars.Core.ServiceNotification;
                                 }
@@ -756,10 +756,10 @@ namespace LARSII
                         catch
                         {
                             // Cleanup
-                            Delegate[] arr = PRIRONOR.Lars.Core.LarsApplication.Instance.GetServiceNotifyInvocationList();
-                            if (arr != null)
+                            Delegate[] invocationList = PRIRONOR.Lars.Core.LarsApplication.Instance.GetServiceNotifyInvocationList();
+                            if (invocationList != null)
                             {
-                                foreach (Delegate delg in arr)
+                                foreach (Delegate delg in invocationList)
                                 {
                                     PRIRONOR.Lars.Core.LarsApplication.Instance.ServiceNotify -= delg as PRIRONOR.Lars.Core.ServiceNotification;
                                 }
@@ -872,8 +872,8 @@ namespace LARSII
                         }
 
                         // Cleanup
-                        Delegate[] arr = PRIRONOR.Lars.Core.LarsApplication.Instance.GetServiceNotifyInvocationList();
-                        foreach (Delegate del in arr)
+                        Delegate[] faultInvocationList = PRIRONOR.Lars.Core.LarsApplication.Instance.GetServiceNotifyInvocationList();
+                        foreach (Delegate del in faultInvocationList)
                         {
                             PRIRONOR.Lars.Core.LarsApplication.Instance.ServiceNotify -= del as PRIRONOR.Lars.Core.ServiceNotification;
                         }
@@ -884,8 +884,8 @@ namespace LARSII
 
                     case PRIRONOR.DevicePackage.Kernel.ActivityEventState.ExecuteSuccessful:
                         // Cleanup
-                        Delegate[] arr2 = PRIRONOR.Lars.Core.LarsApplication.Instance.GetServiceNotifyInvocationList();
-                        foreach (Delegate del in arr2)
+                        Delegate[] successInvocationList = PRIRONOR.Lars.Core.LarsApplication.Instance.GetServiceNotifyInvocationList();
+                        foreach (Delegate del in successInvocationList)
                         {
                             PRIRONOR.Lars.Core.LarsApplication.Instance.ServiceNotify -= del as PRIRONOR.Lars.Core.ServiceNotification;
                         }
