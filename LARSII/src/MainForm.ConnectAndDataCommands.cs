@@ -719,21 +719,21 @@ namespace LARSII
                         return;
                     }
                 }
-                // Pages string format is caption;page;item. Trident shows the combined
+                // The module title format is caption;page;item. Trident shows the combined
                 // cell-and-analog-board item.
-                string pagesVisible = "{0}: {1};dataPage;";
+                string title = "{0}: {1};dataPage;";
 
                 if (DeviceManager.Instance.GetDevicePlatform() == Platforms.Trident)
                 {
-                    pagesVisible += "dataCellAndAnalogBoard";
+                    title += "dataCellAndAnalogBoard";
                 }
                 else
                 {
-                    pagesVisible += "dataCell";
+                    title += "dataCell";
                 }
 
 
-                ShowModule(new TigrisCellData(), pagesVisible);
+                ShowModule(new TigrisCellData(), title);
 
                 // The handler is added after ShowModule, on lastModuleShown, so that field must
                 // point to the TigrisCellData just shown.
