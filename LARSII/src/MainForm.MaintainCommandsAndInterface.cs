@@ -276,16 +276,16 @@ namespace LARSII
          }
          else if (tabContent.SelectedTabPageIndex == 2)
          {
-            ISupportQueryCanCloseModule ixqcl = lastModuleShown as ISupportQueryCanCloseModule;
+            ISupportQueryCanCloseModule closeQueryModule = lastModuleShown as ISupportQueryCanCloseModule;
 
             // check, if the relevant module extends the preprint closing capability and wants close the module or not
-            if (ixqcl != null)
+            if (closeQueryModule != null)
             {
                // A module that can veto closing is asked first; on a veto the page stays visible
                // and nothing is closed.
-               if (ixqcl.QueryCanClose() == true)
+               if (closeQueryModule.QueryCanClose() == true)
                {
-                  ixqcl.Close(ModuleCloseMethod.Cancel);
+                  closeQueryModule.Close(ModuleCloseMethod.Cancel);
                }
                else
                {
@@ -294,11 +294,11 @@ namespace LARSII
             }
             else
             {
-               ILarsModule ilm = lastModuleShown as ILarsModule;
+               ILarsModule module = lastModuleShown as ILarsModule;
 
-               if (ilm != null)
+               if (module != null)
                {
-                  if (ilm is ESDTest)
+                  if (module is ESDTest)
                   {
                      // Cleared before Close so that closing the ESD test through the tab does not
                      // trigger a restart.
@@ -307,10 +307,10 @@ namespace LARSII
 
                   // Close is called before CanClose is read, so a module can refuse only after its
                   // close logic has run; on refusal the page stays visible.
-                  ilm.Close(ModuleCloseMethod.TabClosed);
+                  module.Close(ModuleCloseMethod.TabClosed);
 
-                  LarsModuleBase lmb = ilm as LarsModuleBase;
-                  if ((lmb != null) && !lmb.CanClose)
+                  LarsModuleBase baseModule = module as LarsModuleBase;
+                  if ((baseModule != null) && !baseModule.CanClose)
                   {
                      return;
                   }
