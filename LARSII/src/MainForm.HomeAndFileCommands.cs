@@ -260,27 +260,27 @@ namespace LARSII
             }
             else if (GalileoInstance.Connected)
             {
-                InstrumentInfo ii = null;
+                InstrumentInfo instrumentInfo = null;
 
                 try
                 {
-                    ii = GalileoInstance.GetInstrumentInfo();
+                    instrumentInfo = GalileoInstance.GetInstrumentInfo();
                 }
                 catch
                 {
-                    ii = null;
+                    instrumentInfo = null;
                     XtraMessageBox.Show(this, "Unable to read data from USB device.", LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
-                if (ii != null)
+                if (instrumentInfo != null)
                 {
                     // The same InstrumentInfo object is stored under both the serial number ID and
                     // the software version ID; the report picks out the field it needs for each
                     // ID.
-                    DataItem diSN = new DataItem(DataID.CASSETTE_SERIALNO, ii, DataItemState.Received);
+                    DataItem diSN = new DataItem(DataID.CASSETTE_SERIALNO, instrumentInfo, DataItemState.Received);
                     ServiceReport.Instance.Update(diSN);
 
-                    DataItem diSw = new DataItem(DataID.CASSETTE_SWVERSION, ii, DataItemState.Received);
+                    DataItem diSw = new DataItem(DataID.CASSETTE_SWVERSION, instrumentInfo, DataItemState.Received);
                     ServiceReport.Instance.Update(diSw);
                 }
             }
@@ -306,10 +306,10 @@ namespace LARSII
                 // found; then the status bar is left as it was.
                 if (DeviceManager.Instance.CurrentDevice != null)
                 {
-                    string title = DeviceManager.Instance.GetDeviceTypeName();
+                    string deviceTypeName = DeviceManager.Instance.GetDeviceTypeName();
                     ShowItemsOnLevel();
 
-                    this.statusBalanceType.Caption = LanguageHelper.GetCaption(this.statusBalanceType.Name) + title;
+                    this.statusBalanceType.Caption = LanguageHelper.GetCaption(this.statusBalanceType.Name) + deviceTypeName;
 
                     // Titan is always shown as mode 2. Taurus shows the active cassette. Centaur,
                     // GalileoBasic and ModernTimes leave the mode caption as it is, and every
@@ -432,19 +432,19 @@ namespace LARSII
         {
             if (ServiceReport.Instance.FileName == null || ServiceReport.Instance.FileName == string.Empty)
             {
-                SaveFileDialog dialog1 = new SaveFileDialog();
-                dialog1.InitialDirectory = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport");
-                dialog1.Filter = "LARS service report (*.xml)|*.xml|All files (*.*)|*.*";
-                dialog1.FilterIndex = 0;
-                dialog1.FileName = ServiceReport.Instance.SuggestedFileName;
+                SaveFileDialog saveDialog = new SaveFileDialog();
+                saveDialog.InitialDirectory = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport");
+                saveDialog.Filter = "LARS service report (*.xml)|*.xml|All files (*.*)|*.*";
+                saveDialog.FilterIndex = 0;
+                saveDialog.FileName = ServiceReport.Instance.SuggestedFileName;
 
                 // The form is repainted before the modal dialog opens.
                 this.Refresh();
                 this.Refresh();
 
-                if (dialog1.ShowDialog(this) == DialogResult.OK)
+                if (saveDialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    ServiceReport.Instance.FileName = dialog1.FileName;
+                    ServiceReport.Instance.FileName = saveDialog.FileName;
                 }
                 else
                 {
@@ -484,20 +484,20 @@ namespace LARSII
                 return;
             }
 
-            SaveFileDialog dialog1 = new SaveFileDialog();
+            SaveFileDialog saveDialog = new SaveFileDialog();
 
-            dialog1.InitialDirectory = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport");
-            dialog1.Filter = "Lars service report (*.xml)|*.xml|All files (*.*)|*.*";
-            dialog1.FilterIndex = 0;
-            dialog1.FileName = ServiceReport.Instance.SuggestedFileName;
+            saveDialog.InitialDirectory = System.IO.Path.Combine(LarsApplication.DataFolderRoot, "ServiceReport");
+            saveDialog.Filter = "Lars service report (*.xml)|*.xml|All files (*.*)|*.*";
+            saveDialog.FilterIndex = 0;
+            saveDialog.FileName = ServiceReport.Instance.SuggestedFileName;
 
             this.Refresh();
             this.Refresh();
 
             // A cancelled dialog leaves the old FileName in place and saves nothing.
-            if (dialog1.ShowDialog(this) == DialogResult.OK)
+            if (saveDialog.ShowDialog(this) == DialogResult.OK)
             {
-                ServiceReport.Instance.FileName = dialog1.FileName;
+                ServiceReport.Instance.FileName = saveDialog.FileName;
             }
             else
             {
