@@ -473,12 +473,12 @@ namespace LARSII
 			BarButtonItem item = (BarButtonItem)bManager.PressedLink.Item;
 			int pressedElement = -1;
 			int itemIndexOfCurrentLanguage = -1;
-			// Despite the name, this is true when switching must be refused: a workflow is
-			// running, or the open module may not be left.
-			bool TerminalNotOpen = CheckIfWorkflowIsActive();
-			if (!TerminalNotOpen)
+			// True when switching must be refused: a workflow is running, or the open module
+			// may not be left.
+			bool switchRefused = CheckIfWorkflowIsActive();
+			if (!switchRefused)
 			{
-				TerminalNotOpen = !CheckOpenModule();
+				switchRefused = !CheckOpenModule();
 			}
 
 			// All buttons are unchecked first, and one is then re-checked, so exactly one language
@@ -496,7 +496,7 @@ namespace LARSII
 				//uncheck all
 				bitem.Down = false;
 
-				if (!TerminalNotOpen && item.Name == bitem.Name)
+				if (!switchRefused && item.Name == bitem.Name)
 				{
 					// If the language file fails to load, nothing is checked here and the previous
 					// language is re-checked below.
@@ -523,7 +523,7 @@ namespace LARSII
 				checkedItem.Down = true;
 			}
 
-			if (!TerminalNotOpen)
+			if (!switchRefused)
 			{
 				// Captions and the setting are only refreshed after a switch was allowed.
 				UpdateStatusBarStrings();
