@@ -144,11 +144,11 @@ namespace LARSII
                 {
 					if(DeviceManager.Instance.CurrentDevice.MasterDeviceType != "SevenCompact pH")
                     {
-						DialogResult diares = XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDP_LEAVESERVICEMODE"),
+						DialogResult leaveServiceModeAnswer = XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDP_LEAVESERVICEMODE"),
 							LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
 						// If we are in service mode let cancel, it will be useful to set positions
-						if (diares == DialogResult.Cancel)
+						if (leaveServiceModeAnswer == DialogResult.Cancel)
 						{
 							// Cancel keeps the window open and the device in service mode.
 							e.Cancel = true;
@@ -156,7 +156,7 @@ namespace LARSII
 						}
 
 						// leave service mode
-						else if (diares == DialogResult.Yes)
+						else if (leaveServiceModeAnswer == DialogResult.Yes)
 						{
 							// Sent only on Yes; No closes the tool and leaves the device in
 							// service mode.
@@ -592,8 +592,8 @@ namespace LARSII
 			// one of the password-clear activities is running or no activity is active.
 			if (pageModule.PageVisible && tabContent.SelectedTabPage == pageModule)
 			{
-				LarsModuleBase tsm = lastModuleShown as LarsModuleBase;
-				if (tsm == null && lastModuleShown.GetType() != typeof(MinWeighModule) && LarsApplication.Instance.Activity != null && 
+				LarsModuleBase module = lastModuleShown as LarsModuleBase;
+				if (module == null && lastModuleShown.GetType() != typeof(MinWeighModule) && LarsApplication.Instance.Activity != null && 
 					LarsApplication.Instance.Activity.GetType() != typeof(ClearPasswordAndId) && 
 					LarsApplication.Instance.Activity.GetType() != typeof(ClearELoaderBridgePassword) && LarsApplication.Instance.Activity.GetType() != typeof(ClearELoaderTerminalPassword))
 				{
