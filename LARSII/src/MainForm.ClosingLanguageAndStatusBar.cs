@@ -800,9 +800,7 @@ namespace LARSII
 
         private Bitmap GetModuleIcon()
         {
-            Bitmap ActiveModuleBitmap = Resources.Module_48x48;
-
-            return ActiveModuleBitmap;
+            return Resources.Module_48x48;
         }
 
 		private void DataUnderloadLimit_ItemClick(object sender, ItemClickEventArgs e)
