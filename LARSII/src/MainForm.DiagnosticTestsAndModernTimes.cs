@@ -235,9 +235,9 @@ namespace LARSII
                 // The stream and bitmap are re-created on every paint and disposed right after
                 // drawing, so no image handle outlives the paint call.
                 Stream image = this.GetType().Assembly.GetManifestResourceStream(@"LARSII.Resources.MT_Logo.PNG");
-                Bitmap b = new Bitmap(image);
-                e.Graphics.DrawImage(b, rect);
-                b.Dispose();
+                Bitmap logo = new Bitmap(image);
+                e.Graphics.DrawImage(logo, rect);
+                logo.Dispose();
                 image.Close();
             }
         }
@@ -278,9 +278,9 @@ namespace LARSII
                 Invoke(new DelUpdateModuleLabel(this.UpdateModuleLabel), new object[] { label });
                 return;
             }
-            string txt = LanguageHelper.FormatNamesInResource(label);
-            this.labelTitle.Text = txt;
-            this.pageModule.Text = txt.Substring(txt.IndexOf(':') + 1).Trim();
+            string caption = LanguageHelper.FormatNamesInResource(label);
+            this.labelTitle.Text = caption;
+            this.pageModule.Text = caption.Substring(caption.IndexOf(':') + 1).Trim();
         }
         #endregion
 
