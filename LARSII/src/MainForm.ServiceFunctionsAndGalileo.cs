@@ -487,28 +487,28 @@ namespace LARSII
 
             // The timestamp has one-second resolution, so two captures of the same page within a
             // second overwrite the same file.
-            string dt = DateTime.Now.ToString("MMddyyyy_HHmmss");
+            string timestamp = DateTime.Now.ToString("MMddyyyy_HHmmss");
             // The module name is used only while the module page is visible and an activity is
             // running. Otherwise the selected tab decides the prefix, falling back to "undefined".
             if (pageModule.PageVisible && LarsApplication.Instance.Activity != null)
             {
-                screenshotfilename = @"C:\_test\screenshots\" + this.lastModuleShown.Name + "_" + dt + ".PNG";
+                screenshotfilename = @"C:\_test\screenshots\" + this.lastModuleShown.Name + "_" + timestamp + ".PNG";
             }
             else if (this.tabContent.SelectedTabPage == this.pageTerminal)
             {
-                screenshotfilename = @"C:\_test\screenshots\Terminal_" + dt + ".PNG";
+                screenshotfilename = @"C:\_test\screenshots\Terminal_" + timestamp + ".PNG";
             }
             else if (this.tabContent.SelectedTabPage == this.pageOutput)
             {
-                screenshotfilename = @"C:\_test\screenshots\ServiceReport_" + dt + ".PNG";
+                screenshotfilename = @"C:\_test\screenshots\ServiceReport_" + timestamp + ".PNG";
             }
             else if (this.tabContent.SelectedTabPage == this.pageDeviceInterface)
             {
-                screenshotfilename = @"C:\_test\screenshots\DeviceInterface_" + dt + ".PNG";
+                screenshotfilename = @"C:\_test\screenshots\DeviceInterface_" + timestamp + ".PNG";
             }
             else
             {
-                screenshotfilename = @"C:\_test\screenshots\undefined_" + dt + ".PNG";
+                screenshotfilename = @"C:\_test\screenshots\undefined_" + timestamp + ".PNG";
             }
 
             screenShot.Save(screenshotfilename, System.Drawing.Imaging.ImageFormat.Png);
