@@ -152,13 +152,13 @@ namespace LARSII
         {
             if (pageModule.PageVisible || LarsApplication.Instance.Activity != null)
             {
-                ILarsModule m = lastModuleShown as ILarsModule;
-                if (m != null)
+                ILarsModule module = lastModuleShown as ILarsModule;
+                if (module != null)
                 {
-                    if (m is LARSII.Modules.ESDTest)
+                    if (module is LARSII.Modules.ESDTest)
                         this.restartAfterESD = false;
-                    m.Close(ModuleCloseMethod.TabClosed);
-                    LARSII.Modules.LarsModuleBase baseModule = m as LARSII.Modules.LarsModuleBase;
+                    module.Close(ModuleCloseMethod.TabClosed);
+                    LARSII.Modules.LarsModuleBase baseModule = module as LARSII.Modules.LarsModuleBase;
                     if (baseModule != null && baseModule.CanClose == false)
                         return;
                 }
