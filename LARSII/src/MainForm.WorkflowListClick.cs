@@ -825,9 +825,9 @@ namespace LARSII
                     {
                         // Reading data only logs in; no module is opened. A failed login cancels
                         // the step and clears the task.
-                        bool loggedIn = HomeReadDataForModernTimes();
+                        bool readSucceeded = HomeReadDataForModernTimes();
 
-                        if (loggedIn == false)
+                        if (readSucceeded == false)
                         {
                             WorkflowTask_ModuleCompleted(new ModernTimesModule(ModernTimes.ModernTimesTestType.Error), new ModuleClosedEventArgs(ModuleCloseMethod.Cancel));
                             currentTask = null;
