@@ -80,9 +80,8 @@ namespace LARSII
             bool showTestRepeatabilityMenu = true;
             Device device = DeviceManager.Instance.CurrentDevice;
             DataItem dataItem = null;
-            // Despite its name, hide is always Always. Items assigned hide are shown at every
-            // level, including basic.
-            BarItemVisibility hide = BarItemVisibility.Always;
+            // Items assigned showBasic are shown at every level, including basic.
+            BarItemVisibility showBasic = BarItemVisibility.Always;
 
             string currentType = DeviceManager.Instance.GetDeviceTypeName();
 
@@ -148,9 +147,9 @@ namespace LARSII
 			if (Technician.Instance.ServiceReportMinWeighAllowed || Technician.Instance.ServiceReportUSPAllowed)
 			{
                 // With either report permission, the min weigh items are shown at every level,
-                // because hide is Always.
-                testMinWeighOffline.Visibility = hide;
-                testMinWeigh.Visibility = hide;
+                // because showBasic is Always.
+                testMinWeighOffline.Visibility = showBasic;
+                testMinWeigh.Visibility = showBasic;
                 // The page follows the item and is always true at this point. It is never set to
                 // false here when neither permission is granted.
                 this.testPageMinWeigh.Visible = this.testMinWeigh.Visibility == BarItemVisibility.Always;
@@ -158,8 +157,8 @@ namespace LARSII
 
             if (Technician.Instance.ServiceReportUSP41Allowed)
             {
-                testUspOffline.Visibility = hide;
-                testUSP41.Visibility = hide;
+                testUspOffline.Visibility = showBasic;
+                testUSP41.Visibility = showBasic;
                 // The USP41 page follows the test item in the same way, so it is shown whenever
                 // this permission is granted.
                 this.testPageUSP41.Visible = this.testUSP41.Visibility == BarItemVisibility.Always;
@@ -178,7 +177,7 @@ namespace LARSII
                     // skips the balance pages, the final status assignment and
                     // InitializeAvailableModulesForWorkflows.
                     this.ShowItemsForPhMeter();
-                    this.ShowToolsItems(hide,show,showEngineer);
+                    this.ShowToolsItems(showBasic,show,showEngineer);
                     // The device interface status is set here because the return skips the shared
                     // assignment at the end of the method.
                     statusDeviceInterface.Visibility = BarItemVisibility.Always;
@@ -211,7 +210,7 @@ namespace LARSII
                 {
                     // The switch-mode item is shown at every level for Bridge and Force base
                     // platforms.
-                    this.homeSwitchMode.Visibility = hide;
+                    this.homeSwitchMode.Visibility = showBasic;
 
                     if (device.BasePlatform == Platforms.Bridge)
                     {
@@ -233,7 +232,7 @@ namespace LARSII
                 if (device.BasePlatform != Platforms.TaurusScale)
                 {
                     // not used by Taurus
-                    this.maintainLastServiceDate.Visibility = hide;
+                    this.maintainLastServiceDate.Visibility = showBasic;
                 }
 
                 //In all cases if next service data is NULL then we block functionality of use
@@ -247,7 +246,7 @@ namespace LARSII
                     {
                         // A device name starting with "BF." shows the next service date even on an
                         // XMSXPR platform.
-                        this.maintainNextServiceDate.Visibility = hide;
+                        this.maintainNextServiceDate.Visibility = showBasic;
                     }
 
                     //XMS Changes
@@ -255,7 +254,7 @@ namespace LARSII
                     {
                         // Every platform other than XMSXPR shows the item here, whatever its
                         // device name.
-                        this.maintainNextServiceDate.Visibility = hide;
+                        this.maintainNextServiceDate.Visibility = showBasic;
                     }
                 }
 
@@ -264,13 +263,13 @@ namespace LARSII
                 // status.
                 if (dataItem.Data != null && dataItem.Status != DataItemState.NonExistent)
                 {
-                    this.maintainBatteryExpDate.Visibility = hide;
+                    this.maintainBatteryExpDate.Visibility = showBasic;
                 }
 
                 if (device.BasePlatform == Platforms.Bridge)
                 {
-                    this.maintainDefaultLanguage.Visibility = hide;
-                    this.maintainServiceProvider.Visibility = hide;
+                    this.maintainDefaultLanguage.Visibility = showBasic;
+                    this.maintainServiceProvider.Visibility = showBasic;
                 }
 
                 if (device.BasePlatform == Platforms.Bridge)
@@ -284,17 +283,17 @@ namespace LARSII
                     }
                     else
                     {
-                        this.maintainPassResetAdmin.Visibility = hide;
+                        this.maintainPassResetAdmin.Visibility = showBasic;
                     }
 
                     //XMS Changes
                     if (device.Platform != Platforms.XMSXPR)
                     {
                         // On Bridge, the terminal reset is shown unless the platform is XMSXPR.
-                        this.maintainPassResetTerminal.Visibility = hide;
+                        this.maintainPassResetTerminal.Visibility = showBasic;
                     }
                     
-                    this.maintainPassResetBridge.Visibility = hide;
+                    this.maintainPassResetBridge.Visibility = showBasic;
                 }
 
                 // X types on a Bridge base show a service interval instead of the service dates
@@ -382,18 +381,18 @@ namespace LARSII
                 if (device.BasePlatform == Platforms.Bridge)
                 {
                     // On Bridge, all history items are shown at every level.
-                    this.homeShowHistories.Visibility = hide;
-                    this.homeShowHistService.Visibility = hide;
-                    this.homeShowHistUser.Visibility = hide;
-                    this.homeShowHistTerminal.Visibility = hide;
-                    this.homeShowHistBridge.Visibility = hide;
-                    this.homeShowHistAdmin.Visibility = hide;
+                    this.homeShowHistories.Visibility = showBasic;
+                    this.homeShowHistService.Visibility = showBasic;
+                    this.homeShowHistUser.Visibility = showBasic;
+                    this.homeShowHistTerminal.Visibility = showBasic;
+                    this.homeShowHistBridge.Visibility = showBasic;
+                    this.homeShowHistAdmin.Visibility = showBasic;
                 }
                 // User data backup and restore are shown for every real device. The Taurus block
                 // below hides only maintainUserData.
-                this.maintainUserDataRestore.Visibility = hide;
-                this.maintainUserDataBackup.Visibility = hide;
-                this.maintainUserData.Visibility = hide;
+                this.maintainUserDataRestore.Visibility = showBasic;
+                this.maintainUserDataBackup.Visibility = showBasic;
+                this.maintainUserData.Visibility = showBasic;
 
                 //Load load0 and load(x)
                 if (device.BasePlatform == Platforms.SynerexScale || device.BasePlatform == Platforms.TaurusScale)
@@ -402,12 +401,12 @@ namespace LARSII
                     this.maintainLoadFirmware.Visibility = BarItemVisibility.Never;
                 }
                 //XMS Changes
-                this.testCalibrationMotorDown.Visibility = hide;
+                this.testCalibrationMotorDown.Visibility = showBasic;
                 // Calibration motor items are shown on every base platform except XMSBRS, which
                 // hides them just below.
-                this.testCalibrationMotorUp.Visibility = hide;
-                this.statusCalibrationMotorDown.Visibility = hide;
-                this.statusCalibrationMotorUp.Visibility = hide;
+                this.testCalibrationMotorUp.Visibility = showBasic;
+                this.statusCalibrationMotorDown.Visibility = showBasic;
+                this.statusCalibrationMotorUp.Visibility = showBasic;
 
                 if (device.BasePlatform == Platforms.XMSBRS)
                 {
@@ -703,7 +702,7 @@ namespace LARSII
                     {
                         // Online min weigh is limited to Force and Bridge base platforms, and is
                         // shown at every level when permitted.
-                        testMinWeighOnline.Visibility = hide;
+                        testMinWeighOnline.Visibility = showBasic;
                     }
                 }
 
@@ -711,14 +710,14 @@ namespace LARSII
                 {
                     if (device.BasePlatform == Platforms.Force || device.BasePlatform == Platforms.Bridge)
                     {
-                        testUspOnline.Visibility = hide;
+                        testUspOnline.Visibility = showBasic;
                     }
                 }
 
                 if (device.Platform != Platforms.TaurusScale)
                 {
                     // Device temperature is a test item on every platform except TaurusScale.
-                    this.testDeviceTemp.Visibility = hide;
+                    this.testDeviceTemp.Visibility = showBasic;
                 }
 
                 // Activate test tasks ribbonpage
@@ -734,8 +733,8 @@ namespace LARSII
 
                 // Comparator eccentricity and ABA repeatability are always visible here, so on a
                 // mass comparator balance the comparator page is always shown.
-                testComparatorEccentricity.Visibility = hide;
-                testButtonComparatorRepeatabilityABA.Visibility = hide;
+                testComparatorEccentricity.Visibility = showBasic;
+                testButtonComparatorRepeatabilityABA.Visibility = showBasic;
 
                 if (!IsComparatorCalibrationCertificateVisible())
                 {
@@ -751,7 +750,7 @@ namespace LARSII
                 {													
                     // Internal repeatability is shown for every base platform except Taurus and
                     // Synerex.
-                    this.internalRepeatability.Visibility = hide;
+                    this.internalRepeatability.Visibility = showBasic;
                 }
 
                 if (this.testCalibrationMotorDown.Visibility == BarItemVisibility.Always ||
@@ -784,12 +783,12 @@ namespace LARSII
                 // This checks Platform, while the calibration motor checks above use BasePlatform.
                 if (device.Platform != Platforms.XMSBRS)
                 {
-                    this.testInternalWeightDialog.Visibility = hide;
+                    this.testInternalWeightDialog.Visibility = showBasic;
 
-                    this.testDoorOpen.Visibility = hide;
-                    this.testDoorClose.Visibility = hide;
-                    this.statusDoorOpen.Visibility = hide;
-                    this.statusDoorClose.Visibility = hide;
+                    this.testDoorOpen.Visibility = showBasic;
+                    this.testDoorClose.Visibility = showBasic;
+                    this.statusDoorOpen.Visibility = showBasic;
+                    this.statusDoorClose.Visibility = showBasic;
                 }
                 dataItem = device.GetDataFromDataBlock(DataID.DeviceName);
                 if (dataItem.Data != null)
@@ -895,7 +894,7 @@ namespace LARSII
                     dataItem = device.GetDataFromDataBlock(DataID.DeviceName);
                     if (dataItem.Data != null && dataItem.Data.ToString().StartsWith("BF."))
                     {
-                        this.ShowItemsForBricFighter(hide,show,showEngineer);
+                        this.ShowItemsForBricFighter(showBasic,show,showEngineer);
                     }
 
                     if (dataItem.Data != null)
@@ -905,7 +904,7 @@ namespace LARSII
                         if (dataItem.Data.ToString().StartsWith("FF.") ||
                              dataItem.Data.ToString().StartsWith("FB."))
                         {
-                            this.dataClearCounters.Visibility = hide;
+                            this.dataClearCounters.Visibility = showBasic;
                             this.dataPage.Visible = true;
                             this.dataPageModify.Visible = true;
                         }
@@ -932,7 +931,7 @@ namespace LARSII
                 // Items for Rainbow2 based balances
                 if (DeviceManager.Instance.CurrentDevice.DataController.DeviceDataBlock.IsOEMDevice())
                 {
-                    this.ShowItemsForRainbow2(hide, show, showEngineer);
+                    this.ShowItemsForRainbow2(showBasic, show, showEngineer);
                 }
 
                 //Items for MarcoPolo Plus (J)
@@ -944,7 +943,7 @@ namespace LARSII
                     // every level, overriding the value computed above.
                     if (dataItem.Data != null && dataItem.Data.ToString().StartsWith("MP.004"))
                     {
-                        this.ShowItemsForMarcoPoloPlus(hide, show, showEngineer);
+                        this.ShowItemsForMarcoPoloPlus(showBasic, show, showEngineer);
                         this.dataBalanceFilterSettings.Visibility = BarItemVisibility.Always;
                         this.dataBalanceFilterSettingsOnline.Visibility = BarItemVisibility.Never;
                         this.dataBalanceFilterSettingsOffline.Visibility = BarItemVisibility.Always;
@@ -1010,7 +1009,7 @@ namespace LARSII
                     // Devices other than DaVinci have the captions reset here, because
                     // ShowItemsForDaVinci changes them and a previous device may have been a
                     // DaVinci.
-                    this.ShowItemsForDaVinci(hide, show, showEngineer);
+                    this.ShowItemsForDaVinci(showBasic, show, showEngineer);
                 }
                 else
                 {
@@ -1129,9 +1128,9 @@ namespace LARSII
             }
 
             // the tools page irrespective of the device, visible if valid user logged in
-            this.ShowToolsItems(hide,show,showEngineer);                
+            this.ShowToolsItems(showBasic,show,showEngineer);                
             // The device interface status is shown at every level, with or without a device.
-            statusDeviceInterface.Visibility = hide;
+            statusDeviceInterface.Visibility = showBasic;
 
             // Acitve/Deactivate ribbon items of workflow module
             InitializeAvailableModulesForWorkflows();
