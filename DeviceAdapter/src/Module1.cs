@@ -71,7 +71,7 @@ namespace DeviceAdapter
             // 0x248 (584) bytes matches the declared Size of CUsbCdcConnection. If the native
             // class grows, both values must change together.
             CUsbCdcConnection* connectionPointer = (CUsbCdcConnection*) Module1.@new(0x248L);
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 // A null allocation is left as null instead of being passed to the native call.
@@ -84,13 +84,13 @@ namespace DeviceAdapter
                 {
                     connectionPointer = null;
                 }
-                // The flag is set only after the call returns normally. A throw leaves it false,
+                // constructed is set only after the call returns normally. A throw leaves it false,
                 // and the finally block then frees the allocation.
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     Module1.delete(connectionPointer);
                 }
@@ -99,7 +99,7 @@ namespace DeviceAdapter
             // 0x5f8 (1528) bytes matches the declared Size of CAutosamplerAdapter and must be kept
             // in step with it.
             adapterPointer = (CAutosamplerAdapter*) Module1.@new(0x5f8L);
-            flag = false;
+            constructed = false;
             try
             {
                 if (adapterPointer != null)
@@ -110,11 +110,11 @@ namespace DeviceAdapter
                 {
                     adapterPointer = null;
                 }
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     Module1.delete(adapterPointer);
                 }
