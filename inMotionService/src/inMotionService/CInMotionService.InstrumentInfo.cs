@@ -1215,7 +1215,7 @@ namespace inMotionService
 				// The reply parameters are compared in tenths, truncated by the cast. For example,
 				// 25.57 degrees becomes 255 and a slope of 1.5 becomes 15.
 				uint[] parameters = {(uint)(targetTemp * 10), (uint)(slope * 10)};
-				if (checkReceivedMsg(msg, 418, parameters) == false)
+				if (checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdSetTargetTemperatureAndSlope, parameters) == false)
 				{
 					if (receiverThread.isFatalError() == true)
 					{
@@ -1249,7 +1249,7 @@ namespace inMotionService
 				// value is accepted.
 				ModernTimesMessage msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdNotifOvenTemperatureReached, timeoutMS);
 				uint[] parameters = { IGNORE_PARAM }; 
-				if (checkReceivedMsg(msg, 503, parameters) == false)
+				if (checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdNotifOvenTemperatureReached, parameters) == false)
 				{
 					if (receiverThread.isFatalError() == true)
 					{

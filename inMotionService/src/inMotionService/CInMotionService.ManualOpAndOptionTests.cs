@@ -76,7 +76,7 @@ namespace inMotionService
 				// unsigned value. For example, -1 becomes 0xFFFFFFFF. This matches the value sent
 				// with gotoTestPosition.
 				uint[] receiverMsgParams = { motorId, (uint)testPos };
-				if (!checkReceivedMsg(receiverMsg, 394, receiverMsgParams))
+				if (!checkReceivedMsg(receiverMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdGotoAbsPosition, receiverMsgParams))
 				{
 					if (receiverThread.isFatalError())
 					{
@@ -96,7 +96,7 @@ namespace inMotionService
 				receiverMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdAbsPositionReached, 30000);
 				receiverMsgParams[0] = motorId;
 				receiverMsgParams[1] = (uint)testPos;
-				if (!checkReceivedMsg(receiverMsg, 470, receiverMsgParams))
+				if (!checkReceivedMsg(receiverMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdAbsPositionReached, receiverMsgParams))
 				{
 					if (receiverThread.isFatalError())
 					{
@@ -120,7 +120,7 @@ namespace inMotionService
 				receiverMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdGetAbsPosition, 1000);
 				// The reported position is not known in advance, so only the motor id is matched.
 				receiverMsgParams[0] = motorId; receiverMsgParams[1] = IGNORE_PARAM;
-				if (!checkReceivedMsg(receiverMsg, 395, receiverMsgParams))
+				if (!checkReceivedMsg(receiverMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdGetAbsPosition, receiverMsgParams))
 				{
 					if (receiverThread.isFatalError())
 					{
@@ -219,7 +219,7 @@ namespace inMotionService
 					ModernTimesMessage receiverMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, 1000);
 					// The third reply parameter is not checked.
 					uint[] receiverMsgParams = { (uint)tower, (uint)accessPos, IGNORE_PARAM };
-					if (!checkReceivedMsg(receiverMsg, 293, receiverMsgParams))
+					if (!checkReceivedMsg(receiverMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, receiverMsgParams))
 					{
 						if (receiverThread.isFatalError())
 						{
@@ -234,7 +234,7 @@ namespace inMotionService
 					receiverMsgParams[0] = (uint)tower;
 					receiverMsgParams[1] = (uint)accessPos;
 					receiverMsgParams[2] = IGNORE_PARAM;
-					if (!checkReceivedMsg(receiverMsg, 466, receiverMsgParams))
+					if (!checkReceivedMsg(receiverMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, receiverMsgParams))
 					{
 						if (receiverThread.isFatalError())
 						{

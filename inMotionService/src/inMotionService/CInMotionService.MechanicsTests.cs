@@ -106,10 +106,10 @@ namespace inMotionService
                     receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
 
                     UInt32[] moveLiftToPositionParamsTop = { (UInt32)towerId, 8, IGNORE_PARAM };
-                    // 293 is the code checkReceivedMsg expects in the acknowledgement of a
-                    // moveLiftToPosition command. The same value is used for every lift move in
+                    // The acknowledgement of a moveLiftToPosition command carries the
+                    // MoveLiftToPosition message id. The same check is used for every lift move in
                     // this file.
-                    if (!checkReceivedMsg(receivedMsg, 293, moveLiftToPositionParamsTop))
+                    if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, moveLiftToPositionParamsTop))
                     {
                         if (receiverThread.isFatalError())
                         {
@@ -135,9 +135,9 @@ namespace inMotionService
 
                     receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, 10000);
                     UInt32[] checkWhichPositionTopParams = { (UInt32)towerId, 8, IGNORE_PARAM };
-                    // 466 is the code expected in a "lift position reached" notification. It is
-                    // paired with the same position id that was sent with the move.
-                    if (!checkReceivedMsg(receivedMsg, 466, checkWhichPositionTopParams))
+                    // The "lift position reached" notification is paired with the same position
+                    // id that was sent with the move.
+                    if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, checkWhichPositionTopParams))
                     {
                         if (receiverThread.isFatalError())
                         {
@@ -175,7 +175,7 @@ namespace inMotionService
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
 
                 UInt32[] moveLiftToPositionParams = { (UInt32)towerId, 0, IGNORE_PARAM };
-                if (!checkReceivedMsg(receivedMsg, 293, moveLiftToPositionParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, moveLiftToPositionParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -197,7 +197,7 @@ namespace inMotionService
                 // 50 mm/s it takes much longer to cover distance.
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, 15000);
                 UInt32[] checkWhichPosition1Params = { (UInt32)towerId, 0, IGNORE_PARAM };
-                if (!checkReceivedMsg(receivedMsg, 466, checkWhichPosition1Params))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, checkWhichPosition1Params))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -228,7 +228,7 @@ namespace inMotionService
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
 
                 UInt32[] moveLiftToPositionParams1 = { (UInt32)towerId, 0, IGNORE_PARAM };
-                if (!checkReceivedMsg(receivedMsg, 293, moveLiftToPositionParams1))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, moveLiftToPositionParams1))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -255,7 +255,7 @@ namespace inMotionService
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, 40000);
 
                 UInt32[] checkWhichPosition2Params = { (UInt32)towerId, 0, IGNORE_PARAM };
-                if (!checkReceivedMsg(receivedMsg, 466, checkWhichPosition2Params))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, checkWhichPosition2Params))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -292,7 +292,7 @@ namespace inMotionService
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
 
                 UInt32[] moveLiftToPositionUpwindParams = { (UInt32)towerId, (UInt32)upwindPos, IGNORE_PARAM };
-                if (!checkReceivedMsg(receivedMsg, 293, moveLiftToPositionUpwindParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, moveLiftToPositionUpwindParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -326,7 +326,7 @@ namespace inMotionService
                     UInt32[] checkWhichPosition3Params = { (UInt32)towerId, 10, IGNORE_PARAM };
                     checkWhichPositionMPParams = checkWhichPosition3Params;
                 }
-                if (!checkReceivedMsg(receivedMsg, 466, checkWhichPositionMPParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, checkWhichPositionMPParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -504,10 +504,9 @@ namespace inMotionService
                 ModernTimesMessage receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdGotoAbsPosition, rackTestPos);
 
                 UInt32[] gotoAbsPosParams = { motorId, armTestPos };
-                // 394 is the code expected in a gotoAbsPosition acknowledgement, and 470 is the
-                // code for the position-reached notification. Both must echo the motor and the
-                // target.
-                if (!checkReceivedMsg(receivedMsg, 394, gotoAbsPosParams))
+                // The gotoAbsPosition acknowledgement and the position-reached notification
+                // must both echo the motor and the target.
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdGotoAbsPosition, gotoAbsPosParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -526,7 +525,7 @@ namespace inMotionService
 
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdAbsPositionReached, 10000);
                 UInt32[] absPosReachedTestParams = { motorId, armTestPos };
-                if (!checkReceivedMsg(receivedMsg, 470, absPosReachedTestParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdAbsPositionReached, absPosReachedTestParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -556,7 +555,7 @@ namespace inMotionService
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdGotoAbsPosition, rackTestPos);
 
                 UInt32[] gotoAbsPosParams2 = { motorId, (UInt32)POS.armMax };
-                if (!checkReceivedMsg(receivedMsg, 394, gotoAbsPosParams2))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdGotoAbsPosition, gotoAbsPosParams2))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -577,7 +576,7 @@ namespace inMotionService
                 UInt32[] absPosReachedMaxParams = { motorId, (UInt32)POS.armMax };
                 // At armMax only a fatal error counts. A timeout or a mismatch here is not
                 // recorded.
-                if (!checkReceivedMsg(receivedMsg, 470, absPosReachedMaxParams) && receiverThread.isFatalError())
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdAbsPositionReached, absPosReachedMaxParams) && receiverThread.isFatalError())
                 {
                     result.homeSensor = false;
                     result.positioning = false;
@@ -595,7 +594,7 @@ namespace inMotionService
 
                 // The homing target is not echoed exactly, so only the motor id is compared.
                 UInt32[] gotoAbsPosParams3 = { motorId, IGNORE_PARAM };
-                if (!checkReceivedMsg(receivedMsg, 394, gotoAbsPosParams3))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdGotoAbsPosition, gotoAbsPosParams3))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -614,7 +613,7 @@ namespace inMotionService
 
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdAbsPositionReached, 15000);
                 UInt32[] absPosReachedHomeParams = { motorId, IGNORE_PARAM };
-                if (!checkReceivedMsg(receivedMsg, 470, absPosReachedHomeParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdAbsPositionReached, absPosReachedHomeParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -691,8 +690,8 @@ namespace inMotionService
 
             ModernTimesMessage receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdNotifSmartSensTriggered, 5000);
             UInt32[] checkTriggeredParams = { (UInt32)towerId };
-            // 500 is the code expected in the trigger notification, and the tower id must match.
-            if (!checkReceivedMsg(receivedMsg, 500, checkTriggeredParams))
+            // The tower id in the trigger notification must match.
+            if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdNotifSmartSensTriggered, checkTriggeredParams))
             {
                 if (receiverThread.isFatalError())
                 {
@@ -779,7 +778,7 @@ namespace inMotionService
                 ModernTimesMessage receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
 
                 UInt32[] moveLiftToPositionParams = { (UInt32)towerId, (UInt32)upwindPos, IGNORE_PARAM };
-                if (!checkReceivedMsg(receivedMsg, 293, moveLiftToPositionParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, moveLiftToPositionParams))
                 {
                     // Fatal errors here return without a reset, unlike in the tower and arm tests.
                     if (receiverThread.isFatalError())
@@ -794,7 +793,7 @@ namespace inMotionService
                 receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, 30000);
 
                 UInt32[] checkWhichPositionParams = { (UInt32)towerId, (UInt32)upwindPos, IGNORE_PARAM};
-                if (!checkReceivedMsg(receivedMsg, 466, checkWhichPositionParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, checkWhichPositionParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -863,7 +862,7 @@ namespace inMotionService
                 ModernTimesMessage receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdInitDevice, 5000);
 
                 UInt32[] ignoreParams = { };
-                if (!checkReceivedMsg(receivedMsg, 7, ignoreParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdInitDevice, ignoreParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -877,7 +876,7 @@ namespace inMotionService
                 
 				receivedMsg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdReady, 25000);
 				ignoreParams = new UInt32[] { };
-                if (!checkReceivedMsg(receivedMsg, 8, ignoreParams))
+                if (!checkReceivedMsg(receivedMsg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdReady, ignoreParams))
                 {
                     if (receiverThread.isFatalError())
                     {

@@ -152,10 +152,10 @@ namespace inMotionService
                         0
                     };
 
-                // Message id 399 with the echoed command and a 0 is taken as confirmation. A
-                // mismatch is reported as a fatal error if the receiver has one, otherwise as a
-                // timeout.
-                if (!this.checkReceivedMsg(modernTimesMessage, 399u, cmpMsg))
+                // An OvenTestCommand reply with the echoed command and a 0 is taken as
+                // confirmation. A mismatch is reported as a fatal error if the receiver has one,
+                // otherwise as a timeout.
+                if (!this.checkReceivedMsg(modernTimesMessage, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdOvenTestCommand, cmpMsg))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -192,7 +192,7 @@ namespace inMotionService
                         0
                     };
 
-                if (!this.checkReceivedMsg(modernTimesMessage, 399u, cmpMsg))
+                if (!this.checkReceivedMsg(modernTimesMessage, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdOvenTestCommand, cmpMsg))
                 {
                     fRet = false;
                 }

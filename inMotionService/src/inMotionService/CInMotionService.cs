@@ -197,7 +197,7 @@ namespace inMotionService
             // A wrong or missing acknowledgement alone only records a timeout, and the method
             // still waits for the position-reached message. A failed position-reached message
             // always resets the mechanics and reports a fatal error.
-            if (!checkReceivedMsg(msg, (uint)0x121, expParams))
+            if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveRackToPosition, expParams))
             {
                 if (receiverThread.isFatalError())
                 {
@@ -212,7 +212,7 @@ namespace inMotionService
             // The rack move may take up to 15 s before this counts as a failure.
             msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdRackPositionReached, 15000);
             expParams = new uint[] { 0, beakerNr };
-            if (!checkReceivedMsg(msg, (uint)0x1D0, expParams))
+            if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdRackPositionReached, expParams))
             {
                 output.setFatalError(receiverThread.getFatalError());
                 resetMechanics();
@@ -240,7 +240,7 @@ namespace inMotionService
                 device.moveLiftToPosition((uint)tower, (uint)EModernTimes_LiftPositionId.eModernTimes_LiftUpPos, 0);               
                 DeviceAdapter.ModernTimesMessage msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
                 uint[] expParams = new uint[] { (uint)tower, (uint)EModernTimes_LiftPositionId.eModernTimes_LiftUpPos, IGNORE_PARAM };
-                if (!checkReceivedMsg(msg, (uint)0x125, expParams))
+                if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, expParams))
                 {
                     return false;
                 }
@@ -248,7 +248,7 @@ namespace inMotionService
                 // The reached message is expected to report the ready position, not the up
                 // position that was requested.
                 expParams = new uint[] { (uint)tower, (uint)EModernTimes_LiftPositionId.eModernTimes_LiftReadyPos, IGNORE_PARAM};
-                if (!checkReceivedMsg(msg, (uint)0x1D2, expParams))
+                if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, expParams))
                 {
                     return false;
                 }
@@ -687,7 +687,7 @@ namespace inMotionService
                 uint[] expParams = new uint[] { 2, IGNORE_PARAM };
                 // IGNORE_PARAM makes checkReceivedMsg skip the position field, which is not known
                 // in advance.
-                if (!checkReceivedMsg(msg, (uint)0x18B, expParams))
+                if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdGetAbsPosition, expParams))
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -933,7 +933,7 @@ namespace inMotionService
 				device.moveLiftToPosition((uint)tower, (uint)targetPos, 0);
 				DeviceAdapter.ModernTimesMessage msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
 				uint[] expParams = new uint[] { (uint)tower, (uint)targetPos, IGNORE_PARAM };
-				if (!checkReceivedMsg(msg, (uint)0x125, expParams))
+				if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, expParams))
 				{
 					if (receiverThread.isFatalError())
 					{
@@ -944,7 +944,7 @@ namespace inMotionService
 				// The lift gets up to 30 s here, twice the wait used by moveTowerUp.
 				msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, 30000);
 				expParams = new uint[] { (uint)tower, (uint)targetPos, IGNORE_PARAM };
-				if (!checkReceivedMsg(msg, (uint)0x1D2, expParams))
+				if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, expParams))
 				{
 					if (receiverThread.isFatalError())
 					{
@@ -987,7 +987,7 @@ namespace inMotionService
 				device.moveLiftToPosition(1, (uint)EModernTimes_LiftPositionId.eModernTimes_LiftBarcode, 0);
 				DeviceAdapter.ModernTimesMessage msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
 				uint[] expParams = new uint[] { 1, (uint)EModernTimes_LiftPositionId.eModernTimes_LiftBarcode, IGNORE_PARAM };
-				if (!checkReceivedMsg(msg, (uint)0x125, expParams))
+				if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, expParams))
 				{
 					if (receiverThread.isFatalError())
 					{
@@ -1001,7 +1001,7 @@ namespace inMotionService
 
 				msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, 10000);
 				expParams = new uint[] { 1, (uint)EModernTimes_LiftPositionId.eModernTimes_LiftBarcode, IGNORE_PARAM };
-				if (!checkReceivedMsg(msg, (uint)0x1D2, expParams))
+				if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, expParams))
 				{
 					if (receiverThread.isFatalError())
 					{
