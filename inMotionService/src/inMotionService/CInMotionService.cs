@@ -117,7 +117,7 @@ namespace inMotionService
                 int pos;
                 uint motor = 1;
                 // Tower B's arm is motor 3; any other tower value uses motor 1.
-                if ((uint)tower == (uint)EInMotionTower.eInMotionTower_TowerB) 
+                if (tower == EInMotionTower.eInMotionTower_TowerB) 
                 {
                     motor = 3;
                 }
@@ -264,8 +264,7 @@ namespace inMotionService
 
         public int getMotorAdjustment(uint motorId)
         {
-            int ret = device.getMotorAdjustment(motorId);
-            return ret;	
+            return device.getMotorAdjustment(motorId);
         }
 
         public InMotionError dummyFunction2(float targetTemp)
@@ -437,8 +436,7 @@ namespace inMotionService
         public InMotionError startAirPump()
         {
             // The air pump and the stop valve share the same start path, at a fixed rate of 100.
-            InMotionError output = setGasFlowRate(100.0f);
-            return output;
+            return setGasFlowRate(100.0f);
         }
 
         public InMotionError stopAirPump()
@@ -482,14 +480,12 @@ namespace inMotionService
 
         public InMotionError openStopValve()
         {
-            InMotionError output = setGasFlowRate(100.0f);
-            return output;
+            return setGasFlowRate(100.0f);
         }
 
         public InMotionError closeStopValve()
         {
-            InMotionError output = stopGasFlow();
-            return output;
+            return stopGasFlow();
         }
 
         // step = 0: reset all offset/gain values to default
@@ -779,8 +775,7 @@ namespace inMotionService
                 output.slowSpeed = false;
                 return output;
             }
-            int pos4 = getAbsPosition(0);
-            output.pos4 = pos4;
+            output.pos4 = getAbsPosition(0);
 
             //backward to first row (completes full turn + stepBack)
             output.error = moveRackToPosition(1, EModernTimes_Direction.eModernTimes_Backward);
@@ -793,8 +788,7 @@ namespace inMotionService
                 output.slowSpeed = false;
                 return output;
             }
-            int pos3 = getAbsPosition(0);
-            output.pos3 = pos3;
+            output.pos3 = getAbsPosition(0);
 
             // move to last position: forward
             output.error = moveRackToPosition(2, EModernTimes_Direction.eModernTimes_Forward);
