@@ -62,7 +62,7 @@ namespace inMotionService
             {                
                 int pos;
 
-                pos = getAbsPosition(0);
+                pos = getAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack);
                 if (back) 
                 {
                         // The rack moves 3 steps per call and the arm moves 6. The returned pos is
@@ -76,7 +76,7 @@ namespace inMotionService
                 int tgtPos = 0;
                 // A timeout is first checked against a pending fatal error, so the fatal cause
                 // takes priority over the generic timeout code.
-                if (gotoTestPosition(0, pos, false, true, ref tgtPos).isSet())
+                if (gotoTestPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack, pos, false, true, ref tgtPos).isSet())
                 {
                     if (receiverThread.isFatalError())
                     {
@@ -115,11 +115,11 @@ namespace inMotionService
             try
             {                
                 int pos;
-                uint motor = 1;
-                // Tower B's arm is motor 3; any other tower value uses motor 1.
+                uint motor = (uint)EModernTimes_Axis.eModernTimesAxis_towerA_arm;
+                // Any tower value other than tower B uses the arm of tower A.
                 if (tower == EInMotionTower.eInMotionTower_TowerB) 
                 {
-                    motor = 3;
+                    motor = (uint)EModernTimes_Axis.eModernTimesAxis_towerB_arm;
                 }
                 pos = getAbsPosition(motor);
                 if (back) 
@@ -299,7 +299,7 @@ namespace inMotionService
                 // the 10..200 range check, so the value always fits in uint.
                 rate *= 10.0f;
 
-                device.setOvenTestCommand(20, 1);
+                device.setOvenTestCommand((uint)EModernTimes_OvenTest.eModernTimesOvenTest_SetKF_NotificationEnabled, 1);
                 // The acknowledgement wait results are not checked here. A missing reply only
                 // costs the timeout and is not reported as an error.
                 receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdOvenTestCommand, rackTestPos);
@@ -363,7 +363,7 @@ namespace inMotionService
 
             try
             {
-                device.setOvenTestCommand(20, 0);
+                device.setOvenTestCommand((uint)EModernTimes_OvenTest.eModernTimesOvenTest_SetKF_NotificationEnabled, 0);
                 receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdOvenTestCommand, rackTestPos);
 
                 // The search order must match setGasFlowRate so the channel that was switched on
@@ -678,9 +678,9 @@ namespace inMotionService
 
             try
             {
-                device.getAbsPosition(2);
+                device.getAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_towerA_z);
                 DeviceAdapter.ModernTimesMessage msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdGetAbsPosition, rackTestPos);
-                uint[] expParams = new uint[] { 2, IGNORE_PARAM };
+                uint[] expParams = new uint[] { (uint)EModernTimes_Axis.eModernTimesAxis_towerA_z, IGNORE_PARAM };
                 // IGNORE_PARAM makes checkReceivedMsg skip the position field, which is not known
                 // in advance.
                 if (!checkReceivedMsg(msg, (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdGetAbsPosition, expParams))
@@ -698,7 +698,7 @@ namespace inMotionService
                     return output;
                 }
                 // This read runs only after a valid reply, so a timeout keeps downPos at -1.
-                output.downPos = device.getReceivedAbsPosition(2);
+                output.downPos = device.getReceivedAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_towerA_z);
             }
             catch (DeviceAdapter.CDeviceAdapterException eDevAdaptEx)
             {
@@ -775,7 +775,7 @@ namespace inMotionService
                 output.slowSpeed = false;
                 return output;
             }
-            output.pos4 = getAbsPosition(0);
+            output.pos4 = getAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack);
 
             //backward to first row (completes full turn + stepBack)
             output.error = moveRackToPosition(1, EModernTimes_Direction.eModernTimes_Backward);
@@ -788,7 +788,7 @@ namespace inMotionService
                 output.slowSpeed = false;
                 return output;
             }
-            output.pos3 = getAbsPosition(0);
+            output.pos3 = getAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack);
 
             // move to last position: forward
             output.error = moveRackToPosition(2, EModernTimes_Direction.eModernTimes_Forward);
@@ -813,15 +813,15 @@ namespace inMotionService
 
             // These motor test commands are followed by a short pause and clearBuffer, so any
             // reply they produce is dropped and not read by the next wait.
-            device.sendMotorTestCommand(0, 1, 7, 35);                
+            device.sendMotorTestCommand((uint)EModernTimes_Axis.eModernTimesAxis_rack, 1, 7, 35);                
             System.Threading.Thread.Sleep(100);
             clearBuffer();
             
             // go to position +1500 (from actual position)
-            int tgtPos = getAbsPosition(0);
+            int tgtPos = getAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack);
             // This relative move of 1500 steps exercises a free drive away from beaker positions.
             // pos2 records where the rack ended up.
-            output.error = gotoTestPosition(0, tgtPos + 1500, false, true, ref tgtPos);
+            output.error = gotoTestPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack, tgtPos + 1500, false, true, ref tgtPos);
             if (output.error.isSet())
             {
                 output.success = false;
@@ -829,10 +829,10 @@ namespace inMotionService
                 output.slowSpeed = false;
                 return output;
             }
-            output.pos2 = getAbsPosition(0);
+            output.pos2 = getAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack);
 
             // goto homing position (backward)
-            device.sendMotorTestCommand(0, 1, 7, 71);                
+            device.sendMotorTestCommand((uint)EModernTimes_Axis.eModernTimesAxis_rack, 1, 7, 71);                
             System.Threading.Thread.Sleep(100);
             clearBuffer();
 
@@ -887,8 +887,7 @@ namespace inMotionService
                     return output;
                 }
 
-                // Index 1 is tower B, as the error text and finalInspectionDummyTowerTest show.
-                DeviceAdapter.ModernTimesTowerTypeInfo towerInfo = device.getTowerType(1);
+                DeviceAdapter.ModernTimesTowerTypeInfo towerInfo = device.getTowerType((uint)EModernTimes_TowerId.eModernTimesTowerIdB);
                 if (!towerInfo.m_bTowerAvailable)
                 {
                     output.setError(EInMotionErrorCode.eInMotionErrorCode_NotPresent, "Turm B", "");
@@ -968,7 +967,7 @@ namespace inMotionService
 
 			try
 			{
-				DeviceAdapter.ModernTimesTowerTypeInfo towerInfo = device.getTowerType(1);
+				DeviceAdapter.ModernTimesTowerTypeInfo towerInfo = device.getTowerType((uint)EModernTimes_TowerId.eModernTimesTowerIdB);
 				if (!towerInfo.m_bTowerAvailable)
 				{
 					output.setError(EInMotionErrorCode.eInMotionErrorCode_NotPresent, "Tower", "");
