@@ -164,7 +164,7 @@ namespace inMotionService
                             msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
                             // The move acknowledgement must echo the tower, 0 and the exact target
                             // dmm.
-                            UInt32[] reason = { (UInt32)tower, (UInt32)0, (UInt32)dmm };
+                            UInt32[] reason = { (UInt32)tower, 0, (UInt32)dmm };
                             if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, reason) == false)
                             {
                                 if (receiverThread.isFatalError())
@@ -179,7 +179,7 @@ namespace inMotionService
                             // The lift is given up to 30 seconds to reach its target. The third
                             // parameter, the reported position, is not compared.
                             msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, 30000);
-                            UInt32[] reason1 = { (UInt32)tower, (UInt32)0, IGNORE_PARAM };
+                            UInt32[] reason1 = { (UInt32)tower, 0, IGNORE_PARAM };
                             if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, reason1) == false)
                             {
                                 if (receiverThread.isFatalError())
@@ -192,9 +192,9 @@ namespace inMotionService
                             }
 
                             // Reset speed for safety reasons
-                            device.setMaxLiftSpeed((UInt32)tower, (UInt32)0);
+                            device.setMaxLiftSpeed((UInt32)tower, 0);
                             msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdSetMaxLiftSpeed, rackTestPos);
-                            UInt32[] args1 = { (UInt32)tower, (UInt32)0 };
+                            UInt32[] args1 = { (UInt32)tower, 0 };
                             if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdSetMaxLiftSpeed, args1) == false)
                             {
                                 if (receiverThread.isFatalError())
@@ -220,7 +220,7 @@ namespace inMotionService
                             {
                                 try
                                 {
-                                    device.setMaxLiftSpeed((UInt32)tower, (UInt32)0);
+                                    device.setMaxLiftSpeed((UInt32)tower, 0);
                                     clearBuffer();
                                 }
                                 catch (CDeviceAdapterException ex)
@@ -459,8 +459,7 @@ namespace inMotionService
 
             try
             {
-                ModernTimesTowerTypeInfo typeInfo = new ModernTimesTowerTypeInfo();
-                typeInfo = device.getTowerType((UInt32)tower);
+                ModernTimesTowerTypeInfo typeInfo = device.getTowerType((UInt32)tower);
                 type.towerAvailable = typeInfo.m_bTowerAvailable;
                 type.towerType = (EModernTimes_TowerType)typeInfo.m_towerType;
                 type.towerOrientation = (EModernTimes_TowerOrientation)typeInfo.m_towerOrientation;
@@ -634,7 +633,7 @@ namespace inMotionService
             refreshOneWireData(channel);
             // The one-wire config enable is switched on only around the write. It is switched off
             // again before the read-back.
-            device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.IN_Rack_1Wire_Config_Enable, (Int32)1);
+            device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.IN_Rack_1Wire_Config_Enable, 1);
             device.setChannelOneWireType((UInt32)m_originChannel, 0x01, 0x7b);  // Magnetic Stirrer Commands
 
             // resetMechanics is surrounded by armTestPos sleeps, presumably giving the accessory
@@ -644,7 +643,7 @@ namespace inMotionService
             Thread.Sleep(armTestPos);
 
             refreshOneWireData(channel);
-            device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.IN_Rack_1Wire_Config_Enable, (Int32)0);
+            device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.IN_Rack_1Wire_Config_Enable, 0);
             // If the read-back type is not the magnetic stirrer, a data mismatch naming the type
             // actually read is returned.
             EModernTimes_ChannelType type = (EModernTimes_ChannelType)device.getChannelOneWireType((UInt32)channel);
@@ -792,51 +791,51 @@ namespace inMotionService
                 // Automatic AD detection is turned off for the duration of the test, so the
                 // enables can be driven by hand. It is turned back on at the end, and also when an
                 // exception skips the end of the sequence.
-                device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, (Int32)0);
+                device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, 0);
 
                 // First pass, each step followed by a rackTestPos settle time: EM on, HM on, EM
                 // off, HM off. Because the enables are left set, voltageHMon is measured with EM
                 // also on, and voltageEMoff with HM still on.
-                device.setSensorValueTest((UInt32)em, (Int32)1);
+                device.setSensorValueTest((UInt32)em, 1);
                 Thread.Sleep(rackTestPos);
                 results.voltageEMon = device.getSensorValueTest((UInt32)adc);
 
-                device.setSensorValueTest((UInt32)hm, (Int32)1);
+                device.setSensorValueTest((UInt32)hm, 1);
                 Thread.Sleep(rackTestPos);
                 results.voltageHMon = device.getSensorValueTest((UInt32)adc);
 
-                device.setSensorValueTest((UInt32)em, (Int32)0);
+                device.setSensorValueTest((UInt32)em, 0);
                 Thread.Sleep(rackTestPos);
                 results.voltageEMoff = device.getSensorValueTest((UInt32)adc);
 
-                device.setSensorValueTest((UInt32)hm, (Int32)0);
+                device.setSensorValueTest((UInt32)hm, 0);
                 Thread.Sleep(rackTestPos);
                 results.voltageHMoff = device.getSensorValueTest((UInt32)adc);
 
                 Thread.Sleep(rackTestPos);
 
                 //EM ON
-                device.setSensorValueTest((UInt32)em, (Int32)1);
+                device.setSensorValueTest((UInt32)em, 1);
                 Thread.Sleep(rackTestPos);
                 // The second pass averages with the first pass using integer division, so for
                 // example readings of 1001 and 1002 give 1001.
                 results.voltageEMon = (results.voltageEMon + device.getSensorValueTest((UInt32)adc)) / 2;
 
                 //HM ON
-                device.setSensorValueTest((UInt32)hm, (Int32)1);
+                device.setSensorValueTest((UInt32)hm, 1);
                 Thread.Sleep(rackTestPos);
                 results.voltageHMon = (results.voltageHMon + device.getSensorValueTest((UInt32)adc)) / 2;
 
                 //EM OFF
-                device.setSensorValueTest((UInt32)em, (Int32)0);
+                device.setSensorValueTest((UInt32)em, 0);
                 Thread.Sleep(rackTestPos);
                 results.voltageEMoff = (results.voltageEMoff + device.getSensorValueTest((UInt32)adc)) / 2;
 
                 //HM OFF
-                device.setSensorValueTest((UInt32)hm, (Int32)0);
+                device.setSensorValueTest((UInt32)hm, 0);
                 Thread.Sleep(rackTestPos);
 
-                device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, (Int32)1);
+                device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, 1);
                 
             }
             catch (CDeviceAdapterException e)
@@ -850,7 +849,7 @@ namespace inMotionService
                 e.finalize();
                 try
                 {
-                    device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, (Int32)1);
+                    device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.CoverUp_ADDET_Config_EN, 1);
                 }
                 catch (CDeviceAdapterException ex)
                 {
@@ -877,12 +876,12 @@ namespace inMotionService
                 if (enable == true)
                 {
                     // Enable 1-wire polling
-                    device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.IN_Rack_PowerDisable, (Int32)0);
+                    device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.IN_Rack_PowerDisable, 0);
                 }
                 else
                 {
                     // Disable polling, so we can talk to sensor driver board
-                    device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.IN_Rack_PowerDisable, (Int32)1);
+                    device.setSensorValueTest((UInt32)EModernTimes_SensorStateTest.IN_Rack_PowerDisable, 1);
                 }
             }
             catch (CDeviceAdapterException e)
@@ -1319,9 +1318,7 @@ namespace inMotionService
         ///<summary>gets library version</summary>
         public String getInMotionLibraryVersion()
         {
-            Version x = Assembly.GetExecutingAssembly().GetName().Version;
-
-            return x.ToString();
+            return Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
 
         ///<summary>gets instrument type</summary>
