@@ -164,8 +164,8 @@ namespace inMotionService
                             msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, rackTestPos);
                             // The move acknowledgement must echo the tower, 0 and the exact target
                             // dmm.
-                            UInt32[] reason = { (UInt32)tower, 0, (UInt32)dmm };
-                            if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, reason) == false)
+                            UInt32[] moveArgs = { (UInt32)tower, 0, (UInt32)dmm };
+                            if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdMoveLiftToPosition, moveArgs) == false)
                             {
                                 if (receiverThread.isFatalError())
                                 {
@@ -179,8 +179,8 @@ namespace inMotionService
                             // The lift is given up to 30 seconds to reach its target. The third
                             // parameter, the reported position, is not compared.
                             msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, 30000);
-                            UInt32[] reason1 = { (UInt32)tower, 0, IGNORE_PARAM };
-                            if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, reason1) == false)
+                            UInt32[] reachedArgs = { (UInt32)tower, 0, IGNORE_PARAM };
+                            if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdLiftPositionReached, reachedArgs) == false)
                             {
                                 if (receiverThread.isFatalError())
                                 {
@@ -194,8 +194,8 @@ namespace inMotionService
                             // Reset speed for safety reasons
                             device.setMaxLiftSpeed((UInt32)tower, 0);
                             msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdSetMaxLiftSpeed, rackTestPos);
-                            UInt32[] args1 = { (UInt32)tower, 0 };
-                            if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdSetMaxLiftSpeed, args1) == false)
+                            UInt32[] resetSpeedArgs = { (UInt32)tower, 0 };
+                            if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdSetMaxLiftSpeed, resetSpeedArgs) == false)
                             {
                                 if (receiverThread.isFatalError())
                                 {
