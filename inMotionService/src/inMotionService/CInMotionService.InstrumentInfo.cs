@@ -140,7 +140,7 @@ namespace inMotionService
 
 			try
 			{
-				result.voltage = device.getSensorValueTest(13);
+				result.voltage = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.ADC_Voltage);
 				result.voltage_success = true;
 				// Voltage and current are both checked. Either one out of its tolerance band
 				// clears success, and each has its own flag.
@@ -150,7 +150,7 @@ namespace inMotionService
 					result.voltage_success = false;
 				}
 
-				result.current = device.getSensorValueTest(14);
+				result.current = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.ADC_Current);
 				result.current_success = true;
 				if ((result.current < TOL.supplyCurrent_min) || (result.current > TOL.supplyCurrent_max))
 				{
@@ -185,18 +185,17 @@ namespace inMotionService
 
 			try
 			{
-				// Any nonzero value counts as available. The Y2 and Z1 channels are not in
-				// ascending order, so keep the pairing as written.
-				result.L6470_X_available = device.getSensorValueTest(28) != 0 ? true : false;
-				result.L6470_Y1_available = device.getSensorValueTest(29) != 0 ? true : false;
-				result.L6470_Y2_available = device.getSensorValueTest(31) != 0 ? true : false;
-				result.L6470_Z1_available = device.getSensorValueTest(30) != 0 ? true : false;
-				result.L6470_Z2_available = device.getSensorValueTest(32) != 0 ? true : false;
-				result.PCA9575_X_available = device.getSensorValueTest(33) != 0 ? true : false;
-				result.PCA9575_Y1_available = device.getSensorValueTest(34) != 0 ? true : false;
-				result.PCA9575_Y2_available = device.getSensorValueTest(36) != 0 ? true : false;
-				result.PCA9575_Z1_available = device.getSensorValueTest(35) != 0 ? true : false;
-				result.PCA9575_Z2_available = device.getSensorValueTest(37) != 0 ? true : false;
+				// Any nonzero value counts as available.
+				result.L6470_X_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_L6470_X) != 0 ? true : false;
+				result.L6470_Y1_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_L6470_Y1) != 0 ? true : false;
+				result.L6470_Y2_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_L6470_Y2) != 0 ? true : false;
+				result.L6470_Z1_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_L6470_Z1) != 0 ? true : false;
+				result.L6470_Z2_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_L6470_Z2) != 0 ? true : false;
+				result.PCA9575_X_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_PCA9575_X) != 0 ? true : false;
+				result.PCA9575_Y1_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_PCA9575_Y1) != 0 ? true : false;
+				result.PCA9575_Y2_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_PCA9575_Y2) != 0 ? true : false;
+				result.PCA9575_Z1_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_PCA9575_Z1) != 0 ? true : false;
+				result.PCA9575_Z2_available = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.IsAvailable_PCA9575_Z2) != 0 ? true : false;
 			}
 			catch (CDeviceAdapterException e)
 			{
@@ -1046,11 +1045,11 @@ namespace inMotionService
 			{
 				// The test result, cycle, time, start and oven-cycle counters come from fixed
 				// sensor channels. On failure they are all zeroed and success is false.
-				result.result = device.getSensorValueTest(45);
-				result.nrOfCycles = device.getSensorValueTest(46);
-				result.time = (uint)device.getSensorValueTest(47);
+				result.result = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.LongtermTest_Result);
+				result.nrOfCycles = device.getSensorValueTest((uint)EModernTimes_SensorStateTest.LongtermTest_NrOfCycles);
+				result.time = (uint)device.getSensorValueTest((uint)EModernTimes_SensorStateTest.LongtermTest_Time);
 				result.nrOfStarts = (uint)device.getSensorValueTest(20);
-				result.nrOfOvenCycles = (uint)device.getSensorValueTest(132);
+				result.nrOfOvenCycles = (uint)device.getSensorValueTest((uint)EModernTimes_SensorStateTest.KF_GetNrOfOvenCyclesInLongtermTest);
 
 			}
 			catch (CDeviceAdapterException e)
