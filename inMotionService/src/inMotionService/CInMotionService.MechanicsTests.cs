@@ -158,8 +158,8 @@ namespace inMotionService
                 }
 
                 // Getting sensor values before the start of the rotation check
-                if ((device.getSensorValueTest(0) != 0 || device.getSensorValueTest(6) != 1) && (int)towerId == 0
-                    || (device.getSensorValueTest(1) != 0 || device.getSensorValueTest(8) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
+                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && (int)towerId == 0
+                    || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerB) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ2) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
                 {
                     result.success = false;
                     result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Rotation Position Sensor", "");
@@ -345,8 +345,8 @@ namespace inMotionService
                 }
 
                 // Getting sensor values check MT: hall and home sensors, KF: hall sensor
-                if ((device.getSensorValueTest(0) != 1 || device.getSensorValueTest(6) != 1) && (int)towerId == 0
-                    || (device.getSensorValueTest(1) != 1 || device.getSensorValueTest(8) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
+                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && (int)towerId == 0
+                    || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerB) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ2) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
                 {
                     result.success = false;
                     result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Rotation Position Sensor or Home Sensor", "");
@@ -377,8 +377,8 @@ namespace inMotionService
                         // After the reset, an MT lift must read 1 on the first sensor and 0 on the
                         // second. This is the reverse of the reading taken before the rotation
                         // check.
-                        if ((device.getSensorValueTest(0) != 1 || device.getSensorValueTest(6) != 0) && (int)towerId == 0
-                            || (device.getSensorValueTest(1) != 1 || device.getSensorValueTest(8) != 0) && towerId == EInMotionTower.eInMotionTower_TowerB)
+                        if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 0) && (int)towerId == 0
+                            || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerB) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ2) != 0) && towerId == EInMotionTower.eInMotionTower_TowerB)
                         {
                             result.success = false;
                             result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Home Sensor", "");
@@ -387,10 +387,10 @@ namespace inMotionService
                     }
                     else
                     {
-                        // In KF mode the home sensors of the tested tower are checked (0 and 6
-                        // for tower 0, 1 and 8 for TowerB).
-                        if ((device.getSensorValueTest(0) != 0 || device.getSensorValueTest(6) != 1) && (int)towerId == 0
-                            || (device.getSensorValueTest(1) != 0 || device.getSensorValueTest(8) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
+                        // In KF mode the rotation-position and lift home sensors of the tested
+                        // tower are checked.
+                        if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && (int)towerId == 0
+                            || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerB) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ2) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
                         {
                             result.success = false;
                             result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Home Sensor", "");
@@ -464,9 +464,9 @@ namespace inMotionService
 
                 if ((int)towerId == 0)
                 {
-                    // Both sensors 29 and 34 must be nonzero for arm A to count as present. Arm B
-                    // uses sensors 31 and 36.
-                    if (device.getSensorValueTest(29) == 0 || device.getSensorValueTest(34) == 0)
+                    // Both the motor driver and the port expander of arm A must report nonzero
+                    // for the arm to count as present. Arm B is checked the same way.
+                    if (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.IsAvailable_L6470_Y1) == 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.IsAvailable_PCA9575_Y1) == 0)
                     {
                         result.success = false;
                         result.positioning = false;
@@ -474,12 +474,12 @@ namespace inMotionService
                         result.error.setError(EInMotionErrorCode.eInMotionErrorCode_NotPresent, "Arm A", "");
                         return result;
                     }
-                    motorId = 1;
+                    motorId = (UInt32)EModernTimes_Axis.eModernTimesAxis_towerA_arm;
                 }
 
                 if (towerId == EInMotionTower.eInMotionTower_TowerB)
                 {
-                    if (device.getSensorValueTest(31) == 0 || device.getSensorValueTest(36) == 0)
+                    if (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.IsAvailable_L6470_Y2) == 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.IsAvailable_PCA9575_Y2) == 0)
                     {
                         result.success = false;
                         result.positioning = false;
@@ -487,7 +487,7 @@ namespace inMotionService
                         result.error.setError(EInMotionErrorCode.eInMotionErrorCode_NotPresent, "Arm B", "");
                         return result;
                     }
-                    motorId = 3;
+                    motorId = (UInt32)EModernTimes_Axis.eModernTimesAxis_towerB_arm;
                 }
                 // motorId stays 0 only when towerId is neither tower 0 nor TowerB, so 0 marks an
                 // invalid tower.
@@ -544,7 +544,7 @@ namespace inMotionService
 
                 // At armTestPos, the home sensor of the arm being tested (5 for A, 7 for B) must
                 // read 1.
-                if ((device.getSensorValueTest(5) != 1 && (int)towerId == 0) || (device.getSensorValueTest(7) != 1 && towerId == EInMotionTower.eInMotionTower_TowerB))
+                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY1) != 1 && (int)towerId == 0) || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY2) != 1 && towerId == EInMotionTower.eInMotionTower_TowerB))
                 {
                     result.success = false;
                     result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Home Sensor", "");
@@ -631,7 +631,7 @@ namespace inMotionService
                 }
 
                 // After homing, the home sensor must read 0.
-                if ((device.getSensorValueTest(5) != 0 && (int)towerId == 0) || (device.getSensorValueTest(7) != 0 && towerId == EInMotionTower.eInMotionTower_TowerB))
+                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY1) != 0 && (int)towerId == 0) || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY2) != 0 && towerId == EInMotionTower.eInMotionTower_TowerB))
                 {
                     result.success = false;
                     result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Home Sensor", "");
