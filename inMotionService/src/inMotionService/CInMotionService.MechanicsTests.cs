@@ -9,7 +9,7 @@ namespace inMotionService
     public partial class CInMotionService
 	{
         /// <summary>
-        /// Runs the lift-tower self-test on tower 0 or TowerB. With bLars set, a non-KF rack must
+        /// Runs the lift-tower self-test on TowerA or TowerB. With bLars set, a non-KF rack must
         /// be absent, and the run ends with a mechanics reset and a home-sensor check. The result
         /// flags start true and each failed step clears only the flags it covers, so one call can
         /// report several failures. Fatal receiver errors and the early guards return at once.
@@ -58,10 +58,10 @@ namespace inMotionService
                     return result;
                 }
 
-                // Only tower 0 and TowerB are accepted. Every device call below casts towerId
+                // Only TowerA and TowerB are accepted. Every device call below casts towerId
                 // straight to the hardware index, so any other value would address a tower that
                 // does not exist.
-                if ((int)towerId != 0 && towerId != EInMotionTower.eInMotionTower_TowerB)
+                if (towerId != EInMotionTower.eInMotionTower_TowerA && towerId != EInMotionTower.eInMotionTower_TowerB)
                 {
                     result.homeSensor = false;
                     result.rotationPositionSensor = false;
@@ -158,7 +158,7 @@ namespace inMotionService
                 }
 
                 // Getting sensor values before the start of the rotation check
-                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && (int)towerId == 0
+                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && towerId == EInMotionTower.eInMotionTower_TowerA
                     || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerB) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ2) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
                 {
                     result.success = false;
@@ -345,7 +345,7 @@ namespace inMotionService
                 }
 
                 // Getting sensor values check MT: hall and home sensors, KF: hall sensor
-                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && (int)towerId == 0
+                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && towerId == EInMotionTower.eInMotionTower_TowerA
                     || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerB) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ2) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
                 {
                     result.success = false;
@@ -377,7 +377,7 @@ namespace inMotionService
                         // After the reset, an MT lift must read 1 on the first sensor and 0 on the
                         // second. This is the reverse of the reading taken before the rotation
                         // check.
-                        if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 0) && (int)towerId == 0
+                        if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 0) && towerId == EInMotionTower.eInMotionTower_TowerA
                             || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerB) != 1 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ2) != 0) && towerId == EInMotionTower.eInMotionTower_TowerB)
                         {
                             result.success = false;
@@ -389,7 +389,7 @@ namespace inMotionService
                     {
                         // In KF mode the rotation-position and lift home sensors of the tested
                         // tower are checked.
-                        if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && (int)towerId == 0
+                        if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerA) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ1) != 1) && towerId == EInMotionTower.eInMotionTower_TowerA
                             || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.RotationPositionTowerB) != 0 || device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorZ2) != 1) && towerId == EInMotionTower.eInMotionTower_TowerB)
                         {
                             result.success = false;
@@ -428,7 +428,8 @@ namespace inMotionService
 
         /// <summary>
         /// Swings the arm of the given tower to armTestPos, then to POS.armMax, then to armHomePos,
-        /// checking the home sensor along the way. Tower 0 uses motor 1 and TowerB uses motor 3.
+        /// checking the home sensor along the way. TowerA moves the towerA_arm motor and TowerB the
+        /// towerB_arm motor.
         /// </summary>
         public InMotionArmResults runArmTest(EInMotionTower towerId, bool rackAllowed)
         {
@@ -462,7 +463,7 @@ namespace inMotionService
                     return result;
                 }
 
-                if ((int)towerId == 0)
+                if (towerId == EInMotionTower.eInMotionTower_TowerA)
                 {
                     // Both the motor driver and the port expander of arm A must report nonzero
                     // for the arm to count as present. Arm B is checked the same way.
@@ -489,7 +490,7 @@ namespace inMotionService
                     }
                     motorId = (UInt32)EModernTimes_Axis.eModernTimesAxis_towerB_arm;
                 }
-                // motorId stays 0 only when towerId is neither tower 0 nor TowerB, so 0 marks an
+                // motorId stays 0 only when towerId is neither TowerA nor TowerB, so 0 marks an
                 // invalid tower.
                 if (motorId == 0)
                 {
@@ -544,7 +545,7 @@ namespace inMotionService
 
                 // At armTestPos, the home sensor of the arm being tested (5 for A, 7 for B) must
                 // read 1.
-                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY1) != 1 && (int)towerId == 0) || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY2) != 1 && towerId == EInMotionTower.eInMotionTower_TowerB))
+                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY1) != 1 && towerId == EInMotionTower.eInMotionTower_TowerA) || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY2) != 1 && towerId == EInMotionTower.eInMotionTower_TowerB))
                 {
                     result.success = false;
                     result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Home Sensor", "");
@@ -631,7 +632,7 @@ namespace inMotionService
                 }
 
                 // After homing, the home sensor must read 0.
-                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY1) != 0 && (int)towerId == 0) || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY2) != 0 && towerId == EInMotionTower.eInMotionTower_TowerB))
+                if ((device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY1) != 0 && towerId == EInMotionTower.eInMotionTower_TowerA) || (device.getSensorValueTest((UInt32)EModernTimes_SensorStateTest.HomeSensorY2) != 0 && towerId == EInMotionTower.eInMotionTower_TowerB))
                 {
                     result.success = false;
                     result.error.setError(EInMotionErrorCode.eInMotionErrorCode_SensorValue, "Home Sensor", "");
@@ -682,7 +683,7 @@ namespace inMotionService
                 return result;
             }
 
-            if ((int)towerId != 0 && towerId != EInMotionTower.eInMotionTower_TowerB)
+            if (towerId != EInMotionTower.eInMotionTower_TowerA && towerId != EInMotionTower.eInMotionTower_TowerB)
             {
                 result.setError(EInMotionErrorCode.eInMotionErrorCode_InvalidParam, "Tower ID", towerId.ToString());
                 return result;
@@ -739,7 +740,7 @@ namespace inMotionService
                     }
                 }
 
-                if ((int)towerId != 0 && towerId != EInMotionTower.eInMotionTower_TowerB)
+                if (towerId != EInMotionTower.eInMotionTower_TowerA && towerId != EInMotionTower.eInMotionTower_TowerB)
                 {
                     result.setError(EInMotionErrorCode.eInMotionErrorCode_InvalidParam, "Tower ID", towerId.ToString());
                     return result;
