@@ -834,9 +834,9 @@ namespace inMotionService
         }
 
         /// <summary>
-        /// Sends a device reset, then waits up to 5 s for InitDevice (code 7) and up to 25 s for
-        /// Ready (code 8). It returns an empty error when the device type is 0, without touching
-        /// the device.
+        /// Sends a device reset, then waits up to 5 s for InitDevice and up to 25 s for Ready. It
+        /// returns an empty error when the device type is Untypified, without touching the
+        /// device.
         /// </summary>
         public InMotionError resetMechanics()
         {
@@ -848,7 +848,7 @@ namespace inMotionService
                 return result;
             }
 
-            if ((int)this.getInstrumentInfo().deviceType == 0)
+            if (this.getInstrumentInfo().deviceType == EModernTimes_DeviceType.Untypified)
             {
                 return result;
             }
