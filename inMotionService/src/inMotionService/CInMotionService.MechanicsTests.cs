@@ -949,7 +949,7 @@ namespace inMotionService
                         DeviceAdapter.ModernTimesRackInfo rack_info = device.getRackInfo(0);
                         result.rackType = new InMotionRackType(rack_type, rack_info);
                         int newType;
-                        InMotionRackType cr;
+                        InMotionRackType readBackRack;
                         switch (result.rackType.type)
                         {
                             case EModernTimes_RackType.eModernTimes_KF_Rack_Compact_5mL:
@@ -972,8 +972,8 @@ namespace inMotionService
                                 System.Threading.Thread.Sleep(3000);
                                 clearBuffer();
 
-                                cr = new InMotionRackType(device.getRackType(), device.getRackInfo(0));
-                                if (newType != (int)cr.type)
+                                readBackRack = new InMotionRackType(device.getRackType(), device.getRackInfo(0));
+                                if (newType != (int)readBackRack.type)
                                 {
                                     result.success = false;
                                     result.readwrite = false;
