@@ -114,7 +114,7 @@ namespace inMotionService
         /// <summary>
         /// Moves a tower lift to an absolute target in dmm, in four steps: set the speed limit,
         /// command the move, wait for the position-reached event, then set the speed limit back to
-        /// 0. Each step must be acknowledged before the next one is sent. A failed acknowledgement
+        /// standard. Each step must be acknowledged before the next one is sent. A failed acknowledgement
         /// reports either the receiver's fatal error or a timeout for that message id.
         /// </summary>
         public InMotionError moveLiftDmm(EInMotionTower tower, int dmm, EModernTimes_LiftSpeed speed)
@@ -192,9 +192,9 @@ namespace inMotionService
                             }
 
                             // Reset speed for safety reasons
-                            device.setMaxLiftSpeed((UInt32)tower, 0);
+                            device.setMaxLiftSpeed((UInt32)tower, (UInt32)EModernTimes_LiftSpeed.eModernTimes_LiftSpeedStandard);
                             msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdSetMaxLiftSpeed, rackTestPos);
-                            UInt32[] resetSpeedArgs = { (UInt32)tower, 0 };
+                            UInt32[] resetSpeedArgs = { (UInt32)tower, (UInt32)EModernTimes_LiftSpeed.eModernTimes_LiftSpeedStandard };
                             if (checkReceivedMsg(msg, (UInt32)EModernTimes_MsgIdCode.eModernTimes_MsgIdSetMaxLiftSpeed, resetSpeedArgs) == false)
                             {
                                 if (receiverThread.isFatalError())
@@ -220,7 +220,7 @@ namespace inMotionService
                             {
                                 try
                                 {
-                                    device.setMaxLiftSpeed((UInt32)tower, 0);
+                                    device.setMaxLiftSpeed((UInt32)tower, (UInt32)EModernTimes_LiftSpeed.eModernTimes_LiftSpeedStandard);
                                     clearBuffer();
                                 }
                                 catch (CDeviceAdapterException ex)

@@ -216,7 +216,7 @@ namespace inMotionService
                 }
 
                 // Changing speed to slow (50 mm/s)
-                device.setMaxLiftSpeed((UInt32)towerId, 1);
+                device.setMaxLiftSpeed((UInt32)towerId, (UInt32)EModernTimes_LiftSpeed.eModernTimes_LiftSpeedVeryLow);
                 // Gives the speed change time to apply. The buffer is then cleared so that any
                 // reply caused by the speed command cannot be taken for the next move's
                 // acknowledgement.
@@ -238,9 +238,9 @@ namespace inMotionService
                         result.success = false;
                         result.error.setFatalError(receiverThread.getFatalError());
                         // Before returning on a fatal error during the slow move, the speed is set
-                        // back to fast (0). Otherwise the lift would stay in slow mode for later
+                        // back to standard. Otherwise the lift would stay in slow mode for later
                         // commands.
-                        device.setMaxLiftSpeed((UInt32)towerId, 0);
+                        device.setMaxLiftSpeed((UInt32)towerId, (UInt32)EModernTimes_LiftSpeed.eModernTimes_LiftSpeedStandard);
                         System.Threading.Thread.Sleep(500);
                         clearBuffer();
                         resetMechanics();
@@ -264,7 +264,7 @@ namespace inMotionService
                         result.slowSpeed = false;
                         result.success = false;
                         result.error.setFatalError(receiverThread.getFatalError());
-                        device.setMaxLiftSpeed((UInt32)towerId, 0);
+                        device.setMaxLiftSpeed((UInt32)towerId, (UInt32)EModernTimes_LiftSpeed.eModernTimes_LiftSpeedStandard);
                         System.Threading.Thread.Sleep(500);
                         clearBuffer();
                         resetMechanics();
@@ -278,7 +278,7 @@ namespace inMotionService
 
                 // Restores fast speed once the slow-move phase is over. Every path that reaches
                 // the upwind move passes through here.
-                device.setMaxLiftSpeed((UInt32)towerId, 0);
+                device.setMaxLiftSpeed((UInt32)towerId, (UInt32)EModernTimes_LiftSpeed.eModernTimes_LiftSpeedStandard);
                 System.Threading.Thread.Sleep(500);
                 clearBuffer();
 
