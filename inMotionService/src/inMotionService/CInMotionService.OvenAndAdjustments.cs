@@ -19,8 +19,7 @@ namespace inMotionService
                 int temp = device.getOvenTestCommand((uint)DeviceAdapter.EModernTimes_OvenTest.eModernTimesOvenTest_getTemperature);
                 // The device reports thousandths of a degree, so 45250 gives 45.25. -999.9 marks
                 // no connection or a failed read.
-                float temperature = temp / 1000.0f;
-                return temperature;
+                return temp / 1000.0f;
             }
             catch (CDeviceAdapterException ex)
             {
@@ -477,7 +476,7 @@ namespace inMotionService
 
                 // Beakers are zero-based here, so the last reachable beaker is count minus one. It
                 // is reached by moving backward.
-                int pos = (int)rack.nrOfReachableBeakers - 1;
+                int pos = rack.nrOfReachableBeakers - 1;
 
                 merr = this.resetMechanics();
                 if (merr.isSet())
@@ -753,11 +752,8 @@ namespace inMotionService
                     sumB = sumB + calValuesTowerB[i];
                 }
 
-                int average1 = sumA / 4;
-                int average2 = sumB / 4;
-
-                this.calValueZ1 = average1;
-                this.calValueZ2 = average2;
+                this.calValueZ1 = sumA / 4;
+                this.calValueZ2 = sumB / 4;
             }
 
             return merr;
@@ -1117,8 +1113,7 @@ namespace inMotionService
 
                 if (!bLars)
                 {
-                    int pos = 0;
-                    pos = getAbsPosition((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_towerA_z);
+                    int pos = getAbsPosition((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_towerA_z);
                     // Outside LARS, the towers are only lifted by the clearance if they are lower
                     // than it, instead of a full reset. They must be clear before the rack turns.
                     if (pos > POS.moveTowerUpBeforeRackDrive)
