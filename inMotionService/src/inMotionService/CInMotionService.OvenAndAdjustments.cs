@@ -75,9 +75,9 @@ namespace inMotionService
 
             try
             {
-                // Channel 60 is the oven fan. Speed 100 starts it and 0 stops it, and the function
-                // waits for the SetChannelSpeed reply.
-                device.setChannelSpeed(60, 100, 0);
+                // Speed 100 starts the oven fan and 0 stops it, and the function waits for the
+                // SetChannelSpeed reply.
+                device.setChannelSpeed((uint)EModernTimes_Channel.eModernTimes_ChannelKF_OvenFanTest, 100, 0);
                 receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdSetChannelSpeed, rackTestPos);
             }
             catch (CDeviceAdapterException ex)
@@ -99,7 +99,7 @@ namespace inMotionService
 
             try
             {
-                device.setChannelSpeed(60, 0, 0);
+                device.setChannelSpeed((uint)EModernTimes_Channel.eModernTimes_ChannelKF_OvenFanTest, 0, 0);
                 receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdSetChannelSpeed, rackTestPos);
             }
             catch (CDeviceAdapterException ex)
