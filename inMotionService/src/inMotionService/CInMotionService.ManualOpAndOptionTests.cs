@@ -23,19 +23,18 @@ namespace inMotionService
 
 			//set maxPos and check testPos
 			int maxPos = 0;
-			// Motor 0 is the rack drive, 1 and 3 are the arms, and 2 and 4 are the lift towers.
-			// Any other id is rejected here, before the device is touched.
+			// A motor id not listed here is rejected before the device is touched.
 			switch (motorId)
 			{
-				case 0:
+				case (uint)EModernTimes_Axis.eModernTimesAxis_rack:
 					maxPos = rackFullturnPos;
 					break;
-				case 1:
-				case 3:
+				case (uint)EModernTimes_Axis.eModernTimesAxis_towerA_arm:
+				case (uint)EModernTimes_Axis.eModernTimesAxis_towerB_arm:
 					maxPos = POS.armMax;
 					break;
-				case 2:
-				case 4:
+				case (uint)EModernTimes_Axis.eModernTimesAxis_towerA_z:
+				case (uint)EModernTimes_Axis.eModernTimesAxis_towerB_z:
 					maxPos = POS.towerBlock;
 					break;
 				default:
@@ -159,7 +158,7 @@ namespace inMotionService
 
 			try
 			{
-				device.sendMotorTestCommand(0, 11, (uint)pos);
+				device.sendMotorTestCommand((uint)EModernTimes_Axis.eModernTimesAxis_rack, (uint)EModernTimes_MotorTestCommands.Run, (uint)pos);
 				// No acknowledgement is awaited here. The pause lets replies arrive so clearBuffer
 				// can discard them before the next command.
 				Thread.Sleep(100);
@@ -184,7 +183,7 @@ namespace inMotionService
 			try
 			{
 				// The stop command takes no position argument, so 0 is sent.
-				device.sendMotorTestCommand(0, 2, 0);
+				device.sendMotorTestCommand((uint)EModernTimes_Axis.eModernTimesAxis_rack, (uint)EModernTimes_MotorTestCommands.SoftStop, 0);
 				Thread.Sleep(100);
 				clearBuffer();
 			}
@@ -263,10 +262,10 @@ namespace inMotionService
 			switch (tower)
 			{
 				case EInMotionTower.eInMotionTower_TowerA:
-					motor = 1;
+					motor = (uint)EModernTimes_Axis.eModernTimesAxis_towerA_arm;
 					break;
 				case EInMotionTower.eInMotionTower_TowerB:
-					motor = 3;
+					motor = (uint)EModernTimes_Axis.eModernTimesAxis_towerB_arm;
 					break;
 				default:
 					error.setError(EInMotionErrorCode.eInMotionErrorCode_InvalidParam, "Tower ID", tower.ToString());
