@@ -590,10 +590,10 @@ namespace inMotionService
 				{
 					// The loop indexes resultString by the length of testString, so the reply must
 					// hold at least that many bytes.
-					char test = (char)(resultString.ToArray()[i]);
-					char result = (char)(testString.ToArray()[i]);
-					if (test != result) { results.success = false; results.error.setError(EInMotionErrorCode.eInMotionErrorCode_DataMismatch, "RFID Reader Data", test.ToString()); }
-					results.dataRead += test.ToString();
+					char readChar = (char)(resultString.ToArray()[i]);
+					char expectedChar = (char)(testString.ToArray()[i]);
+					if (readChar != expectedChar) { results.success = false; results.error.setError(EInMotionErrorCode.eInMotionErrorCode_DataMismatch, "RFID Reader Data", readChar.ToString()); }
+					results.dataRead += readChar.ToString();
 				}
 			}
 			catch (CDeviceAdapterException e) { results.success = false; results.detection = false; results.error.handleException(e.Message); e.finalize(); }
