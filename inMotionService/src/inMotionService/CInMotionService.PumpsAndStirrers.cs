@@ -166,7 +166,7 @@ namespace inMotionService
             }
             // Only values 1 to 6 are accepted; 0 and 7 and above are rejected without talking to
             // the device.
-            if (((int)stirrer <= 0) || ((int)stirrer >= 7))
+            if ((stirrer <= EInMotionStirrer.eInMotionStirrer_None) || (stirrer >= EInMotionStirrer.eInMotionStirrer_MAX))
             {
                 return false;
             }
@@ -196,7 +196,7 @@ namespace inMotionService
             {
                 return false;
             }
-            if (((int)stirrer <= 0) || ((int)stirrer >= 7))
+            if ((stirrer <= EInMotionStirrer.eInMotionStirrer_None) || (stirrer >= EInMotionStirrer.eInMotionStirrer_MAX))
             {
                 return false;
             }
@@ -490,7 +490,7 @@ namespace inMotionService
             // Set before validation so the invalid-input paths below can clear it.
             results.success = true;
 
-            if (((int)pump <= 0) || ((int)pump >= 7))
+            if ((pump <= EInMotionPump.eInMotionPump_None) || (pump >= EInMotionPump.eInMotionPump_MAX))
             {
                 results.oneWire = false;
                 results.pumpAPresent = false;
@@ -695,7 +695,7 @@ namespace inMotionService
             results.voltage100_success = true;
             results.detection = true;
 
-            if (((int)stirrer <= 0) || ((int)stirrer >= 7))
+            if ((stirrer <= EInMotionStirrer.eInMotionStirrer_None) || (stirrer >= EInMotionStirrer.eInMotionStirrer_MAX))
             {
                 results.success = false;
                 results.detection = false;
@@ -880,7 +880,7 @@ namespace inMotionService
             {
                 return false;
             }
-            if (((int)pump <= 0) || ((int)pump >= 7))
+            if ((pump <= EInMotionPump.eInMotionPump_None) || (pump >= EInMotionPump.eInMotionPump_MAX))
             {
                 return false;
             }
@@ -912,7 +912,7 @@ namespace inMotionService
             {
                 return false;
             }
-            if (((int)pump <= 0) || ((int)pump >= 7))
+            if ((pump <= EInMotionPump.eInMotionPump_None) || (pump >= EInMotionPump.eInMotionPump_MAX))
             {
                 return false;
             }
@@ -941,7 +941,7 @@ namespace inMotionService
             {
                 return false;
             }
-            if (((int)pump <= 0) || ((int)pump >= 7))
+            if ((pump <= EInMotionPump.eInMotionPump_None) || (pump >= EInMotionPump.eInMotionPump_MAX))
             {
                 return false;
             }
