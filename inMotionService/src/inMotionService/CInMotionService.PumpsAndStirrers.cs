@@ -180,8 +180,8 @@ namespace inMotionService
                 checkReceivedMsg(msg, (uint)EModernTimes_ErrorCode.eModernTimes_ErrorChannelStateSet, parameters);
                 device.setChannelSpeed((uint)stirrerToChannel(stirrer), speed, 0);
                 msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdSetChannelSpeed, rackTestPos);
-                uint[] parameters1 = { (uint)stirrerToChannel(stirrer), speed, 0 };
-                return checkReceivedMsg(msg, (uint)EModernTimes_ErrorCode.eModernTimes_ErrorChannelSpeedSet, parameters1);
+                uint[] speedParameters = { (uint)stirrerToChannel(stirrer), speed, 0 };
+                return checkReceivedMsg(msg, (uint)EModernTimes_ErrorCode.eModernTimes_ErrorChannelSpeedSet, speedParameters);
             }
             catch (CDeviceAdapterException ex)
             {
@@ -892,8 +892,8 @@ namespace inMotionService
                 checkReceivedMsg(msg, (uint)EModernTimes_ErrorCode.eModernTimes_ErrorChannelStateSet, parameters);
                 device.setChannelSpeed((uint)pumpToChannel(pump, bChannel), speed, 0);
                 msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdSetChannelSpeed, rackTestPos);
-                uint[] parameters1 = { (uint)pumpToChannel(pump, bChannel), speed, 0 };
-                return checkReceivedMsg(msg, (uint)EModernTimes_ErrorCode.eModernTimes_ErrorChannelSpeedSet, parameters1);
+                uint[] speedParameters = { (uint)pumpToChannel(pump, bChannel), speed, 0 };
+                return checkReceivedMsg(msg, (uint)EModernTimes_ErrorCode.eModernTimes_ErrorChannelSpeedSet, speedParameters);
             }
             catch (CDeviceAdapterException ex)
             {
@@ -925,8 +925,8 @@ namespace inMotionService
 
                 device.setChannelState((uint)pumpToChannel(pump, false), true);
                 msg = receiverThread.waitForMessage(EModernTimes_MsgIdCode.eModernTimes_MsgIdSetChannelState, rackTestPos);
-                uint[] parameters1 = { (uint)pumpToChannel(pump, false), (uint)EModernTimes_ChannelState.eModernTimes_ChannelStateOn };
-                return checkReceivedMsg(msg, (uint)EModernTimes_ErrorCode.eModernTimes_ErrorChannelStateSet, parameters1);
+                uint[] stateParameters = { (uint)pumpToChannel(pump, false), (uint)EModernTimes_ChannelState.eModernTimes_ChannelStateOn };
+                return checkReceivedMsg(msg, (uint)EModernTimes_ErrorCode.eModernTimes_ErrorChannelStateSet, stateParameters);
             }
             catch (CDeviceAdapterException ex)
             {
