@@ -975,7 +975,7 @@ namespace inMotionService
             {
                 /*Run a onewire verification*/
                 refreshOneWireData(EModernTimes_Channel.eModernTimes_ChannelStirrer1);
-                if ((uint)device.getChannelOneWireType((uint)EModernTimes_Channel.eModernTimes_ChannelPump1a) != (uint)EModernTimes_ChannelType.eModernTimes_ChannelTypeMagneticValve)
+                if (device.getChannelOneWireType((uint)EModernTimes_Channel.eModernTimes_ChannelPump1a) != (uint)EModernTimes_ChannelType.eModernTimes_ChannelTypeMagneticValve)
                 {
                     /*Check if we can fix it*/
                     if (programMagneticStirrerOneWire(EInMotionStirrer.eInMotionStirrer_Stirrer1).isSet())
@@ -986,7 +986,7 @@ namespace inMotionService
                 }
 
                 refreshOneWireData(EModernTimes_Channel.eModernTimes_ChannelStirrer2);
-                if ((uint)device.getChannelOneWireType((uint)EModernTimes_Channel.eModernTimes_ChannelPump2a) != (uint)EModernTimes_ChannelType.eModernTimes_ChannelTypeMagneticValve)
+                if (device.getChannelOneWireType((uint)EModernTimes_Channel.eModernTimes_ChannelPump2a) != (uint)EModernTimes_ChannelType.eModernTimes_ChannelTypeMagneticValve)
                 {
                     /*Check if we can fix it*/
                     if (programMagneticStirrerOneWire(EInMotionStirrer.eInMotionStirrer_Stirrer2).isSet())
