@@ -596,8 +596,7 @@ namespace inMotionService
 			// The result is shifted down by one full perimeter, so positions within the first
 			// perimeter come out negative. Example (non-KF): an angle sum of 30000 millidegrees
 			// gives DIV_ROUND(30000 * 107, 3000) = 1070, plus 178 = 1248, minus 12840 = -11592.
-			int steps = (tmp - RPS);
-			return steps;
+			return (tmp - RPS);
 	    }
 	
 	
@@ -611,8 +610,7 @@ namespace inMotionService
 		    // Example (Pro): a radius of 1000 dmm gives calc = 870, (800 * 20) / 3 + 0.5 = 5333.8,
 		    // so 5333 steps.
 		    double stepps_double = (calc - 70) * 20.0 / 3.0 + 0.5; // Der mechanische Walzenumfang ist so gewaehlt worden, dass 12000/57 mm als Bezugsradius rauskommen ??
-		    int stepps_result = (int)stepps_double;
-		    return stepps_result;
+		    return (int)stepps_double;
 	    }
 
 	
@@ -623,16 +621,14 @@ namespace inMotionService
 		    // anglePerBeaker as the reference offset, so the angle equals numberOfBeakers *
 		    // anglePerBeaker. This requires all arrays in the chosen parameters to be non-null
 		    // with at least one element.
-		    int posCalculated = CalcStepsX(rackParameter.numberOfBeakers[0] - 1, rackParameter.anglePerBeaker_milliDegree[0], rackParameter.anglePerBeaker_milliDegree[0], rackParameter.angleOffset_milliDegree[0], kfType);
-		    return posCalculated;
+		    return CalcStepsX(rackParameter.numberOfBeakers[0] - 1, rackParameter.anglePerBeaker_milliDegree[0], rackParameter.anglePerBeaker_milliDegree[0], rackParameter.angleOffset_milliDegree[0], kfType);
 	    }
 		
 		
 	    public static int getStepsAtRowOne(EModernTimes_RackType rackType, bool towerB_available, bool aliquotationHead, bool maxNotPro)
 	    {
 		    SRackParameters rackParameter = getRackParameter(rackType, towerB_available, aliquotationHead);
-		    int posCalculated = CalcStepsY(rackParameter.radius_dmm[0], maxNotPro);
-		    return posCalculated;
+		    return CalcStepsY(rackParameter.radius_dmm[0], maxNotPro);
 	    }
 		
 		
@@ -641,15 +637,13 @@ namespace inMotionService
 		    // Rounds up for odd counts: 23 beakers gives 12, 24 gives 12. This indexes
 		    // rackParameters directly and ignores the one-tower and aliquotation variants chosen
 		    // by getRackParameter.
-		    int beakerPosIncl180Degree = ((rackParameters[(int)rackType].numberOfBeakers[0] + 1) / 2);
-		    return beakerPosIncl180Degree;
+		    return ((rackParameters[(int)rackType].numberOfBeakers[0] + 1) / 2);
 	    }
 		
 		
 	    public static int getLastBeakerOuterRow(EModernTimes_RackType rackType)
 	    {
-		    int beakerPosIncl180Degree = rackParameters[(int)rackType].numberOfBeakers[0];
-		    return beakerPosIncl180Degree;
+		    return rackParameters[(int)rackType].numberOfBeakers[0];
 	    }
 		
 		
@@ -663,9 +657,8 @@ namespace inMotionService
 		    // The integer product (calc - 70) * 20 is formed before the cast to double, so the
 		    // division by 3 is done in floating point.
 		    double 	stepps_double 	= (double)((calc - 70) * 20) / 3 + 0.5; // Der mechanische Walzenumfang ist so gewaehlt worden, dass 12000/57 mm als Bezugsradius rauskommen ??
-		    int 	stepps_result 	= (int)stepps_double;
 	
-		    return stepps_result;
+		    return (int)stepps_double;
 	    }
 	}
 
