@@ -744,7 +744,7 @@ namespace inMotionService
                     }
                     else if (res == EDeviceAdapterReceiveResult.EDeviceAdapterReceiveResult_FramingError)
                     {
-                        msg.cmd = 0x10;
+                        msg.cmd = (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdCode_FatalError;
                         msg.pParmsLogMessage = "Framing Error!";
                         saveLastMsg(msg);
                     }
@@ -757,7 +757,7 @@ namespace inMotionService
                             if (!bLostConnectionMessageAlreadySent)
                             {
                                 connectionstate.connected = false;
-                                msg.cmd = 0x10;
+                                msg.cmd = (uint)EModernTimes_MsgIdCode.eModernTimes_MsgIdCode_FatalError;
                                 msg.pParmsLogMessage = "Connection lost!";
                                 saveLastMsg(msg);
                             }
