@@ -323,7 +323,7 @@ namespace inMotionService
 
                 bool isKFType = isKFTypeDetected();
 
-                int rackSteps = isKFType ? 5220 : 12840;
+                int rackSteps = isKFType ? RackParameters.RACK_PERIMETER_STEPS_KF : RackParameters.RACK_PERIMETER_STEPS;
                 // rackHomingPos is set by startXYAdjustmentFromLARS, so that call must come first
                 // or the difference is measured against a stale or zero value.
                 int adjustment = getAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack) - rackHomingPos;
