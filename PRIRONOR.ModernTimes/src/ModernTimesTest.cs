@@ -276,8 +276,7 @@ namespace PRIRONOR.ModernTimes
             {
                 // Tolerances are only replaced here. Until this has run, the result tables show
                 // the ranges of a newly constructed tolerance object.
-                inMotionService.InMotionTolerances Tol = inMotion.getTolerances();
-                Tolerances = Tol;
+                Tolerances = inMotion.getTolerances();
                 return true;
             }
             catch
@@ -355,9 +354,7 @@ namespace PRIRONOR.ModernTimes
         {
             try
             {
-                string last = string.Empty;
-                last = inMotion.getLastServiceDate();
-                return last;
+                return inMotion.getLastServiceDate();
             }
             catch
             {
@@ -374,9 +371,7 @@ namespace PRIRONOR.ModernTimes
         {
             try
             {
-                inMotionService.InMotionError Status = new inMotionService.InMotionError();
-                Status = inMotion.setLastServiceDate(date);
-                return Status;
+                return inMotion.setLastServiceDate(date);
             }
             catch
             {
@@ -388,9 +383,7 @@ namespace PRIRONOR.ModernTimes
         {
             try
             {
-                string next = string.Empty;
-                next = inMotion.getNextServiceDate();
-                return next;
+                return inMotion.getNextServiceDate();
             }
             catch
             {
@@ -402,9 +395,7 @@ namespace PRIRONOR.ModernTimes
         {
             try
             {
-                inMotionService.InMotionError Status = new inMotionService.InMotionError();
-                Status = inMotion.setNextServiceDate(date);
-                return Status;
+                return inMotion.setNextServiceDate(date);
             }
             catch
             {
@@ -416,9 +407,7 @@ namespace PRIRONOR.ModernTimes
         {
             try
             {
-                string nr = string.Empty;
-                nr = inMotion.getSerialNumber();
-                return nr;
+                return inMotion.getSerialNumber();
             }
             catch
             {
@@ -444,8 +433,7 @@ namespace PRIRONOR.ModernTimes
             System.Diagnostics.Stopwatch stopWatch2 = new System.Diagnostics.Stopwatch();
             try
             {
-                inMotionService.InMotionError status = new inMotionService.InMotionError();
-                status = inMotion.setDeviceTypeFromLARS(type);
+                inMotionService.InMotionError status = inMotion.setDeviceTypeFromLARS(type);
 
                 // isSet() being false means the call returned no error. The instrument is then
                 // reconnected, presumably because changing the device type drops the USB link.
