@@ -644,7 +644,7 @@ namespace inMotionService
                 // The reset happens before the motor test command. As in the tower test, its error
                 // is used only if nothing failed earlier.
                 InMotionError resetMechError = resetMechanics();
-                device.sendMotorTestCommand(motorId, 1, 7, 100);
+                device.sendMotorTestCommand(motorId, (uint)EModernTimes_MotorTestCommands.SetParameter, 7, 100);
                 System.Threading.Thread.Sleep(100);
                 clearBuffer();
                 if (resetMechError.isSet() && !result.error.isSet())

@@ -1160,7 +1160,7 @@ namespace inMotionService
 
                 // A lower speed (35) is used for the first move to the test position. It is judged
                 // by positioningCW and slowSpeed, and the home sensor must read 1 there.
-                device.sendMotorTestCommand((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_rack, 1, (uint)DeviceAdapter.EModernTimes_MotorTest.eModernTimesMotorTest_setSpeedAndEnable, 35);
+                device.sendMotorTestCommand((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_rack, (uint)EModernTimes_MotorTestCommands.SetParameter, (uint)DeviceAdapter.EModernTimes_MotorTest.eModernTimesMotorTest_setSpeedAndEnable, 35);
 
                 // The pause and buffer clear discard replies to the speed command, so
                 // gotoTestPosition does not read a stale message.
@@ -1197,7 +1197,7 @@ namespace inMotionService
                 }
 
                 // A higher speed (71) is used for the full turn and the return to zero.
-                device.sendMotorTestCommand((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_rack, 1, (uint)DeviceAdapter.EModernTimes_MotorTest.eModernTimesMotorTest_setSpeedAndEnable, 71);
+                device.sendMotorTestCommand((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_rack, (uint)EModernTimes_MotorTestCommands.SetParameter, (uint)DeviceAdapter.EModernTimes_MotorTest.eModernTimesMotorTest_setSpeedAndEnable, 71);
 
                 System.Threading.Thread.Sleep(100);
                 clearBuffer();
@@ -1291,7 +1291,7 @@ namespace inMotionService
             // set the rack back to speed 27. Early returns before it skip this step.
             try
             {
-                device.sendMotorTestCommand((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_rack, 1, (uint)DeviceAdapter.EModernTimes_MotorTest.eModernTimesMotorTest_setSpeedAndEnable, 27);
+                device.sendMotorTestCommand((uint)DeviceAdapter.EModernTimes_Axis.eModernTimesAxis_rack, (uint)EModernTimes_MotorTestCommands.SetParameter, (uint)DeviceAdapter.EModernTimes_MotorTest.eModernTimesMotorTest_setSpeedAndEnable, 27);
                 clearBuffer();
             }
             catch (CDeviceAdapterException ex)

@@ -813,7 +813,7 @@ namespace inMotionService
 
             // These motor test commands are followed by a short pause and clearBuffer, so any
             // reply they produce is dropped and not read by the next wait.
-            device.sendMotorTestCommand((uint)EModernTimes_Axis.eModernTimesAxis_rack, 1, 7, 35);                
+            device.sendMotorTestCommand((uint)EModernTimes_Axis.eModernTimesAxis_rack, (uint)EModernTimes_MotorTestCommands.SetParameter, 7, 35);                
             System.Threading.Thread.Sleep(100);
             clearBuffer();
             
@@ -832,7 +832,7 @@ namespace inMotionService
             output.pos2 = getAbsPosition((uint)EModernTimes_Axis.eModernTimesAxis_rack);
 
             // goto homing position (backward)
-            device.sendMotorTestCommand((uint)EModernTimes_Axis.eModernTimesAxis_rack, 1, 7, 71);                
+            device.sendMotorTestCommand((uint)EModernTimes_Axis.eModernTimesAxis_rack, (uint)EModernTimes_MotorTestCommands.SetParameter, 7, 71);                
             System.Threading.Thread.Sleep(100);
             clearBuffer();
 
