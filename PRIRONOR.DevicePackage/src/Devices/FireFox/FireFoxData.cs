@@ -50,13 +50,13 @@ namespace PRIRONOR.DevicePackage.Devices.FireFox
             if (IsFireFox())
             {
                 // The order given here is the order stored, so 16 comes before 8 and 9.
-                List<int> list1 = new List<int>();
-                list1.Add(1);
-                list1.Add(7);
-                list1.Add(16);
-                list1.Add(8);
-                list1.Add(9);
-                SetData(DataID.AdjustBlocksInterest, list1);
+                List<int> interestBlocks = new List<int>();
+                interestBlocks.Add(1);
+                interestBlocks.Add(7);
+                interestBlocks.Add(16);
+                interestBlocks.Add(8);
+                interestBlocks.Add(9);
+                SetData(DataID.AdjustBlocksInterest, interestBlocks);
             }
             else
             {
