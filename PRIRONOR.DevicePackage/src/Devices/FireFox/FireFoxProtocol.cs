@@ -51,7 +51,7 @@ namespace PRIRONOR.DevicePackage.Devices.FireFox
             // In case of the command: Read Value From Signal Processing Block
             string status = (substrings.Length > 0) ? substrings[0] : string.Empty;
 
-            int i1 = 0;
+            int itemIndex = 0;
             if (command.ID == CommandID.GetInfoFromSignalProcessingBlock)
             {
                // For this command any multi-token reply is looked up under the fixed format key
@@ -70,17 +70,17 @@ namespace PRIRONOR.DevicePackage.Devices.FireFox
 
                     resultItems = new ResponseItems();
                     // Assign the responded values to wrapped ResultItem.
-                    for (; i1 < dataTypes.Length; i1++)
+                    for (; itemIndex < dataTypes.Length; itemIndex++)
                     {
                         // When the reply has fewer tokens than the format defines, the missing
                         // positions are still added as Absent, so item indexes always match the
                         // format.
-                        if (i1 >= substrings.Length)
+                        if (itemIndex >= substrings.Length)
                         {
-                            resultItems.Add(new ResponseItem(i1, null, DataItemState.Absent));
+                            resultItems.Add(new ResponseItem(itemIndex, null, DataItemState.Absent));
                             continue;
                         }
-                        resultItems.Add(new ResponseItem(i1, substrings[i1], DataItemState.Present));
+                        resultItems.Add(new ResponseItem(itemIndex, substrings[itemIndex], DataItemState.Present));
                     }
                 }
             }
@@ -94,7 +94,7 @@ namespace PRIRONOR.DevicePackage.Devices.FireFox
                 if (response != "ES" && response.Length >= 6)
                 {
                     if (resultItems == null) resultItems = new ResponseItems();
-                    resultItems.Add(new ResponseItem(i1, response.Substring(4, 2), DataItemState.Present));
+                    resultItems.Add(new ResponseItem(itemIndex, response.Substring(4, 2), DataItemState.Present));
                 }
             }
 
