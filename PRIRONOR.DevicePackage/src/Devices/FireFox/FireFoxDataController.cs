@@ -173,13 +173,13 @@ namespace PRIRONOR.DevicePackage.Devices.FireFox
                var arr = item.Data as System.Collections.Generic.List<string>;
                arr.Add(result.RawData);
 
-               var item2 = this.DeviceDataBlock.SetData(id, arr);
+               var storedItem = this.DeviceDataBlock.SetData(id, arr);
 
                if (result.Status == Kernel.ResponseStatus.MoreResponsesPending)
                   return ResponseType.IntermediateData;
                else
                {
-                  dataResult.DataItem = item2;
+                  dataResult.DataItem = storedItem;
                   return ResponseType.FinalData;
                }
 
