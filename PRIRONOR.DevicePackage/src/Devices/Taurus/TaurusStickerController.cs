@@ -490,14 +490,14 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
         /// </summary>
         private string StrTox(ref string lpszBuffer6, char lpszDigit)
         {
-            int num = -1;
+            int digitValue = -1;
 
             if (char.IsDigit(lpszDigit))
-                num = lpszDigit - '0';
+                digitValue = lpszDigit - '0';
             else
-                num = -1;
+                digitValue = -1;
 
-            switch (num)
+            switch (digitValue)
             {
                 case 0:
                     lpszBuffer6 = "%X19";
