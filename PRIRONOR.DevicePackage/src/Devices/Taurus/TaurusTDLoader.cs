@@ -302,17 +302,17 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
         /// </summary>
         private int StrTox(ref string lpszBuffer6, char digit)
         {
-            int num = -1;
+            int keyCode = -1;
 
             if (char.IsDigit(digit))
-                num = digit - '0';
+                keyCode = digit - '0';
             else
-                num = -1;
+                keyCode = -1;
 
             if (digit == '.' || digit == ',')
-                num = 10;
+                keyCode = 10;
 
-            switch (num)
+            switch (keyCode)
             {
                 case 0:
                     lpszBuffer6 = "%X19";
@@ -363,7 +363,7 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                     break;
             }
 
-            return num;
+            return keyCode;
         }
     }
 }
