@@ -184,8 +184,8 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 		{
 			context = null;
 
-			bool flag = WaitForRequest(timeout);
-			if (!flag)
+			bool requestWaiting = WaitForRequest(timeout);
+			if (!requestWaiting)
 			{
 				return false;
 			}
