@@ -180,9 +180,9 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 				if (BlockCheckSum(address, numberOfLines*wordsPerLine, 0x72) == false)
 					return false;
 			
-				int b = 0;
+				int stickerCheckSum = 0;
 
-				int tmp2 = 0;
+				int checkDigit = 0;
 
 				// The seed depends on the sticker type, so the same bytes give different check
 				// digits on a different sticker. The write path below must start from the same
@@ -207,18 +207,18 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 					// The low hex digit of the mixed checksum becomes the third part of the
 					// sticker line. The decrement after it makes the same two bytes give a
 					// different digit on the next line.
-					tmp2 = System.Math.Abs(chk % 16);
+					checkDigit = System.Math.Abs(chk % 16);
 					chk--;
 
 					// A sticker line packs the two memory bytes and the check digit as low +
 					// 256*high + 65536*digit. Example: bytes 0x34, 0x12 and digit 5 give 0x51234.
-					Int64 tmp = lowByte + (highByte * 256) + (tmp2 * 65536);
+					Int64 lineValue = lowByte + (highByte * 256) + (checkDigit * 65536);
 
-					mySticker[(int)sticker].SetLine(i,tmp);
-					b += lowByte + highByte + tmp2;
+					mySticker[(int)sticker].SetLine(i,lineValue);
+					stickerCheckSum += lowByte + highByte + checkDigit;
 				}
-				b %= 256;
-				mySticker[(int)sticker].SetCheckSum(b);
+				stickerCheckSum %= 256;
+				mySticker[(int)sticker].SetCheckSum(stickerCheckSum);
 
 				// CheckFormat returns a negative value when the sticker is valid. Zero or more
 				// means the decoded data is rejected.
@@ -236,14 +236,14 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 					return false;
 				for (int i = 0; i < numberOfLines; i++)
 				{
-					Int64 tmp = mySticker[(int)sticker].GetLineLength(i);
+					Int64 lineValue = mySticker[(int)sticker].GetLineLength(i);
 				
 					// The digit above the two bytes is only compared here and is never stored in
 					// memory. The read path rebuilds it from the bytes.
-					int tmp2 = (int)(tmp / 65536);
+					int checkDigit = (int)(lineValue / 65536);
 						
-					lowByte = (int)(tmp % 256);
-					highByte = (int)((tmp/256) % 256);
+					lowByte = (int)(lineValue % 256);
+					highByte = (int)((lineValue/256) % 256);
 				
 					chk += lowByte + highByte;
 					
@@ -255,7 +255,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 					// This is the read-side mixing step run in reverse. A line whose check digit
 					// does not match is marked on the sticker and nothing more is written. Lines
 					// before it are already in memory, but no checksum or flag is updated.
-					if (System.Math.Abs(chk % 16) != tmp2)
+					if (System.Math.Abs(chk % 16) != checkDigit)
 					{
 						mySticker[(int)sticker].SetErrorLine(i);
 						return false;
