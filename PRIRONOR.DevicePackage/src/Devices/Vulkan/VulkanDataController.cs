@@ -151,7 +151,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
         {
             // String comparisons.
             string headerString = string.Empty;
-            bool b = false;
+            bool isCalibrated = false;
 
             // A blank or whitespace-only line carries no data but does not end the command.
             if (result.RawData.Trim().Length < 1)
@@ -325,20 +325,20 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                             // counts as calibrated.
                             if (result.Items[0].Item.StartsWith("Calibrated"))
                             {
-                                b = true;
+                                isCalibrated = true;
                             }
                             else
                             {
-                                b = false;
+                                isCalibrated = false;
                             }
 
-                            dataResult.DataItem = new DataItem(CurrentDataItem, b ? "1" : "0");
+                            dataResult.DataItem = new DataItem(CurrentDataItem, isCalibrated ? "1" : "0");
                             DeviceDataBlock.SetData(CurrentDataItem, dataResult.DataItem.Data);
 
                             // If the instrument is not calibrated, no date line follows, so the
                             // command is finished now. If it is calibrated, the reply continues
                             // and the date arrives on a later line.
-                            if (b == false)
+                            if (isCalibrated == false)
                             {
                                 return ResponseType.FinalData;
                             }
@@ -415,9 +415,9 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                         {
                             // Items 2 to 4 are parsed into the date. The result is marked valid
                             // because the parse succeeded.
-                            ProductionDate d = new ProductionDate(int.Parse(result.Items[2].Item), int.Parse(result.Items[3].Item), int.Parse(result.Items[4].Item));
-                            d.IsValid = true;
-                            dataResult.DataItem = DeviceDataBlock.SetData(CurrentDataItem, d);
+                            ProductionDate productionDate = new ProductionDate(int.Parse(result.Items[2].Item), int.Parse(result.Items[3].Item), int.Parse(result.Items[4].Item));
+                            productionDate.IsValid = true;
+                            dataResult.DataItem = DeviceDataBlock.SetData(CurrentDataItem, productionDate);
                             break;
                         }
                 }
@@ -501,19 +501,19 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
         {
             if (slave != null)
             {
-                ActivityResult o = e.Result;
+                ActivityResult controllerResult = e.Result;
 
                 ActivityResult tr = new ActivityResult();
 
                 // The controller's outcome is reduced to Done or Error. A timeout is reported as
                 // Err_Unknown.
-                switch (o.State)
+                switch (controllerResult.State)
                 {
                     case ActivityEventState.Done:
                         {
-                            CommandResult d = new CommandResult(string.Empty);
-                            d.Status = ResponseStatus.Success;
-                            tr.Data = d;
+                            CommandResult doneResult = new CommandResult(string.Empty);
+                            doneResult.Status = ResponseStatus.Success;
+                            tr.Data = doneResult;
 
                             tr.State = ActivityEventState.Done;
                             tr.Success = true;
@@ -522,7 +522,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                     case ActivityEventState.Error:
                         {
                             tr.State = ActivityEventState.Error;
-                            tr.Error = o.Error;
+                            tr.Error = controllerResult.Error;
                             break;
                         }
                     case ActivityEventState.TimedOut:
