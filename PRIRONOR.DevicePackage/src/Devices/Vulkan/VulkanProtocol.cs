@@ -384,22 +384,22 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                 case CommandID.InquireDeviceType:
                     // "AN XXXXX": the type follows the two characters of the reply's start
                     if (response.Length > 2)
-                        items.Add(new ResponseItem((int)0, response.Substring(2), DataItemState.Present));
+                        items.Add(new ResponseItem(0, response.Substring(2), DataItemState.Present));
                     break;
 
                 case CommandID.GetStatistics:
                     if (response.Contains("Cell cable fail W"))
                     {
-                        items.Add(new ResponseItem((int)0, "Cell cable fail W", Kernel.DataItemState.Present));
+                        items.Add(new ResponseItem(0, "Cell cable fail W", Kernel.DataItemState.Present));
                         // Assumes the failure reply has at least five whitespace-separated tokens;
                         // the value taken is the fifth.
-                        items.Add(new ResponseItem((int)1, parameters[4], Kernel.DataItemState.Present));
+                        items.Add(new ResponseItem(1, parameters[4], Kernel.DataItemState.Present));
                     }
 
                     if (response.Contains("Cell cable fail T"))
                     {
-                        items.Add(new ResponseItem((int)0, "Cell cable fail T", Kernel.DataItemState.Present));
-                        items.Add(new ResponseItem((int)1, parameters[4], Kernel.DataItemState.Present));
+                        items.Add(new ResponseItem(0, "Cell cable fail T", Kernel.DataItemState.Present));
+                        items.Add(new ResponseItem(1, parameters[4], Kernel.DataItemState.Present));
                     } 
                     
                     break;
