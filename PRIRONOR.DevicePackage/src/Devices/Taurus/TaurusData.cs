@@ -184,7 +184,7 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                 default:
                     // Ids not handled here report NotAvailable, even if the block holds an entry
                     // for them.
-                    return (new DataItem(id, (object)null, DataItemState.NotAvailable));
+                    return (new DataItem(id, null, DataItemState.NotAvailable));
             }
         }
 
