@@ -93,7 +93,7 @@ namespace PRIRONOR.Lance.Platform.Services
 						// array. The server must read the arguments in exactly the order they are
 						// packed below.
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("enterService");	// method name
 						packer.PackArrayHeader(2);		// argument list
@@ -172,7 +172,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("leaveService");	// method name
 						packer.PackArrayHeader(1);		// argument list
@@ -231,7 +231,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("openSession");	// method name
 						packer.PackArrayHeader(0);		// argument list
@@ -318,7 +318,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("getInstrumentInfo");	// method name
 						packer.PackArrayHeader(0);		// argument list
@@ -381,7 +381,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("getProperty");	// method name
 						packer.PackArrayHeader(2);		// argument list
@@ -438,7 +438,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("getServiceState");	// method name
 						packer.PackArrayHeader(1);		// argument list
@@ -495,7 +495,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("closeSession");	// method name
 						packer.PackArrayHeader(1);		// argument list
@@ -543,7 +543,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("getListOfReports");	// method name
 						packer.PackArrayHeader(1);		// argument list
@@ -605,7 +605,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("openFile");	// method name
 						packer.PackArrayHeader(3);		// argument list
@@ -656,7 +656,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("readFile");	// method name
 						packer.PackArrayHeader(1);		// argument list
@@ -716,7 +716,7 @@ namespace PRIRONOR.Lance.Platform.Services
 					using (var packer = MsgPack.Packer.Create(memtelegram))
 					{
 						packer.PackArrayHeader(4);
-						packer.Pack((int)0);			// request
+						packer.Pack(0);			// request
 						packer.Pack(MessageId);			// MessageId
 						packer.PackString("closeFile");	// method name
 						packer.PackArrayHeader(1);		// argument list
