@@ -264,18 +264,18 @@ namespace PRIRONOR.DevicePackage.Devices
         TigrisMp2000 = Tigris,
         LotusMp2000 = Lotus,
         TaurusMp1000 = Taurus,
-        // The ribbon rules (006 MainForm) name the Taurus base platform so: they read its cassette from TaurusData.
+        // The ribbon rules (LARSII MainForm) name the Taurus base platform so: they read its cassette from TaurusData.
         TaurusScale = Taurus,
         PhMeter = PHMeter,
         Vulcan = Vulkan,
-        // The ribbon rules (006 MainForm) name the Vulkan base platform so: their fine adjustment, a Vulkan
+        // The ribbon rules (LARSII MainForm) name the Vulkan base platform so: their fine adjustment, a Vulkan
         // command (FA), leaves out the Gobi types HR83, HR73, HG63 and HG53.
         SynerexScale = Vulkan,
-        // The min-weigh and USP41 loaders (003 LoadDataIntoBalance, USP41LoadDataIntoBalance) name the
+        // The min-weigh and USP41 loaders (PRIRONOR.Lars.Core LoadDataIntoBalance, USP41LoadDataIntoBalance) name the
         // Lotus balances so.
         MarcoPolo = Lotus,
         MarcoPolo_T64 = Lotus,
-        // The main window's ribbon rules (006 MainForm) name the Lotus base platform so: the technology
+        // The main window's ribbon rules (LARSII MainForm) name the Lotus base platform so: the technology
         // codes they test on it (DA., DP., MP., FF., FB.) all identify as Lotus balances.
         Bridge = Lotus,
     }
