@@ -48,8 +48,8 @@ namespace PRIRONOR.DevicePackage.IO
         // Other spellings the callers use, with the values of the members they name.
         Titrator = Titration,
         UVVis = UVVIS,
-        // The Galileo instruments, as the Connect wizard (006 GetDataModule) links them and the Galileo
-        // service page (006 MainForm GalileoTestModule) and its report upload (ServiceReport
+        // The Galileo instruments, as the Connect wizard (LARSII GetDataModule) links them and the Galileo
+        // service page (LARSII MainForm GalileoTestModule) and its report upload (ServiceReport
         // UploadDeviceReports) name them.
         UVIGalileo = UVVIS,
         TitrationGalileo = Titration,
