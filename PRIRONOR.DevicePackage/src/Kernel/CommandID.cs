@@ -823,21 +823,21 @@ public enum CommandID
 	CELL_TEMPERATURE = GetCellTemperature,
 	RESET_BRIDGE_SN = FormatApplicationParameterStorageAreasTerminal,
 	RESET_WEIGHING_UNIT_SN = FormatApplicationParameterStorageAreasBridge,
-	// The tolerance profile screen (006 Rallara.ToleranceProfileManager) and its service event report
-	// name the delete that the screen's service (003 Tests.ToleranceProfileManagerTest) sends so.
+	// The tolerance profile screen (LARSII Rallara.ToleranceProfileManager) and its service event report
+	// name the delete that the screen's service (PRIRONOR.Lars.Core Tests.ToleranceProfileManagerTest) sends so.
 	CMD_MT_DELETE_TOLERANCE_PROFILE = DeleteTolerance,
 	DeleteIntoToleranceProfil = DeleteTolerance,
-	// The adjustments (003 AdjustmentBase, EccentricityAdjustment) send and read the level sensor
+	// The adjustments (PRIRONOR.Lars.Core AdjustmentBase, EccentricityAdjustment) send and read the level sensor
 	// status, I28, so.
 	System = I28,
 	READ_LEVEL_SENSOR_STATUS = I28,
-	// The temperature adjustment history (003 Maintenance.TempAdjustmentHistory) reads the service
+	// The temperature adjustment history (PRIRONOR.Lars.Core Maintenance.TempAdjustmentHistory) reads the service
 	// and user temperature adjustments and the user temperature tests so.
 	GetTempAdjustmentHistoryFromServiceMode = GetServiceTempAdjustmentHistory,
 	GetTempAdjustmentHistoryFromUserMode = GetUserTempAdjustmentHistory,
 	GetTempAdjustmentHistoryFromUserModeAfterTest = GetUserTempTestHistory,
-	// The tolerance profile screen (006 Rallara.ToleranceProfileManager) waits for the load, which its
-	// service (003 Tests.ToleranceProfileManagerTest) reports, done or failed, under the profile's definition, so.
+	// The tolerance profile screen (LARSII Rallara.ToleranceProfileManager) waits for the load, which its
+	// service (PRIRONOR.Lars.Core Tests.ToleranceProfileManagerTest) reports, done or failed, under the profile's definition, so.
 	CMD_MT_SELECT_TOLERANCE_PROFILE = DefBeginToleranceProfile,
 }
 }
