@@ -1019,32 +1019,32 @@ namespace PRIRONOR.DevicePackage.Kernel
     WEIGHING_UNIT_SN = SNRBridge,
     EraseDataTerminal = BRIDGE_SN,
     EraseDataBridge = WEIGHING_UNIT_SN,
-    // The standard, external and linearization adjustments (003 StandardAdjustment, ExternalAdjustment,
+    // The standard, external and linearization adjustments (PRIRONOR.Lars.Core StandardAdjustment, ExternalAdjustment,
     // LinearizationCalibrationHysteresisAdjustment) read the adjustment weight the balance proposes so.
     AdjustmentWeight = StandardCalibrationWeight,
     CALIB_LOAD = ExternalCalibrationWeight,
     AvailableMaxWeight = ExternalCalibrationWeight,
-    // The main window's comparator rules (006 MainForm IsMassComparatorBalance,
+    // The main window's comparator rules (LARSII MainForm IsMassComparatorBalance,
     // IsComparatorCalibrationCertificateVisible) read the balance's technology code so.
     DATA_MODEL_NUMBER_ID = TechVersion,
-    // The general linearization page (006 AdjustLinGeneral) hands its result to the service report,
+    // The general linearization page (LARSII AdjustLinGeneral) hands its result to the service report,
     // which files adjustment results in its adjustment block, so.
     AdjustLinGeneral_CalibrationResult_Value = AdjustmentsDone,
-    // The Galileo screen (006 GalileoModule) hands the report its instrument, technician, list of
+    // The Galileo screen (LARSII GalileoModule) hands the report its instrument, technician, list of
     // reports and saved reports so.
     Socket_DevInfo = GalileoDeviceType,
     Socket_Techname = GalileoTechnicianInfo,
     Socket_ListOfReports = GalileoListReportsInfo,
     Service_Galileo = GalileoReports,
     // The screens hand their results to the service report under the names of the blocks that file
-    // them: Balance Filter Settings (006 BalanceFilterSettings, online and offline) its "name;value"
-    // list, the ESD screen (006 ESDTest) the mode, software ID and version, and FireFox Clear Counters
-    // (006 FirefoxClearCounters) the cleared door cycles and lamp hours.
+    // them: Balance Filter Settings (LARSII BalanceFilterSettings, online and offline) its "name;value"
+    // list, the ESD screen (LARSII ESDTest) the mode, software ID and version, and FireFox Clear Counters
+    // (LARSII FirefoxClearCounters) the cleared door cycles and lamp hours.
     MinweighBalanceFilterSetting = BalanceFilterSettings,
     ESDResultData = ServicesESD,
     ClearCountersDCycle = DoorCounter,
     ClearCountersOHours = LampWorkingHours,
-    // The Taurus standard adjustment (003 TaurusCalibration) keeps its weight in the Taurus data block,
+    // The Taurus standard adjustment (PRIRONOR.Lars.Core TaurusCalibration) keeps its weight in the Taurus data block,
     // which holds it, checked, as the standard adjustment weight, so.
     INTERVAL_ADJUSTMENT_WEIGHT = ModStdCalWeight,
   }
