@@ -423,7 +423,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     WeightUnstable = Err_BalanceUnstable,
     ReadFileError = Err_FileRead,
     CellParameterCorrectnessError = Err_CellPar,
-    // The comparator sensitivity page (006 CCSensitivity) reads the settings its service (003
+    // The comparator sensitivity page (LARSII CCSensitivity) reads the settings its service (PRIRONOR.Lars.Core
     // Tests.ComparatorCalibration.ComparatorSensitivityTest) refuses so.
     ActivityInvalidFunctionDatum = InvalidSetting,
   }
