@@ -157,36 +157,36 @@ public enum DevicePackageFunction
   None = Function_None,
   RESET = Function_Reset,
   Redo = Function_Redo,
-  // The Taurus cell data screen (006 TaurusStickerModule) loads the edited sticker so.
+  // The Taurus cell data screen (LARSII TaurusStickerModule) loads the edited sticker so.
   Load = Function_LoadEditData,
   Timeout = TimeOut,
   Config = Prepare,
   TestsService = Special,
-  // The online tare test screens (006 TareTestOnline, USP41TareTestOnline) name the steps of their
-  // services (003 Tests.MinWeigh.TareTestOnline, Tests.USP41MinWeigh.USP41TareTestOnline) so.
+  // The online tare test screens (LARSII TareTestOnline, USP41TareTestOnline) name the steps of their
+  // services (PRIRONOR.Lars.Core Tests.MinWeigh.TareTestOnline, Tests.USP41MinWeigh.USP41TareTestOnline) so.
   ResetBalance = LoadWeight,
   GetTaringWeight = GetWeight,
   ResetTare = Custom_1,
   ReadWeightValue = Custom_2,
   Tare = Custom_2,
-  // The min-weigh settings screen (006 TareSettingsOnline) locks and re-reads its service's
-  // (003 Tests.MinWeigh.LoadMinWeighSettings) settings so; the Rallara service takes the lock as LoadWeight.
+  // The min-weigh settings screen (LARSII TareSettingsOnline) locks and re-reads its service's
+  // (PRIRONOR.Lars.Core Tests.MinWeigh.LoadMinWeighSettings) settings so; the Rallara service takes the lock as LoadWeight.
   Restart = LoadWeight,
   MinimumWeightVerification = LoadWeight,
   ChangeCurrentMethod = Execute,
-  // The USP41 settings service (003 USP41LoadMinWeighSettings) takes the lock as Extended, its Rallara
+  // The USP41 settings service (PRIRONOR.Lars.Core USP41LoadMinWeighSettings) takes the lock as Extended, its Rallara
   // version as Custom_1.
   Extended = Custom_1,
   NATIVE_FEATURE_SET = SET,
-  // The comparator sensitivity service (003 Tests.ComparatorCalibration.ComparatorSensitivityTest) takes its
-  // page's (006 CCSensitivity) Start so; the comparator eccentricity service (ComparatorEccentricityTest) takes
-  // its page's (006 CCEccentricity) Capture as GetWeight.
+  // The comparator sensitivity service (PRIRONOR.Lars.Core Tests.ComparatorCalibration.ComparatorSensitivityTest) takes its
+  // page's (LARSII CCSensitivity) Start so; the comparator eccentricity service (ComparatorEccentricityTest) takes
+  // its page's (LARSII CCEccentricity) Capture as GetWeight.
   Command = Function_Start,
   Capture = GetWeight,
-  // The internal weight screen (006 InternalWeight) sends the new setting to its service (003
+  // The internal weight screen (LARSII InternalWeight) sends the new setting to its service (PRIRONOR.Lars.Core
   // Tests.InternalWeightTest) so.
   SetInternalWeights = UserPressedKey,
-  // The inclination sensor screen (006 InclinationSensor) calls its service (003
+  // The inclination sensor screen (LARSII InclinationSensor) calls its service (PRIRONOR.Lars.Core
   // Adjustment.InclinationSensorAdjustment) so: the version check and the running query, the light and
   // the start, Next.
   GetState = TestEnd,
