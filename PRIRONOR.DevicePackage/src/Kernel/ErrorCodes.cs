@@ -5,7 +5,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     /// </summary>
     public static class ErrorCodes
     {
-        // The device temperature screen (006 Temperature) reads the update rate its service (003
+        // The device temperature screen (LARSII Temperature) reads the update rate its service (PRIRONOR.Lars.Core
         // Tests.DeviceTemperature) refuses so.
         public const DevicePackageError E_OUTOFRANGE = DevicePackageError.ERR_INVALID_PARAMETER;
     }
