@@ -256,63 +256,63 @@ namespace PRIRONOR.DevicePackage.Kernel
         RUNNING = Busy,
         SUCCEEDED = Success,
         Succeeded = Success,
-        // The online tare test screens (006 TareTestOnline, USP41TareTestOnline) name the states of
-        // their services (003 Tests.MinWeigh.TareTestOnline, Tests.USP41MinWeigh.USP41TareTestOnline) so.
+        // The online tare test screens (LARSII TareTestOnline, USP41TareTestOnline) name the states of
+        // their services (PRIRONOR.Lars.Core Tests.MinWeigh.TareTestOnline, Tests.USP41MinWeigh.USP41TareTestOnline) so.
         Resetted = Tare,
         ValueUpdated = Updated,
         WeighingActivityInProgress = Started,
-        // The min-weigh settings screen (006 TareSettingsOnline) reads what its service (003
+        // The min-weigh settings screen (LARSII TareSettingsOnline) reads what its service (PRIRONOR.Lars.Core
         // Tests.MinWeigh.LoadMinWeighSettings) reports while it reads the balance so.
         ActivityInfo = Busy,
-        // The min-weigh certificate screen (006 TareCertificateOnline) reads the steps of its service (003
+        // The min-weigh certificate screen (LARSII TareCertificateOnline) reads the steps of its service (PRIRONOR.Lars.Core
         // Tests.MinWeigh.LoadDataIntoBalance) so.
         Action = Done,
-        // The comparator linearity page (006 CCLinearity) waits for the start, the steps and the reset
-        // of its service (003 Tests.ComparatorCalibration.ComparatorLinearityTest) so.
+        // The comparator linearity page (LARSII CCLinearity) waits for the start, the steps and the reset
+        // of its service (PRIRONOR.Lars.Core Tests.ComparatorCalibration.ComparatorLinearityTest) so.
         Beginning = Initialize,
         Continue = Busy,
         Clear = Reset,
-        // The comparator eccentricity page (006 CCEccentricity) waits for the start and the steps of
-        // its service (003 Tests.ComparatorCalibration.ComparatorEccentricityTest) so.
+        // The comparator eccentricity page (LARSII CCEccentricity) waits for the start and the steps of
+        // its service (PRIRONOR.Lars.Core Tests.ComparatorCalibration.ComparatorEccentricityTest) so.
         New = Initialize,
         Capture = Busy,
-        // The password reset handler (006 MainForm.DelegatesAndPasswordReset) waits for the end and the error of the
-        // clear-password services (003 Maintenance.ClearPasswordAndId, ClearELoaderTerminalPassword,
-        // ClearELoaderBridgePassword) so; the comparator repeatability service (003 Tests.RepeatabilityCombined)
-        // ends its test with Stopped, which its page (006 CCRepeatabilityCombined) waits for as Completed.
+        // The password reset handler (LARSII MainForm.DelegatesAndPasswordReset) waits for the end and the error of the
+        // clear-password services (PRIRONOR.Lars.Core Maintenance.ClearPasswordAndId, ClearELoaderTerminalPassword,
+        // ClearELoaderBridgePassword) so; the comparator repeatability service (PRIRONOR.Lars.Core Tests.RepeatabilityCombined)
+        // ends its test with Stopped, which its page (LARSII CCRepeatabilityCombined) waits for as Completed.
         Stopped = Done,
         Empty = Error,
-        // The selectable calibration screen (006 SelectableCalibrationModule) waits for the error of
-        // its service (003 Data.SelectableCalibration) so.
+        // The selectable calibration screen (LARSII SelectableCalibrationModule) waits for the error of
+        // its service (PRIRONOR.Lars.Core Data.SelectableCalibration) so.
         NotExecuted = Error,
-        // The USP41 settings screen (006 USP41TareSettingsOnline) reads what its service (003
+        // The USP41 settings screen (LARSII USP41TareSettingsOnline) reads what its service (PRIRONOR.Lars.Core
         // Tests.USP41MinWeigh.USP41LoadMinWeighSettings) reports while it reads the balance so.
         Event = Updated,
-        // The general linearization page (006 AdjustLinGeneral) waits for the start and the weight prompts
-        // of its services (003 Adjustment.Linearization3Pt: Started, Paused; Linearization5Pt: Updating) so.
+        // The general linearization page (LARSII AdjustLinGeneral) waits for the start and the weight prompts
+        // of its services (PRIRONOR.Lars.Core Adjustment.Linearization3Pt: Started, Paused; Linearization5Pt: Updating) so.
         Initiated = Started,
         Paused = Request,
         Updating = Request,
-        // The comparator sensitivity page (006 CCSensitivity) fills its fields on the start of its service (003
+        // The comparator sensitivity page (LARSII CCSensitivity) fills its fields on the start of its service (PRIRONOR.Lars.Core
         // Tests.ComparatorCalibration.ComparatorSensitivityTest) and waits for the service's reset so.
         Settings = Initialized,
         ResetDone = Terminated,
-        // The comparator eccentricity page (006 CCEccentricity) waits for the last position and the undo of its
-        // service (003 Tests.ComparatorCalibration.ComparatorEccentricityTest) so.
+        // The comparator eccentricity page (LARSII CCEccentricity) waits for the last position and the undo of its
+        // service (PRIRONOR.Lars.Core Tests.ComparatorCalibration.ComparatorEccentricityTest) so.
         StableCapture = WaitingForInteraction,
         Data = UpdatingDataOK,
-        // The comparator repeatability page (006 CCRepeatabilityCombined) waits for the undo of its service
-        // (003 Tests.RepeatabilityCombinedTest) so.
+        // The comparator repeatability page (LARSII CCRepeatabilityCombined) waits for the undo of its service
+        // (PRIRONOR.Lars.Core Tests.RepeatabilityCombinedTest) so.
         Running_Completed = Paused,
-        // The internal weight screen (006 InternalWeight) waits for the setting its service (003
+        // The internal weight screen (LARSII InternalWeight) waits for the setting its service (PRIRONOR.Lars.Core
         // Tests.InternalWeightTest) reads first (Idle) and for the new setting's start (Success) so; the
-        // terminal test screen (006 TestTerminal) waits for the test its service (003 Tests.TerminalTest)
+        // terminal test screen (LARSII TestTerminal) waits for the test its service (PRIRONOR.Lars.Core Tests.TerminalTest)
         // has started so.
         CommencedExecution = Idle,
         Verified = Success,
         Execute = InProgress,
-        // The inclination sensor screen (006 InclinationSensor) waits for the start and the replies of its
-        // service (003 Adjustment.InclinationSensorAdjustment: Initial, Executing) so.
+        // The inclination sensor screen (LARSII InclinationSensor) waits for the start and the replies of its
+        // service (PRIRONOR.Lars.Core Adjustment.InclinationSensorAdjustment: Initial, Executing) so.
         Initial = Started,
         Replied = Busy,
     };
