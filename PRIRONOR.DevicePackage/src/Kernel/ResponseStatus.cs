@@ -51,7 +51,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     NotProcessed = 35,
     ParameterError = 36,
     Paused = 37,
-    // A "B" line: the adjustments (003 StandardAdjustment, Linearization3Pt, Linearization5Pt,
+    // A "B" line: the adjustments (PRIRONOR.Lars.Core StandardAdjustment, Linearization3Pt, Linearization5Pt,
     // LinearizationCalibrationHysteresisAdjustment) read the device's step and weight prompts so.
     Processing = MoreResponsesPending,
     Prompt = MoreResponsesPending,
@@ -110,7 +110,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     UnknownCommand = SyntaxError,
     Busy = Inaccessible,
     Failed = Error,
-    // The terminal tests (003 Tests.TerminalTest) read the device's A reply so.
+    // The terminal tests (PRIRONOR.Lars.Core Tests.TerminalTest) read the device's A reply so.
     Passed = Success,
     CMD_EXECUTED = Success,
     Complete = Success,
@@ -138,7 +138,7 @@ namespace PRIRONOR.DevicePackage.Kernel
     timeout = TimeoutError,
     ProcedureInProgress = Success,
     DeviceError = SyntaxError,
-    // The temperature adjustment history (003 Maintenance.TempAdjustmentHistory) reads an entry with
+    // The temperature adjustment history (PRIRONOR.Lars.Core Maintenance.TempAdjustmentHistory) reads an entry with
     // more to follow (B) and the last entry, which ends the history (A), so.
     IncorrectData = MoreResponsesPending,
     EndOfHistory = Success,
