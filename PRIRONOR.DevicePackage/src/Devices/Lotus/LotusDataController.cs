@@ -1206,7 +1206,7 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                     // target item, so each reply line is stored against its own address, whichever
                     // address was requested.
                     this.CurrentDataItem = (DataID)((int)DataID.ServiceProviderAddress1 - 1 + int.Parse(result.Items[2].Item));
-                    if (result.ID == 378)
+                    if (result.ID == (int)CommandID.GetServiceProviderAddressUTF8)
                     {
                         string tmp = Utilities.RemoveEnclosingQuotes(result.Items[3].Item);
                         tmp = Utilities.RemoveEscapeSequenceFromDoubleQuote(tmp);
