@@ -273,8 +273,7 @@ namespace PRIRONOR.DevicePackage.Devices.Tigris
          {
             // The block number is formatted with two digits, so 3 becomes "XP0203 0";
             // Parameters[0] must be a boxed int or the cast throws.
-            string cmdStr = string.Format("XP02{0:00} 0", (int)args.Parameters[0]);
-            return cmdStr;
+            return string.Format("XP02{0:00} 0", (int)args.Parameters[0]);
          }
 
          return command.DefaultBuildCommandString(command, args);
