@@ -503,8 +503,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 			int year=0;
 
 			GetDate(ref day,ref month,ref year);
-			DateTime bla = new DateTime(year,month,day);
-			return bla;
+			return new DateTime(year,month,day);
 
 		}
 		public void PutDate(int day, int month, int year) 
@@ -715,14 +714,12 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 		
 		public string GetApplyFlags()
 		{
-			string applyFlags = string.Empty;
-			return applyFlags;
+			return string.Empty;
 		}
 		
 		public string GetConfirmFlags()
 		{
-			string confirmFlags = string.Empty;
-			return confirmFlags;	
+			return string.Empty;	
 		}
 		
 		public void SetConfirmFlags(string confirmFlags)
