@@ -698,8 +698,7 @@ namespace PRIRONOR.Lance.Platform.Services
 		/// </summary>
 		public bool writeFile(int handle, byte[] base64binary)
 		{
-			bool writeFile = false;
-			return writeFile;
+			return false;
 		}
 
 		public bool closeFile(int handle)
