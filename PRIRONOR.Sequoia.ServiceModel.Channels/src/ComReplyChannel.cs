@@ -168,8 +168,7 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 					// exception.
 					return null;
 				}
-				ComRequestContext requestContext = new ComRequestContext(msg, this) { CorrelationId = correlationId };
-				return requestContext;
+				return new ComRequestContext(msg, this) { CorrelationId = correlationId };
 			}
 		}
 
