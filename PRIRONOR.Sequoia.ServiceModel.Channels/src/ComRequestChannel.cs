@@ -143,8 +143,7 @@ namespace PRIRONOR.Sequoia.ServiceModel.Channels
 			}
 			if (comMessage.IsEmpty) { return null; }
 
-			Message msg = _helper.GetMessage(comMessage, Address);
-			return msg;
+			return _helper.GetMessage(comMessage, Address);
 		}
 		#endregion
 	}
