@@ -193,8 +193,8 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 				int highByte;
 				for (i = 0; i < numberOfLines; i++)
 				{
-					lowByte = (int)GetByte(address++);
-					highByte = (int)GetByte(address++);
+					lowByte = GetByte(address++);
+					highByte = GetByte(address++);
 				
 					chk += lowByte + highByte;
 			
