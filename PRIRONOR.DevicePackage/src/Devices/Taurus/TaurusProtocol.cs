@@ -71,7 +71,7 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
 
 
             // Identify command id
-            switch ((CommandID)command.ID)
+            switch (command.ID)
             {
                 case CommandID.InquireSerialNumber:
                 case CommandID.CalibrationMotorUp:
