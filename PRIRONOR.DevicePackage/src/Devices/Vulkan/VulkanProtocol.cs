@@ -414,7 +414,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                         int index = 1;
 
                         foreach (String parameter in parameters)
-                            items.Add(new ResponseItem((int)index++, parameter, Kernel.DataItemState.Present));
+                            items.Add(new ResponseItem(index++, parameter, Kernel.DataItemState.Present));
 
                         return items;
                     }
@@ -439,9 +439,9 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                         return items;
                     }
                     else
-                        if (command.ResponseFormat.ContainsKey((String)parameters[0]))
+                        if (command.ResponseFormat.ContainsKey(parameters[0]))
                     {
-                        String format = command.ResponseFormat[(String)parameters[0]];
+                        String format = command.ResponseFormat[parameters[0]];
 
                         if (format != null)
                         {
@@ -451,9 +451,9 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
                                 // Template fields with no matching token are added as Absent, so
                                 // the item count always equals the template field count.
                                 if (count >= parameters.Length)
-                                    items.Add(new ResponseItem((int)count, null, Kernel.DataItemState.Absent));
+                                    items.Add(new ResponseItem(count, null, Kernel.DataItemState.Absent));
                                 else
-                                    items.Add(new ResponseItem((int)count, parameters[count], Kernel.DataItemState.Present));
+                                    items.Add(new ResponseItem(count, parameters[count], Kernel.DataItemState.Present));
                             }
                         }
                     }
