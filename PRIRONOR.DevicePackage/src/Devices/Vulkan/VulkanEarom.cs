@@ -539,7 +539,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 			int poCode = GetUnsignedBinary(0x42);
 
 			poCode = poCode % 100;
-			Int64 snrNumber = (int)(GetUnsignedBinary(0x16)*65536 +
+			Int64 snrNumber = (GetUnsignedBinary(0x16)*65536 +
 								GetUnsignedBinary(0x15)*256 +
 								GetUnsignedBinary(0x14));
 
