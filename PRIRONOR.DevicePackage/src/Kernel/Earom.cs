@@ -64,7 +64,7 @@ namespace PRIRONOR.DevicePackage.Kernel
 
         protected int GetSignedBinary(int address, int startBit, int numberOfBits)
         {
-            int e = 0;
+            int fieldValue = 0;
 
             // A negative start bit selects the whole byte: bit 0 with a width of 8.
             if (startBit < 0)
@@ -72,15 +72,15 @@ namespace PRIRONOR.DevicePackage.Kernel
                 startBit = 0;
                 numberOfBits = 8;
             }
-            e = GetUnsignedBinary(address, startBit, numberOfBits);
-            // Two's complement decoding. With 3 bits, aj is 4, so a raw value of 6 becomes 6 - 8 =
+            fieldValue = GetUnsignedBinary(address, startBit, numberOfBits);
+            // Two's complement decoding. With 3 bits, signBit is 4, so a raw value of 6 becomes 6 - 8 =
             // -2.
-            int aj = 1 << (numberOfBits - 1);
-            if (e >= aj)
+            int signBit = 1 << (numberOfBits - 1);
+            if (fieldValue >= signBit)
             {
-                e -= 2 * aj;
+                fieldValue -= 2 * signBit;
             }
-            return e;
+            return fieldValue;
         }
 
         protected int GetSignedBinary(int address)
@@ -94,18 +94,18 @@ namespace PRIRONOR.DevicePackage.Kernel
         /// </summary>
         public int PutBinary(int value, int address, int startBit, int numberOfBits)
         {
-            int e = 0,
-                aj = 0,
-                ak = 0,
-                al = 0;
+            int signBit = 0,
+                startBitValue = 0,
+                byteValue = 0,
+                oldFieldValue = 0;
 
             if (startBit < 0)
             {
                 startBit = 0;
                 numberOfBits = 8;
             }
-            e = 1 << (numberOfBits - 1);
-            aj = 1 << (startBit);
+            signBit = 1 << (numberOfBits - 1);
+            startBitValue = 1 << (startBit);
             if ((address < 0) | (address >= Length))
             {
                 return 1;
@@ -115,24 +115,24 @@ namespace PRIRONOR.DevicePackage.Kernel
                 return 1;
             }
             // Both signed and unsigned values are accepted. For 3 bits the range is -4 to 7.
-            if (value > ((2 * e) - 1))
+            if (value > ((2 * signBit) - 1))
             {
                 return 1;
             }
-            if (value < (0 - e))
+            if (value < (0 - signBit))
             {
                 return 1;
             }
             // A negative value is stored as two's complement, so with 3 bits -2 is stored as 6.
             if (value < 0)
             {
-                value = value + (2 * e);
+                value = value + (2 * signBit);
             }
-            ak = GetUnsignedBinary(address, -1, -1);
-            al = GetUnsignedBinary(address, startBit, numberOfBits);
+            byteValue = GetUnsignedBinary(address, -1, -1);
+            oldFieldValue = GetUnsignedBinary(address, startBit, numberOfBits);
             // Only the field changes because the difference is shifted into place. For byte 0x0F
             // with bits 2-3 going from 3 to 1: 15 + 4*(1-3) = 7.
-            value = ak + aj * (value - al);
+            value = byteValue + startBitValue * (value - oldFieldValue);
             SetByte(address, value);
             return 0;
         }
