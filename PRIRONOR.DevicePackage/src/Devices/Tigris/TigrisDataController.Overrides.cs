@@ -442,9 +442,9 @@ namespace PRIRONOR.DevicePackage.Devices.Tigris
                 case DataID.SystemNumberBalance:
                     commandID = CommandID.SetSystemNumbers;
                     commandArgs = new CommandArgs();
-                    // Subsystem index sent to the device is the enum value minus 11, so this
-                    // depends on the numeric DataID values of both system number items.
-                    commandArgs.Parameters.Add((int)CurrentDataItem - 12 + 1);
+                    // Subsystem index sent to the device counts from SystemNumberTerminal as 1, so
+                    // SystemNumberBalance sends 2; this depends on the two items being adjacent.
+                    commandArgs.Parameters.Add((int)CurrentDataItem - (int)DataID.SystemNumberTerminal + 1);
                     commandArgs.Parameters.Add(args[0]);
                     break;
                 case DataID.ServiceDate:
