@@ -484,7 +484,7 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                 case DataID.SystemNumberBalance:
                     commandToIssue = CommandID.SetSystemNumbers;
                     commandArgs = new CommandArgs();
-                    commandArgs.Parameters.Add((int)this.CurrentDataItem - 12 + 1);
+                    commandArgs.Parameters.Add((int)this.CurrentDataItem - (int)DataID.SystemNumberTerminal + 1);
                     commandArgs.Parameters.Add(args[0]);
                     break;
                 case DataID.ServiceInterval: commandToIssue = CommandID.SetServiceInterval; commandArgs = new CommandArgs(args[0]); break;
