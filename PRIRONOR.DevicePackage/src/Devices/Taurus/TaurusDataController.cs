@@ -182,16 +182,16 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
       if (result.Status == ResponseStatus.LogicalError || result.Status == ResponseStatus.SyntaxError)
         return ResponseType.NotProcessed;
 
-      // The reply's own command ID overrides the requested ID. Reply 5 is always treated as a
-      // balance serial number, and reply 43 is a device-type reply whose meaning depends on its
-      // position.
+      // The reply's own command ID overrides the requested ID. An InquireSerialNumber reply is always
+      // treated as a balance serial number, and an InquireDeviceType reply is a device-type reply whose
+      // meaning depends on its position.
       switch (result.ID)
       {
-        case 5:
+        case (int)CommandID.InquireSerialNumber:
           id = DataID.SNRBalance;
           break;
 
-        case 43:
+        case (int)CommandID.InquireDeviceType:
           // 장비종류 및 기종 응답 순서에 따라 자료 구분.
           deviceTypeResponseCounter++;
           // The three replies to one device-type inquiry arrive in a fixed order. The 1st is the
