@@ -643,19 +643,19 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 			int deviceWithFilter= GetUnsignedBinary(0x32,7);
 			int displayResolution = GetUnsignedBinary(0x2c,3);
 
-			StringBuilder bla = new StringBuilder(deviceType.PadRight(2));
+			StringBuilder typeLetters = new StringBuilder(deviceType.PadRight(2));
 			
 			// Type letters are 5-bit codes where 1 is 'A'. A code of 0 maps to '@' and is shown as
 			// a blank.
-			bla[0] = (char)(GetUnsignedBinary(0x31,0,5)+64);
-			if (bla[0] == '@')
-				bla[0] = ' ';
+			typeLetters[0] = (char)(GetUnsignedBinary(0x31,0,5)+64);
+			if (typeLetters[0] == '@')
+				typeLetters[0] = ' ';
 
-			bla[1] = (char)(GetUnsignedBinary(0x32,0,5)+64);
-			if (bla[1] == '@')
-				bla[1] = ' ';
+			typeLetters[1] = (char)(GetUnsignedBinary(0x32,0,5)+64);
+			if (typeLetters[1] == '@')
+				typeLetters[1] = ' ';
 
-			deviceType = bla.ToString();
+			deviceType = typeLetters.ToString();
 
 			long overload = GetRoundeoverloadForType();
 			if( GetRange(3) != 0.0 || GetRange(2) != 0.0)
@@ -728,25 +728,25 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 		
 		public string GetAutozeroFlag()
 		{
-			StringBuilder bla = new StringBuilder("0");
+			StringBuilder flagText = new StringBuilder("0");
 			
 			
 			if(GetUnsignedBinary(0x04,1) !=0)
-				bla[0] = '1';
+				flagText[0] = '1';
 
-			return bla.ToString() ;
+			return flagText.ToString() ;
 
 		}
 
 
 		public string GetLin5Flag()
 		{
-			StringBuilder bla = new StringBuilder("0");
+			StringBuilder flagText = new StringBuilder("0");
 			
 			if( GetUnsignedBinary(0x53,7) != 0 && GetUnsignedBinary(0x55,4) != 0 && GetUnsignedBinary(0x55,5) != 0 )
-				bla[0] = '1';
+				flagText[0] = '1';
 
-			return bla.ToString() ;
+			return flagText.ToString() ;
 		}
 
 
