@@ -546,11 +546,9 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 			if (poCode > 0)
 			{
 				snrNumber = snrNumber + 13000000L;
-				string sumber = poCode.ToString();
-				snr = snr + sumber;
+				snr = snr + poCode.ToString();
 			}
-			string bla = snrNumber.ToString();
-			snr = snr + bla;
+			snr = snr + snrNumber.ToString();
 			return snr;
 		}
 
