@@ -218,9 +218,9 @@ namespace PRIRONOR.DevicePackage.Task
                 if (di != null && di.Data != null)
                 {
                     // ProductionDate parses the date from the serial text.
-                    ProductionDate tes = new ProductionDate(di.Data.ToString());
+                    ProductionDate productionDate = new ProductionDate(di.Data.ToString());
 
-                    dataResult.DataItem = DeviceManager.Instance.CurrentDevice.SetDataToDataBlock(dataID, tes);
+                    dataResult.DataItem = DeviceManager.Instance.CurrentDevice.SetDataToDataBlock(dataID, productionDate);
                     Result.Data = dataResult;
                 }
             }
