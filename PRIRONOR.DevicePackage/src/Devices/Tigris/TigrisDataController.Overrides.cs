@@ -271,13 +271,13 @@ namespace PRIRONOR.DevicePackage.Devices.Tigris
                             break;
                         }
                         var currentSpecialBlock = int.Parse(result.Items[4].Item);
-                        var adjustBlocks2 = DeviceDataBlock.GetData(DataID.AdjustBlocks);
-                        if (adjustBlocks2.Status != DataItemState.Present)
+                        var adjustBlocksItem = DeviceDataBlock.GetData(DataID.AdjustBlocks);
+                        if (adjustBlocksItem.Status != DataItemState.Present)
                             break;
-                        maxSpecialBlocks = ((List<int>)adjustBlocks2.Data).Count;
+                        maxSpecialBlocks = ((List<int>)adjustBlocksItem.Data).Count;
                         // The reply must be for the block at the current index, otherwise it is
                         // dropped.
-                        if (currentSpecialBlock != ((List<int>)adjustBlocks2.Data)[specialBlockNumber])
+                        if (currentSpecialBlock != ((List<int>)adjustBlocksItem.Data)[specialBlockNumber])
                         {
                             break;
                         }
