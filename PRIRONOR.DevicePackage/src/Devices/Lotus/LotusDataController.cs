@@ -1078,8 +1078,8 @@ namespace PRIRONOR.DevicePackage.Devices.Lotus
                     if (DeviceManager.Instance.GetDevicePlatform() == Platforms.DaVinci
                         && this.maxSpecialBlocks == 0)
                     {
-                        DataItem blocksOfInterest2 = this.DeviceDataBlock.GetData(DataID.AdjustBlocks);
-                        this.maxSpecialBlocks = ((List<int>)blocksOfInterest2.Data).Count;
+                        DataItem adjustBlocksItem = this.DeviceDataBlock.GetData(DataID.AdjustBlocks);
+                        this.maxSpecialBlocks = ((List<int>)adjustBlocksItem.Data).Count;
                     }
 
                     // For some reason, when serializing591 is read (that is, sector #047),
