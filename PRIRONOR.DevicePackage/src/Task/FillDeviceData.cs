@@ -531,16 +531,16 @@ namespace PRIRONOR.DevicePackage.Task
                             }
 
 
-                            DataResult dr1; dr1 = null;
+                            DataResult reportResult; reportResult = null;
                             // These report items are produced locally with a placeholder Object as
                             // data, and nothing is sent to the device.
                             if (dataID == DataID.Report_NoAdjustmentInfoAvailable ||
                                 dataID == DataID.Report_CellParametersFixed ||
                                 dataID == DataID.Report_CellParametersManual)
                             {
-                                dr1 = new DataResult();
-                                dr1.DataItem = new DataItem(dataID, new Object(), DataItemState.Present);
-                                Result.Data = dr1;
+                                reportResult = new DataResult();
+                                reportResult.DataItem = new DataItem(dataID, new Object(), DataItemState.Present);
+                                Result.Data = reportResult;
                                 Update(ActivityEventState.Busy);
                                 if (dataIDQueue.Count > 0)
                                     timeToGetAnotherData.StartTimeout();
