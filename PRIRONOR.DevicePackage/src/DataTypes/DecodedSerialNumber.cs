@@ -114,68 +114,67 @@ namespace PRIRONOR.DevicePackage.DataTypes
                         productionSite = "MTSI";
                     else
                         productionSite = "Unknown";
-                    // id1 keeps the site name from before any Cell suffix, so the year switch
-                    // below still matches.
-                    string id1 = productionSite;
+                    // The site name is kept from before any Cell suffix, so the year switch below
+                    // still matches.
+                    string siteWithoutCell = productionSite;
                     if (serialNumber.Length > 3)
                     {
                         try
                         {
-                            int val11 = Convert.ToInt32(serialNumber.Substring(2, 2));
-                            string val12 = serialNumber.Substring(2, 1);
-                            int val21 = 0, val22 = 0, val23 = 0;
+                            int yearDigits = Convert.ToInt32(serialNumber.Substring(2, 2));
+                            string cellMarker = serialNumber.Substring(2, 1);
+                            int yearCode = 0, yearForPrefixes11And42 = 0, yearForPrefix12 = 0;
                             // A third character of 7 (values 70 to 79) marks a cell and removes
                             // 50, so 72 becomes 22.
-                            if ((val12 == "7"))
+                            if ((cellMarker == "7"))
                             {
-                                val21 = val11 - 50;
+                                yearCode = yearDigits - 50;
                                 productionSite = productionSite + " Cell";
                             }
                             else
                             {
-                                val21 = val11;
+                                yearCode = yearDigits;
                             }
-                            // val22 maps 23 to 2009, adds 1981 below 24, and adds 1979 otherwise.
-                            // For example, 10 gives 1991 and 30 gives 2009.
-                            if (val11 == 23)
+                            // Prefixes 11 and 42 map 23 to 2009, add 1981 below 24, and add 1979
+                            // otherwise. For example, 10 gives 1991 and 30 gives 2009.
+                            if (yearDigits == 23)
                             {
-                                val22 = 2009;
+                                yearForPrefixes11And42 = 2009;
                             }
-                            else if (val11 < 24)
+                            else if (yearDigits < 24)
                             {
-                                val22 = 1981 + val21;
+                                yearForPrefixes11And42 = 1981 + yearCode;
                             }
                             else
                             {
-                                val22 = 1979 + val21;
+                                yearForPrefixes11And42 = 1979 + yearCode;
                             }
-                            // val23 adds 2000 below 4 and 1979 otherwise. For example, 03 gives
+                            // Prefix 12 adds 2000 below 4 and 1979 otherwise. For example, 03 gives
                             // 2003 and 25 gives 2004.
-                            if (val11 < 4)
+                            if (yearDigits < 4)
                             {
-                                val23 = 2000 + val21;
+                                yearForPrefix12 = 2000 + yearCode;
                             }
                             else
                             {
-                                val23 = 1979 + val21;
+                                yearForPrefix12 = 1979 + yearCode;
                             }
 
-                            // Prefixes 11 and 42 use val22, prefix 12 uses val23, and prefix 21
-                            // always adds 1981. Unknown prefixes still parse the digits above and
-                            // can throw.
-                            switch (id1)
+                            // Each prefix takes its year from above, and prefix 21 always adds
+                            // 1981. Unknown prefixes still parse the digits above and can throw.
+                            switch (siteWithoutCell)
                             {
                                 case "WelreDor":
-                                    productionYear = Convert.ToString(val22);
+                                    productionYear = Convert.ToString(yearForPrefixes11And42);
                                     break;
                                 case "MTLC":
-                                    productionYear = Convert.ToString(val22);
+                                    productionYear = Convert.ToString(yearForPrefixes11And42);
                                     break;
                                 case "MTCS":
-                                    productionYear = Convert.ToString(val23);
+                                    productionYear = Convert.ToString(yearForPrefix12);
                                     break;
                                 case "MTSI":
-                                    productionYear = Convert.ToString(1981 + val21);
+                                    productionYear = Convert.ToString(1981 + yearCode);
                                     break;
                                 default:
                                     productionYear = "Unknown";
