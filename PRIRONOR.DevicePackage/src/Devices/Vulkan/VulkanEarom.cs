@@ -227,7 +227,7 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 
 			}else // the other way
 			{
-				int address2 = address;
+				int writeAddress = address;
 				int lowByte;
 				int highByte;
 
@@ -262,8 +262,8 @@ namespace PRIRONOR.DevicePackage.Devices.Vulkan
 					}
 					chk--;
 				
-					PutBinary(lowByte,address2++);
-					PutBinary(highByte,address2++);
+					PutBinary(lowByte,writeAddress++);
+					PutBinary(highByte,writeAddress++);
 				}
 
 				PutBinary(1,confirmFlag.Address,confirmFlag.Position,1);
