@@ -50,7 +50,7 @@ namespace PRIRONOR.Lars.Core
                 writer.Close();
                 writer = null;
                 serializer = null;
-                bool flag = false;
+                bool anySetChanged = false;
                 // Class E1 is stored as E2. The file is written back only when at least one set
                 // changed, so an unchanged file is left as it is.
                 foreach (TestWeightSet set in weightSets)
@@ -58,10 +58,10 @@ namespace PRIRONOR.Lars.Core
                     if (set.Class == "E1")
                     {
                         set.Class = "E2";
-                        flag = true;
+                        anySetChanged = true;
                     }
                 }
-                if (flag)
+                if (anySetChanged)
                 {
                     SaveAllWeightSets(weightSets.ToList<TestWeightSet>(), path);
                 }
@@ -114,72 +114,72 @@ namespace PRIRONOR.Lars.Core
                 return null;
             }
             BindingList<TestWeightItem> weights = currentSet.Weights;
-            List<TestWeightItem> list2 = new List<TestWeightItem>();
+            List<TestWeightItem> copies = new List<TestWeightItem>();
             foreach (TestWeightItem item in weights)
             {
-                TestWeightItem item2 = new TestWeightItem {
+                TestWeightItem copy = new TestWeightItem {
                     Conventional = item.Conventional,
                     Nominal = item.Nominal,
                     Order = item.Order,
                     Unit = item.Unit
                 };
-                list2.Add(item2);
+                copies.Add(copy);
             }
-            for (int i = 0; i < list2.Count; i++)
+            for (int i = 0; i < copies.Count; i++)
             {
-                Weight weight = Weight.Parse(list2[i].Nominal);
+                Weight weight = Weight.Parse(copies[i].Nominal);
                 weight.Precision = 6;
                 weight.ChangeToUnit(Unit.Gram);
                 weight.Precision = 6;
-                list2[i].Nominal = weight.Value.ToString();
+                copies[i].Nominal = weight.Value.ToString();
                 // An empty conventional value becomes "0". IsCMVComplete then counts that piece as
                 // lacking a certified value.
-                if (string.IsNullOrEmpty(list2[i].Conventional))
+                if (string.IsNullOrEmpty(copies[i].Conventional))
                 {
-                    list2[i].Conventional = "0";
+                    copies[i].Conventional = "0";
                 }
-                Weight weight2 = Weight.Parse(list2[i].Conventional + " " + list2[i].Unit);
-                weight2.Precision = 6;
-                weight2.ChangeToUnit(Unit.Gram);
-                weight2.Precision = 6;
+                Weight conventional = Weight.Parse(copies[i].Conventional + " " + copies[i].Unit);
+                conventional.Precision = 6;
+                conventional.ChangeToUnit(Unit.Gram);
+                conventional.Precision = 6;
                 // Conventional keeps its unit text, while Nominal holds only the number. Later
                 // parsing relies on this difference.
-                list2[i].Conventional = weight2.ToString();
-                list2[i].Unit = Unit.Gram.ToString();
+                copies[i].Conventional = conventional.ToString();
+                copies[i].Unit = Unit.Gram.ToString();
             }
-            return Enumerable.ThenBy<TestWeightItem, int>(Enumerable.OrderBy<TestWeightItem, double>(list2, TestWeightItem => Convert.ToDouble(TestWeightItem.Nominal)), TestWeightItem => Convert.ToInt32(TestWeightItem.Order)).ToList<TestWeightItem>();
+            return Enumerable.ThenBy<TestWeightItem, int>(Enumerable.OrderBy<TestWeightItem, double>(copies, TestWeightItem => Convert.ToDouble(TestWeightItem.Nominal)), TestWeightItem => Convert.ToInt32(TestWeightItem.Order)).ToList<TestWeightItem>();
         }
 
         public static double? GetCMV(string weightSetNumber, Weight input, bool reportErrorImmediately, out bool incompleteCMV)
         {
-            Weight weight2;
-            decimal num;
-            Unit gram = null;
-            Unit unit2 = Unit.Gram;
+            Weight cmvWeight;
+            decimal remaining;
+            Unit originalUnit = null;
+            Unit gram = Unit.Gram;
             if (input.Unit != Unit.Gram)
             {
-                gram = input.Unit;
+                originalUnit = input.Unit;
                 Weight converted = new Weight(input.Value, input.Unit);
                 converted.Precision = input.Precision;
-                converted.ChangeToUnit(unit2);
-                num = (decimal) converted.Value;
+                converted.ChangeToUnit(gram);
+                remaining = (decimal) converted.Value;
             }
             else
             {
-                num = (decimal) input.Value;
+                remaining = (decimal) input.Value;
             }
             List<TestWeightItem> copyOfCurrentSet = GetCopyOfCurrentSet(weightSetNumber);
             incompleteCMV = false;
-            decimal num2 = num;
-            decimal d = new decimal(0);
+            decimal loadInGrams = remaining;
+            decimal conventionalSum = new decimal(0);
             if (copyOfCurrentSet == null)
             {
                 return null;
             }
             // 1 means the load is above the whole set, -1 means it is below the smallest piece, 0
             // means it is in range.
-            int num3 = CMVisAvailable(num, weightSetNumber);
-            if (num3 < 0)
+            int availability = CMVisAvailable(remaining, weightSetNumber);
+            if (availability < 0)
             {
                 if (reportErrorImmediately)
                 {
@@ -187,7 +187,7 @@ namespace PRIRONOR.Lars.Core
                 }
                 return null;
             }
-            if (num3 > 0)
+            if (availability > 0)
             {
                 if (reportErrorImmediately)
                 {
@@ -202,7 +202,7 @@ namespace PRIRONOR.Lars.Core
             for (int i = copyOfCurrentSet.Count - 1; i >= 0; i--)
             {
                 Weight weight = Weight.Parse(copyOfCurrentSet[i].Nominal + " " + copyOfCurrentSet[i].Unit);
-                if (num >= ((decimal) weight.Value))
+                if (remaining >= ((decimal) weight.Value))
                 {
                     if ((copyOfCurrentSet.Count > 1) && (i > 0))
                     {
@@ -217,25 +217,25 @@ namespace PRIRONOR.Lars.Core
                             }
                         }
                     }
-                    Weight weight3 = Weight.Parse(copyOfCurrentSet[i].Nominal + " " + copyOfCurrentSet[i].Unit);
-                    Weight weight4 = Weight.Parse(copyOfCurrentSet[i].Conventional);
-                    d += Convert.ToDecimal(weight4.Value);
-                    num -= (decimal) weight3.Value;
+                    Weight nominal = Weight.Parse(copyOfCurrentSet[i].Nominal + " " + copyOfCurrentSet[i].Unit);
+                    Weight conventional = Weight.Parse(copyOfCurrentSet[i].Conventional);
+                    conventionalSum += Convert.ToDecimal(conventional.Value);
+                    remaining -= (decimal) nominal.Value;
                     copyOfCurrentSet.RemoveAt(i);
-                    Weight weight5 = Weight.Parse(GetSmallestWeight(weightSetNumber));
+                    Weight smallest = Weight.Parse(GetSmallestWeight(weightSetNumber));
                     // Below the smallest piece nothing more can be added. A remainder of exactly
                     // zero means the load is met. Any other remainder means the load cannot be
                     // built.
-                    if (num < ((decimal) weight5.Value))
+                    if (remaining < ((decimal) smallest.Value))
                     {
-                        if (num == new decimal(0))
+                        if (remaining == new decimal(0))
                         {
                             break;
                         }
                         if (reportErrorImmediately)
                         {
-                            string text = string.Format(LARSII.Language.LanguageHelper.GetCaption("ID_MSG_NOSUITABLEWEIGHTINSETFOR") + "\r\n" + LARSII.Language.LanguageHelper.GetCaption("ID_MSG_CHANGEWEIGHTORWEIGHTSET"), num2);
-                            XtraMessageBox.Show(text, LARSII.Language.LanguageHelper.LarsII, MessageBoxButtons.OK);
+                            string message = string.Format(LARSII.Language.LanguageHelper.GetCaption("ID_MSG_NOSUITABLEWEIGHTINSETFOR") + "\r\n" + LARSII.Language.LanguageHelper.GetCaption("ID_MSG_CHANGEWEIGHTORWEIGHTSET"), loadInGrams);
+                            XtraMessageBox.Show(message, LARSII.Language.LanguageHelper.LarsII, MessageBoxButtons.OK);
                             // With immediate reporting the caller gets null. Otherwise
                             // incompleteCMV is set and the partial sum is kept until the check
                             // after the loop.
@@ -255,25 +255,25 @@ namespace PRIRONOR.Lars.Core
             }
             // A remainder left after all pieces were tried means the load cannot be built, so no
             // value is returned.
-            if (num > new decimal(0))
+            if (remaining > new decimal(0))
             {
                 if (reportErrorImmediately)
                 {
-                    string text2 = string.Format(LARSII.Language.LanguageHelper.GetCaption("ID_MSG_NOSUITABLEWEIGHTINSETFOR") + "\r\n" + LARSII.Language.LanguageHelper.GetCaption("ID_MSG_CHANGEWEIGHTORWEIGHTSET"), num2);
-                    XtraMessageBox.Show(text2, LARSII.Language.LanguageHelper.LarsII, MessageBoxButtons.OK);
+                    string message = string.Format(LARSII.Language.LanguageHelper.GetCaption("ID_MSG_NOSUITABLEWEIGHTINSETFOR") + "\r\n" + LARSII.Language.LanguageHelper.GetCaption("ID_MSG_CHANGEWEIGHTORWEIGHTSET"), loadInGrams);
+                    XtraMessageBox.Show(message, LARSII.Language.LanguageHelper.LarsII, MessageBoxButtons.OK);
                 }
                 incompleteCMV = true;
                 return null;
             }
-            // gram holds the caller's original unit only when the input was converted. The sum is
-            // then turned back into that unit.
-            if (gram != null)
+            // originalUnit holds the caller's unit only when the input was converted. The sum is then
+            // turned back into that unit.
+            if (originalUnit != null)
             {
-                weight2 = new Weight((double) d, unit2);
-                weight2.ChangeToUnit(gram);
-                d = (decimal) weight2.Value;
+                cmvWeight = new Weight((double) conventionalSum, gram);
+                cmvWeight.ChangeToUnit(originalUnit);
+                conventionalSum = (decimal) cmvWeight.Value;
             }
-            return new double?((double) d);
+            return new double?((double) conventionalSum);
         }
 
         /// <summary>
@@ -347,17 +347,17 @@ namespace PRIRONOR.Lars.Core
         public static int CMVisAvailable(decimal loadInGrams, string weightSetNumber)
         {
             List<TestWeightItem> copyOfCurrentSet = GetCopyOfCurrentSet(weightSetNumber);
-            decimal d = new decimal(0);
+            decimal nominalSum = new decimal(0);
             for (int i = 0; i < copyOfCurrentSet.Count; i++)
             {
-                d += decimal.Parse(copyOfCurrentSet[i].Nominal, Utilities.NumberFormat);
+                nominalSum += decimal.Parse(copyOfCurrentSet[i].Nominal, Utilities.NumberFormat);
             }
-            if (loadInGrams > d)
+            if (loadInGrams > nominalSum)
             {
                 return 1;
             }
-            decimal num3 = decimal.Parse(copyOfCurrentSet[0].Nominal, Utilities.NumberFormat);
-            if (loadInGrams < num3)
+            decimal smallestNominal = decimal.Parse(copyOfCurrentSet[0].Nominal, Utilities.NumberFormat);
+            if (loadInGrams < smallestNominal)
             {
                 return -1;
             }
@@ -380,12 +380,12 @@ namespace PRIRONOR.Lars.Core
         public static decimal GetTotalWeight(string weightSetNumber)
         {
             List<TestWeightItem> copyOfCurrentSet = GetCopyOfCurrentSet(weightSetNumber);
-            decimal d = new decimal(0);
+            decimal nominalSum = new decimal(0);
             foreach (TestWeightItem item in copyOfCurrentSet)
             {
-                d += decimal.Parse(item.Nominal, Utilities.NumberFormat);
+                nominalSum += decimal.Parse(item.Nominal, Utilities.NumberFormat);
             }
-            return d;
+            return nominalSum;
         }
 
         /// <summary>
