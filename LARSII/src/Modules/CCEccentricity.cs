@@ -301,8 +301,8 @@ namespace LARSII.Modules
 			}
 			else
 			{
-				DialogResult dialogResult2 = this.PromptRepeatTest();
-				if (dialogResult2 == DialogResult.Yes)
+				DialogResult dialogResult = this.PromptRepeatTest();
+				if (dialogResult == DialogResult.Yes)
 				{
 					this.Initialize();
 				}
@@ -658,7 +658,7 @@ namespace LARSII.Modules
 			text += LanguageHelper.GetCaption("IDS_TIMESTAMP");
 			text += "</td>\r\n";
 			text += "</tr>\r\n";
-			int num = 0;
+			int differenceIndex = 0;
 			bool positionRotatedClockwiseYes = false;
 			// Nine rows alternate centre and corner. Even indices are centre readings; odd indices
 			// 1, 3, 5 and 7 are the left front, left rear, right rear and right front corners.
@@ -704,10 +704,10 @@ namespace LARSII.Modules
 					}
 					else
 					{
-						Weight weight2 = this.result.WeightValues[i];
-						if (weight2 != null)
+						Weight cornerWeight = this.result.WeightValues[i];
+						if (cornerWeight != null)
 						{
-							text += weight2.ToString(false);
+							text += cornerWeight.ToString(false);
 						}
 						else
 						{
@@ -720,12 +720,12 @@ namespace LARSII.Modules
 					// Difference[1].
 					if (i % 2 == 0 && i > 1)
 					{
-						if (num < this.result.Difference.Count)
+						if (differenceIndex < this.result.Difference.Count)
 						{
-							double num2 = this.result.Difference[num];
+							double difference = this.result.Difference[differenceIndex];
 							// The magnitudes are compared exactly, so every deviation that ties
 							// the maximum is highlighted.
-							if (Math.Abs(num2) == Math.Abs(this.result.MaxDifference))
+							if (Math.Abs(difference) == Math.Abs(this.result.MaxDifference))
 							{
 								text += "<td style=\"background-color:#ff0000\">\r\n";
 							}
@@ -733,7 +733,7 @@ namespace LARSII.Modules
 							{
 								text += "<td>\r\n";
 							}
-							string differenceAsString = this.result.GetDifferenceAsString(num++);
+							string differenceAsString = this.result.GetDifferenceAsString(differenceIndex++);
 							text += differenceAsString;
 							text += "</td>\r\n";
 						}
