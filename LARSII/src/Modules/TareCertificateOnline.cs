@@ -125,25 +125,25 @@ namespace LARSII.Modules
         /// </summary>
         private void Display()
         {
-            bool flag1 = true;
-            bool flag = false;
+            bool loadOnlyAllowedAfterTests = true;
+            bool anyTareActive = false;
             MinWeighSettings minWeighSettings = this.testResult.MinWeighSettings;
             if (this.testResult.Tare1Active)
             {
-                flag = true;
+                anyTareActive = true;
             }
             if (this.testResult.Tare2Active)
             {
-                flag = true;
+                anyTareActive = true;
             }
             if (this.testResult.Tare3Active)
             {
-                flag = true;
+                anyTareActive = true;
             }
-            if (flag)
+            if (anyTareActive)
             {
                 this.buttonLoadWithCertificate.Enabled = false;
-                if (this.testResult.TareStatistics.AcceptedTestCount > 0 && !flag1)
+                if (this.testResult.TareStatistics.AcceptedTestCount > 0 && !loadOnlyAllowedAfterTests)
                 {
                     this.buttonLoadOnly.Enabled = false;
                 }
