@@ -35,19 +35,19 @@ namespace LARSII.Modules
 
 		public override void Close(ModuleCloseMethod method)
 		{
-			bool flag = true;
-			string s = string.Empty;
-			flag &= ModernTimesTest.Instance.StopRackDrive();
-			s = LanguageHelper.GetCaption("ID_MSG_ERRORSTOPRACKDRIVE");
-			if (flag)
+			bool succeeded = true;
+			string errorMessage = string.Empty;
+			succeeded &= ModernTimesTest.Instance.StopRackDrive();
+			errorMessage = LanguageHelper.GetCaption("ID_MSG_ERRORSTOPRACKDRIVE");
+			if (succeeded)
 			{
 				// Start reset
-				flag &= ModernTimesTest.Instance.ResetMechanics();
-				s = LanguageHelper.GetCaption("ID_MSG_ERRORRESETMECHANICS");
+				succeeded &= ModernTimesTest.Instance.ResetMechanics();
+				errorMessage = LanguageHelper.GetCaption("ID_MSG_ERRORRESETMECHANICS");
 			}
-			if (!flag)
+			if (!succeeded)
 			{
-				XtraMessageBox.Show(base.ParentForm, s, LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				XtraMessageBox.Show(base.ParentForm, errorMessage, LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			Cursor.Current = Cursors.Default;
 			base.Close(method);
