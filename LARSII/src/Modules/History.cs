@@ -43,29 +43,29 @@ namespace LARSII.Modules
 			// CompareExchange returns the newer list and the loop retries, so no handler is lost.
 			add
 			{
-                ModuleClosedNotification mcn;
-                ModuleClosedNotification mcn2 = this.moduleClosed;
+                ModuleClosedNotification expected;
+                ModuleClosedNotification current = this.moduleClosed;
                 do
                 {
-                    mcn = mcn2;
-                    ModuleClosedNotification value2 = (ModuleClosedNotification)Delegate.Combine(mcn, value);
-                    mcn2 = System.Threading.Interlocked.CompareExchange<ModuleClosedNotification>(ref this.moduleClosed, value2, mcn);
+                    expected = current;
+                    ModuleClosedNotification combined = (ModuleClosedNotification)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<ModuleClosedNotification>(ref this.moduleClosed, combined, expected);
                 }
-                while (mcn2 != mcn);
+                while (current != expected);
 			}
 			// Same retry loop for removal. Removing a handler that was never added leaves the list
 			// unchanged.
 			remove
 			{
-                ModuleClosedNotification mcn;
-                ModuleClosedNotification mcn2 = this.moduleClosed;
+                ModuleClosedNotification expected;
+                ModuleClosedNotification current = this.moduleClosed;
                 do
                 {
-                    mcn = mcn2;
-                    ModuleClosedNotification value2 = (ModuleClosedNotification)Delegate.Remove(mcn, value);
-                    mcn2 = System.Threading.Interlocked.CompareExchange<ModuleClosedNotification>(ref this.moduleClosed, value2, mcn);
+                    expected = current;
+                    ModuleClosedNotification remaining = (ModuleClosedNotification)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<ModuleClosedNotification>(ref this.moduleClosed, remaining, expected);
                 }
-                while (mcn2 != mcn);
+                while (current != expected);
 			}
 		}
 
