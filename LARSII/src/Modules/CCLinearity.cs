@@ -179,10 +179,10 @@ namespace LARSII.Modules
                     break;
 
                 case PRIRONOR.DevicePackage.Kernel.ActivityEventState.Error:
-                    // With error -924, codes -1000 and -1001 go to the generic handler. Any other
-                    // custom code is read as a FunctionError and moves focus to the field to
+                    // With Err_CustomError, codes -1000 and -1001 go to the generic handler. Any
+                    // other custom code is read as a FunctionError and moves focus to the field to
                     // correct. Unlisted values show nothing.
-                    if ((int)e.Result.Error == -924)
+                    if (e.Result.Error == PRIRONOR.DevicePackage.Kernel.DevicePackageError.Err_CustomError)
                     {
                         if (e.Result.CustomError == -1000 || e.Result.CustomError == -1001)
                         {

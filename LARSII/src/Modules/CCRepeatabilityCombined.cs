@@ -199,10 +199,10 @@ namespace LARSII.Modules
                     break;
 
                 case ActivityEventState.Error:
-					// For error -924, the custom codes -1000 and -1001 go to the generic handler,
-					// and every other code is read as a FunctionError. A FunctionError not listed
-					// below shows nothing.
-					if ((int)e.Result.Error == -924)
+					// For Err_CustomError, the custom codes -1000 and -1001 go to the generic
+					// handler, and every other code is read as a FunctionError. A FunctionError not
+					// listed below shows nothing.
+					if (e.Result.Error == DevicePackageError.Err_CustomError)
 					{
 						if (e.Result.CustomError == -1000 || e.Result.CustomError == -1001)
 						{
