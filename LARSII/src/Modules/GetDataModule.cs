@@ -222,7 +222,7 @@ namespace LARSII.Modules
 				case ActivityEventState.Abort:
 				// Only these two abort codes end the service and close the wizard. Any other abort
 				// leaves the handler subscribed and changes nothing.
-				if ((int)e.Result.Error == -925)
+				if (e.Result.Error == DevicePackageError.Err_NotAuthorized)
 				{
 					LarsApplication.Instance.ServiceNotify -= new ServiceNotification(this.OnServiceNotification);
 					LarsApplication.Instance.EndCurrentService();
@@ -233,7 +233,7 @@ namespace LARSII.Modules
           DeviceManager.Instance.Reset();
 					this.Controller.MoveFinish();
 				}
-				if ((int)e.Result.Error == -976)
+				if (e.Result.Error == DevicePackageError.Err_FileRead)
 				{
 					LarsApplication.Instance.ServiceNotify -= new ServiceNotification(this.OnServiceNotification);
 					LarsApplication.Instance.EndCurrentService();

@@ -135,14 +135,14 @@ namespace LARSII.Modules
                 case ActivityEventState.Failed:
                     // These error codes are reported to the user as an invalid date. Other
                     // failures show nothing here.
-                    if (((int)e.Result.Error) == -995 || ((int)e.Result.Error) == -924)
+                    if (e.Result.Error == DevicePackageError.Err_SICS_L || e.Result.Error == DevicePackageError.Err_CustomError)
                     {
                         XtraMessageBox.Show(this.ParentForm, LARSII.Language.LanguageHelper.GetCaption("IDS_REPORT_INVALIDDATE"),
                             LARSII.Language.LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     // In this failure case Data holds a DataID, not a DateDataResult, so
                     // dateResult is null here and must not be used.
-                    if (((int)e.Result.Error) == -958 && ((DataID)e.Result.Data) == DataID.DiDefaultServiceDate)
+                    if (e.Result.Error == DevicePackageError.Err_Data_NotAvailable && ((DataID)e.Result.Data) == DataID.DiDefaultServiceDate)
                     {
                         XtraMessageBox.Show(this, LARSII.Language.LanguageHelper.GetCaption("IDP_NOSERVICEDATE"),
                                 LARSII.Language.LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Information);

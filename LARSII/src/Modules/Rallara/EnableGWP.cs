@@ -58,14 +58,14 @@ namespace LARSII.Modules.Rallara
 
         case ActivityEventState.ERROR: 
           string outStr = string.Empty;
-          // Only -995 and -996 get specific messages; every other code shows the unknown-error
-          // text.
-          switch ((int)e.Result.Error)
+          // Only Err_SICS_L and Err_SICS_I get specific messages; every other code shows the
+          // unknown-error text.
+          switch (e.Result.Error)
           {
-            case -995:
+            case DevicePackageError.Err_SICS_L:
               outStr = LanguageHelper.GetCaption("IDS_GWPAPPROVEDNOTSUPPORTED");
               break;
-            case -996:
+            case DevicePackageError.Err_SICS_I:
               outStr = LanguageHelper.GetCaption("IDS_GWPAPPROVEDCANNOTACTIVATE");
               break;
             default:
