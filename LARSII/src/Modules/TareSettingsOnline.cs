@@ -892,7 +892,7 @@ namespace LARSII.Modules
 			}
 
 			// TestType -1 means no test type has been chosen, and locking is refused until one is.
-			if (Settings.TestType == -1)
+			if (Settings.TestType == (int)TestType.undefined)
 			{
 				XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDP_MINW_SET_SELECTTESTTYPE"), LanguageHelper.LarsII);
 				xtraTabSettings.SelectedTabPageIndex = 0;
@@ -945,7 +945,7 @@ namespace LARSII.Modules
 
 					// Decimal places of the relative error: test type 0 uses 1, type 1 uses 2, and
 					// any other type takes the precision of the value itself.
-					Settings.RelativeErrorDP = (Settings.TestType == 0) ? 1 : ((Settings.TestType == 1) ? 2 : Utilities.GetPrecision(Settings.RelativeError));
+					Settings.RelativeErrorDP = (Settings.TestType == (int)TestType.USPZeroPointOneRounded) ? 1 : ((Settings.TestType == (int)TestType.USPZeroPointOneZeroRounded) ? 2 : Utilities.GetPrecision(Settings.RelativeError));
 					
                     comboBoxEditShelfDraftShield.Enabled = false;
                     comboBoxEditDoorway.Enabled = false;

@@ -641,7 +641,7 @@ namespace LARSII.Modules
 
                                 // For test type 2 a deviation below 4 d is reported with its own
                                 // question text.
-                                if (Settings.TestType == 2 && TareTestStatistics.DeviationLessThan4D)
+                                if (Settings.TestType == (int)TestType.MinWeigh && TareTestStatistics.DeviationLessThan4D)
                                 {
                                     plsWait = LanguageHelper.GetCaption("ID_MSG_RESULTBELOWSTDEVMW");
                                 }

@@ -445,7 +445,7 @@ namespace LARSII.Modules
                 XmlNode methodNode = theXmlDoc.CreateNode(XmlNodeType.Element, "method", string.Empty);
                 testNode.AppendChild(methodNode);
                 InsertToXML("MethodName", testData.Settings.MethodName, methodNode);
-                InsertToXML("TestPerformed", testData.Settings.TestType == 0 ? "USP 01" : (testData.Settings.TestType == 1 ? "USP 0.10" : "MW"), methodNode);
+                InsertToXML("TestPerformed", testData.Settings.TestType == (int)USP41TestType.USPZeroPointOneRounded ? "USP 01" : (testData.Settings.TestType == (int)USP41TestType.USPZeroPointOneZeroRounded ? "USP 0.10" : "MW"), methodNode);
                 InsertToXML("RelError", string.Format("{0:F" + testData.Settings.RelativeErrorDP.ToString() + "}", testData.Settings.RelativeError), methodNode);
                 InsertToXML("ExpansionFactor", (testData.Settings.ExpansionFactor + 1).ToString(), methodNode);
                 InsertToXML("Notes", testData.Settings.Notes, methodNode);
@@ -1151,7 +1151,7 @@ namespace LARSII.Modules
                 // This sends the file last produced by CreateMinWeighTextFile.
                 bool result = DsmService.Instance.ArmClient.AddServiceFile(serial,
                     settings.Device.CustomerId,
-                    DsmService.Instance.ArmClient.GetServiceDocumentType(settings.TestType == 2 ?
+                    DsmService.Instance.ArmClient.GetServiceDocumentType(settings.TestType == (int)USP41TestType.MinWeigh ?
                     "LARSMW" : "LARSUSP"),
                     xmlFileName, PRIRONOR.Lars.Core.ArmService.ServiceTools.LARS, settings.Balance);
 
