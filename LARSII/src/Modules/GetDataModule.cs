@@ -164,11 +164,11 @@ namespace LARSII.Modules
 								}
 
 								// Cleaning Report
-								if ((int)di.ID == (int)DataID.ProcedureClearAspirate)
+								if (di.ID == DataID.ProcedureClearAspirate)
 								{
 									ServiceReport.Instance.Update(di);
 								}
-								else if ((int)di.ID == (int)DataID.ProcedureUniversal || (int)di.ID == (int)DataID.ProcedureUniversalWithWash)
+								else if (di.ID == DataID.ProcedureUniversal || di.ID == DataID.ProcedureUniversalWithWash)
 								{
 									ServiceReport.Instance.Update(di);
 								}
@@ -178,7 +178,7 @@ namespace LARSII.Modules
 									ServiceReport.Instance.Update(di);
 								}
 								// MultiRinse
-								else if ((int)di.ID == (int)DataID.ProcedureMultiRinse)
+								else if (di.ID == DataID.ProcedureMultiRinse)
 								{
 									ServiceReport.Instance.Update(di);
 								}
@@ -211,8 +211,8 @@ namespace LARSII.Modules
 										}
 									}
 
-									string id1 = ((DataID)di.ID).ToString();
-									string data1 = ((Object)di.Data).ToString();
+									string id1 = di.ID.ToString();
+									string data1 = di.Data.ToString();
 
 									ServiceReport.Instance.Update(di);
 								}
