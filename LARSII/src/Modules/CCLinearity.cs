@@ -193,16 +193,16 @@ namespace LARSII.Modules
                             switch ((PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorLinearityTest.FunctionError)e.Result.CustomError)
                             {
                                 case PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorLinearityTest.FunctionError.TEST_WEIGHT_INVALID:
-                                    XtraMessageBox.Show((IWin32Window)this.ParentForm, LanguageHelper.GetCaption("ID_MSG_NOMINALWEIGHTINVALID"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    XtraMessageBox.Show(this.ParentForm, LanguageHelper.GetCaption("ID_MSG_NOMINALWEIGHTINVALID"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.ActiveControl = this.linTestWeightValue;
                                     break;
                                 case PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorLinearityTest.FunctionError.INVALID_STAB_TIME:
-                                    XtraMessageBox.Show((IWin32Window)this.ParentForm, LanguageHelper.GetCaption("IDP_INVALIDSTABTIME"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    XtraMessageBox.Show(this.ParentForm, LanguageHelper.GetCaption("IDP_INVALIDSTABTIME"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.ActiveControl = this.linStabTimeValue;
                                     this.linStabTimeValue.SelectAll();
                                     break;
                                 case PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorLinearityTest.FunctionError.INVALID_TARGET:
-                                    XtraMessageBox.Show((IWin32Window)this.ParentForm, LanguageHelper.GetCaption("ID_MSG_REPEATABILITYTARGETINVALID"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    XtraMessageBox.Show(this.ParentForm, LanguageHelper.GetCaption("ID_MSG_REPEATABILITYTARGETINVALID"), LanguageHelper.LarsII, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.ActiveControl = this.linTargetValue;
                                     break;
                             }
@@ -384,7 +384,7 @@ namespace LARSII.Modules
 
         protected DialogResult PromptRepeatTest()
         {
-            DialogResult result = XtraMessageBox.Show((IWin32Window)this.ParentForm, LanguageHelper.GetCaption("IDS_MSG_LINTESTCOMPLETECONFIRM"),
+            DialogResult result = XtraMessageBox.Show(this.ParentForm, LanguageHelper.GetCaption("IDS_MSG_LINTESTCOMPLETECONFIRM"),
                 LanguageHelper.LarsII, MessageBoxButtons.YesNo);
 
             return result;
@@ -1263,7 +1263,7 @@ namespace LARSII.Modules
 
             // On Cancel the run stops and Next is re-enabled. Otherwise the state is advanced
             // before the activity is called with true, and that order is kept.
-            if (dlg.ShowDialog((IWin32Window)this) == DialogResult.Cancel)
+            if (dlg.ShowDialog(this) == DialogResult.Cancel)
             {
                 this.Activity.Execute((PRIRONOR.DevicePackage.Kernel.DevicePackageFunction)SupportedFunction.Cancel, false);
 
