@@ -242,8 +242,8 @@ namespace LARSII.Modules
                             // Called once for each report the activity fetches. UserData holds the
                             // report's file name.
                             SaveTestReports((string)e.Result.UserData, GalileoInstance.Report);
-                            this.textBoxPath.Text = (String)GalileoInstance.ReportPath;
-                            this.textEdit1.Text = (String)GalileoInstance.ReportDump;
+                            this.textBoxPath.Text = GalileoInstance.ReportPath;
+                            this.textEdit1.Text = GalileoInstance.ReportDump;
                             break;
                     }
                     break;
