@@ -312,13 +312,13 @@ namespace LARSII.Modules
 				Activity.Execute();
 				break;
 			case DeviceHistoryMode.AdjustTogetherCombined:
-				Activity.Execute((int)3);
+				Activity.Execute(3);
 				break;
 			case DeviceHistoryMode.AdjustTogetherOffset:
-				Activity.Execute((int)2);
+				Activity.Execute(2);
 				break;
 			case DeviceHistoryMode.ZeroTogether:
-				Activity.Execute((int)1);
+				Activity.Execute(1);
 				break;
 			}
 		}
