@@ -122,7 +122,7 @@ namespace LARSII.Modules
 			// Initialize starts fresh, Done asks before repeating, and any other state restarts
 			// without asking. With no activity and a status other than Initialize, nothing
 			// happens.
-			if ((int)settings.RepeatabilityCombinedTestStatus == (int)CCTestStatus.Initialize)
+			if (settings.RepeatabilityCombinedTestStatus == CCTestStatus.Initialize)
 			{
 				Initialize();
 			}
