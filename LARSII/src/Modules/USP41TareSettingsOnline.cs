@@ -468,7 +468,7 @@ namespace LARSII.Modules
                                         // Another error type can arrive under the same code. A
                                         // door-switch failure only warns and returns early, so the
                                         // wait cursor is not reset in that path.
-                                        if((int)e.Result.CustomError==(int)LarsError.SetDoorSwitchSettings)
+                                        if(e.Result.CustomError==(int)LarsError.SetDoorSwitchSettings)
                                         {
                                             XtraMessageBox.Show(ParentForm, LanguageHelper.GetCaption("ID_LARS_CANT_CONTROL_DOORS"), LanguageHelper.LarsII);
                                             return true;
