@@ -249,7 +249,7 @@ namespace LARSII.Modules
                         // is hidden.
                         if (data.TigrisMode || data.MarcoPoloPlusMode)
                         {
-                            Settings.BalanceFamily = 0;
+                            Settings.BalanceFamily = (int)BalanceFamily.AX_SWVersionTwoPointZeroHigher;
                             textEditBalance.Text = Settings.Balance = data.BalanceType;
                             textEditSerialNumber.Text = Settings.Serial = data.BalanceSerialNumber;
                             comboBoxEditMethodSelect.Visible = false;
@@ -258,7 +258,7 @@ namespace LARSII.Modules
                         }
                         else if (data.IsOEMDevice)
                         {
-                            Settings.BalanceFamily = 11;
+                            Settings.BalanceFamily = (int)BalanceFamily.XS_XP_Precision;
                             UpdateBalanceConfigurationPage();
                         }
 
@@ -382,7 +382,7 @@ namespace LARSII.Modules
                                         textEditSerialNumber.Text = Settings.Serial;
                                     }
 
-                                    if (Settings.BalanceFamily == 10)
+                                    if (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical)
                                     {
                                         // A DoorWay of -2 or lower leaves the doorway combo
                                         // untouched; UpdateBalanceConfigurationPage uses the same
@@ -573,7 +573,7 @@ namespace LARSII.Modules
             // Manufacturer goes below the terminal/bridge rows for family 10, and for family 11
             // when not OEM; otherwise it goes below the serial number. The Y test keeps the
             // controls from being moved again when they are already in place.
-            if ((Settings.BalanceFamily == 10 || (Settings.BalanceFamily == 11 && !isOEMDevice))
+            if ((Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical || (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Precision && !isOEMDevice))
                 && textEditManufacturer.Location.Y != (textEditTerminalSerial.Location.Y + 27))
             {
                 labelManufacturer.Location = new System.Drawing.Point(labelManufacturer.Location.X, textEditTerminalSerial.Location.Y + 27);
@@ -651,7 +651,7 @@ namespace LARSII.Modules
             }
 
 			//If standalone balance then can't change Serial #, we're not controlling the balance either
-			if (Settings.BalanceFamily == 0 || Settings.BalanceFamily == 12)
+			if (Settings.BalanceFamily == (int)BalanceFamily.AX_SWVersionTwoPointZeroHigher || Settings.BalanceFamily == (int)BalanceFamily.MarcoPoloPlus)
 			{
 				textEditBalance.Enabled = false;
 				textEditSerialNumber.Enabled = false;
@@ -684,7 +684,7 @@ namespace LARSII.Modules
 
             // Families 0 and 12, and OEM family 11, show one balance serial row. Every other
             // family shows three rows: terminal/bridge headings, type and serial.
-            if (Settings.BalanceFamily == 0 || Settings.BalanceFamily == 12 || (Settings.BalanceFamily == 11 && isOEMDevice))
+            if (Settings.BalanceFamily == (int)BalanceFamily.AX_SWVersionTwoPointZeroHigher || Settings.BalanceFamily == (int)BalanceFamily.MarcoPoloPlus || (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Precision && isOEMDevice))
             {
                 labelTerminal.Visible = false;
                 labelBridge.Visible = false;
@@ -784,7 +784,7 @@ namespace LARSII.Modules
             labelAutoZero.Location = new System.Drawing.Point(labelUnit.Location.X, yLabel + currentIndex * 27);
             comboBoxEditAutoZero.Location = new System.Drawing.Point(comboBoxEditUnit.Location.X, yText + currentIndex * 27);
 
-            if (Settings.BalanceFamily == 10 || Settings.BalanceFamily == 0)
+            if (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical || Settings.BalanceFamily == (int)BalanceFamily.AX_SWVersionTwoPointZeroHigher)
             {
                 labelInnerDraftShield.Visible = true;
                 comboBoxEditInnerDraftShield.Visible = true;
@@ -802,7 +802,7 @@ namespace LARSII.Modules
                 
             }
 
-            if (Settings.BalanceFamily == 10)
+            if (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical)
             {
                 labelShelfDraftShield.Visible = true;
                 comboBoxEditShelfDraftShield.Visible = true;
@@ -871,7 +871,7 @@ namespace LARSII.Modules
 
             // This tests the combo index, not Settings.BalanceFamily; SettingsLoaded keeps the two
             // equal.
-            if (comboBoxEditBalanceFamily.SelectedIndex == 12)
+            if (comboBoxEditBalanceFamily.SelectedIndex == (int)BalanceFamily.MarcoPoloPlus)
             {
                 UpdateModuleForMarcoPoloPlus();
             }
@@ -903,7 +903,7 @@ namespace LARSII.Modules
 				return false;
 			}
 			
-			if (Settings.BalanceFamily == 0 || Settings.BalanceFamily == 10)
+			if (Settings.BalanceFamily == (int)BalanceFamily.AX_SWVersionTwoPointZeroHigher || Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical)
 			{
 				// An inner draft shield of -1 is unknown and blocks locking for families 0 and 10.
 				// Tab index 5 is the page that holds that combo.
@@ -1159,7 +1159,7 @@ namespace LARSII.Modules
 
             // The required serial follows the layout: balance serial where that row is shown,
             // terminal serial otherwise.
-            if (Settings.BalanceFamily == 0 || Settings.BalanceFamily == 12 || (Settings.BalanceFamily == 11 && isOEMDevice))
+            if (Settings.BalanceFamily == (int)BalanceFamily.AX_SWVersionTwoPointZeroHigher || Settings.BalanceFamily == (int)BalanceFamily.MarcoPoloPlus || (Settings.BalanceFamily == (int)BalanceFamily.XS_XP_Precision && isOEMDevice))
             {
                 isOk = isOk && (textEditSerialNumber.Text != string.Empty);
             }
