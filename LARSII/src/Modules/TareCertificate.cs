@@ -266,7 +266,7 @@ namespace LARSII.Modules
                 InsertToXML("Manufacturer", settings.Manufacturer, settingsNode);
 
                 // MinWeigh has to factor for terminal/cindicators that may connect to balances
-                if (settings.BalanceFamily == 10 || (settings.BalanceFamily == 11 && IsOnLineMode))
+                if (settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical || (settings.BalanceFamily == (int)BalanceFamily.XS_XP_Precision && IsOnLineMode))
                 {
                     balanceFamilyString += "STTRTY\t" + settings.TerminalType + "\r\n";
                     balanceFamilyString += "STTRSN\t" + settings.TerminalSerial + "\r\n";
@@ -753,7 +753,7 @@ namespace LARSII.Modules
                 case BalanceSettings.WeighingProcess:
                     // Family 6 (AB-S/PB-S) shifts WeighingProcess 3 up one entry, so it writes
                     // "NOAP"/"NotApplied" instead of "OF"/"Off".
-                    if (settings.BalanceFamily == 6 && settings.WeighingProcess == 3)
+                    if (settings.BalanceFamily == (int)BalanceFamily.ABdashS_PBdashS && settings.WeighingProcess == 3)
                     {
                         i = 1;
                     }
@@ -793,7 +793,7 @@ namespace LARSII.Modules
                     i = settings.ASD;
                     // Families 2 and 5 store ASD one lower. For example, a stored 0 writes "AD\t1"
                     // there, while on other families it writes "AD\tVAOF".
-                    if (settings.BalanceFamily == 2 || settings.BalanceFamily == 5)
+                    if (settings.BalanceFamily == (int)BalanceFamily.AJ_PJ || settings.BalanceFamily == (int)BalanceFamily.AM_PM)
                     {
                         i++;
                     }
@@ -840,7 +840,7 @@ namespace LARSII.Modules
                     {
                         // Family 7 shifts a non-zero Range by 4: Range 1 gives "VANOR" and Range 2
                         // gives "VAFI". Other families use 0 to 4 for "VANAV" up to "200".
-                        if (settings.BalanceFamily == 7)
+                        if (settings.BalanceFamily == (int)BalanceFamily.AG_PGdashS)
                             i = 4;
                         else
                             i = 0;
@@ -862,8 +862,8 @@ namespace LARSII.Modules
                     break;
 
                 case BalanceSettings.ReadabilityD:
-                    if (settings.BalanceFamily == 0 || settings.BalanceFamily == 10 ||
-                        settings.BalanceFamily == 11)
+                    if (settings.BalanceFamily == (int)BalanceFamily.AX_SWVersionTwoPointZeroHigher || settings.BalanceFamily == (int)BalanceFamily.XS_XP_Analytical ||
+                        settings.BalanceFamily == (int)BalanceFamily.XS_XP_Precision)
                     {
                         descriptionString += "RD\t1d";
 
