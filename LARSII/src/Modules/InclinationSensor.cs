@@ -75,23 +75,23 @@ namespace LARSII.Modules
                 // Only states -2 and -1 are rewritten. A result ending levelled or
                 // FinishedSuccessfully becomes 7, or -11 on Cancel. Any other measured state
                 // becomes -11 and the close is treated as Ok.
-                if (adjustmentResult.State == -2 || adjustmentResult.State == -1)
+                if (adjustmentResult.State == (int)AdjustmentStates.None || adjustmentResult.State == (int)AdjustmentStates.Started)
                 {
                     if (adjustmentResult.InclinometerState == InclinometerState.FinishedSuccessfully || adjustmentResult.InclinometerState == InclinometerState.Normal_Levelled)
                     {
                         if (method == ModuleCloseMethod.Cancel)
                         {
-                            adjustmentResult.State = -11;
+                            adjustmentResult.State = (int)AdjustmentStates.Cancelled;
                         }
                         else
                         {
-                            adjustmentResult.State = 7;
+                            adjustmentResult.State = (int)AdjustmentStates.Completed;
                         }
                     }
                     else if (adjustmentResult.InclinometerState != InclinometerState.NotMeasured)
                     {
                         // Classified as Success yet it was aborted by the user, so it should be Not Necessary at any case
-                        adjustmentResult.State = -11;
+                        adjustmentResult.State = (int)AdjustmentStates.Cancelled;
                         method = ModuleCloseMethod.Ok;
                     }
                 }
@@ -99,7 +99,7 @@ namespace LARSII.Modules
                 // A result still at -2 (only possible with NotMeasured) is never reported. Other
                 // states, such as -9 from a missing sensor, pass through unchanged. They are
                 // reported only once Adjust was pressed.
-                if (adjustmentResult.State != -2 && adjustStarted == true)
+                if (adjustmentResult.State != (int)AdjustmentStates.None && adjustStarted == true)
                 {
                     DataItem di = new PRIRONOR.DevicePackage.Kernel.DataItem(PRIRONOR.DevicePackage.Kernel.DataID.InclinationSensorAdjustmentResult, adjustmentResult, DataItemState.Finished);
                     ServiceReport.Instance.Update(di);
@@ -110,7 +110,7 @@ namespace LARSII.Modules
                 // No notification arrived, so a -11 result is built to report.
                 adjustmentResult = new InclinationSensorAdjustmentResult();
                 adjustmentResult.AdjustmentType = AdjustmentTypes.Inclinometer;
-                adjustmentResult.State = -11;
+                adjustmentResult.State = (int)AdjustmentStates.Cancelled;
 
                 if (adjustStarted == true)
                 {
@@ -396,7 +396,7 @@ namespace LARSII.Modules
 
                             // -9 is not rewritten by Close, so it reaches the report if Adjust was
                             // pressed.
-                            this.adjustmentResult.State = -9;
+                            this.adjustmentResult.State = (int)AdjustmentStates.Failed;
                             this.Close( ModuleCloseMethod.Cancel);
                             break;
                         case DevicePackageError.InclinoSensorAdjusterrCmd:
