@@ -753,7 +753,7 @@ namespace LARSII.Modules
                 case BalanceSettings.WeighingProcess:
                     // Family 6 (AB-S/PB-S) shifts WeighingProcess 3 up one entry, so it writes
                     // "NOAP"/"NotApplied" instead of "OF"/"Off".
-                    if (settings.BalanceFamily == (int)BalanceFamily.ABdashS_PBdashS && settings.WeighingProcess == 3)
+                    if (settings.BalanceFamily == (int)BalanceFamily.ABdashS_PBdashS && settings.WeighingProcess == (int)WeighingProcess.Off)
                     {
                         i = 1;
                     }

@@ -752,7 +752,7 @@ namespace LARSII.Modules
                 case BalanceSettings.WeighingProcess:
                     // Family 6 (AB-S/PB-S) shifts WeighingProcess 3 up one entry, so it writes
                     // "NOAP"/"NotApplied" instead of "OF"/"Off".
-                    if (settings.BalanceFamily == (int)USP41BalanceFamily.ABdashS_PBdashS && settings.WeighingProcess == 3)
+                    if (settings.BalanceFamily == (int)USP41BalanceFamily.ABdashS_PBdashS && settings.WeighingProcess == (int)USP41WeighingProcess.Off)
                     {
                         i = 1;
                     }
