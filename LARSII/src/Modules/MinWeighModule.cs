@@ -286,10 +286,10 @@ namespace LARSII.Modules
                 control.ApplyCopyToActiveControl();
                 return;
             }
-            var control1 = this.ActiveControl as LARSII.DataGridViewElements.DataGridViewNumericUpDownEditingControl;
-            if (control1 != null)
+            var editingControl = this.ActiveControl as LARSII.DataGridViewElements.DataGridViewNumericUpDownEditingControl;
+            if (editingControl != null)
             {
-                (control1.Controls[1] as TextBox).Copy();
+                (editingControl.Controls[1] as TextBox).Copy();
                 return;
             }
             TextBox c = this.ActiveControl as TextBox;
@@ -305,13 +305,13 @@ namespace LARSII.Modules
                 control.ApplyPasteToActiveControl();
                 return;
             }
-            var control1 = this.ActiveControl as LARSII.DataGridViewElements.DataGridViewNumericUpDownEditingControl;
-            if (control1 != null)
+            var editingControl = this.ActiveControl as LARSII.DataGridViewElements.DataGridViewNumericUpDownEditingControl;
+            if (editingControl != null)
             {
-                TextBox text = control1.Controls[1] as TextBox;
-                text.Paste();
+                TextBox textBox = editingControl.Controls[1] as TextBox;
+                textBox.Paste();
                 // Copy the text back so the editing control's value reflects the pasted text.
-                control1.Text = text.Text;
+                editingControl.Text = textBox.Text;
                 return;
             }
             TextBox c = this.ActiveControl as TextBox;
@@ -327,13 +327,13 @@ namespace LARSII.Modules
                 control.ApplyCutToActiveControl();
                 return;
             }
-            var control1 = this.ActiveControl as LARSII.DataGridViewElements.DataGridViewNumericUpDownEditingControl;
-            if (control1 != null)
+            var editingControl = this.ActiveControl as LARSII.DataGridViewElements.DataGridViewNumericUpDownEditingControl;
+            if (editingControl != null)
             {
-                TextBox text = control1.Controls[1] as TextBox;
-                text.Cut();
+                TextBox textBox = editingControl.Controls[1] as TextBox;
+                textBox.Cut();
                 // Copy the text back so the editing control's value reflects the cut.
-                control1.Text = text.Text;
+                editingControl.Text = textBox.Text;
                 return;
             }
             TextBox c = this.ActiveControl as TextBox;
