@@ -1049,8 +1049,8 @@ namespace LARSII.Modules
                 }
                 else
                 {
-                    int count1 = ((DataGridViewNumericUpDownCell)LinearityTestDataGridView.Rows[e.RowIndex].Cells["columnReading"]).DecimalPlaces;
-                    e.CellStyle.Format = "F" + count1.ToString();
+                    int readingDecimalPlaces = ((DataGridViewNumericUpDownCell)LinearityTestDataGridView.Rows[e.RowIndex].Cells["columnReading"]).DecimalPlaces;
+                    e.CellStyle.Format = "F" + readingDecimalPlaces.ToString();
                 }
             }
 
@@ -1062,8 +1062,8 @@ namespace LARSII.Modules
                 }
                 else
                 {
-                    int count1 = ((DataGridViewNumericUpDownCell)LinearityTestDataGridView.Rows[e.RowIndex].Cells["columnReading"]).DecimalPlaces;
-                    e.CellStyle.Format = "F" + count1.ToString();
+                    int readingDecimalPlaces = ((DataGridViewNumericUpDownCell)LinearityTestDataGridView.Rows[e.RowIndex].Cells["columnReading"]).DecimalPlaces;
+                    e.CellStyle.Format = "F" + readingDecimalPlaces.ToString();
                 }
             }
 
@@ -1075,8 +1075,8 @@ namespace LARSII.Modules
                 }
                 else
                 {
-                    int count1 = ((DataGridViewNumericUpDownCell)LinearityTestDataGridView.Rows[e.RowIndex].Cells["columnReading"]).DecimalPlaces;
-                    e.CellStyle.Format = "F" + count1.ToString();
+                    int readingDecimalPlaces = ((DataGridViewNumericUpDownCell)LinearityTestDataGridView.Rows[e.RowIndex].Cells["columnReading"]).DecimalPlaces;
+                    e.CellStyle.Format = "F" + readingDecimalPlaces.ToString();
                 }
             }
 
@@ -1220,9 +1220,9 @@ namespace LARSII.Modules
             {
                 LinearityTestDataGridView.CurrentCell = LinearityTestDataGridView.Rows[e.RowIndex].Cells["columnTestLoad"];
 
-                var maxCapacity1 = Settings.GetMaximumCapacity();
+                var maxCapacity = Settings.GetMaximumCapacity();
                 // For example, a maximum capacity of 200 gives a minimum load of 10.
-                decimal begincapacity = maxCapacity1 * (decimal).050;
+                decimal begincapacity = maxCapacity * (decimal).050;
 
 
                 decimal newLoadvalue = 0;     
@@ -1230,7 +1230,7 @@ namespace LARSII.Modules
                 // format.
                 if (Decimal.TryParse(e.FormattedValue.ToString(), out newLoadvalue))
                 {
-                    if (newLoadvalue < begincapacity || newLoadvalue > maxCapacity1)
+                    if (newLoadvalue < begincapacity || newLoadvalue > maxCapacity)
                     {
                         e.Cancel = true;
 
@@ -1240,9 +1240,9 @@ namespace LARSII.Modules
                         {
                             message = string.Format(LanguageHelper.GetCaption("ID_MSG_VALUENOTACCEPTEDBELOW5PERCENT") + "\n\n" + LanguageHelper.GetCaption("ID_MSG_MINIMUMLOADIS"), begincapacity, Settings.Unit.ToString());
                         }
-                        if (newLoadvalue > maxCapacity1)
+                        if (newLoadvalue > maxCapacity)
                         {
-                            message = string.Format(LanguageHelper.GetCaption("ID_MSG_VALUENOTACCEPTEDEXCEEDMAX") + "\n\n" + LanguageHelper.GetCaption("ID_MSG_MAXIMUMLOADIS"), maxCapacity1, Settings.Unit.ToString());
+                            message = string.Format(LanguageHelper.GetCaption("ID_MSG_VALUENOTACCEPTEDEXCEEDMAX") + "\n\n" + LanguageHelper.GetCaption("ID_MSG_MAXIMUMLOADIS"), maxCapacity, Settings.Unit.ToString());
                         }
 
                         XtraMessageBox.Show(this.ParentForm, message, LanguageHelper.LarsII, MessageBoxButtons.OK);
@@ -1638,8 +1638,8 @@ namespace LARSII.Modules
             int rowIdCMV = -1;
             int rowIdLoad = -1;
 
-            var maxCapacity1 = Settings.GetMaximumCapacity() ;
-            var capacity = maxCapacity1 * (decimal).050;
+            var maxCapacity = Settings.GetMaximumCapacity() ;
+            var capacity = maxCapacity * (decimal).050;
 
             // Stops at the first row that has either problem, so later rows are not checked on
             // this pass. If that row has both problems, the load message wins.
