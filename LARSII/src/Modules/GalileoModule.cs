@@ -202,7 +202,7 @@ namespace LARSII.Modules
             // Each notification replaces result. OnNextButtonClick and the polling handler set
             // InternalState on whichever result arrived last.
             result = e.Result.Data as GalileoTestResult;
-            string str = string.Empty;
+            string errorText = string.Empty;
             switch (e.Result.State)
             {
                 case ActivityEventState.Queued:
@@ -252,38 +252,38 @@ namespace LARSII.Modules
                     switch (result.InternalState)
                     {
                         case GalileoTestState.ConnectDevice:
-                            str = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTCONNECTDEV"),
+                            errorText = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTCONNECTDEV"),
                                 PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Interface.Name);
                             break;
 
                         case GalileoTestState.ReadDeviceInfo:
-                            str = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTREADDEVINFO"));
+                            errorText = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTREADDEVINFO"));
                             break;
 
                         case GalileoTestState.SetTechname:
-                            str = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTSETTECHNAME"));
+                            errorText = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTSETTECHNAME"));
                             break;
 
                         case GalileoTestState.StartService:
-                            str = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTSTARTSERVICE"));
+                            errorText = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTSTARTSERVICE"));
                             break;
 
                         case GalileoTestState.EndService:
-                            str = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTENDSERVICE"));
+                            errorText = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTENDSERVICE"));
                             break;
 
                         case GalileoTestState.GetListOfAvailReports:
-                            str = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTGETLISTREPORTS"));
+                            errorText = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTGETLISTREPORTS"));
                             break;
 
                         case GalileoTestState.GectReport:
-                            str = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTGETREPORTS"));
+                            errorText = string.Format(LanguageHelper.GetCaption("ID_MSG_CANNOTGETREPORTS"));
                             break;
                     }
                     this.Cursor = Cursors.Default;
                     // The device's exception text comes first, followed by the step-specific
                     // caption. The module then closes.
-                    XtraMessageBox.Show(ParentForm, result.ExceptionMessage + "\r\n" + str, LanguageHelper.LarsII, 
+                    XtraMessageBox.Show(ParentForm, result.ExceptionMessage + "\r\n" + errorText, LanguageHelper.LarsII, 
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Close(ModuleCloseMethod.Cancel);
                     break;
