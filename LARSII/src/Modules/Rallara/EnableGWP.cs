@@ -121,19 +121,19 @@ namespace LARSII.Modules.Rallara
         return;
       }
 
-      string str = string.Empty;
+      string confirmationDetail = string.Empty;
 
       if (this.radioEnable.Checked == true)
       {
-        str = LanguageHelper.GetCaption("IDS_GWPAPPROVEDENABLE");
+        confirmationDetail = LanguageHelper.GetCaption("IDS_GWPAPPROVEDENABLE");
       }
 
       if (this.radioDisable.Checked == true)
       {
-        str = LanguageHelper.GetCaption("IDS_GWPAPPROVEDDISABLE");
+        confirmationDetail = LanguageHelper.GetCaption("IDS_GWPAPPROVEDDISABLE");
       }
 
-      DialogResult res = XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDS_GWPAPPROVEDCONFIRM") + "\r\n\r\n" + str, LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+      DialogResult res = XtraMessageBox.Show(this, LanguageHelper.GetCaption("IDS_GWPAPPROVEDCONFIRM") + "\r\n\r\n" + confirmationDetail, LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
       // Only Yes sends anything to the device.
       if (res == DialogResult.Yes)
       {
