@@ -365,11 +365,11 @@ namespace LARSII.Modules
 
 					while (sr.Peek() >= 0)
 					{
-						string str = sr.ReadLine();
+						string line = sr.ReadLine();
 						// Blank lines are dropped, and the rest are rejoined with CRLF.
-						if (str != string.Empty)
+						if (line != string.Empty)
 						{
-							cellDataData.Text += (str + "\r\n");
+							cellDataData.Text += (line + "\r\n");
 							cnt++;
 						}
 					}
