@@ -48,22 +48,22 @@ namespace LARSII.Modules
                 case ActivityEventState.Aborted:
                 case ActivityEventState.Passed:
                 case ActivityEventState.Failed:
-                    string str = string.Empty;
-                    // For the failure codes, an error box is shown and str stays empty, so the
-                    // label is cleared.
+                    string resultText = string.Empty;
+                    // For the failure codes, an error box is shown and resultText stays empty, so
+                    // the label is cleared.
                     switch (e.Result.Error)
                     {
                         case DevicePackageError.ConditionalTimeout:
-                            str = LanguageHelper.GetCaption("terminalTestTimeout");
+                            resultText = LanguageHelper.GetCaption("terminalTestTimeout");
                             break;
                         case DevicePackageError.Success:
-                            str = LanguageHelper.GetCaption("terminalTestSuccessful");
+                            resultText = LanguageHelper.GetCaption("terminalTestSuccessful");
                             break;
                         case DevicePackageError.UserCancelled:
-                            str = LanguageHelper.GetCaption("terminalTestCancelled");
+                            resultText = LanguageHelper.GetCaption("terminalTestCancelled");
                             break;
                         case DevicePackageError.TerminalTestLowStable:
-                            str = LanguageHelper.GetCaption("terminalTestFailed");
+                            resultText = LanguageHelper.GetCaption("terminalTestFailed");
                             break;
                         case DevicePackageError.Failed:
                         case DevicePackageError.FailedCableFault:
@@ -71,7 +71,7 @@ namespace LARSII.Modules
                             ShowError(LanguageHelper.GetCaption("msgErrorNotExecute"));
                             break;
                     }
-                    ttMessageLabel.Text = str;
+                    ttMessageLabel.Text = resultText;
                     // Close compares against this caption to tell a finished test from one closed
                     // early.
                     this.buttonCancel.Text = LanguageHelper.GetCaption("buttonDone");
