@@ -697,10 +697,10 @@ namespace LARSII.Modules
                                                 this.pictureEditTestStatus.Image = Resources.Passed_16x16;
                                             }
                                         }
-                                        string s = Settings.Unit == null ? String.Empty : Settings.Unit.ToString();
+                                        string unitText = Settings.Unit == null ? String.Empty : Settings.Unit.ToString();
                                         // Calculated minimum weight shown with 3 significant
                                         // figures and the unit, or with no unit when none is set.
-                                        this.labelMinimumWeightValue.Text = SignificantFigures.Format(TareTestStatistics.GetCalcMinWeight(Settings.RelativeError), 3) + " " + s;
+                                        this.labelMinimumWeightValue.Text = SignificantFigures.Format(TareTestStatistics.GetCalcMinWeight(Settings.RelativeError), 3) + " " + unitText;
                                         
                                     }
                                     this.TareTestStatistics.AcceptResult();
