@@ -724,7 +724,7 @@ namespace LARSII.Modules
 
                         if (printReference == true)
                         {
-                            PRIRONOR.DevicePackage.DataTypes.Weight preloadValue = list[k - 1] as PRIRONOR.DevicePackage.DataTypes.Weight;
+                            PRIRONOR.DevicePackage.DataTypes.Weight preloadValue = list[k - 1];
                             if (preloadValue != null)
                             {
                                 int ndp = preloadValue.Precision;
@@ -747,7 +747,7 @@ namespace LARSII.Modules
 
                         if (printReference == false)
                         {
-                            PRIRONOR.DevicePackage.DataTypes.Weight preloadValue = list[k - 1] as PRIRONOR.DevicePackage.DataTypes.Weight;
+                            PRIRONOR.DevicePackage.DataTypes.Weight preloadValue = list[k - 1];
                             if (preloadValue != null)
                             {
                                 int ndp = preloadValue.Precision;

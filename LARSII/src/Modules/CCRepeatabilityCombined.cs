@@ -914,7 +914,7 @@ namespace LARSII.Modules
                     {
                         // stampCount is incremented on every row that passes this check, so it
                         // stays equal to n.
-                        html += ((DateTime)result.TimeStamps[stampCount++]).ToLongTimeString();
+                        html += result.TimeStamps[stampCount++].ToLongTimeString();
                     }
                     html += "</td>\r\n";
 

@@ -531,7 +531,7 @@ namespace LARSII.Modules {
                     if ((i % 2 == 0) && (i > 1)) {
                         if (index < result.Difference.Count) {
                             double value = result.Difference[index++];
-                            table += Statistics.Format(value, (int)(result.NER));
+                            table += Statistics.Format(value, result.NER);
                         } else {
                             table += string.Empty;
                         }
