@@ -652,7 +652,7 @@ namespace LARSII.Modules
 				// Yes adds the history to the service report and closes. No closes without adding
 				// it. Cancel, or closing the box, keeps the panel open through CanClose.
 				DialogResult result = DevExpress.XtraEditors.XtraMessageBox.Show(
-					(Form)ParentForm, 
+					ParentForm, 
 					LanguageHelper.GetCaption("IDS_APPENDOUTPUTHISTORY"), 
 					LanguageHelper.LarsII, MessageBoxButtons.YesNoCancel, 
 					MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
@@ -782,7 +782,7 @@ namespace LARSII.Modules
 				{
 					// Write failures are shown to the user and not rethrown.
 					DevExpress.XtraEditors.XtraMessageBox.Show(
-						(Form)ParentForm,
+						ParentForm,
 						exeption.Message,
 						LanguageHelper.LarsII);
 				}
