@@ -84,7 +84,7 @@ namespace LARSII.Modules
             string message = string.Empty;
             bool isCriticalError = false;
             
-            switch ((ActivityEventState)e.Result.State)
+            switch (e.Result.State)
             {
                 case ActivityEventState.Succeeded:
                     //Actual data received handling
