@@ -50,7 +50,7 @@ namespace LARSII.Modules
 				return false;
 
 			// get the service interface
-			this.Activity = LarsApplication.Instance.StartService(this, (LarsServiceId)LarsServiceId.DevicePackage);
+			this.Activity = LarsApplication.Instance.StartService(this, LarsServiceId.DevicePackage);
 
 			// Unrecognised modes fall through, so nothing is sent to the device.
 			switch (this.mode)
