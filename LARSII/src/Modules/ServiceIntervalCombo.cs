@@ -201,7 +201,7 @@ namespace LARSII.Modules
             // Each Display method adds its module, its check box and one layout slot. Calling it
             // twice would add the panel twice.
             lastservicedatemodule = new LastServiceDate(bUpdateService, bUseCatchWeight, data);
-            groupLastServiceDate.Controls["panelLastServiceDate"].Controls.Add((Control)lastservicedatemodule);
+            groupLastServiceDate.Controls["panelLastServiceDate"].Controls.Add(lastservicedatemodule);
             activemodules.Add(lastservicedatemodule);
             checkEditList.Add(checkStartLastServiceDate);
             groupLastServiceDate.Location = GetLocation(counter++);
@@ -214,7 +214,7 @@ namespace LARSII.Modules
             bool bUseCatchWeight = true;
 
             nextservicedatemodule = new NextServiceDate(bUpdateService, bUseCatchWeight, data);
-            groupNextServiceDate.Controls["panelNextServiceDate"].Controls.Add((Control)nextservicedatemodule);
+            groupNextServiceDate.Controls["panelNextServiceDate"].Controls.Add(nextservicedatemodule);
             activemodules.Add(nextservicedatemodule);
             checkEditList.Add(checkStartNextServiceDate);
             groupNextServiceDate.Location = GetLocation(counter++);
@@ -226,7 +226,7 @@ namespace LARSII.Modules
             bool bUseCatchWeight = true;
 
             serviceintervalmodule = new ServiceInterval(bUseCatchWeight, data);
-            groupWorkingHours.Controls["panelServiceInterval"].Controls.Add((Control)serviceintervalmodule);
+            groupWorkingHours.Controls["panelServiceInterval"].Controls.Add(serviceintervalmodule);
             activemodules.Add(serviceintervalmodule);
             checkEditList.Add(checkStartWorkingHours);
             groupWorkingHours.Location = GetLocation(counter++);
@@ -238,7 +238,7 @@ namespace LARSII.Modules
             bool bUseCatchWeight = true;
 
             serviceiconlarsmodule = new ServiceIcon(bUseCatchWeight, data);
-            groupServiceIcon.Controls["panelServiceIcon"].Controls.Add((Control)serviceiconlarsmodule);
+            groupServiceIcon.Controls["panelServiceIcon"].Controls.Add(serviceiconlarsmodule);
             activemodules.Add(serviceiconlarsmodule);
             checkEditList.Add(checkStartShowIcon);
             groupServiceIcon.Location = GetLocation(counter++);
