@@ -487,7 +487,7 @@ namespace LARSII.Modules
                                         case LoadMinWeighSettingsError.DefaultUnitError:
                                             {
                                                 title = String.Format(LanguageHelper.GetCaption("IDP_MINW_SET_DEFUNIT"),
-                                                                      (string)((List<object>)e.Result.CustomErrorArgs)[0]);
+                                                                      (string)e.Result.CustomErrorArgs[0]);
                                                 XtraMessageBox.Show(this, title, LanguageHelper.LarsII, MessageBoxButtons.OK,
                                                                     MessageBoxIcon.Error);
                                                 Close(ModuleCloseMethod.Cancel);
