@@ -488,7 +488,7 @@ namespace LARSII.Modules
                 // given.
                 IUSP41Function function = e.Page.Controls[0] as IUSP41Function;
                 if (function != null)
-                    ((IUSP41Function)function).StartFunction();
+                    function.StartFunction();
 
             }
         }
