@@ -275,7 +275,7 @@ namespace LARSII.Modules
                             break;
 
                         case DevicePackageError.CustomError:
-                            if (e.Result.CustomError == (int)PRIRONOR.DevicePackage.Kernel.CustomError.CanNotControlDoors)
+                            if (e.Result.CustomError == PRIRONOR.DevicePackage.Kernel.CustomError.CanNotControlDoors)
                             {
                                 XtraMessageBox.Show(ParentForm, LanguageHelper.GetCaption("ID_LARS_CANT_CONTROL_DOORS"), LanguageHelper.LarsII);
                                 // Returns early, so the buttons are not re-enabled for this error.
