@@ -701,7 +701,7 @@ namespace LARSII.Modules
                     if (testResult != null)
                     {
                         //Update Reading
-                        testResult.ListOfMeasurements[currentRowIndex].Reading = ((PRIRONOR.Lars.Core.Tests.TestResult)testResult).WeightValues[0].Value;
+                        testResult.ListOfMeasurements[currentRowIndex].Reading = testResult.WeightValues[0].Value;
 
                         //Update Diff
                         testResult.ListOfMeasurements[currentRowIndex].UpdateDifferenceLinearity();
