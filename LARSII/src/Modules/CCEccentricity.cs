@@ -733,8 +733,7 @@ namespace LARSII.Modules
 							{
 								text += "<td>\r\n";
 							}
-							string differenceAsString = this.result.GetDifferenceAsString(differenceIndex++);
-							text += differenceAsString;
+							text += this.result.GetDifferenceAsString(differenceIndex++);
 							text += "</td>\r\n";
 						}
 						else
