@@ -225,7 +225,7 @@ namespace LARSII.Modules
             certificate.Name = "MCL";
             certificate.Code = "MCL";
             certificate.DocumentTypeCode = "MassComparatorCertificate";
-            if (settings.DoAsfoundAsLeft == 0)
+            if (settings.DoAsfoundAsLeft == (int)PRIRONOR.Lars.Core.Tests.ComparatorCalibration.AsfoundAsLeftTypes.AsFound)
                 certificate.OptionsPerformed = "AsFoundOnly";
             else
                 certificate.OptionsPerformed = "AsLeftOnly";
@@ -320,8 +320,8 @@ namespace LARSII.Modules
         private void AddSelectedTestsToXML()
         {
             certificate.SelectedTests = new MassComparatorCertificateSelectedTests();
-            certificate.SelectedTests.RepeatabilityABATest = settings.DoRepeatability == 0;
-            certificate.SelectedTests.RepeatabilityCombiTest = settings.DoRepeatability == 1;
+            certificate.SelectedTests.RepeatabilityABATest = settings.DoRepeatability == (int)PRIRONOR.Lars.Core.Tests.ComparatorCalibration.RepeatabilityType.ABA;
+            certificate.SelectedTests.RepeatabilityCombiTest = settings.DoRepeatability == (int)PRIRONOR.Lars.Core.Tests.ComparatorCalibration.RepeatabilityType.Combined;
             certificate.SelectedTests.EccentricityTest = settings.DoEccentricity;
             certificate.SelectedTests.LinearityTest = settings.DoLinearity;
             certificate.SelectedTests.SensitivityTest = settings.DoSensitivity;
@@ -355,9 +355,9 @@ namespace LARSII.Modules
         private void AddSummaryToXML()
         {
             certificate.Summary = new MassComparatorCertificateSummary();
-            if (settings.DoAsfoundAsLeft == 0)
+            if (settings.DoAsfoundAsLeft == (int)PRIRONOR.Lars.Core.Tests.ComparatorCalibration.AsfoundAsLeftTypes.AsFound)
             {
-                if (settings.DoRepeatability == 0)
+                if (settings.DoRepeatability == (int)PRIRONOR.Lars.Core.Tests.ComparatorCalibration.RepeatabilityType.ABA)
                     certificate.Summary.AsFoundRepeatabilityResult = settings.RepeatabilityABAResult;
                 else
                     certificate.Summary.AsFoundRepeatabilityResult = settings.RepeatablityCombinedResult;
@@ -371,7 +371,7 @@ namespace LARSII.Modules
             }
             else
             {
-                if (settings.DoRepeatability == 0)
+                if (settings.DoRepeatability == (int)PRIRONOR.Lars.Core.Tests.ComparatorCalibration.RepeatabilityType.ABA)
                     certificate.Summary.AsLeftRepeatabilityResult = settings.RepeatabilityABAResult;
                 else
                     certificate.Summary.AsLeftRepeatabilityResult = settings.RepeatablityCombinedResult;

@@ -510,7 +510,7 @@ namespace LARSII.Modules
 
 			// The overall result passes only when both the absolute and the ABA measure pass. When
 			// DoRepeatability is not 1, it is recorded as "Na" whatever the readings were.
-			if (settings.DoRepeatability == 1)
+			if (settings.DoRepeatability == (int)PRIRONOR.Lars.Core.Tests.ComparatorCalibration.RepeatabilityType.Combined)
 			{
 				settings.RepeatablityCombinedResult				= (result.PassedAbs && result.PassedABA) ? "Pass" : "Fail";
 			}

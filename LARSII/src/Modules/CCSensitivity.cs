@@ -209,7 +209,7 @@ namespace LARSII.Modules {
                     }
 
                     // check if test should not do As Found As Left
-                    if (this.settings.DoAsfoundAsLeft == 0) {
+                    if (this.settings.DoAsfoundAsLeft == (int)AsfoundAsLeftTypes.AsFound) {
                         this.senTargetValue.Text = "N/A";
                         this.senTargetUnit.Text = string.Empty;
                     }
@@ -400,7 +400,7 @@ namespace LARSII.Modules {
             // When As Found/As Left is off, both the certificate and the settings get "N/A".
             // Otherwise the certificate stores "true"/"false" while the settings store
             // "Pass"/"Fail".
-            if (this.settings.DoAsfoundAsLeft == 0) {
+            if (this.settings.DoAsfoundAsLeft == (int)AsfoundAsLeftTypes.AsFound) {
                 certSensitivity.ResultSensitivity = "N/A";
                 this.settings.SensitivityResult = "N/A";
             } else {
