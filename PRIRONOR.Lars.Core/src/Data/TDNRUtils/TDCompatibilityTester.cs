@@ -158,8 +158,8 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
 			error1 = DevicePackageError.NoError;
 			error2 = DevicePackageError.NoError;
-			string str = typeName;
-			str = this.RemoveBackslashAddOns(str);
+			string baseTypeName = typeName;
+			baseTypeName = this.RemoveBackslashAddOns(baseTypeName);
 			switch (typeDef.TDNR.BalFamOfTDNR)
 			{
 				case Platforms.Eisberg:
@@ -174,12 +174,12 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				}
 				case Platforms.Leo:
 				{
-					tDTrafficLight = this.CheckTaurus(typeDef, str, ref error1, ref error2, ref disBal);
+					tDTrafficLight = this.CheckTaurus(typeDef, baseTypeName, ref error1, ref error2, ref disBal);
 					break;
 				}
 				case Platforms.Tigris:
 				{
-					tDTrafficLight = this.CheckTigris(typeDef, str, ref error1, ref error2, ref disBal);
+					tDTrafficLight = this.CheckTigris(typeDef, baseTypeName, ref error1, ref error2, ref disBal);
 					break;
 				}
 				default:
@@ -443,7 +443,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 
 		private TDTrafficLight CheckTigris(PRIRONOR.DevicePackage.TypeDefinition.TD typeDef, string typeName, ref DevicePackageError error1, ref DevicePackageError error2, ref bool disBal)
 		{
-			string empty = string.Empty;
+			string qualityNumber = string.Empty;
 			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
 			disBal = false;
 			// Phoenix balances take Tigris type definitions but are handled by the Lotus check.
@@ -472,7 +472,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				return TDTrafficLight.Red;
 			}
 			DataItem dataItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.QualNumber);
-			empty = (string)dataItem.Data;
+			qualityNumber = (string)dataItem.Data;
 			// A modified or empty quality number fails the check. An empty one is also written
 			// back as an empty string and flags disBal.
 			switch (dataItem.Status)
@@ -495,7 +495,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				{
 					// Type data is written into the block only when the quality code matches the
 					// balance.
-					tDTrafficLight = this.CheckQCode(typeDef.TDNR.Quality, empty, ref error1);
+					tDTrafficLight = this.CheckQCode(typeDef.TDNR.Quality, qualityNumber, ref error1);
 					if (tDTrafficLight == TDTrafficLight.Green)
 					{
 						TigrisData currentDevice = (TigrisData)(DeviceManager.Instance.CurrentDevice.GetDataBlock());
@@ -511,7 +511,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 
 		private TDTrafficLight CheckLotus(PRIRONOR.DevicePackage.TypeDefinition.TD typeDef, string typeName, ref DevicePackageError error1, ref DevicePackageError error2, ref bool disBal)
 		{
-			string empty = string.Empty;
+			string qualityNumber = string.Empty;
 			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
 			disBal = false;
 			if (DeviceManager.Instance.CurrentDevice == null || DeviceManager.Instance.CurrentDevice.Platform == Platforms.Unknown)
@@ -577,8 +577,8 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				}
 				case DataItemState.READ:
 				{
-					empty = (string)dataFromDataBlock.Data;
-					tDTrafficLight = this.CheckQCode(typeDef.TDNR.Quality, empty, ref error1);
+					qualityNumber = (string)dataFromDataBlock.Data;
+					tDTrafficLight = this.CheckQCode(typeDef.TDNR.Quality, qualityNumber, ref error1);
 					if (tDTrafficLight == TDTrafficLight.Green)
 					{
 						// The definition is copied into the block's existing TypeDef rather than
@@ -618,14 +618,14 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 		/// </summary>
 		private TDTrafficLight CheckQCode(long tdnrQCode, string balanceQNumber, ref DevicePackageError error)
 		{
-			bool flag = false;
-			ulong num = (ulong)0;
+			bool qCodeBitSet = false;
+			ulong qualityNumber = (ulong)0;
 			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
 			try
 			{
 				// Any parse failure, including null, empty, a negative value or overflow, reports
 				// a missing quality number.
-				num = ulong.Parse(balanceQNumber);
+				qualityNumber = ulong.Parse(balanceQNumber);
 			}
 			catch
 			{
@@ -633,7 +633,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				return TDTrafficLight.Red;
 			}
 			// Zero and ulong.MaxValue count as a missing quality number.
-			if (num == (ulong)0 || num == ulong.MaxValue || num == (ulong)0)
+			if (qualityNumber == (ulong)0 || qualityNumber == ulong.MaxValue || qualityNumber == (ulong)0)
 			{
 				error = DevicePackageError.BalNumberHasNoQNumber;
 				return TDTrafficLight.Red;
@@ -641,17 +641,17 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 			// A quality code of zero or less skips the bit loop and always passes.
 			if (tdnrQCode <= (long)0)
 			{
-				flag = true;
+				qCodeBitSet = true;
 			}
 			for (long i = (long)1; i <= tdnrQCode; i += (long)1)
 			{
-				// Each pass keeps the low bit and shifts num right, so after tdnrQCode passes flag
-				// holds bit (tdnrQCode - 1) of the quality number. Example: num 10 (binary 1010)
-				// and tdnrQCode 2 give flag true, tdnrQCode 3 gives false.
-				flag = num % 2 != 0;
-				num = num / 2;
+				// Each pass keeps the low bit and shifts qualityNumber right, so after tdnrQCode passes
+				// qCodeBitSet holds bit (tdnrQCode - 1) of the quality number. Example: qualityNumber 10
+				// (binary 1010) and tdnrQCode 2 give qCodeBitSet true, tdnrQCode 3 gives false.
+				qCodeBitSet = qualityNumber % 2 != 0;
+				qualityNumber = qualityNumber / 2;
 			}
-			if (flag)
+			if (qCodeBitSet)
 			{
 				tDTrafficLight = TDTrafficLight.Green;
 				error = DevicePackageError.NoError;
@@ -664,16 +664,16 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 			return tDTrafficLight;
 		}
 
-		private string RemoveBackslashAddOns(string str)
+		private string RemoveBackslashAddOns(string typeName)
 		{
 			// Cuts the name at the first backslash, so "AT12\x" becomes "AT12"; a name without a
 			// backslash is returned unchanged.
-			int num = str.IndexOf('\\');
-			if (num >= 0)
+			int backslashIndex = typeName.IndexOf('\\');
+			if (backslashIndex >= 0)
 			{
-				str = str.Remove(num, str.Length - num);
+				typeName = typeName.Remove(backslashIndex, typeName.Length - backslashIndex);
 			}
-			return str;
+			return typeName;
 		}
 
 		/// <summary>
