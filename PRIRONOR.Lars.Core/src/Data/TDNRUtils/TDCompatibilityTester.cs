@@ -619,7 +619,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 		private TDTrafficLight CheckQCode(long tdnrQCode, string balanceQNumber, ref DevicePackageError error)
 		{
 			bool qCodeBitSet = false;
-			ulong qualityNumber = (ulong)0;
+			ulong qualityNumber = 0;
 			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
 			try
 			{
@@ -633,17 +633,17 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				return TDTrafficLight.Red;
 			}
 			// Zero and ulong.MaxValue count as a missing quality number.
-			if (qualityNumber == (ulong)0 || qualityNumber == ulong.MaxValue || qualityNumber == (ulong)0)
+			if (qualityNumber == 0 || qualityNumber == ulong.MaxValue || qualityNumber == 0)
 			{
 				error = DevicePackageError.BalNumberHasNoQNumber;
 				return TDTrafficLight.Red;
 			}
 			// A quality code of zero or less skips the bit loop and always passes.
-			if (tdnrQCode <= (long)0)
+			if (tdnrQCode <= 0)
 			{
 				qCodeBitSet = true;
 			}
-			for (long i = (long)1; i <= tdnrQCode; i += (long)1)
+			for (long i = 1; i <= tdnrQCode; i += 1)
 			{
 				// Each pass keeps the low bit and shifts qualityNumber right, so after tdnrQCode passes
 				// qCodeBitSet holds bit (tdnrQCode - 1) of the quality number. Example: qualityNumber 10
