@@ -136,8 +136,8 @@ namespace PRIRONOR.Lars.Core.Tests
 			{
 				if ((ToleranceTable.Instance.ModelParams != null) && (ToleranceTable.Instance.ModelParams.Sensitivity != null))
 				{
-					testResult.TestParameters.Tolerance = (double)(double)ToleranceTable.Instance.ModelParams.Sensitivity.Tolerance;
-					testResult.TestParameters.ReferenceWeight = new Weight((double)(double)ToleranceTable.Instance.ModelParams.Sensitivity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
+					testResult.TestParameters.Tolerance = (double)ToleranceTable.Instance.ModelParams.Sensitivity.Tolerance;
+					testResult.TestParameters.ReferenceWeight = new Weight((double)ToleranceTable.Instance.ModelParams.Sensitivity.ReferenceWeight, ToleranceTable.Instance.ModelParams.Unit, ToleranceTable.Instance.ModelParams.Resolution1);
 					testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
 					testResult.TestParameters.Unit = ToleranceTable.Instance.ModelParams.Unit;
 					testResult.TestParameters.Resolution1 = ToleranceTable.Instance.ModelParams.Resolution1;
