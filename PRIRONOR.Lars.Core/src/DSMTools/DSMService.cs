@@ -382,16 +382,16 @@ namespace PRIRONOR.Lars.Core.DSMTools
                         data.Manufacturer = model.Manufacturer;
                         // Model values are divided by the unit's conversion factor, e.g. a
                         // capacity of 220 with a factor of 1000 becomes 0.22.
-                        data.MaxCapacity1 = configurations[i].Capacity1 / (decimal)(double)Unit.UnitConversionFactor[unit.Code];
-                        data.Repeatability1 = configurations[i].D1 / (decimal)(double)Unit.UnitConversionFactor[unit.Code];
+                        data.MaxCapacity1 = configurations[i].Capacity1 / (decimal)Unit.UnitConversionFactor[unit.Code];
+                        data.Repeatability1 = configurations[i].D1 / (decimal)Unit.UnitConversionFactor[unit.Code];
 
                         DeviceConfigurationWeighing myData;
 
 
                         if (configurations[i].Capacity2 != null)
-                            data.MaxCapacity2 = configurations[i].Capacity2.Value / (decimal)(double)Unit.UnitConversionFactor[unit.Code]; ;
+                            data.MaxCapacity2 = configurations[i].Capacity2.Value / (decimal)Unit.UnitConversionFactor[unit.Code]; ;
                         if (configurations[i].D2 != null)
-                            data.Repeatability2 = configurations[i].D2.Value / (decimal)(double)Unit.UnitConversionFactor[unit.Code]; 
+                            data.Repeatability2 = configurations[i].D2.Value / (decimal)Unit.UnitConversionFactor[unit.Code]; 
                         data.RangeType = RangeType.SingleRange;
                         // Delta is checked after Dual, so a range type that contains both words
                         // ends up as DeltaRange.
@@ -503,15 +503,15 @@ namespace PRIRONOR.Lars.Core.DSMTools
                         Unit unit = Unit.Parse(configurations[i].UnitOfMeasure);
 
                         data.Manufacturer = model.Manufacturer;
-                        data.MaxCapacity1 = configurations[i].Capacity1 / (decimal)(double)Unit.UnitConversionFactor[unit.Code];
-                        data.Repeatability1 = configurations[i].D1 / (decimal)(double)Unit.UnitConversionFactor[unit.Code];
+                        data.MaxCapacity1 = configurations[i].Capacity1 / (decimal)Unit.UnitConversionFactor[unit.Code];
+                        data.Repeatability1 = configurations[i].D1 / (decimal)Unit.UnitConversionFactor[unit.Code];
 
                         DeviceConfigurationWeighing myData;
 
                         if (configurations[i].Capacity2 != null)
-                            data.MaxCapacity2 = configurations[i].Capacity2.Value / (decimal)(double)Unit.UnitConversionFactor[unit.Code]; ;
+                            data.MaxCapacity2 = configurations[i].Capacity2.Value / (decimal)Unit.UnitConversionFactor[unit.Code]; ;
                         if (configurations[i].D2 != null)
-                            data.Repeatability2 = configurations[i].D2.Value / (decimal)(double)Unit.UnitConversionFactor[unit.Code];
+                            data.Repeatability2 = configurations[i].D2.Value / (decimal)Unit.UnitConversionFactor[unit.Code];
                         data.RangeType = RangeType.SingleRange;
                         if (configurations[i].RangeType.Contains("Dual"))
                             data.RangeType = RangeType.DualRange;
