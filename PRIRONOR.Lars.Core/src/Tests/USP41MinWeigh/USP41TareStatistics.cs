@@ -612,7 +612,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                 deviation = this.Point4dOfBalance;
             }
 
-            retVal = (double)(this.ExpansionFactor * deviation);
+            retVal = this.ExpansionFactor * deviation;
 
             // When ReferenceWeight is 0 the factor cannot be calculated and 0 is returned.
             if (this.ReferenceWeight == 0d)
