@@ -44,8 +44,8 @@ namespace PRIRONOR.Lars.Core.Tests
             // casts. Any other function, or fewer than two arguments, returns false.
             if ((args.Length > 1) && (((DevicePackageFunction)args[0]) == DevicePackageFunction.Special))
             {
-                // Function numbers outside 0–4 leave the id at 0, and that id is still sent.
-                CommandID commandID = (CommandID)0;
+                // Function numbers outside 0–4 leave the id at None, and that id is still sent.
+                CommandID commandID = CommandID.None;
                 int function = (int)args[1];
                 switch (function)
                 {
