@@ -145,7 +145,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// </summary>
         private void ProcessState(HeightStopAdjustmentState inState)
         {
-            CommandID cmdI = 0;
+            CommandID cmdI = CommandID.None;
             CommandArgs cmdA = null;
             switch (inState)
             {               
@@ -168,7 +168,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     break;
 
             }
-            // A state not listed leaves cmdI at 0 and cmdA null, and the command is sent that way
+            // A state not listed leaves cmdI at None and cmdA null, and the command is sent that way
             // anyway.
             exeCmd.Execute(cmdI, cmdA);
         }
