@@ -156,7 +156,7 @@ namespace PRIRONOR.Lars.Core.Tests
 
         private void ExtraActivityForLFTDevices_Updated(object sender, UpdatedEventArgs e)
         {
-            CommandID id = 0;
+            CommandID id = CommandID.None;
             // The type of the finished helper decides the next step. After the settings probe, the
             // normal read chain starts. After the unit probe, the enabled units are stored and the
             // maximum capacity is read next.
