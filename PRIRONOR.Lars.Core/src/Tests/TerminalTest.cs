@@ -86,8 +86,8 @@ namespace PRIRONOR.Lars.Core.Tests
 
                 this.testResult.TestButtonPressed = (string)args[0];
 
-                // An unknown button name leaves commandID as 0, and that value is still sent.
-                CommandID commandID = 0;
+                // An unknown button name leaves commandID as None, and that value is still sent.
+                CommandID commandID = CommandID.None;
                 switch (this.testResult.TestButtonPressed)
                 {
                     case "testTerminalDisplayBacklight":
