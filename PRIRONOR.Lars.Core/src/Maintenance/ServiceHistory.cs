@@ -44,7 +44,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
         {
             // Index of the command item that must be present for the response to carry a history
             // entry.
-            const int flag = 2;
+            const int entryItemIndex = 2;
             // Responses arriving after the final Success are ignored so the result is not
             // overwritten.
             if (Done)
@@ -69,7 +69,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                             Result.State = ActivityEventState.Finished;
                         }
 
-                        if (commandResult.Items[flag].Item != null)
+                        if (commandResult.Items[entryItemIndex].Item != null)
                         {
                             result.HistoryEntry = commandResult.RawData;
                             // Advancing also parses the entry, so the date and name properties
