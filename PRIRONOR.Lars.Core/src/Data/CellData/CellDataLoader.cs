@@ -1001,10 +1001,10 @@ namespace PRIRONOR.Lars.Core.Data.CellData
                         // The last two digits of the code are compared with the index, e.g.
                         // "XP0228" gives 28.
                         timestring = timestring.Substring(timestring.Length - 2);
-                        int num = -1;
-                        if (Int32.TryParse(timestring, out num))
+                        int commandIndex = -1;
+                        if (Int32.TryParse(timestring, out commandIndex))
                         {
-                            if (num == lstCommandIndexes[iTemplete])
+                            if (commandIndex == lstCommandIndexes[iTemplete])
                             {
                                 // Items already moved to the end are not moved again.
                                 if (i >= this.mlstCommands.Count - moved)
