@@ -368,7 +368,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
             string[] delimitedStr = r.Split(receivedString);
             // Any reply clears the outstanding flag, so the next timeout tick may poll again.
             waitingForResponse = false;
-            object obj;
+            object savedData;
 
             //if interface XD11 for new allready here
             if (receivedString.StartsWith("XD11"))
@@ -516,10 +516,10 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     {
                         // Result.Data is swapped only for this update, so the activity's own data
                         // is restored right after.
-                        obj = Result.Data;
+                        savedData = Result.Data;
                         Result.Data = this.balanceDisplayData;
                         Update(ActivityEventState.InsideSubactivity);
-                        Result.Data = obj;
+                        Result.Data = savedData;
                     }
                     else
                     {
