@@ -52,11 +52,11 @@ namespace PRIRONOR.Lars.Core.Adjustment
             {
                 if ((DevicePackageFunction)args[0] == DevicePackageFunction.GetData)
                 {
-                    object obj = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.TechVersion).Data;
+                    object techVersion = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.TechVersion).Data;
 
                     // A missing technology code becomes an empty string, so none of the prefixes match
                     // and no command is sent.
-                    string deviceType = (obj != null ? obj : String.Empty).ToString();
+                    string deviceType = (techVersion != null ? techVersion : String.Empty).ToString();
 
                     if (deviceType.StartsWith("WP.") || deviceType.StartsWith("WC."))
                     {
@@ -287,9 +287,9 @@ namespace PRIRONOR.Lars.Core.Adjustment
         {
             // Chooses the follow-up read command from the technology code; an unknown code skips it
             // and still returns true.
-            object obj = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.TechVersion).Data;
+            object techVersion = PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.TechVersion).Data;
 
-            string deviceType = (obj != null ? obj : String.Empty).ToString();
+            string deviceType = (techVersion != null ? techVersion : String.Empty).ToString();
 
             if (deviceType.StartsWith("WP."))
             {
