@@ -226,14 +226,14 @@ namespace PRIRONOR.Lars.Core.Tests
                     case DevicePackageFunction.TestParameters:
                         try
                         {
-                            String str = (String)args[1];
+                            String argumentText = (String)args[1];
                             // The reference weight is entered as a bare number and is always read
                             // as grams.
-                            str += " g";
-                            Weight referenceWeight = Weight.Parse(str);
+                            argumentText += " g";
+                            Weight referenceWeight = Weight.Parse(argumentText);
 
-                            str = (String)args[2];
-                            this.testResult.TestParameters.Tolerance = double.Parse(str, Utilities.NumberFormat);
+                            argumentText = (String)args[2];
+                            this.testResult.TestParameters.Tolerance = double.Parse(argumentText, Utilities.NumberFormat);
                             this.testResult.TestParameters.ReferenceWeight = referenceWeight;
                             this.testResult.Precision = this.testResult.TestParameters.ReferenceWeight.Precision;
                             this.testResult.TestParameters.Unit = this.testResult.TestParameters.ReferenceWeight.Unit;
@@ -421,11 +421,11 @@ namespace PRIRONOR.Lars.Core.Tests
                 {
                     if (this.testResult.MaxDeviationValue == Math.Abs(this.testResult.Deviation[i]))
                     {
-                        int tmp = (int)this.testResult.MaxDeviationPosition;
+                        int positionBits = (int)this.testResult.MaxDeviationPosition;
                         // Corner i maps to bit 2 << i: i = 0 gives 2 and i = 3 gives 16. Bit 1 is
                         // left unused by this method.
-                        tmp |= 2 << i;
-                        this.testResult.MaxDeviationPosition = (USP41EccentricityTestPosition)tmp;
+                        positionBits |= 2 << i;
+                        this.testResult.MaxDeviationPosition = (USP41EccentricityTestPosition)positionBits;
                     }
                 }
             }
