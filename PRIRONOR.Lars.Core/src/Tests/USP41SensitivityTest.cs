@@ -194,11 +194,11 @@ namespace PRIRONOR.Lars.Core.Tests
 							testResult.RefWeight = Weight.Parse((string)args[1] + " " + TestResult.Unit);
 							if (args.Length == 6)
 							{
-								string str = (string)args[3];
-								str += " g";
-								Weight referenceWeight = Weight.Parse(str);
-								str = (string)args[5];
-								testResult.TestParameters.Tolerance = double.Parse(str, Utilities.NumberFormat);
+								string argumentText = (string)args[3];
+								argumentText += " g";
+								Weight referenceWeight = Weight.Parse(argumentText);
+								argumentText = (string)args[5];
+								testResult.TestParameters.Tolerance = double.Parse(argumentText, Utilities.NumberFormat);
 								testResult.TestParameters.ReferenceWeight = referenceWeight;
 								testResult.Precision = testResult.TestParameters.ReferenceWeight.Precision;
 								testResult.TestParameters.Unit = testResult.TestParameters.ReferenceWeight.Unit;
