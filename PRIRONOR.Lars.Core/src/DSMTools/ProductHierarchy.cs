@@ -96,18 +96,18 @@ namespace PRIRONOR.Lars.Core.DSMTools
                 // open below fails inside the try and is rethrown as a FileNotFoundException.
                 if ((fileNames != null) && (fileNames.Length > 0))
                 {
-                    List<string> list = new List<string>();
+                    List<string> masterFileNames = new List<string>();
                     for (int i = 0; i < fileNames.Length; i++)
                     {
                         string name = Path.GetFileName(fileNames[i]);
 
                         if (name.ToLower().StartsWith("labtecmasterproducthierarchy") && name.ToLower().EndsWith(".xml"))
                         {
-                            list.Add(name);
+                            masterFileNames.Add(name);
                         }
                     }
 
-                    if (list.Count == 0)
+                    if (masterFileNames.Count == 0)
                     {
                         string message = "There was no product hierarchy master file found at " + larsManualFolder + ProductHierarchyFolder;
                         ErrorLogger.Instance.LogError(message);
@@ -115,10 +115,10 @@ namespace PRIRONOR.Lars.Core.DSMTools
                     }
 
                     // Sort files by name
-                    list.Sort((a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
+                    masterFileNames.Sort((a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
                     // Shorter names sort first, so a longer version suffix counts as newer; for
                     // example "...Hierarchy_10.xml" sorts after "...Hierarchy_9.xml".
-                    fileName = list[list.Count - 1]; // Chose the latest version
+                    fileName = masterFileNames[masterFileNames.Count - 1]; // Chose the latest version
                 }
             }
             try
