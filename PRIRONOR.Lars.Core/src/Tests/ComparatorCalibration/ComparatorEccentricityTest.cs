@@ -279,9 +279,9 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                             {
                                 // A value in args[4] that is not a PanShapeEnum throws on the cast
                                 // and rejects the request.
-                                PanShapeEnum tmp = (PanShapeEnum)args[4];
-                                this.testResult.TestPanUsed = (tmp != PanShapeEnum.None);
-                                this.testResult.PanShapeUsed = tmp;
+                                PanShapeEnum panShape = (PanShapeEnum)args[4];
+                                this.testResult.TestPanUsed = (panShape != PanShapeEnum.None);
+                                this.testResult.PanShapeUsed = panShape;
                             }
                             catch
                             {
