@@ -375,21 +375,21 @@ namespace PRIRONOR.Workflow
         {
             TaskList.Clear();
 
-            string tmp = String.Empty;
+            string statusMarker = String.Empty;
             // Walks both lists by one index; AddWorkflowTask appends to each once per task, which
             // keeps them aligned.
             for (int i = 0; i < arrayStatus.Count; i++)
             {
                 if(arrayStatus[i].Checked)
                 {
-                    tmp = "$(Executed)";
+                    statusMarker = "$(Executed)";
                 }
                 else
                 {
-                    tmp = "$(Not executed)";
+                    statusMarker = "$(Not executed)";
                 }
                 // The status marker is appended with no separator.
-                TaskList.Add(arrayDescription[i].Text + tmp);
+                TaskList.Add(arrayDescription[i].Text + statusMarker);
             }
 
             // The same list instance is cleared and refilled on every call, so an earlier result
