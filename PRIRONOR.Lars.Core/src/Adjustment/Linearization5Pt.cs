@@ -260,7 +260,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                 {
                     case "0":
                       
-                       // Bug#19259 when adjustment failed because of low temp. the iLoad doesn't send correct info.
+                       // When adjustment failed because of low temp. the iLoad doesn't send correct info.
                             calibrationResult.State = (int)AdjustmentStates.AdjustmentFailed;
                             Result.Error = DevicePackageError.CalibrationFailure;
                             Result.State = ActivityEventState.Error;
@@ -268,8 +268,8 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         break;
                     case "1":
                         
-                       //Bug#19259 when adjustment failed because of no weight present on the pan. the iLoad doesn't send correct info.
-                            calibrationResult.State = (int)AdjustmentStates.LoadValidationFailed;//CR 17394
+                       //When adjustment failed because of no weight present on the pan. the iLoad doesn't send correct info.
+                            calibrationResult.State = (int)AdjustmentStates.LoadValidationFailed;
                             Result.Error = DevicePackageError.UnableToCalibrateWithoutWeight;
                             Result.State = ActivityEventState.Error;
                             Update();
