@@ -94,7 +94,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         calibrationResult.AdjustmentWeightIsEditable = false;
                         break;
 
-                    //bug#17555 ICPS starts using the far location instead of a location which corresponds to max capacity of the balance
+                    //ICPS starts using the far location instead of a location which corresponds to max capacity of the balance
                     //If we don't do that, then the cal vaal returned from iLoad is converted in such a way that, for example, for BCA2601 adjustmenWeight (A) 
                     //becomes 50 kg while it's supposed to be 45 kg. Corresponding cal vaal is 49999450 g[=50 kg] (the same value is both for weighing chamber and valid range -
                     // nonvalid range does't matter). There can be floating number rounding error as well. A has to be more that 45 000 000. The DE script returns
@@ -105,12 +105,12 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         {
                             calibrationResult.AdjustmentWeight = ((VariCal)di.Data).Maximum;
                         }
-                        if (di.Data.GetType() == typeof(string))   //BUG#20400
+                        if (di.Data.GetType() == typeof(string))
                             calibrationResult.AdjustmentWeight = double.Parse((string)di.Data, Utilities.NumberFormat);
 
                         if (di.Data.GetType() == typeof(double))
                             calibrationResult.AdjustmentWeight = (double)Convert.ChangeType(di.Data, typeof(double));
-                        break;//BUG#17555 ICPS starts using the far location instead of a location which corresponds to max capacity of the balance
+                        break;
                 }
 
                 //24021
@@ -265,7 +265,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         Update();
                         break;
                     case 1:
-                        calibrationResult.State = (int)AdjustmentStates.LoadValidationFailed;//CR 17394
+                        calibrationResult.State = (int)AdjustmentStates.LoadValidationFailed;
                         Result.Error = DevicePackageError.UnableToCalibrateWithoutWeight;
                         Update();
                         break;
@@ -309,7 +309,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
 
             if (result.Status == ResponseStatus.Processing || result.Status == ResponseStatus.Held)
             {
-                if (DeviceContext.BasePlatform == Platforms.CCM || DeviceContext.BasePlatform == Platforms.CCE) //CR 17497
+                if (DeviceContext.BasePlatform == Platforms.CCM || DeviceContext.BasePlatform == Platforms.CCE)
                 {
 
                     // A "D" in item 3 is left to the device handler and produces no update.
@@ -322,7 +322,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
 
                         // Old extbutton style scripts return prompt in Item[3]
                         // New sick button style scripts return Align -> step1 & confirm -> step2 but has a field in Item[3] to distinguish ExtCal status--Item.is empty
-                        // CR 17497 a new device added which has Sick keys as well as its traditional keys, in that case Item 6 has the value.
+                        // A new device added which has Sick keys as well as its traditional keys, in that case Item 6 has the value.
                         calibrationResult.Prompt = (result.Items.Count == 7) ? result.Items[6].Item : result.Items[3].Item;
 
                         // Remove extraneous double quotes from prompt string
@@ -343,9 +343,9 @@ namespace PRIRONOR.Lars.Core.Adjustment
                     }
                 }
 
-                //BUG#18895 BCE: device receives ExtCal and immediately responds ExtCal OK. Script messages are shown in the popup. Missing FIRST zero weight req.
+                //BCE: device receives ExtCal and immediately responds ExtCal OK. Script messages are shown in the popup. Missing FIRST zero weight req.
                 //-iload has been changed , no changes are needed from ICPS
-                //BUG#18896 QTest:BCP, BCS, LA215: pressing the Cal button - electronic calibration stays active and changes to manual one.
+                //QTest:BCP, BCS, LA215: pressing the Cal button - electronic calibration stays active and changes to manual one.
 
                 else if (DeviceContext.BasePlatform == Platforms.Platinum)  //GMP 3.5
                 {
