@@ -344,9 +344,7 @@ namespace PRIRONOR.Lars.Core.DSMTools
         //Get a device by serial number
         public static List<Device> GetListOfDevices(string snr)
         {
-            List<Device> devices = Instance.ArmClient.GetDevices(snr).ToList(); ;
-
-            return devices;
+            return Instance.ArmClient.GetDevices(snr).ToList();
         }
 
         //Get min weight balance data
