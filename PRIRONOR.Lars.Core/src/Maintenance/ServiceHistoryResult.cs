@@ -26,8 +26,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                 try
                 {
                     // A missing or unparsable field yields DateTime(0) instead of an exception.
-                    var rc = System.DateTime.Parse(serviceItems[indexOfServiceDate]);   
-                    return rc;
+                    return System.DateTime.Parse(serviceItems[indexOfServiceDate]);
                 }
                 catch
                 {
@@ -42,8 +41,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
             {
                 try
                 {
-                    var rc = System.DateTime.Parse(serviceItems[indexOfNextServiceDate]);
-                    return rc;
+                    return System.DateTime.Parse(serviceItems[indexOfNextServiceDate]);
                 }
                 catch
                 {
