@@ -743,8 +743,7 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             double point4d = GetPoint4dBasedOnRangeType(tareGroup);
             // This undoes the 0.4 factor to get the readability back in the settings unit. The
             // double division can leave binary rounding noise in the decimal result.
-            decimal result = Convert.ToDecimal(point4d / 0.4);
-            return result;
+            return Convert.ToDecimal(point4d / 0.4);
         }
 
         /// <summary>
