@@ -372,7 +372,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                 switch (e.Result.Error)
                 {
                     default:
-                        this.Result.Error = (DevicePackageError)e.Result.Error;
+                        this.Result.Error = e.Result.Error;
                         this.Update(ActivityEventState.Failed);
                         return;
                     // Deliberately ignored. Execution falls through to the status handling below.
@@ -385,7 +385,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
                         // command fails the activity.
                         if (commandResult.ID != (int)CommandID.GetInclinometerState)
                         {
-                            this.Result.Error = (DevicePackageError)DevicePackageError.DataParseError;
+                            this.Result.Error = DevicePackageError.DataParseError;
                             this.Result.State = ActivityEventState.Failed;
                             this.Update();
                         }
