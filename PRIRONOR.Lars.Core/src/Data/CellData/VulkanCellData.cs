@@ -113,7 +113,7 @@ namespace PRIRONOR.Lars.Core.Data.CellData
             // or the input list, so extra input lines are dropped.
             for (int i = 0; i < stickerToLoad.LineCount && i < activityresult.PreScaler.Count; ++i)
             {
-                stickerToLoad.SetLine(i + stickerToLoad.LineBase, (string)activityresult.PreScaler[i]);
+                stickerToLoad.SetLine(i + stickerToLoad.LineBase, activityresult.PreScaler[i]);
             }
 
             stickerToLoad = (DeviceContext.GetDataBlock()
@@ -127,7 +127,7 @@ namespace PRIRONOR.Lars.Core.Data.CellData
             for (int i = 0; i < stickerToLoad.LineCount && i < activityresult.TempComp.Count; ++i)
             {
                 if (stickerToLoad.SetLine(i + stickerToLoad.LineBase,
-                    (string)activityresult.TempComp[i]) == DevicePackageError.InvalidArgument)
+                    activityresult.TempComp[i]) == DevicePackageError.InvalidArgument)
                 {
                     resultok = false;
                 }
@@ -144,7 +144,7 @@ namespace PRIRONOR.Lars.Core.Data.CellData
                 for (int i = 0; i < stickerToLoad.LineCount && i < activityresult.FineAdjustment.Count; ++i)
                 {
                     stickerToLoad.SetLine(i + stickerToLoad.LineBase, 
-                        (string)activityresult.FineAdjustment[i]);
+                        activityresult.FineAdjustment[i]);
                 }
             }
 
