@@ -224,7 +224,7 @@ namespace PRIRONOR.Lars.Core.Data
                         {
                             // On completion UserData switches from progress text to an Int32 error
                             // count.
-                            this.Result.UserData = (Int32)errorCount;
+                            this.Result.UserData = errorCount;
                             Update(ActivityEventState.Completed);
                         }
                     }
@@ -435,7 +435,7 @@ namespace PRIRONOR.Lars.Core.Data
             }
             else
             {
-                this.Result.UserData = (Int32)errorCount;
+                this.Result.UserData = errorCount;
                 Update(ActivityEventState.Completed);
             }
         }
