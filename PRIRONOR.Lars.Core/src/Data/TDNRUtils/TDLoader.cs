@@ -466,7 +466,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
                         // In RestartBalanceXP0400 only a reply whose first item is "I4" counts as
                         // success; any other reply that is not from the data writer ends with
                         // TDOverWrite.
-                        if ((cmdResult != null) && (cmdResult.Items.Count > 0) && ((cmdResult as CommandResult).Items[0].Item == "I4"))
+                        if ((cmdResult != null) && (cmdResult.Items.Count > 0) && (cmdResult.Items[0].Item == "I4"))
                         {                            
                             this.FinishTigrisLotus();
                         }
