@@ -265,7 +265,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                                 {
                                     // With no resolution known, it is derived from the precision.
                                     // Example: precision 3 gives 10^-3 = 0.001.
-                                    this.testResult.TestParameters.Resolution1 = (decimal)Math.Pow(10.0, (double)-this.testResult.TestParameters.ReferenceWeight.Precision);
+                                    this.testResult.TestParameters.Resolution1 = (decimal)Math.Pow(10.0, -this.testResult.TestParameters.ReferenceWeight.Precision);
                                 }
                             }
                             catch
@@ -413,7 +413,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                 testResult.NER = testResult.Precision;
                 // Tolerance is converted by dividing by the new unit's factor and multiplying by
                 // the old one, then rounded to NER.
-                testResult.TestParameters.Tolerance = testResult.TestParameters.Tolerance / Unit.UnitConversionFactor[(int)newUnit.Code] * Unit.UnitConversionFactor[prevUnit.Code];
+                testResult.TestParameters.Tolerance = testResult.TestParameters.Tolerance / Unit.UnitConversionFactor[newUnit.Code] * Unit.UnitConversionFactor[prevUnit.Code];
                 testResult.TestParameters.Tolerance = Utilities.Round(testResult.TestParameters.Tolerance, testResult.NER);
             }
             // All readings are discarded before a new run, so values in the old unit are never
