@@ -121,7 +121,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 
                 if (this.WeightValues.Count > index)
                 {
-                    return (Weight)this.WeightValues[index];
+                    return this.WeightValues[index];
                 }
 
 
@@ -141,7 +141,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
 
                 if (this.WeightValues.Count > index)
                 {
-                    return (Weight)this.WeightValues[index];
+                    return this.WeightValues[index];
                 }
 
             }
