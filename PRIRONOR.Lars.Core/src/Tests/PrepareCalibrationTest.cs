@@ -344,7 +344,7 @@ namespace PRIRONOR.Lars.Core.Tests
                     // the reload. Profile 0 is defined directly.
                     if (toleranceProfileID != 0)
                     {
-                      command.Execute(CommandID.DeleteTolerance, new CommandArgs((int)toleranceProfileID, 1));
+                      command.Execute(CommandID.DeleteTolerance, new CommandArgs(toleranceProfileID, 1));
                     }
                     else
                     {
@@ -486,7 +486,7 @@ namespace PRIRONOR.Lars.Core.Tests
                         // still written, and the run is reported as an error at the end.
                         if (commandResult.ID == (int)CommandID.DefBeginToleranceProfile)
                         {
-                            minweighDataList = (List<MinWeighData>)testresult.GetMinWeighDataOfToleranceProfile(toleranceProfileID);
+                            minweighDataList = testresult.GetMinWeighDataOfToleranceProfile(toleranceProfileID);
                             loadFailed = true;
 
                             Result.Data = commandResult;
