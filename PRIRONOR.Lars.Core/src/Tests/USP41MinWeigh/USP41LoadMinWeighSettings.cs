@@ -447,13 +447,13 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 							}
 							else
 							{
-								Result.Error = (DevicePackageError)(DevicePackageError.GeneralUserError);
+								Result.Error = DevicePackageError.GeneralUserError;
 								Update(ActivityEventState.ActivityCompleted);
 								Sts = USP41LoadMinWeighSettingsStatus.No;
 							}
 							break;
 						default:
-							Result.Error = (DevicePackageError)(DevicePackageError.GeneralUserError);
+							Result.Error = DevicePackageError.GeneralUserError;
 							Update(ActivityEventState.ActivityCompleted);
 							Sts = USP41LoadMinWeighSettingsStatus.No;
 							iTimerCnt = 0;
@@ -494,19 +494,19 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 									myInterface.Send("I2");
 									break;
 								case '+':
-									this.Result.Error = (DevicePackageError)(DevicePackageError.ParamUpperLimit);
+									this.Result.Error = DevicePackageError.ParamUpperLimit;
 									Update(ActivityEventState.ActivityCompleted);
 									break;
 								case '-':
-									this.Result.Error = (DevicePackageError)(DevicePackageError.ParamLowerLimit);
+									this.Result.Error = DevicePackageError.ParamLowerLimit;
 									Update(ActivityEventState.ActivityCompleted);
 									break;
 								case 'I':
-									this.Result.Error = (DevicePackageError)(DevicePackageError.BalanceIsInWeighingMode);
+									this.Result.Error = DevicePackageError.BalanceIsInWeighingMode;
 									Update(ActivityEventState.ActivityCompleted);
 									break;
 								default:
-									this.Result.Error = (DevicePackageError)(DevicePackageError.GeneralUserError);
+									this.Result.Error = DevicePackageError.GeneralUserError;
 									Update(ActivityEventState.ActivityCompleted);
 									break;
 							}
@@ -538,19 +538,19 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 									myInterface.Send("I2");
 									break;
 								case '+':
-									this.Result.Error = (DevicePackageError)(DevicePackageError.ParamUpperLimit);
+									this.Result.Error = DevicePackageError.ParamUpperLimit;
 									Update(ActivityEventState.ActivityCompleted);
 									break;
 								case '-':
-									this.Result.Error = (DevicePackageError)(DevicePackageError.ParamLowerLimit);
+									this.Result.Error = DevicePackageError.ParamLowerLimit;
 									Update(ActivityEventState.ActivityCompleted);
 									break;
 								case 'I':
-									this.Result.Error = (DevicePackageError)(DevicePackageError.BalanceIsInWeighingMode);
+									this.Result.Error = DevicePackageError.BalanceIsInWeighingMode;
 									Update(ActivityEventState.ActivityCompleted);
 									break;
 								default:
-									this.Result.Error = (DevicePackageError)(DevicePackageError.GeneralUserError);
+									this.Result.Error = DevicePackageError.GeneralUserError;
 									Update(ActivityEventState.ActivityCompleted);
 									break;
 							}
@@ -612,7 +612,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 				case USP41LoadMinWeighSettingsStatus.CheckWSDoorDrive:
 					if (DeviceContext.BasePlatform != Platforms.Taurus)
 					{
-						Result.Error = (DevicePackageError)(DevicePackageError.GeneralUserError);
+						Result.Error = DevicePackageError.GeneralUserError;
 						Update(ActivityEventState.ActivityCompleted);
 						Sts = USP41LoadMinWeighSettingsStatus.No;
 						return;
@@ -779,7 +779,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 							case "ES":
 								// An ES reply to XP0357 ends the activity with the 24K Poppins
 								// error and CustomError -2.
-								this.Result.Error = (DevicePackageError)(DevicePackageError.GeneralGLPError_24KPoppins);
+								this.Result.Error = DevicePackageError.GeneralGLPError_24KPoppins;
 								this.Result.CustomError = -2;
 								Update(ActivityEventState.ActivityCompleted);
 								Sts = USP41LoadMinWeighSettingsStatus.No;
