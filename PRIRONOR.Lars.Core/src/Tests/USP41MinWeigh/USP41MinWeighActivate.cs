@@ -212,7 +212,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                 // The operator is asked to confirm, and Result.UserData is expected to hold a
                 // bitmask of the method descriptions that were selected; 0 or less means nothing
                 // is deleted.
-                Update((ActivityEventState)ActivityEventState.ContinueWithCustomStateHandling);
+                Update(ActivityEventState.ContinueWithCustomStateHandling);
                 activityResult.Status = USP41MinWeighActivateStatus.No;               
                 
                 if ((int)Result.UserData > 0)
@@ -271,7 +271,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                 if (DeviceContext != null && DeviceContext.BasePlatform == Platforms.Tigris)
                 {
                     activityResult.Message = USP41MinWeighMessage.MinWeighStartActivate;
-                    Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                    Update(ActivityEventState.UpdateStatusOnly);
                     szXPDataString = String.Format("XP0322 {0} {1}", mApplications, mFactory);
                     myInterface.Send(szXPDataString);
                 }
@@ -295,7 +295,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                 if (DeviceContext != null && DeviceContext.BasePlatform == Platforms.Tigris)
                 {
                     activityResult.Message = USP41MinWeighMessage.MinWeighStartDeactivate;
-                    Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                    Update(ActivityEventState.UpdateStatusOnly);
                     szXPDataString = String.Format("XP0322 {0} {1}", mApplications, mFactory);
                     myInterface.Send(szXPDataString);
                 }
@@ -352,12 +352,12 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                             if ((nResultData & (1 << MINW_APPLICATION_NUMBER)) != 0)
                             {
                                 activityResult.Message = USP41MinWeighMessage.MinWeighStatusActive;
-                                Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                                Update(ActivityEventState.UpdateStatusOnly);
                             }
                             else
                             {
                                 activityResult.Message = USP41MinWeighMessage.MinWeighStatusNotActive;
-                                Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                                Update(ActivityEventState.UpdateStatusOnly);
                             }
                         }
                         break;
@@ -368,7 +368,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                             if (nResultData == -1)
                             {
                                 activityResult.Message = USP41MinWeighMessage.MinWeighActivateSuccess;
-                                Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                                Update(ActivityEventState.UpdateStatusOnly);
                             }
                             // After each write the mask is queried again, so the displayed state
                             // comes from the device and not from the cache.
@@ -383,7 +383,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                             if (nResultData == -1)
                             {
                                 activityResult.Message = USP41MinWeighMessage.MinWeighDeactivateSuccess;
-                                Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                                Update(ActivityEventState.UpdateStatusOnly);
                             }
                             activityResult.Status = USP41MinWeighActivateStatus.No;
                             myInterface.Send("XP0322");
@@ -415,7 +415,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         bMinWeighSupported = false;
                         Result.Error = DevicePackageError.DevicePackagePlatformError;
                         Result.CustomError = (int)PlatformCustomError.MinWeighActivateError;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusHandlerOnly);
+                        Update(ActivityEventState.UpdateStatusHandlerOnly);
                     }
                     else if (receivedData.StartsWith("M34"))
                     {
@@ -457,7 +457,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         }
 
                         activityResult.Message = USP41MinWeighMessage.EnableDisableMethod;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                        Update(ActivityEventState.UpdateStatusOnly);
 
                         activityResult.Status = USP41MinWeighActivateStatus.CheckM2;
                         myInterface.Send("M34 2");
@@ -484,7 +484,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         }
 
                         activityResult.Message = USP41MinWeighMessage.EnableDisableMethod;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                        Update(ActivityEventState.UpdateStatusOnly);
 
                         activityResult.Status = USP41MinWeighActivateStatus.CheckM3;
                         myInterface.Send("M34 3");
@@ -511,7 +511,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         }
 
                         activityResult.Message = USP41MinWeighMessage.EnableDisableMethod;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                        Update(ActivityEventState.UpdateStatusOnly);
 
                         activityResult.Status = USP41MinWeighActivateStatus.CheckSwitchOff;
                         myInterface.Send(String.Format("M34 {0}", mMethode));
@@ -581,10 +581,10 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                                 activityResult.EnableDisableMethod |= 18;
                                 activityResult.EnableDisableMethod |= 36;
                                 activityResult.Message = USP41MinWeighMessage.EnableDisableMethod;
-                                Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                                Update(ActivityEventState.UpdateStatusOnly);
                             }
                             activityResult.Message = USP41MinWeighMessage.UpdateMethods;
-                            Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                            Update(ActivityEventState.UpdateStatusOnly);
                             activityResult.Status = USP41MinWeighActivateStatus.No;
                         }
                     }
@@ -605,7 +605,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         {
                             activityResult.Status = USP41MinWeighActivateStatus.No;
                             Result.Error = DevicePackageError.Unknown;
-                            Update((ActivityEventState)ActivityEventState.UpdateStatusHandlerOnly);
+                            Update(ActivityEventState.UpdateStatusHandlerOnly);
                         }
                     }
                     break;
@@ -616,7 +616,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     if (receivedData.StartsWith("XM1004"))
                     {
                         activityResult.Status = USP41MinWeighActivateStatus.InquireChecks;
-                        Update((ActivityEventState)ActivityEventState.ContinueWithCustomStateHandling);
+                        Update(ActivityEventState.ContinueWithCustomStateHandling);
                         activityResult.Status = USP41MinWeighActivateStatus.No;
 
                         if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription2) != 0)
@@ -655,7 +655,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     if (receivedData.StartsWith("XM1004"))
                     {
                         activityResult.Status = USP41MinWeighActivateStatus.InquireChecks;
-                        Update((ActivityEventState)ActivityEventState.ContinueWithCustomStateHandling);
+                        Update(ActivityEventState.ContinueWithCustomStateHandling);
                         activityResult.Status = USP41MinWeighActivateStatus.No;
                         if (((int)Result.UserData & (int)USP41MinWeighActivateMethodType.MethodDescription3) != 0)
                         {
@@ -732,7 +732,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         else
                             activityResult.Status = USP41MinWeighActivateStatus.No;
                         activityResult.Message = USP41MinWeighMessage.MinWeighDeactivateSuccess;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                        Update(ActivityEventState.UpdateStatusOnly);
                         bMinWeighSupported = true;
 
                         // M34 is queried again so that the displayed state is refreshed after the
@@ -763,7 +763,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         bMinWeighSupported = false;
                         Result.Error = DevicePackageError.DevicePackagePlatformError;
                         Result.CustomError = (int)PlatformCustomError.MinWeighActivateError;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusHandlerOnly);
+                        Update(ActivityEventState.UpdateStatusHandlerOnly);
                     }
                     else if (receivedData.StartsWith("M34"))
                     {
@@ -800,7 +800,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         }
 
                         activityResult.Message = USP41MinWeighMessage.EnableDisableMethod;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                        Update(ActivityEventState.UpdateStatusOnly);
 
                         // Only method 1 is probed on this family before the original method is
                         // restored.
@@ -865,7 +865,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         // Only the first XM1004 reply is read here; after it, the state returns to
                         // No, and no further descriptions are requested.
                         activityResult.Message = USP41MinWeighMessage.UpdateMethods;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                        Update(ActivityEventState.UpdateStatusOnly);
                         activityResult.Status = USP41MinWeighActivateStatus.No;
                     }
                     break;
@@ -885,7 +885,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                         {
                             activityResult.Status = USP41MinWeighActivateStatus.No;
                             Result.Error = DevicePackageError.Unknown;
-                            Update((ActivityEventState)ActivityEventState.UpdateStatusHandlerOnly);
+                            Update(ActivityEventState.UpdateStatusHandlerOnly);
                         }
                     }
                     break;
@@ -920,7 +920,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     {
                         activityResult.Status = USP41MinWeighActivateStatus.No;
                         activityResult.Message = USP41MinWeighMessage.MinWeighDeactivateSuccess;
-                        Update((ActivityEventState)ActivityEventState.UpdateStatusOnly);
+                        Update(ActivityEventState.UpdateStatusOnly);
                         bMinWeighSupported = true;
 
                         myInterface.Send("M34");
