@@ -44,7 +44,7 @@ namespace PRIRONOR.Lars.Core.Tests
 					{
 						try
 						{
-							testResult.RefWeight = Weight.Parse((string)Result.UserData + " " + (string)Unit.Gram.Text);
+							testResult.RefWeight = Weight.Parse((string)Result.UserData + " " + Unit.Gram.Text);
 						}
 						catch
 						{
@@ -206,7 +206,7 @@ namespace PRIRONOR.Lars.Core.Tests
 								// weight's precision. For example, precision 4 gives 0.0001.
 								if (testResult.TestParameters.Resolution1 == 0)
 								{
-									testResult.TestParameters.Resolution1 = (decimal)Math.Pow(10, (double)(-1 * testResult.TestParameters.ReferenceWeight.Precision));
+									testResult.TestParameters.Resolution1 = (decimal)Math.Pow(10, -1 * testResult.TestParameters.ReferenceWeight.Precision);
 								}
 								testResult.NER = Utilities.GetNumberOfDecimalsFromPrecision(testResult.TestParameters.Resolution1);
 							}
