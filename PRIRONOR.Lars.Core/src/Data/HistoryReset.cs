@@ -460,9 +460,9 @@ namespace PRIRONOR.Lars.Core.Data
         {
             timeout.StopTimeOut();
             GoToNextCounter();
-            // Zero is HistoryResetMode.None, meaning the sequence has finished and nothing more is
+            // HistoryResetMode.None means the sequence has finished and nothing more is
             // issued.
-            if ((int)activityResult.HistoryResetMode != 0)
+            if (activityResult.HistoryResetMode != HistoryResetMode.None)
             {
                 if (function == DevicePackageFunction.ResetCounter)
                     ResetSelectedCounters();
