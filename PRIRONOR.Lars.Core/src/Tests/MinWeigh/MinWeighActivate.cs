@@ -289,9 +289,9 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
 
             if (!sReceivedBuffer.StartsWith("XP0322"))
             {
-                // Status value 0 with an ES reply is taken as a rejected XP0322, so the XP
+                // Status No with an ES reply is taken as a rejected XP0322, so the XP
                 // settings are unlocked first.
-                if ((int)this.activityResult.Status == 0
+                if (this.activityResult.Status == MinWeighActivateStatus.No
                     && sReceivedBuffer == "ES")
                 {
                     this.activityResult.Status = MinWeighActivateStatus.Startup;
