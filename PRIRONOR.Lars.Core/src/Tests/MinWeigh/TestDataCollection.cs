@@ -125,7 +125,7 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                     // Only a finished run in the first tare group counts: Unknown and Aborted are
                     // skipped, any other status qualifies. The flag is never cleared, not even by
                     // InvalidateAllTestData, so the notification fires at most once.
-                    if ((int)_test.TareGroup == 0                // Test must be performed with 100kg.
+                    if (_test.TareGroup == TareGroup.Tare1        // Test must be performed with 100kg.
                         && _test.TestStatus != TestStatus.Unknown  // Reset the Status
                         && _test.TestStatus != TestStatus.Aborted  // We remain in the mode...
                         && !canProduceCertificate)                   // Only notify on the first change.
