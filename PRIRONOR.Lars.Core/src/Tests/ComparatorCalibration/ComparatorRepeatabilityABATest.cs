@@ -499,9 +499,8 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
         {
             timeout.StopTimeOut();
 
-            // State 0 is taken to mean Zeroing here; in any other state the timeout triggers a
-            // weight reading.
-            if (RepABAResult.State == 0)
+            // State 0 is Zeroing; in any other state the timeout triggers a weight reading.
+            if (RepABAResult.State == ComparatorRepeatabilityABAState.Zeroing)
             {
                 if (waitingForTareResponse)
                 {
