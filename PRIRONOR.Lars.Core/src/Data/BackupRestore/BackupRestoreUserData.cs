@@ -636,9 +636,9 @@ namespace PRIRONOR.Lars.Core.Data.BackupRestore
 						msg = msg.Substring(msg.IndexOf(' ') + 1);
 						msg = msg.Substring(msg.IndexOf(' ') + 1);
 
-						string text = entryList[listIndex].CommandString + " " + msg;
-						myBackupFile.WriteLine(text);
-						activityResult.CommandLine = text;						
+						string commandLine = entryList[listIndex].CommandString + " " + msg;
+						myBackupFile.WriteLine(commandLine);
+						activityResult.CommandLine = commandLine;						
 						activityResult.CurrentStep = progressCounter++;						
 						Result.Data = activityResult;						
 						Result.State = ActivityEventState.Running;
