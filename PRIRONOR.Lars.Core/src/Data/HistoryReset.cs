@@ -168,9 +168,9 @@ namespace PRIRONOR.Lars.Core.Data
         /// </summary>
         private void ReadSelectedCounters()
         {
-            // -1 is outside the DataID values mapped below, so it marks a mode with no counter to
-            // read; None lands here and starts the timeout instead of a read.
-            DataID readItem = (DataID)(-1);
+            // DataID.None marks a mode with no counter to read; HistoryResetMode.None lands here
+            // and starts the timeout instead of a read.
+            DataID readItem = DataID.None;
             switch (activityResult.HistoryResetMode)
             {
                 case HistoryResetMode.KeyPress:
@@ -200,7 +200,7 @@ namespace PRIRONOR.Lars.Core.Data
                     break;
             }
 
-            if (readItem != (DataID)(-1))
+            if (readItem != DataID.None)
             {
                 if (dataGetter != null)
                 {
