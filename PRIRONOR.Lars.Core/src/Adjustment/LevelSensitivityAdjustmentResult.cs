@@ -350,29 +350,29 @@ namespace PRIRONOR.Lars.Core.Adjustment
         /// <returns></returns>
         public string GetWeightValueFromSample(LevelSensitivityAdjustmentPosition Position)
         {
-            // Relies on the enum values 1 to 5 matching the five positions in order; any other
+            // Each of the five positions gives its own sample; any other
             // value, including None, gives an empty string.
-            switch ((int)Position)
+            switch (Position)
             {
-                case 1:
+                case LevelSensitivityAdjustmentPosition.CenterWeight1:
                     // An Unknown status means the position has not been weighed yet, so the
                     // display shows a blank instead of a zero.
                     if (CenterWeight1.Status == WeightStatus.Unknown) return string.Empty;
                     else return CenterWeight1.ToString(false);
 
-                case 2:
+                case LevelSensitivityAdjustmentPosition.LeftWeight2:
                     if (LeftWeight2.Status == WeightStatus.Unknown) return string.Empty;
                     else return LeftWeight2.ToString(false);
 
-                case 3:
+                case LevelSensitivityAdjustmentPosition.LeftWeight3:
                     if (LeftWeight3.Status == WeightStatus.Unknown) return string.Empty;
                     else return LeftWeight3.ToString(false);
 
-                case 4:
+                case LevelSensitivityAdjustmentPosition.RightWeight4:
                     if (RightWeight4.Status == WeightStatus.Unknown) return string.Empty;
                     else return RightWeight4.ToString(false);
 
-                case 5:
+                case LevelSensitivityAdjustmentPosition.RightWeight5:
                     if (RightWeight5.Status == WeightStatus.Unknown) return string.Empty;
                     else return RightWeight5.ToString(false);
 
