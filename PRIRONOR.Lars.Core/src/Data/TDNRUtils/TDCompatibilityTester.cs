@@ -35,7 +35,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 		/// </summary>
 		public TDTrafficLight CheckTDCompatibility(Platforms balanceFamily, string tdnr, TargetDevice targetDevice, ref DevicePackageError error)
 		{
-			TDTrafficLight tDTrafficLight = TDTrafficLight.Green;
+			TDTrafficLight trafficLight = TDTrafficLight.Green;
 			PRIRONOR.DevicePackage.TypeDefinition.TDNR tDNR = new PRIRONOR.DevicePackage.TypeDefinition.TDNR(tdnr);
 			error = DevicePackageError.NoError;
 			Platforms platform = balanceFamily;
@@ -47,12 +47,12 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					{
 						if (tDNR.BalFamOfTDNR != Platforms.Vulkan2 && tDNR.BalFamOfTDNR != Platforms.Eisberg)
 						{
-							tDTrafficLight = TDTrafficLight.Red;
+							trafficLight = TDTrafficLight.Red;
 							error = DevicePackageError.BalPlatformsNotEqual;
 						}
 						else
 						{
-							tDTrafficLight = TDTrafficLight.Yellow;
+							trafficLight = TDTrafficLight.Yellow;
 							error = DevicePackageError.BalFamNotSetInTDNR;
 						}
 						break;
@@ -61,12 +61,12 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					{
 						if (tDNR.BalFamOfTDNR != Platforms.Eisberg)
 						{
-							tDTrafficLight = TDTrafficLight.Red;
+							trafficLight = TDTrafficLight.Red;
 							error = DevicePackageError.BasePlatformsNotEqual;
 						}
 						else
 						{
-							tDTrafficLight = TDTrafficLight.Green;
+							trafficLight = TDTrafficLight.Green;
 						}
 						break;
 					}
@@ -76,12 +76,12 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					{
 						if (tDNR.BalFamOfTDNR != Platforms.Vulkan2)
 						{
-							tDTrafficLight = TDTrafficLight.Red;
+							trafficLight = TDTrafficLight.Red;
 							error = DevicePackageError.BasePlatformsNotEqual;
 						}
 						else
 						{
-							tDTrafficLight = TDTrafficLight.Green;
+							trafficLight = TDTrafficLight.Green;
 						}
 						break;
 					}
@@ -89,12 +89,12 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					{
 						if (tDNR.BalFamOfTDNR != Platforms.Leo)
 						{
-							tDTrafficLight = TDTrafficLight.Red;
+							trafficLight = TDTrafficLight.Red;
 							error = DevicePackageError.BasePlatformsNotEqual;
 						}
 						else
 						{
-							tDTrafficLight = TDTrafficLight.Green;
+							trafficLight = TDTrafficLight.Green;
 						}
 						break;
 					}
@@ -102,7 +102,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					{
 						if (tDNR.BalFamOfTDNR != Platforms.Tigris)
 						{
-							tDTrafficLight = TDTrafficLight.Red;
+							trafficLight = TDTrafficLight.Red;
 							error = DevicePackageError.BasePlatformsNotEqual;
 						}
 						else
@@ -114,12 +114,12 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 								case TargetDevice.Device:
 								case TargetDevice.Production:
 								{
-									tDTrafficLight = TDTrafficLight.Green;
+									trafficLight = TDTrafficLight.Green;
 									break;
 								}
 								default:
 								{
-									tDTrafficLight = TDTrafficLight.Red;
+									trafficLight = TDTrafficLight.Red;
 									error = DevicePackageError.BasePlatformsNotEqual;
 									break;
 								}
@@ -131,22 +131,22 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					{
 						if (tDNR.BalFamOfTDNR != Platforms.Tigris || targetDevice != TargetDevice.WorkOrder)
 						{
-							tDTrafficLight = TDTrafficLight.Red;
+							trafficLight = TDTrafficLight.Red;
 							error = DevicePackageError.BasePlatformsNotEqual;
 						}
 						else
 						{
-							tDTrafficLight = TDTrafficLight.Green;
+							trafficLight = TDTrafficLight.Green;
 						}
 						break;
 					}
 				default:
 				{
-					tDTrafficLight = TDTrafficLight.Green;
+					trafficLight = TDTrafficLight.Green;
 					break;
 				}
 			}
-			return tDTrafficLight;
+			return trafficLight;
 		}
 
 		/// <summary>
@@ -155,7 +155,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 		/// </summary>
 		public TDTrafficLight CheckTDCompatibility(PRIRONOR.DevicePackage.TypeDefinition.TD typeDef, string typeName, ref DevicePackageError error1, ref DevicePackageError error2, ref bool disBal)
 		{
-			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
+			TDTrafficLight trafficLight = TDTrafficLight.Red;
 			error1 = DevicePackageError.NoError;
 			error2 = DevicePackageError.NoError;
 			string baseTypeName = typeName;
@@ -164,31 +164,31 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 			{
 				case Platforms.Eisberg:
 				{
-					tDTrafficLight = this.CheckEisberg(typeDef, ref error1, ref error2, ref disBal);
+					trafficLight = this.CheckEisberg(typeDef, ref error1, ref error2, ref disBal);
 					break;
 				}
 				case Platforms.Vulkan2:
 				{
-					tDTrafficLight = this.CheckVulkan(typeDef, ref error1, ref error2, ref disBal);
+					trafficLight = this.CheckVulkan(typeDef, ref error1, ref error2, ref disBal);
 					break;
 				}
 				case Platforms.Leo:
 				{
-					tDTrafficLight = this.CheckTaurus(typeDef, baseTypeName, ref error1, ref error2, ref disBal);
+					trafficLight = this.CheckTaurus(typeDef, baseTypeName, ref error1, ref error2, ref disBal);
 					break;
 				}
 				case Platforms.Tigris:
 				{
-					tDTrafficLight = this.CheckTigris(typeDef, baseTypeName, ref error1, ref error2, ref disBal);
+					trafficLight = this.CheckTigris(typeDef, baseTypeName, ref error1, ref error2, ref disBal);
 					break;
 				}
 				default:
 				{
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 			}
-			return tDTrafficLight;
+			return trafficLight;
 		}
 
 		/// <summary>
@@ -204,14 +204,14 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 		{
 			PRIRONOR.DevicePackage.Devices.Vulkan.VulkanEarom vulkanEarom = null;
 			PRIRONOR.DevicePackage.Devices.Vulkan.VulkanData currentDevice = null;
-			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
+			TDTrafficLight trafficLight = TDTrafficLight.Red;
 			disBal = false;
 			// Without a real connected device a virtual one is built for the TDNR's family with a
 			// fresh EAROM, and disBal tells the caller the balance is simulated.
 			if (DeviceManager.Instance.CurrentDevice == null || DeviceManager.Instance.CurrentDevice.Platform == Platforms.Unknown || DeviceManager.Instance.CurrentDevice.Virtual)
 			{
 				error1 = DevicePackageError.BalFamNotSetInTDNR;
-				tDTrafficLight = TDTrafficLight.Yellow;
+				trafficLight = TDTrafficLight.Yellow;
 				DeviceManager.Instance.CreateDevice(typeDef.TDNR.BalFamOfTDNR, DeviceManager.Instance.Interface);
 				DeviceManager.Instance.CurrentDevice.Virtual = true;
 				vulkanEarom = new PRIRONOR.DevicePackage.Devices.Vulkan.VulkanEarom();
@@ -235,7 +235,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				{
 					case DevicePackageError.BalPlatformsNotEqual:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						vulkanEarom.Clear();
 						vulkanEarom.BuildChecksums();
 						vulkanEarom.UpdateAllStickers(true);
@@ -244,47 +244,47 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					}
 					case DevicePackageError.TDNRCheckCore1WithTDNRCoverage1:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						break;
 					}
 					case DevicePackageError.TDNRCheckCore2WithTDNRCoverage1:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						break;
 					}
 					case DevicePackageError.TDNRCheckLeastSignificant1WithTDNRCoverageNot1:
 					{
-						tDTrafficLight = TDTrafficLight.Green;
+						trafficLight = TDTrafficLight.Green;
 						break;
 					}
 					case DevicePackageError.TDNRCheckFunktionalitaetsIndex1WithTDNRCoverage1:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						break;
 					}
 					case DevicePackageError.TDNRCheckCore5WithTDNRCoverage1:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						break;
 					}
 					case DevicePackageError.TDNRCheckCore4WithTDNRCoverage1:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						break;
 					}
 					case DevicePackageError.TDNRCheckCore3WithTDNRCoverage1:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						break;
 					}
 					case DevicePackageError.TypeNameHasWrongFormat:
 					{
-						tDTrafficLight = TDTrafficLight.Red;
+						trafficLight = TDTrafficLight.Red;
 						break;
 					}
 					case DevicePackageError.BalTypeNotCoveredByTDNR:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						vulkanEarom.Clear();
 						vulkanEarom.BuildChecksums();
 						vulkanEarom.UpdateAllStickers(true);
@@ -292,26 +292,26 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					}
 					case DevicePackageError.MinAPCheckWithTDNRCoverage1:
 					{
-						tDTrafficLight = TDTrafficLight.Yellow;
+						trafficLight = TDTrafficLight.Yellow;
 						break;
 					}
 					default:
 					{
 						if (error1 == DevicePackageError.NoError)
 						{
-							tDTrafficLight = TDTrafficLight.Green;
+							trafficLight = TDTrafficLight.Green;
 							break;
 						}
 						else
 						{
-							tDTrafficLight = TDTrafficLight.Red;
+							trafficLight = TDTrafficLight.Red;
 							break;
 						}
 					}
 				}
-				if (tDTrafficLight == TDTrafficLight.Red)
+				if (trafficLight == TDTrafficLight.Red)
 				{
-					return tDTrafficLight;
+					return trafficLight;
 				}
 			}
 			// PasteTD runs only when the TDNR check did not fail, and its result can replace the
@@ -321,17 +321,17 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 			{
 				case DevicePackageError.BalPlatformsNotEqual:
 				{
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DevicePackageError.TypeNameHasWrongFormat:
 				{
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DevicePackageError.ObjectNotEnabled:
 				{
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DevicePackageError.BalTypeNotCoveredByTDNR:
@@ -344,20 +344,20 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					if (retryError != DevicePackageError.NoError)
 					{
 						error2 = retryError;
-						tDTrafficLight = TDTrafficLight.Red;
+						trafficLight = TDTrafficLight.Red;
 						break;
 					}
-					tDTrafficLight = TDTrafficLight.Yellow;
+					trafficLight = TDTrafficLight.Yellow;
 					break;
 				}
 				case DevicePackageError.BalTypeIsForMaintenance:
 				{
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DevicePackageError.WrongBalType:
 				{
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				default:
@@ -370,22 +370,22 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 						{
 							break;
 						}
-						tDTrafficLight = TDTrafficLight.Green;
+						trafficLight = TDTrafficLight.Green;
 						break;
 					}
 					else
 					{
-						tDTrafficLight = TDTrafficLight.Red;
+						trafficLight = TDTrafficLight.Red;
 						break;
 					}
 				}
 			}
-			return tDTrafficLight;
+			return trafficLight;
 		}
 
 		private TDTrafficLight CheckTaurus(PRIRONOR.DevicePackage.TypeDefinition.TD typeDef, string typeName, ref DevicePackageError error1, ref DevicePackageError error2, ref bool disBal)
 		{
-			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
+			TDTrafficLight trafficLight = TDTrafficLight.Red;
 			disBal = false;
 			if (DeviceManager.Instance.CurrentDevice == null)
 			{
@@ -424,27 +424,27 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 			{
 				case DevicePackageError.TypeNameHasWrongFormat:
 				{
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DevicePackageError.NoError:
 				{
-					tDTrafficLight = TDTrafficLight.Green;
+					trafficLight = TDTrafficLight.Green;
 					break;
 				}
 				default:
 				{
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 			}
-			return tDTrafficLight;
+			return trafficLight;
 		}
 
 		private TDTrafficLight CheckTigris(PRIRONOR.DevicePackage.TypeDefinition.TD typeDef, string typeName, ref DevicePackageError error1, ref DevicePackageError error2, ref bool disBal)
 		{
 			string qualityNumber = string.Empty;
-			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
+			TDTrafficLight trafficLight = TDTrafficLight.Red;
 			disBal = false;
 			// Phoenix balances take Tigris type definitions but are handled by the Lotus check.
 			if (DeviceManager.Instance.CurrentDevice != null && DeviceManager.Instance.CurrentDevice.BasePlatform == Platforms.Phoenix)
@@ -464,7 +464,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					error1 = DevicePackageError.BasePlatformsNotEqual;
 					return TDTrafficLight.Red;
 				}
-				tDTrafficLight = TDTrafficLight.Green;
+				trafficLight = TDTrafficLight.Green;
 			}
 			if (DeviceManager.Instance.CurrentDevice.BasePlatform != Platforms.Tigris)
 			{
@@ -480,7 +480,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				case DataItemState.MODIFIED:
 				{
 					error1 = DevicePackageError.BalNumberQNrWrong;
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DataItemState.EMPTY:
@@ -488,15 +488,15 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					DeviceManager.Instance.CurrentDevice.SetDataToDataBlock(DataID.QualNumber, string.Empty);
 					disBal = true;
 					error1 = DevicePackageError.BalNumberQNrWrong;
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DataItemState.READ:
 				{
 					// Type data is written into the block only when the quality code matches the
 					// balance.
-					tDTrafficLight = this.CheckQCode(typeDef.TDNR.Quality, qualityNumber, ref error1);
-					if (tDTrafficLight == TDTrafficLight.Green)
+					trafficLight = this.CheckQCode(typeDef.TDNR.Quality, qualityNumber, ref error1);
+					if (trafficLight == TDTrafficLight.Green)
 					{
 						TigrisData currentDevice = (TigrisData)(DeviceManager.Instance.CurrentDevice.GetDataBlock());
 						currentDevice.TypeDef = typeDef;
@@ -506,13 +506,13 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					break;
 				}
 			}
-			return tDTrafficLight;
+			return trafficLight;
 		}
 
 		private TDTrafficLight CheckLotus(PRIRONOR.DevicePackage.TypeDefinition.TD typeDef, string typeName, ref DevicePackageError error1, ref DevicePackageError error2, ref bool disBal)
 		{
 			string qualityNumber = string.Empty;
-			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
+			TDTrafficLight trafficLight = TDTrafficLight.Red;
 			disBal = false;
 			if (DeviceManager.Instance.CurrentDevice == null || DeviceManager.Instance.CurrentDevice.Platform == Platforms.Unknown)
 			{
@@ -532,17 +532,17 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				{
 					case TargetDevice.WorkOrder:
 					{
-						tDTrafficLight = TDTrafficLight.Green;
+						trafficLight = TDTrafficLight.Green;
 						break;
 					}
 					case TargetDevice.Device:
 					{
-						tDTrafficLight = TDTrafficLight.Green;
+						trafficLight = TDTrafficLight.Green;
 						break;
 					}
 					case TargetDevice.Production:
 					{
-						tDTrafficLight = TDTrafficLight.Green;
+						trafficLight = TDTrafficLight.Green;
 						break;
 					}
 					default:
@@ -564,7 +564,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				case DataItemState.MODIFIED:
 				{
 					error1 = DevicePackageError.BalNumberQNrWrong;
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DataItemState.EMPTY:
@@ -572,14 +572,14 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					DeviceManager.Instance.CurrentDevice.SetDataToDataBlock(DataID.QualNumber, string.Empty);
 					disBal = true;
 					error1 = DevicePackageError.BalNumberQNrWrong;
-					tDTrafficLight = TDTrafficLight.Red;
+					trafficLight = TDTrafficLight.Red;
 					break;
 				}
 				case DataItemState.READ:
 				{
 					qualityNumber = (string)dataFromDataBlock.Data;
-					tDTrafficLight = this.CheckQCode(typeDef.TDNR.Quality, qualityNumber, ref error1);
-					if (tDTrafficLight == TDTrafficLight.Green)
+					trafficLight = this.CheckQCode(typeDef.TDNR.Quality, qualityNumber, ref error1);
+					if (trafficLight == TDTrafficLight.Green)
 					{
 						// The definition is copied into the block's existing TypeDef rather than
 						// replacing the reference as in the Tigris check.
@@ -609,7 +609,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 					break;
 				}
 			}
-			return tDTrafficLight;
+			return trafficLight;
 		}
 
 		/// <summary>
@@ -620,7 +620,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 		{
 			bool qCodeBitSet = false;
 			ulong qualityNumber = 0;
-			TDTrafficLight tDTrafficLight = TDTrafficLight.Red;
+			TDTrafficLight trafficLight = TDTrafficLight.Red;
 			try
 			{
 				// Any parse failure, including null, empty, a negative value or overflow, reports
@@ -653,15 +653,15 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 			}
 			if (qCodeBitSet)
 			{
-				tDTrafficLight = TDTrafficLight.Green;
+				trafficLight = TDTrafficLight.Green;
 				error = DevicePackageError.NoError;
 			}
 			else
 			{
 				error = DevicePackageError.BalNumberIllegalQNrForTDNR;
-				tDTrafficLight = TDTrafficLight.Red;
+				trafficLight = TDTrafficLight.Red;
 			}
-			return tDTrafficLight;
+			return trafficLight;
 		}
 
 		private string RemoveBackslashAddOns(string typeName)
