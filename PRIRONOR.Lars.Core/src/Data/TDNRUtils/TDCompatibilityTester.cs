@@ -558,8 +558,8 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				return TDTrafficLight.Red;
 			}
 			LotusData currentDevice = (LotusData)(DeviceManager.Instance.CurrentDevice.GetDataBlock());
-			DataItem dataFromDataBlock = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.QualNumber);
-			switch (dataFromDataBlock.Status)
+			DataItem qualityNumberItem = DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.QualNumber);
+			switch (qualityNumberItem.Status)
 			{
 				case DataItemState.MODIFIED:
 				{
@@ -577,7 +577,7 @@ namespace PRIRONOR.Lars.Core.Data.TDNRUtils
 				}
 				case DataItemState.READ:
 				{
-					qualityNumber = (string)dataFromDataBlock.Data;
+					qualityNumber = (string)qualityNumberItem.Data;
 					trafficLight = this.CheckQCode(typeDef.TDNR.Quality, qualityNumber, ref error1);
 					if (trafficLight == TDTrafficLight.Green)
 					{
