@@ -817,13 +817,13 @@ namespace PRIRONOR.Lars.Core.Data.CellData
         /// lines become XP0238 lines with a remapped index. The XP0238 block is then sorted by
         /// index.
         /// </summary>
-        private List<string> ModifyCellData(List<string> list)
+        private List<string> ModifyCellData(List<string> commands)
         {
             List<string> resultList = new List<string>();
             string command = string.Empty;
             int xp0238Index = 0;
             int skipedTrimmsCount = 0;
-            foreach (string cell in list)
+            foreach (string cell in commands)
             {
                 ushort param = 0;
                 string[] secondArgument = new string[0];
@@ -869,7 +869,7 @@ namespace PRIRONOR.Lars.Core.Data.CellData
                         // position in the input is reduced by the trim lines skipped before it.
                         // Example: "XP0255 0" at input index 10, after 4 skipped trims, gives
                         // index 6.
-                        xp0238Index = list.IndexOf(cell);
+                        xp0238Index = commands.IndexOf(cell);
                         xp0238Index -= skipedTrimmsCount;
                     }
 
