@@ -206,7 +206,7 @@ namespace LARSII.Modules
 						base.HandleErrorEvent(e);
 						break;
 					case PRIRONOR.DevicePackage.Kernel.ActivityEventState.Cancelled:
-					// The service (003 ComparatorEccentricityTest) answers Reset with Retry.
+					// The service (PRIRONOR.Lars.Core ComparatorEccentricityTest) answers Reset with Retry.
 					case PRIRONOR.DevicePackage.Kernel.ActivityEventState.Retry:
 						this.Reset();
 						this.DisplayOutput();

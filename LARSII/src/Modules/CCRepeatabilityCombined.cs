@@ -180,7 +180,7 @@ namespace LARSII.Modules
 			switch (e.Result.State)
 			{
                 case ActivityEventState.Initialize:
-                // The service (003 RepeatabilityCombinedTest) announces its start with Updated.
+                // The service (PRIRONOR.Lars.Core RepeatabilityCombinedTest) announces its start with Updated.
                 case ActivityEventState.Updated:
                     // All five unit labels take the comparator weighing unit, replacing the
                     // designer's placeholder texts.

@@ -43,7 +43,7 @@ namespace LARSII.Modules
                     ttMessageLabel.Text = LanguageHelper.GetCaption("terminalTestFollowInstruction");
                     Started = true;
                     break;
-                // The terminal test service (003 Tests.TerminalTest) ends with Passed or Failed.
+                // The terminal test service (PRIRONOR.Lars.Core Tests.TerminalTest) ends with Passed or Failed.
                 case ActivityEventState.End:
                 case ActivityEventState.Aborted:
                 case ActivityEventState.Passed:

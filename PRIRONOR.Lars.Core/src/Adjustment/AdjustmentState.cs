@@ -14,7 +14,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
         public const int Reset = (int)AdjustmentStates.UnloadInternalAndExternal;
         public const int Complete = (int)AdjustmentStates.Completed;
         public const int Done = (int)AdjustmentStates.Completed;
-        // The general linearization page (006 AdjustLinGeneral) takes the end its services set so.
+        // The general linearization page (LARSII AdjustLinGeneral) takes the end its services set so.
         public const int Confirm = (int)AdjustmentStates.Completed;
         public const int Finished = (int)AdjustmentStates.UnloadExternal2;
         public const int Motorizing = 11;

@@ -8,7 +8,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
         TurnOn = LightOn,
         ForcedLightOff = LightOff,
         Start = Restart,
-        // The screen (006 InclinationSensor) starts the adjustment so.
+        // The screen (LARSII InclinationSensor) starts the adjustment so.
         DisplayBalanceManual = Adjust,
     }
     public enum InclinometerState
@@ -20,7 +20,7 @@ namespace PRIRONOR.Lars.Core.Adjustment
         None, Normal_Levelled, Normal_Inclined, Busy, Error, PreAdjust, Start1, Start2,
         Incline, Wait1, Level, Wait2, Restart_PostAdjust, Success, Error_Adjust,
         // Other spellings the callers use, with the values of the members they name: the screen
-        // (006 InclinationSensor) shows the states 0-14 under these names (its Level is Normal_Levelled).
+        // (LARSII InclinationSensor) shows the states 0-14 under these names (its Level is Normal_Levelled).
         NotMeasured = None,
         NotLevel = Normal_Inclined,
         Measure = Busy,

@@ -20,7 +20,7 @@ namespace PRIRONOR.Lars.Core.Data
         UnlockXPCommands = 12,
         WaitingToConnect = 13,
         Done = 14,
-        // The ESD screen (006 ESDTest) names the steps it asks for so.
+        // The ESD screen (LARSII ESDTest) names the steps it asks for so.
         Cancel = RestartESDKit,
         EDSState = CloseESDTunnel,
         ExecuteESD = SetESDAlgo,

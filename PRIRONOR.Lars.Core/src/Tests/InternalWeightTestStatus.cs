@@ -13,7 +13,7 @@ namespace PRIRONOR.Lars.Core.Tests
         PollingPosition,
         UnexpectedStatusValue,
         // Other spellings the callers use, with the values of the members they name.
-        // The internal weight screen (006 InternalWeight) names the balance's mechanism error and
+        // The internal weight screen (LARSII InternalWeight) names the balance's mechanism error and
         // an unknown status so.
         ErrorCallingBalance = CalibrationMechanismError,
         UnexpectedError = UnexpectedStatusValue,

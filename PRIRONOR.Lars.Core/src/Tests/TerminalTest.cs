@@ -108,7 +108,7 @@ namespace PRIRONOR.Lars.Core.Tests
                 }
 
                 this.testResult.StartDateTime = DateTime.Now;
-                // The test is under way: its screen (006 TestTerminal) shows the instruction.
+                // The test is under way: its screen (LARSII TestTerminal) shows the instruction.
                 this.Update(ActivityEventState.InProgress);
                 this.command.Execute(commandID, null);
             }

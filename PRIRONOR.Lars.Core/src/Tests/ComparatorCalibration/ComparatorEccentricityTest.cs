@@ -226,7 +226,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                 switch ((DevicePackageFunction)args[0])
                 {
                     case DevicePackageFunction.DirectCommand:
-                    // The comparator calibration page (006 CCEccentricity) starts the test with Initialize.
+                    // The comparator calibration page (LARSII CCEccentricity) starts the test with Initialize.
                     case DevicePackageFunction.Initialize:
                         if (args.Length > 1)
                         {
@@ -304,7 +304,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         Update(ActivityEventState.Retry);
                         break;
                     case DevicePackage.Kernel.DevicePackageFunction.GetSample:
-                    // The comparator calibration page (006 CCEccentricity) answers each prompt with Cancel.
+                    // The comparator calibration page (LARSII CCEccentricity) answers each prompt with Cancel.
                     case DevicePackage.Kernel.DevicePackageFunction.Cancel:
                         // Both operands are the same flag; a weight is requested only when args[1]
                         // is true.

@@ -354,7 +354,7 @@ namespace PRIRONOR.Lars.Core.Tests.ComparatorCalibration
                         Update(ActivityEventState.ResetDone);
                         break;
                     case DevicePackageFunction.TimeOut:
-                    // The page (006 CCSensitivity) answers each prompt with Stop.
+                    // The page (LARSII CCSensitivity) answers each prompt with Stop.
                     case DevicePackageFunction.Stop:
                         // args[1] must be a bool here. In the three weighing states, false ends
                         // processing with a false return and no restart.
