@@ -74,13 +74,11 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
         { 
             get 
             {
-                // Tare is read through GetTareValue, but the setter writes through
-                // SetMinWeighValue, the same call that MinWeight uses.
                 return this.settings.GetTareValue(this.tareGroup);
             }
             set 
             { 
-                this.settings.SetMinWeighValue(this.tareGroup, value);
+                this.settings.SetTareValue(this.tareGroup, value);
                 NotifyPropertyChanged("Tare");
             } 
         }
