@@ -1836,7 +1836,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                 tareValue[(int)tareGroup] = value;
                 // The group index is offset by one to build the property name: Tare1 gives suffix
                 // 1.
-                NotifyPropertyChanged("MinWeighValue" + (int)(tareGroup + 1));
+                NotifyPropertyChanged("TareValue" + (int)(tareGroup + 1));
             }
         }
 
