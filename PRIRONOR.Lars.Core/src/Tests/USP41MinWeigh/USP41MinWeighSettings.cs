@@ -1954,6 +1954,15 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
             return smallestNetWeight[(int)tareGroup];
         }
 
+        public void SetSmallestNetWeight(USP41TareGroup tareGroup, double value)
+        {
+            if (smallestNetWeight[(int)tareGroup] != value)
+            {
+                smallestNetWeight[(int)tareGroup] = value;
+                NotifyPropertyChanged("SmallestNetWeight" + (int)(tareGroup + 1));
+            }
+        }
+
         #endregion
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
         public double SmallestNetWeight
         {
             get { return Settings.GetSmallestNetWeight(tareGroup); }
-            set { settings.SetMinWeighValue(tareGroup, value); NotifyPropertyChanged("SmallestNetWeight"); }
+            set { settings.SetSmallestNetWeight(tareGroup, value); NotifyPropertyChanged("SmallestNetWeight"); }
         }
 
         // gets/sets the observation about this test.
