@@ -38,5 +38,17 @@ namespace LARSII.Tests.LarsCore
             // The certificate writes this value as the USP accuracy.
             Assert.Equal(0d, statistics.GetUSPFactor());
         }
+
+        [Fact]
+        public void Usp41TareTextWithoutIntegerPartIsStored()
+        {
+            USP41MinWeighSettings settings = new USP41MinWeighSettings(true);
+
+            // Typed into the tare field of the settings page.
+            settings.TareValue1AsString = ".5";
+            Assert.Equal(0.5, settings.TareValue1);
+            settings.TareValue1AsString = ",5";
+            Assert.Equal(0d, settings.TareValue1);
+        }
     }
 }

@@ -1319,7 +1319,8 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     // a group separator. Two or more commas are read as en-US grouping.
                     if (splitValue.Length <= 2)
                     {
-                        if (int.Parse(splitValue[0]) == 0)
+                        int integerPart;
+                        if (int.TryParse(splitValue[0], out integerPart) && integerPart == 0)
                             ci = new System.Globalization.CultureInfo("de-DE");
                         else
                             ci = new System.Globalization.CultureInfo("en-US");
@@ -1335,7 +1336,8 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
                     // grouping, for example "1.234.567".
                     if (splitValue.Length <= 2)
                     {
-                        if (int.Parse(splitValue[0]) == 0)
+                        int integerPart;
+                        if (int.TryParse(splitValue[0], out integerPart) && integerPart == 0)
                             ci = new System.Globalization.CultureInfo("en-US");
                         else
                             ci = new System.Globalization.CultureInfo("en-US");
