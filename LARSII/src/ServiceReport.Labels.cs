@@ -725,11 +725,10 @@ namespace LARSII
                 case DataID.AdjustmentResultTemp:
                 case DataID.AdjustmentResultLin3:
                 case DataID.AdjustmentResultType:
-                    // The caption is the single character at index 22 of the enum member name, not
-                    // a fixed text. Renaming any of these DataID members changes the caption, and
-                    // a name of 22 characters or fewer makes the indexer throw
-                    // IndexOutOfRangeException.
-                    label = dataItem.ID.ToString()[22].ToString();
+                    // The caption is the enum member name after its common prefix AdjustmentResult
+                    // (16 characters), not a fixed text: CW, Factor, Lin5 and so on. Renaming any
+                    // of these DataID members changes the caption.
+                    label = dataItem.ID.ToString().Substring(16);
                     break;
                     
                 case DataID.EXT_Product_Revision:

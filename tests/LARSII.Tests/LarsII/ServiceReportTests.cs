@@ -75,5 +75,20 @@ namespace LARSII.Tests.LarsII
             Assert.Equal("2.0", sections[0].SelectSingleNode(".//value").InnerText);
             File.Delete(file);
         }
+
+        [Fact]
+        public void AnAdjustmentResultIsCaptionedByItsKind()
+        {
+            LanguageHelper.LoadLanguageXML("English");
+            DeviceManager.Instance.CreateVirtualDevice("XPE205");
+            ServiceReport report = ServiceReport.Instance;
+            report.WebBrowser = new WebBrowser();
+            ServiceReport.Reset();
+
+            ServiceReport.AppendeNewReport();
+            DataItem item = new DataItem(DataID.AdjustmentResultLin5, "OK", DataItemState.OK);
+            report.Update(item);
+            Assert.Equal("Lin5", report.GetLabel(item));
+        }
     }
 }
