@@ -14,12 +14,13 @@ namespace LARSII.Modules
 	{
 		#region class variables
         private DevExpress.XtraEditors.LabelControl wcpCountdown;
+        private System.Windows.Forms.Button buttonContinue;
         private System.Windows.Forms.Button buttonCancel;
         private System.Windows.Forms.Label myPrompt;
         private System.Windows.Forms.Timer timer1;
 		/// <summary>
-		/// False with the parameterless constructor. The countdown label then stays hidden and the
-		/// timer is not started on Load.
+		/// False with the parameterless constructor. The countdown label then stays hidden, the
+		/// timer is not started on Load and the user closes the dialog with Continue.
 		/// </summary>
 		private bool countdownMode;
 
@@ -118,6 +119,7 @@ namespace LARSII.Modules
 			if(countdownMode)
 			{
 				wcpCountdown.Visible = true;
+				buttonContinue.Visible = false;
 				// One tick per second. The Windows Forms timer ticks on the UI thread, so the tick
 				// handler can close the form.
 				timer1.Interval = 1000;
@@ -140,6 +142,7 @@ namespace LARSII.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.wcpCountdown = new DevExpress.XtraEditors.LabelControl();
+            this.buttonContinue = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.myPrompt = new System.Windows.Forms.Label();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
@@ -161,6 +164,16 @@ namespace LARSII.Modules
             this.wcpCountdown.TabIndex = 50;
             this.wcpCountdown.Text = "0:00";
             this.wcpCountdown.Visible = false;
+            // 
+            // buttonContinue
+            // 
+            this.buttonContinue.Location = new System.Drawing.Point(83, 124);
+            this.buttonContinue.Name = "buttonContinue";
+            this.buttonContinue.Size = new System.Drawing.Size(75, 23);
+            this.buttonContinue.TabIndex = 49;
+            this.buttonContinue.Text = "Continue";
+            this.buttonContinue.UseVisualStyleBackColor = true;
+            this.buttonContinue.Click += new System.EventHandler(this.ButtonContinue_Click);
             // 
             // buttonCancel
             // 
@@ -193,6 +206,7 @@ namespace LARSII.Modules
             this.ClientSize = new System.Drawing.Size(403, 160);
             this.ControlBox = false;
             this.Controls.Add(this.wcpCountdown);
+            this.Controls.Add(this.buttonContinue);
             this.Controls.Add(this.buttonCancel);
             this.Controls.Add(this.myPrompt);
             this.MaximizeBox = false;
