@@ -174,7 +174,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
             // with only one of them marked supported.
             if ((targets & WriteServiceDataTargets.ServiceTechnician) != 0)
             {
-                activityResult.CurrentState = WriteServiceDataResult.WriteServiceDataState.SetServiceProviderData;
+                activityResult.CurrentState = WriteServiceDataResult.WriteServiceDataState.SetServiceTechnician;
                 activityResult.ServiceProviderData.ServiceTechnicianSupported = true;
                 activityResult.ServiceProviderData.ServiceProviderSupported = false;
                 serviceProvider.Execute(DevicePackageFunction.Function, activityResult.ServiceProviderData);

@@ -76,6 +76,8 @@ namespace LARSII.Tests.LarsIIMaintenance
                     | WriteServiceData.WriteServiceDataTargets.DefaultLanguage | WriteServiceData.WriteServiceDataTargets.ServiceTech;
                 UpdatedEventArgs written = session.RunWithMessageLoop(() => session.Activity.Execute(DevicePackageFunction.WriteServiceData, targets, values), ActivityEventState.Terminated);
                 Assert.Equal(ActivityEventState.Terminated, written.Result.State);
+                // The technician write ends in the state the screen takes to put the new name into the service report.
+                Assert.Equal(WriteServiceDataResult.WriteServiceDataState.WritingServiceTech, state(written));
                 Assert.Equal("Jane Tech", DeviceManager.Instance.CurrentDevice.GetDataFromDataBlock(DataID.ServiceTechnician).Data.ToString().Trim('"'));
             }
         }
