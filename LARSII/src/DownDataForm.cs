@@ -34,8 +34,10 @@ namespace LARSII
         {
             this.InitializeComponent();
             // Cancel is the default result, so every close path except the finished notification
-            // reports Cancel.
+            // reports Cancel. The Cancel button, which CancelButton gives that result, takes none,
+            // so that a request kept by No at its prompt leaves the dialog open.
             this.DialogResult = DialogResult.Cancel;
+            this.buttonCancel.DialogResult = DialogResult.None;
         }
 
         #endregion

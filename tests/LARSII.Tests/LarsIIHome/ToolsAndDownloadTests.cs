@@ -105,6 +105,65 @@ namespace LARSII.Tests.LarsIIHome
                     form.Close();
             }
         }
+
+        /// <summary>
+        /// Cancel during a running download, answered No, keeps the modal dialog open: the request goes on,
+        /// its file arrives and the dialog ends with OK.
+        /// </summary>
+        [Fact]
+        public void CancelAnsweredNoKeepsTheDownloadRunning()
+        {
+            string folder = Path.Combine(agent.Folder, "files", "Lars2", "Data", "ProductSpecificData", "CellData", "3456");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "1234567890-LoadCell-20240301120000.txt"), "cell data");
+            string local = Path.Combine(LarsApplication.DataFolderRoot, "Data", "CellData", "1234567890-LoadCell-20240301120000.txt");
+            File.Delete(local);
+
+            PRIRONOR.DevicePackage.Devices.DeviceManager.Instance.Reset();
+            foreach (Delegate listener in LarsApplication.Instance.GetServiceNotifyInvocationList() ?? new Delegate[0])
+                LarsApplication.Instance.ServiceNotify -= (ServiceNotification)listener;
+            using (DownDataForm form = new DownDataForm())
+            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                Button cancel = (Button)form.Controls.Find("buttonCancel", true)[0];
+                bool clicked = false;
+                // While the request waits for the server's next answer, the user clicks Cancel; the
+                // prompt is closed, which is not Yes.
+                ServiceNotification waiting = (sender, e) =>
+                {
+                    if (!clicked && e.Result.State == ActivityEventState.InProgress)
+                    {
+                        clicked = true;
+                        cancel.PerformClick();
+                    }
+                    return true;
+                };
+                LarsApplication.Instance.ServiceNotify += waiting;
+                user.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
+                        box.Close();
+                    Control download = form.Controls.Find("buttonDownload", true)[0];
+                    if (form.Visible && download.Enabled && !clicked)
+                    {
+                        form.Controls.Find("mDFSerialNumberEdit", true)[0].Text = "1234567890";
+                        ((Button)download).PerformClick();
+                    }
+                };
+                user.Start();
+                try
+                {
+                    Assert.Equal(DialogResult.OK, form.ShowDialog());
+                    Assert.True(clicked);
+                    Assert.Equal("cell data", File.ReadAllText(local));
+                }
+                finally
+                {
+                    LarsApplication.Instance.ServiceNotify -= waiting;
+                    File.Delete(local);
+                }
+            }
+        }
     }
 
     /// <summary>
