@@ -553,13 +553,13 @@ namespace LARSII
                 ShowModule(new Modules.Rallara.RallaraMinWeighModule(), "{0}: Minweigh-Online;testPage");
                 return;
             }
+            if (!CheckCurrentDevice()) return;
 
             SelectedFunction = "MINWEIGH";
             command = new ExecuteCommand();
             command.Updated += new ActivityUpdatedEventHandler(command_Updated);
 
-            // This path dereferences CurrentDevice without a null check. The Rallara branch above
-            // is the only one that tests it.
+            // CurrentDevice has been checked above before it is dereferenced here.
             if (DeviceManager.Instance.CurrentDevice.DataController.DeviceDataBlock.IsOEMDevice())
             {
                 // OEM devices answer a different status command. Both replies are handled by the

@@ -202,6 +202,20 @@ namespace LARSII.Tests.LarsIIAdjustTest
             }
         }
 
+        /// <summary>
+        /// Test > MinWeigh > Online before Connect: the main window says that no balance is there and opens no screen.
+        /// </summary>
+        [Fact]
+        public void MinWeighOnlineWithoutABalanceSaysSo()
+        {
+            using (MainFormSession session = new MainFormSession("Lotus"))
+            {
+                session.Click("testMinWeighOnline");
+                Assert.Single(session.Boxes);
+                Assert.Null(session.Module);
+            }
+        }
+
         [Fact]
         public void MinWeighOnlineSettingsPageReadsTheMethodAndItsTareAndMinimumWeightFromTheBalance()
         {
