@@ -194,7 +194,7 @@ namespace LARSII.Modules
             }
 
             // Check for Test Pan Shape 
-            if (radioGroupTestPanUsed.SelectedIndex < 0 && comboBoxEditPanShape.SelectedIndex < 0)
+            if (radioGroupTestPanUsed.SelectedIndex == 0 && comboBoxEditPanShape.SelectedIndex < 0)
                 bNoProblemFound = false;
 
             if (!bNoProblemFound)

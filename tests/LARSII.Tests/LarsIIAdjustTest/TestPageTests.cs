@@ -495,6 +495,72 @@ namespace LARSII.Tests.LarsIIAdjustTest
         }
 
         /// <summary>
+        /// Test > Comparator > Calibration Report with eccentricity: a test pan said to be used but no pan shape picked keeps
+        /// the settings unlocked and says so.
+        /// </summary>
+        [Fact]
+        public void ComparatorCalibrationWithATestPanAndNoPanShapeStaysUnlocked()
+        {
+            string[] dsm = ListInDsm("B123456789", "XP26003L", "XS/XP Analytical");   // the simulated balance
+            string weights = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
+            string tolerances = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
+            try
+            {
+                using (MainFormSession session = new MainFormSession("Lotus/DA"))
+                {
+                    session.ConnectToTestParameters();
+                    TestParametersModule parameters = (TestParametersModule)session.Module;
+                    parameters.Tolerances.RepeatabilityReferenceWeight = 100m;
+                    parameters.Tolerances.RepeatabilityTolerance = 0.001m;
+                    parameters.Tolerances.EccentricityReferenceWeight = 100m;
+                    parameters.Tolerances.EccentricityTolerance = 0.002m;
+                    MainFormSession.Find<SimpleButton>(parameters, "buttonOK").PerformClick();
+                    TestWeight.SaveAllWeightSets(new List<TestWeightSet> { new TestWeightSet { WeightSetNumber = "WS-44", Class = "E2" } }, weights);
+
+                    session.Click("testButtonComparatorCalibrationCertificate");
+                    CCModule module = Assert.IsType<CCModule>(session.Module);
+                    XtraTabPage page = MainFormSession.Find<XtraTabPage>(module, "tabSettings");
+                    Action<string, Action<Control>> enter = (name, value) =>
+                    {
+                        Control editor = MainFormSession.Find<Control>(page, name);
+                        value(editor);
+                        foreach (Binding binding in editor.DataBindings)
+                            binding.WriteValue();   // as leaving the editor does
+                    };
+                    XtraTabControl settingsTabs = MainFormSession.Find<XtraTabControl>(module, "xtraTabSettings");
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabBalanceConfiguration");
+                    MainFormSession.Find<SimpleButton>(module, "btnGetData").PerformClick();
+                    ComboBoxEdit unit = MainFormSession.Find<ComboBoxEdit>(module, "comboBoxEditUnit");
+                    Assert.True(session.Pump(() => unit.SelectedIndex == 0, 30000));
+                    foreach (string name in new[] { "comboBoxEditWeighingMode", "comboBoxEditEnvironment", "comboBoxEditAutoZero", "comboBoxEditDoorway" })
+                        enter(name, c => ((ComboBoxEdit)c).SelectedIndex = 0);
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTestParameters");
+                    enter("comboBoxEditWeightSet", c => ((ComboBoxEdit)c).SelectedIndex = 0);
+                    enter("checkEditEccentricityValue", c => ((CheckEdit)c).Checked = true);
+                    enter("checkEditSensitivityValue", c => ((CheckEdit)c).Checked = false);
+                    enter("checkEditLinearityValue", c => ((CheckEdit)c).Checked = false);
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabRepeatability");
+                    enter("wcStabTimeValue", c => c.Text = "5");
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabEccentricity");
+                    enter("EccStabilizationValue", c => c.Text = "5");
+                    enter("radioGroupTestPanUsed", c => ((RadioGroup)c).SelectedIndex = 0);   // Yes
+                    enter("comboBoxEditPanShape", c => ((ComboBoxEdit)c).SelectedIndex = -1);   // no shape
+                    CheckButton lockButton = MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock");
+                    lockButton.PerformClick();   // Lock
+
+                    Assert.Equal(new[] { "Eccentricity - Please select the Pan shape used." }, session.Boxes);
+                    Assert.False(lockButton.Checked);
+                }
+            }
+            finally
+            {
+                File.Delete(tolerances);
+                File.Delete(weights);
+                Array.ForEach(dsm, File.Delete);
+            }
+        }
+
+        /// <summary>
         /// Test > Comparator > Calibration Report on a DA.000 balance: Get Data for a balance whose model the DSM
         /// lists in the family "AT/MT/UMT" picks that family in the Balance Configuration's selector.
         /// </summary>
