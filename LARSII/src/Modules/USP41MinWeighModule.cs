@@ -388,9 +388,9 @@ namespace LARSII.Modules
 					return;
 				}
 
-				// Only RoyalDumpPlus demands that every selected accuracy test is Complete before
-				// the certificate. Other platforms return here and skip all further checks for the
-				// certificate page.
+				// RoyalDumpPlus demands here that every selected accuracy test is Complete before
+				// the certificate. Every platform then goes on to the tare and accuracy checks
+				// below.
 				if (DeviceManager.Instance.GetDevicePlatform() == Platforms.RoyalDumpPlus)
 				{
 					if (((this.testResult.MinWeighSettings.DoEccentricity) && (this.testResult.MinWeighSettings.EccentricityTestStatus != USP41AccuracyTestStatus.Complete)) ||
@@ -402,10 +402,6 @@ namespace LARSII.Modules
 						e.Cancel = true;
 						return;
 					}
-				}
-				else
-				{
-					return;
 				}
 			}
 
