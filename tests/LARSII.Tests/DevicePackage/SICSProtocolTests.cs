@@ -66,6 +66,16 @@ namespace LARSII.Tests.DevicePackage
         }
 
         [Fact]
+        public void EmptyTaurusWeightReplyGivesNoStatusAndNoItems()
+        {
+            PRIRONOR.DevicePackage.Devices.Taurus.TaurusProtocol protocol = new PRIRONOR.DevicePackage.Devices.Taurus.TaurusProtocol();
+            protocol.Initialize();
+            CommandResult blank = protocol.ProcessResponse(protocol.CreateCommand(CommandID.SendStableWeight), "");
+            Assert.Equal(ResponseStatus.MoreResponsesPending, blank.Status);
+            Assert.Empty(blank.Items);
+        }
+
+        [Fact]
         public void ShortSignalBlockReplyIsClassifiedAsAWhole()
         {
             SICSProtocol protocol = new PRIRONOR.DevicePackage.Devices.Lotus.LotusProtocol();

@@ -124,8 +124,8 @@ namespace PRIRONOR.DevicePackage.Devices.Taurus
                         }
 
 
-                        // An empty reply produces no items, so indexing item 0 throws.
-                        switch (result.Items[0].Item)
+                        // An empty reply produces no items and leaves the status as it is.
+                        switch (result.Items.Count > 0 ? result.Items[0].Item : String.Empty)
                         {
                             case "S":
                                 result.Status = ResponseStatus.Stable;
