@@ -86,12 +86,19 @@ namespace PRIRONOR.DevicePackage.Task
 		}
 
 		/// <summary>
-		/// Reads forward only error updates; other read states are not passed to listeners.
+		/// Reads forward the finished read with its data, and error updates; other read states are
+		/// not passed to listeners.
 		/// </summary>
 		protected virtual void OnGetSingleDataUpdated(object sender, PRIRONOR.DevicePackage.Kernel.UpdatedEventArgs e)
 		{
 			switch(e.Result.State)
 			{
+				case PRIRONOR.DevicePackage.Kernel.ActivityEventState.Done:
+					Result.Data = e.Result.Data;
+					Result.State = e.Result.State;
+					Update();
+					break;
+
 				case PRIRONOR.DevicePackage.Kernel.ActivityEventState.Error:
 					Result.Error = e.Result.Error;
 					Result.State = e.Result.State;

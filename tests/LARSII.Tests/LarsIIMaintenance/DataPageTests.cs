@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Threading;
 using LARSII.Tests.LarsIIHome;
+using PRIRONOR.DevicePackage.DataTypes;
 using PRIRONOR.DevicePackage.Kernel;
+using PRIRONOR.DevicePackage.Task;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Data;
 using Xunit;
@@ -60,6 +63,28 @@ namespace LARSII.Tests.LarsIIMaintenance
                 LarsServiceId other = service == LarsServiceId.SelectableUnits1 ? LarsServiceId.SelectableUnits2 : LarsServiceId.SelectableUnits1;
                 read = session.Run(() => session.Start(other).Execute(), ActivityEventState.Complete);
                 Assert.Equal(7, ((SelectableUnitsActivityData)read.Result.Data).EnabledUnits);
+            }
+        }
+
+        [Fact]
+        public void SingleDataReadReportsItsValueWhenDone()
+        {
+            using (SimulatedDevice device = new SimulatedDevice("Lotus"))
+            using (DeviceSession session = new DeviceSession(device))
+            {
+                GetSetSingleDataActivity read = new GetSetSingleDataActivity(DataID.SelectableUnits1);
+                UpdatedEventArgs done = null;
+                ManualResetEvent finished = new ManualResetEvent(false);
+                read.Updated += (sender, e) =>
+                {
+                    done = e;
+                    finished.Set();
+                };
+                Assert.True(read.Execute(DevicePackageFunction.Function_Read));
+                Assert.True(finished.WaitOne(20000));
+                read.End();
+                Assert.Equal(ActivityEventState.Done, done.Result.State);
+                Assert.Equal(7, ((SelectableUnits)((DataResult)done.Result.Data).DataItem.Data).EnabledUnits);
             }
         }
 
