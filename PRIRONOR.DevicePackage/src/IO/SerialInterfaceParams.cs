@@ -36,10 +36,11 @@ namespace PRIRONOR.DevicePackage.IO
         /// <param name="src">The source to copy</param>
         public SerialInterfaceParams(SerialInterfaceParams src)
         {
-            // Copies Mode and LineTerminator but not DtrEnable, which stays false.
+            // Copies every setting, Mode, LineTerminator and DtrEnable included.
             this.Mode = src.Mode;
             this.BaudRate = src.BaudRate;
             this.DataBits = src.DataBits;
+            this.DtrEnable = src.DtrEnable;
             this.HandShake = src.HandShake;
             this.PortName = src.PortName;
             this.StopBits = src.StopBits;
@@ -95,8 +96,7 @@ namespace PRIRONOR.DevicePackage.IO
         public override void Copy(InterfaceParams source)
         {
             // A source of another InterfaceParams type leaves this instance unchanged. Unlike the
-            // copy constructor, DtrEnable is copied, while Mode and LineTerminator keep their
-            // current values.
+            // copy constructor, Mode and LineTerminator keep their current values.
             SerialInterfaceParams sip = source as SerialInterfaceParams;
             if (sip != null)
             {
