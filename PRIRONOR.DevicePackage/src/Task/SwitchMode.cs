@@ -192,7 +192,7 @@ namespace PRIRONOR.DevicePackage.Task
 				{
 					SerialInterface serialInterface = (SerialInterface)DeviceContext.Interface;
 					// A mismatch means the port is not running on the saved settings, so a serial
-					// params timeout is prepared without being started here.
+					// params timeout is prepared here; the command's intermediate reply starts it.
 					if (SerialInterface.SavedParams.BaudRate != serialInterface.SerialParams.BaudRate || 
 						SerialInterface.SavedParams.DataBits != serialInterface.SerialParams.DataBits || 
 						SerialInterface.SavedParams.Parity != serialInterface.SerialParams.Parity || 
@@ -398,7 +398,8 @@ namespace PRIRONOR.DevicePackage.Task
 
 			if (ActivityEventState.Next == e.Result.State)
 			{
-				if (this.serviceMode && DeviceContext.Platform != Platforms.PHMeter )
+				// Back to normal mode, the timeout that Execute prepared restores the saved settings.
+				if ((this.serviceMode || this.timeToSwitchSerialParams != null) && DeviceContext.Platform != Platforms.PHMeter )
 				{
 					// Create switch params timout
 					if (this.timeToSwitchSerialParams == null)
