@@ -1461,7 +1461,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
 
 						// Save current params.
 						savedParams = new SerialInterfaceParams(((SerialInterface)DeviceManager.Instance.Interface).SerialParams);
-                        myParams = savedParams;
+                        myParams = new SerialInterfaceParams(savedParams);
                         myParams.PortName = savedParams.PortName;
                         myParams.BaudRate = 9600;
                         myParams.DataBits = 8;

@@ -5,6 +5,7 @@ using LARSII.Modules;
 using LARSII.Tests.Dsm;
 using LARSII.Tests.LarsII;
 using PRIRONOR.DevicePackage.Devices;
+using PRIRONOR.DevicePackage.IO;
 using Xunit;
 
 namespace LARSII.Tests.LarsIIMaintenance
@@ -40,6 +41,7 @@ namespace LARSII.Tests.LarsIIMaintenance
                 using (MainFormSession session = new MainFormSession("Lotus"))
                 {
                     session.Connect();
+                    SerialInterfaceParams connected = ((SerialInterface)DeviceManager.Instance.Interface).SerialParams;
                     ((IButtonControl)session.Module.Controls.Find("buttonCancel", true)[0]).PerformClick();
 
                     session.Click("maintainLoadBalanceSoftware");
@@ -58,6 +60,10 @@ namespace LARSII.Tests.LarsIIMaintenance
                     Assert.Equal(LanguageHelper.GetCaption("IDP_LOADAPPOK"), session.Boxes[1]);
                     Assert.False(screen.Visible);
                     Assert.True(DeviceManager.Instance.Interface.Connected);
+                    // The link is back on the settings it had before the boot monitor's.
+                    SerialInterfaceParams restored = ((SerialInterface)DeviceManager.Instance.Interface).SerialParams;
+                    Assert.Equal(connected.Mode, restored.Mode);
+                    Assert.Equal(connected.HandShake, restored.HandShake);
                 }
             }
             finally
