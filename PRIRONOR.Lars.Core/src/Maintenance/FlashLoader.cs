@@ -755,7 +755,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                             if (e.ReceivedString.StartsWith("XP3100"))
                             {
 
-                                switch (e.ReceivedString["XP3100".Length + 1])
+                                switch (e.ReceivedString == "XP3100" ? 'A' : e.ReceivedString["XP3100".Length + 1])
                                 {
                                     case 'A':
                                         timeout.StopTimeOut();

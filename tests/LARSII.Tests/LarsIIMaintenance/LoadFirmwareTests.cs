@@ -1,7 +1,13 @@
+using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using LARSII.Language;
 using LARSII.Modules;
+using LARSII.Properties;
 using LARSII.Tests.Dsm;
 using LARSII.Tests.LarsII;
 using PRIRONOR.DevicePackage.Devices;
@@ -21,8 +27,11 @@ namespace LARSII.Tests.LarsIIMaintenance
         {
         }
 
-        [Fact]
-        public void LoadBalanceFirmwareSendsTheFileAndTheBalanceRestarts()
+        /// <param name="bareReadyReply">The boot monitor answers ready with a bare XP3100, without its mode letter.</param>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void LoadBalanceFirmwareSendsTheFileAndTheBalanceRestarts(bool bareReadyReply)
         {
             // The software ident the simulated balance takes, a header, four data records and the end record.
             string file = Path.GetTempFileName();
@@ -36,10 +45,17 @@ namespace LARSII.Tests.LarsIIMaintenance
                 "S1131030303132333435363738393A3B3C3D3E3F34",
                 "S9031000EC",
             });
+            TcpListener relay = null;
             try
             {
                 using (MainFormSession session = new MainFormSession("Lotus"))
                 {
+                    if (bareReadyReply)
+                    {
+                        relay = RelayWithBareReadyReply(session.Device.Port);
+                        Settings.Default.Ethernet_Port = ((IPEndPoint)relay.LocalEndpoint).Port;
+                        Settings.Default.Save();
+                    }
                     session.Connect();
                     SerialInterfaceParams connected = ((SerialInterface)DeviceManager.Instance.Interface).SerialParams;
                     ((IButtonControl)session.Module.Controls.Find("buttonCancel", true)[0]).PerformClick();
@@ -68,8 +84,57 @@ namespace LARSII.Tests.LarsIIMaintenance
             }
             finally
             {
+                if (relay != null)
+                {
+                    relay.Stop();
+                }
                 File.Delete(file);
             }
+        }
+
+        /// <summary>
+        /// Passes each link of the program to the simulated balance on a port of its own, and its replies
+        /// back, the boot monitor's ready reply (XP3100 A) as a bare XP3100.
+        /// </summary>
+        private static TcpListener RelayWithBareReadyReply(int devicePort)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient program = listener.AcceptTcpClient();
+                        TcpClient device = new TcpClient("127.0.0.1", devicePort);
+                        new Thread(() =>
+                        {
+                            try { program.GetStream().CopyTo(device.GetStream()); }
+                            catch (IOException) { }
+                            device.Close();
+                        }) { IsBackground = true }.Start();
+                        new Thread(() =>
+                        {
+                            try
+                            {
+                                StreamReader replies = new StreamReader(device.GetStream(), Encoding.ASCII);
+                                string line;
+                                while ((line = replies.ReadLine()) != null)
+                                {
+                                    byte[] bytes = Encoding.ASCII.GetBytes((line == "XP3100 A" ? "XP3100" : line) + "\r\n");
+                                    program.GetStream().Write(bytes, 0, bytes.Length);
+                                }
+                            }
+                            catch (IOException) { }
+                            catch (ObjectDisposedException) { }
+                            program.Close();
+                        }) { IsBackground = true }.Start();
+                    }
+                }
+                catch (SocketException) { }   // the listener is stopped
+            }) { IsBackground = true }.Start();
+            return listener;
         }
     }
 }
