@@ -519,7 +519,7 @@ namespace PRIRONOR.Lars.Core.Maintenance
                     if (e.ReceivedString.StartsWith("XP3100"))
                     {
                         
-                        if (e.ReceivedString["XP3100".Length + 1] == 'A' || e.ReceivedString["XP3100".Length + 1] == 'L')
+                        if (e.ReceivedString == "XP3100" || e.ReceivedString["XP3100".Length + 1] == 'A' || e.ReceivedString["XP3100".Length + 1] == 'L')
                         {
                             timeout.StopTimeOut();
                             base.Result.Success = true;
