@@ -33,7 +33,6 @@ namespace PRIRONOR.DevicePackage.IO
         public static void SaveSerialSettings(SerialInterface serialInterface)
         {
             savedParams = new SerialInterfaceParams(serialInterface.SerialParams);
-            savedParams.DtrEnable = serialInterface.SerialParams.DtrEnable;
         }
         #endregion
 
@@ -255,7 +254,6 @@ namespace PRIRONOR.DevicePackage.IO
         private void SetParams(SerialInterfaceParams param)
         {
             serialParams = new SerialInterfaceParams(param);
-            serialParams.DtrEnable = param.DtrEnable;
             foreach (ITrace client in traceClients.ToArray())
             {
                 client.TraceSettingsChanged(serialParams);
@@ -272,7 +270,6 @@ namespace PRIRONOR.DevicePackage.IO
         public bool StartFlashComm(long baudRate, bool withHandshake = true)
         {
             SerialInterfaceParams flashParams = new SerialInterfaceParams(serialParams);
-            flashParams.DtrEnable = serialParams.DtrEnable;
             flashParams.BaudRate = (int)baudRate;
             flashParams.HandShake = withHandshake ? Handshake.RequestToSend : Handshake.None;
             return OpenConnection(flashParams);
