@@ -16,16 +16,22 @@ namespace LARSII.Tests.LarsII
     [Collection("DSM agent")]
     public class ServiceReportTests
     {
-        [Fact]
-        public void ReportOfADeviceReadIsSavedAndOpenedAgain()
+        /// <summary>A new report, the only one, for a virtual XPE205, with English captions.</summary>
+        internal static ServiceReport NewReport()
         {
             LanguageHelper.LoadLanguageXML("English");
             DeviceManager.Instance.CreateVirtualDevice("XPE205");
             ServiceReport report = ServiceReport.Instance;
             report.WebBrowser = new WebBrowser();
             ServiceReport.Reset();
-
             ServiceReport.AppendeNewReport();
+            return report;
+        }
+
+        [Fact]
+        public void ReportOfADeviceReadIsSavedAndOpenedAgain()
+        {
+            ServiceReport report = NewReport();
             report.Update(new DataItem(DataID.SerialNumber, "B123456789", DataItemState.OK));
             Assert.True(report.Modified);
 
@@ -55,13 +61,7 @@ namespace LARSII.Tests.LarsII
         [Fact]
         public void ASectionReadAgainReplacesTheOldOne()
         {
-            LanguageHelper.LoadLanguageXML("English");
-            DeviceManager.Instance.CreateVirtualDevice("XPE205");
-            ServiceReport report = ServiceReport.Instance;
-            report.WebBrowser = new WebBrowser();
-            ServiceReport.Reset();
-
-            ServiceReport.AppendeNewReport();
+            ServiceReport report = NewReport();
             report.Update(new DataItem(DataID.DeviceRevision, "1.0", DataItemState.OK));
             report.Update(new DataItem(DataID.DeviceRevision, "2.0", DataItemState.OK));
 
@@ -79,13 +79,7 @@ namespace LARSII.Tests.LarsII
         [Fact]
         public void AnAdjustmentResultIsCaptionedByItsKind()
         {
-            LanguageHelper.LoadLanguageXML("English");
-            DeviceManager.Instance.CreateVirtualDevice("XPE205");
-            ServiceReport report = ServiceReport.Instance;
-            report.WebBrowser = new WebBrowser();
-            ServiceReport.Reset();
-
-            ServiceReport.AppendeNewReport();
+            ServiceReport report = NewReport();
             DataItem item = new DataItem(DataID.AdjustmentResultLin5, "OK", DataItemState.OK);
             report.Update(item);
             Assert.Equal("Lin5", report.GetLabel(item));

@@ -435,9 +435,61 @@ namespace LARSII.Tests.LarsIIAdjustTest
         [Fact]
         public void ComparatorCalibrationStartsTheTestOfTheSelectedTab()
         {
+            RunComparatorCalibration(tolerances =>
+            {
+                tolerances.SensitivityReferenceWeight = 200m;
+                tolerances.SensitivityTolerance = 0.002m;
+            }, "Sensitivity", (session, module, enter) =>
+            {
+                enter("SenStabilizationValue", c => c.Text = "5");
+                MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock").PerformClick();   // Lock
+                Assert.Empty(session.Boxes);
+
+                MainFormSession.Find<XtraTabControl>(module, "tabControl").SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "tabSensitivity");
+                TextEdit nominal = MainFormSession.Find<TextEdit>(module, "senNominalWeightValue");
+                Assert.True(session.Pump(() => nominal.Text == "200", 30000));
+                Assert.IsType<PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorSensitivityTest>(LarsApplication.Instance.Activity);
+                Assert.Empty(session.Boxes);
+            });
+        }
+
+        /// <summary>
+        /// Test > Comparator > Calibration Report with eccentricity: a test pan said to be used but no pan shape picked keeps
+        /// the settings unlocked and says so.
+        /// </summary>
+        [Fact]
+        public void ComparatorCalibrationWithATestPanAndNoPanShapeStaysUnlocked()
+        {
+            RunComparatorCalibration(tolerances =>
+            {
+                tolerances.EccentricityReferenceWeight = 100m;
+                tolerances.EccentricityTolerance = 0.002m;
+            }, "Eccentricity", (session, module, enter) =>
+            {
+                enter("EccStabilizationValue", c => c.Text = "5");
+                enter("radioGroupTestPanUsed", c => ((RadioGroup)c).SelectedIndex = 0);   // Yes
+                enter("comboBoxEditPanShape", c => ((ComboBoxEdit)c).SelectedIndex = -1);   // no shape
+                CheckButton lockButton = MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock");
+                lockButton.PerformClick();   // Lock
+
+                Assert.Equal(new[] { "Eccentricity - Please select the Pan shape used." }, session.Boxes);
+                Assert.False(lockButton.Checked);
+            });
+        }
+
+        /// <summary>
+        /// Test > Comparator > Calibration Report on the simulated balance, listed in the DSM: after Connect the test parameters
+        /// take the repeatability values and those <paramref name="tolerances"/> sets; Balance Configuration reads the serial,
+        /// Get Data the model and unit; the family's settings, a weight set and the repeatability's stabilization time are
+        /// filled in, and of eccentricity, sensitivity and linearity only <paramref name="test"/> is checked. Its settings tab
+        /// is then selected and <paramref name="run"/> goes on with the module and the way an editor's value is entered.
+        /// </summary>
+        private void RunComparatorCalibration(Action<LARSII.ToleranceEditor.TolerancesDefinition> tolerances, string test,
+            Action<MainFormSession, CCModule, Action<string, Action<Control>>> run)
+        {
             string[] dsm = ListInDsm("B123456789", "XP26003L", "XS/XP Analytical");   // the simulated balance
             string weights = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
-            string tolerances = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
+            string toleranceFile = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
             try
             {
                 using (MainFormSession session = new MainFormSession("Lotus/DA"))
@@ -446,8 +498,7 @@ namespace LARSII.Tests.LarsIIAdjustTest
                     TestParametersModule parameters = (TestParametersModule)session.Module;
                     parameters.Tolerances.RepeatabilityReferenceWeight = 100m;
                     parameters.Tolerances.RepeatabilityTolerance = 0.001m;
-                    parameters.Tolerances.SensitivityReferenceWeight = 200m;
-                    parameters.Tolerances.SensitivityTolerance = 0.002m;
+                    tolerances(parameters.Tolerances);
                     MainFormSession.Find<SimpleButton>(parameters, "buttonOK").PerformClick();
                     TestWeight.SaveAllWeightSets(new List<TestWeightSet> { new TestWeightSet { WeightSetNumber = "WS-44", Class = "E2" } }, weights);
 
@@ -470,91 +521,17 @@ namespace LARSII.Tests.LarsIIAdjustTest
                         enter(name, c => ((ComboBoxEdit)c).SelectedIndex = 0);
                     settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTestParameters");
                     enter("comboBoxEditWeightSet", c => ((ComboBoxEdit)c).SelectedIndex = 0);
-                    enter("checkEditEccentricityValue", c => ((CheckEdit)c).Checked = false);
-                    enter("checkEditSensitivityValue", c => ((CheckEdit)c).Checked = true);
+                    foreach (string name in new[] { "Eccentricity", "Sensitivity", "Linearity" })
+                        enter("checkEdit" + name + "Value", c => ((CheckEdit)c).Checked = name == test);
                     settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabRepeatability");
                     enter("wcStabTimeValue", c => c.Text = "5");
-                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabSensitivity");
-                    enter("SenStabilizationValue", c => c.Text = "5");
-                    MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock").PerformClick();   // Lock
-                    Assert.Empty(session.Boxes);
-
-                    MainFormSession.Find<XtraTabControl>(module, "tabControl").SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "tabSensitivity");
-                    TextEdit nominal = MainFormSession.Find<TextEdit>(module, "senNominalWeightValue");
-                    Assert.True(session.Pump(() => nominal.Text == "200", 30000));
-                    Assert.IsType<PRIRONOR.Lars.Core.Tests.ComparatorCalibration.ComparatorSensitivityTest>(LarsApplication.Instance.Activity);
-                    Assert.Empty(session.Boxes);
+                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTab" + test);
+                    run(session, module, enter);
                 }
             }
             finally
             {
-                File.Delete(tolerances);
-                File.Delete(weights);
-                Array.ForEach(dsm, File.Delete);
-            }
-        }
-
-        /// <summary>
-        /// Test > Comparator > Calibration Report with eccentricity: a test pan said to be used but no pan shape picked keeps
-        /// the settings unlocked and says so.
-        /// </summary>
-        [Fact]
-        public void ComparatorCalibrationWithATestPanAndNoPanShapeStaysUnlocked()
-        {
-            string[] dsm = ListInDsm("B123456789", "XP26003L", "XS/XP Analytical");   // the simulated balance
-            string weights = Path.Combine(LarsApplication.DataFolderRoot, "Data", "WeightSet.xml");
-            string tolerances = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
-            try
-            {
-                using (MainFormSession session = new MainFormSession("Lotus/DA"))
-                {
-                    session.ConnectToTestParameters();
-                    TestParametersModule parameters = (TestParametersModule)session.Module;
-                    parameters.Tolerances.RepeatabilityReferenceWeight = 100m;
-                    parameters.Tolerances.RepeatabilityTolerance = 0.001m;
-                    parameters.Tolerances.EccentricityReferenceWeight = 100m;
-                    parameters.Tolerances.EccentricityTolerance = 0.002m;
-                    MainFormSession.Find<SimpleButton>(parameters, "buttonOK").PerformClick();
-                    TestWeight.SaveAllWeightSets(new List<TestWeightSet> { new TestWeightSet { WeightSetNumber = "WS-44", Class = "E2" } }, weights);
-
-                    session.Click("testButtonComparatorCalibrationCertificate");
-                    CCModule module = Assert.IsType<CCModule>(session.Module);
-                    XtraTabPage page = MainFormSession.Find<XtraTabPage>(module, "tabSettings");
-                    Action<string, Action<Control>> enter = (name, value) =>
-                    {
-                        Control editor = MainFormSession.Find<Control>(page, name);
-                        value(editor);
-                        foreach (Binding binding in editor.DataBindings)
-                            binding.WriteValue();   // as leaving the editor does
-                    };
-                    XtraTabControl settingsTabs = MainFormSession.Find<XtraTabControl>(module, "xtraTabSettings");
-                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabBalanceConfiguration");
-                    MainFormSession.Find<SimpleButton>(module, "btnGetData").PerformClick();
-                    ComboBoxEdit unit = MainFormSession.Find<ComboBoxEdit>(module, "comboBoxEditUnit");
-                    Assert.True(session.Pump(() => unit.SelectedIndex == 0, 30000));
-                    foreach (string name in new[] { "comboBoxEditWeighingMode", "comboBoxEditEnvironment", "comboBoxEditAutoZero", "comboBoxEditDoorway" })
-                        enter(name, c => ((ComboBoxEdit)c).SelectedIndex = 0);
-                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabTestParameters");
-                    enter("comboBoxEditWeightSet", c => ((ComboBoxEdit)c).SelectedIndex = 0);
-                    enter("checkEditEccentricityValue", c => ((CheckEdit)c).Checked = true);
-                    enter("checkEditSensitivityValue", c => ((CheckEdit)c).Checked = false);
-                    enter("checkEditLinearityValue", c => ((CheckEdit)c).Checked = false);
-                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabRepeatability");
-                    enter("wcStabTimeValue", c => c.Text = "5");
-                    settingsTabs.SelectedTabPage = MainFormSession.Find<XtraTabPage>(module, "settingsTabEccentricity");
-                    enter("EccStabilizationValue", c => c.Text = "5");
-                    enter("radioGroupTestPanUsed", c => ((RadioGroup)c).SelectedIndex = 0);   // Yes
-                    enter("comboBoxEditPanShape", c => ((ComboBoxEdit)c).SelectedIndex = -1);   // no shape
-                    CheckButton lockButton = MainFormSession.Find<CheckButton>(module, "checkButtonSettingsUnlock");
-                    lockButton.PerformClick();   // Lock
-
-                    Assert.Equal(new[] { "Eccentricity - Please select the Pan shape used." }, session.Boxes);
-                    Assert.False(lockButton.Checked);
-                }
-            }
-            finally
-            {
-                File.Delete(tolerances);
+                File.Delete(toleranceFile);
                 File.Delete(weights);
                 Array.ForEach(dsm, File.Delete);
             }

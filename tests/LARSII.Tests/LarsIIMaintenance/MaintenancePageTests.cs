@@ -146,12 +146,7 @@ namespace LARSII.Tests.LarsIIMaintenance
         [Fact]
         public void CommentGoesIntoTheSavedReport()
         {
-            LanguageHelper.LoadLanguageXML("English");
-            DeviceManager.Instance.CreateVirtualDevice("XPE205");
-            ServiceReport report = ServiceReport.Instance;
-            report.WebBrowser = new WebBrowser();
-            ServiceReport.Reset();
-            ServiceReport.AppendeNewReport();
+            ServiceReport report = LARSII.Tests.LarsII.ServiceReportTests.NewReport();
 
             TechnicianComment comment = new TechnicianComment();
             comment.Comment = "Pan support replaced";

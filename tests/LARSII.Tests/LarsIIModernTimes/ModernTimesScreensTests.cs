@@ -36,12 +36,7 @@ namespace LARSII.Tests.LarsIIModernTimes
         [Fact]
         public void TowerTestWithTheRackRemovedShowsItsTableAndGoesIntoTheServiceReport()
         {
-            LanguageHelper.LoadLanguageXML("English");
-            DeviceManager.Instance.CreateVirtualDevice("XPE205");
-            ServiceReport report = ServiceReport.Instance;
-            report.WebBrowser = new WebBrowser();
-            ServiceReport.Reset();
-            ServiceReport.AppendeNewReport();
+            ServiceReport report = LARSII.Tests.LarsII.ServiceReportTests.NewReport();
 
             Module1.RackPresent = false;
             ModernTimesModule module = new ModernTimesModule(ModernTimesTestType.Tower);
