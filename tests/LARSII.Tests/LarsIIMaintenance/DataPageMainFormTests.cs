@@ -1,5 +1,7 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
@@ -179,14 +181,19 @@ namespace LARSII.Tests.LarsIIMaintenance
 
         /// <summary>
         /// Test Parameters: OK saves them in the data folder the start made; the page shows them when it opens
-        /// again, and after a new start Connect takes them from the file instead of asking.
+        /// again, and after a new start, also in another <paramref name="startCulture"/> than the one they were saved
+        /// in, Connect takes them from the file instead of asking.
         /// </summary>
-        [Fact]
-        public void TestParametersAreKeptInTheDataFolder()
+        [Theory]
+        [InlineData("en-US", "en-US")]
+        [InlineData("de-DE", "en-US")]
+        public void TestParametersAreKeptInTheDataFolder(string savedCulture, string startCulture)
         {
             string saved = Path.Combine(LarsApplication.DataFolderRoot, "Data", "General", "GodotTolerances.xml");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             try
             {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo(savedCulture);
                 using (MainFormSession session = new MainFormSession("Lotus"))
                 {
                     Connect(session);
@@ -202,15 +209,18 @@ namespace LARSII.Tests.LarsIIMaintenance
                     Assert.Equal(100m, page.Tolerances.EccentricityReferenceWeight);
                     Assert.Equal(0.02m, page.Tolerances.EccentricityTolerance);
                 }
+                Thread.CurrentThread.CurrentCulture = new CultureInfo(startCulture);
                 using (MainFormSession session = new MainFormSession("Lotus"))
                 {
                     session.Connect();
                     Assert.IsNotType<TestParametersModule>(session.Module);
                     Assert.Equal(100m, ToleranceTable.Instance.ModelParams.Eccentricity.ReferenceWeight);
+                    Assert.Equal(0.02m, ToleranceTable.Instance.ModelParams.Eccentricity.Tolerance);
                 }
             }
             finally
             {
+                Thread.CurrentThread.CurrentCulture = culture;
                 File.Delete(saved); // the other tests connect without tolerances
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using System.IO;
@@ -191,44 +192,43 @@ namespace PRIRONOR.Lars.Core.Data.Godot
                     {
                         tolerances = new GodotTolerances(deviceType);
                         XmlNode element = device.SelectSingleNode("eccentricity_referenceweight");
-                        // Convert.ToDecimal uses the current culture. It must match the culture
-                        // SaveToFile used when writing, or separators mis-parse, for example
-                        // "0,01" against "0.01".
-                        if (element != null) tolerances.eccentricityReferenceWeight = Convert.ToDecimal(element.InnerText);
+                        // The numbers are read in the invariant culture SaveToFile writes them in,
+                        // so a file reads the same whatever culture it was written in.
+                        if (element != null) tolerances.eccentricityReferenceWeight = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("eccentricity_plattershape");
                         if (element != null) tolerances.eccentricityPlatterShape = (PlatterShape)Enum.Parse(typeof(PlatterShape), element.InnerText);
                         element = device.SelectSingleNode("eccentricity_tolerance");
-                        if (element != null) tolerances.eccentricityTolerance = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.eccentricityTolerance = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("linearity_type");
                         if (element != null) tolerances.linearityType = (LinearityType)Enum.Parse(typeof(LinearityType), element.InnerText);
                         element = device.SelectSingleNode("linearity_increment");
-                        if (element != null) tolerances.linearityIncrement = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.linearityIncrement = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("linearity_maxcapacity");
-                        if (element != null) tolerances.linearityMaxCapacity = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.linearityMaxCapacity = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("linearity_referenceweight");
-                        if (element != null) tolerances.linearityReferenceWeight = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.linearityReferenceWeight = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("linearity_tolerance");
-                        if (element != null) tolerances.linearityTolerance = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.linearityTolerance = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("repeatability_points");
                         if (element != null) tolerances.repeatabilityPoints = Convert.ToInt32(element.InnerText);
                         element = device.SelectSingleNode("repeatability_referenceweight");
-                        if (element != null) tolerances.repeatabilityReferenceWeight = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.repeatabilityReferenceWeight = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("repeatability_tolerance");
-                        if (element != null) tolerances.repeatabilityTolerance = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.repeatabilityTolerance = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("sensitivity_referenceweight");
-                        if (element != null) tolerances.sensitivityReferenceWeight = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.sensitivityReferenceWeight = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("sensitivity_tolerance");
-                        if (element != null) tolerances.sensitivityTolerance = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.sensitivityTolerance = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("sensitivity_weightclass");
                         if (element != null) tolerances.sensitivityWeightClass = element.InnerText;
                         element = device.SelectSingleNode("resolution");
-                        if (element != null) tolerances.resolution = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.resolution = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("resolution2");
-                        if (element != null) tolerances.resolution2 = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.resolution2 = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("capacity");
-                        if (element != null) tolerances.capacity = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.capacity = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("capacity2");
-                        if (element != null) tolerances.capacity2 = Convert.ToDecimal(element.InnerText);
+                        if (element != null) tolerances.capacity2 = Convert.ToDecimal(element.InnerText, CultureInfo.InvariantCulture);
                         element = device.SelectSingleNode("rangetype");
                         if (element != null) tolerances.rangeType = (RangeType)Enum.Parse(typeof(RangeType), element.InnerText);
 
@@ -324,26 +324,25 @@ namespace PRIRONOR.Lars.Core.Data.Godot
             attribut.Value = (this.deviceType.Length > 0) ? this.deviceType : string.Format("Dev{0:000}", (rootNode.ChildNodes.Count + 1));
             deviceNode.Attributes.Append(attribut);
 
-            // Values use the current culture's ToString. GetFromFile reads them back with the same
-            // culture rules.
-            element = xDoc.CreateElement("eccentricity_referenceweight"); element.InnerText = this.eccentricityReferenceWeight.ToString(); deviceNode.AppendChild(element);
+            // The numbers are written in the invariant culture, which GetFromFile reads them back in.
+            element = xDoc.CreateElement("eccentricity_referenceweight"); element.InnerText = this.eccentricityReferenceWeight.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
             element = xDoc.CreateElement("eccentricity_plattershape"); element.InnerText = this.eccentricityPlatterShape.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("eccentricity_tolerance"); element.InnerText = this.eccentricityTolerance.ToString(); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("eccentricity_tolerance"); element.InnerText = this.eccentricityTolerance.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
             element = xDoc.CreateElement("linearity_type"); element.InnerText = this.linearityType.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("linearity_increment"); element.InnerText = this.linearityIncrement.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("linearity_maxcapacity"); element.InnerText = this.linearityMaxCapacity.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("linearity_referenceweight"); element.InnerText = this.linearityReferenceWeight.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("linearity_tolerance"); element.InnerText = this.linearityTolerance.ToString(); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("linearity_increment"); element.InnerText = this.linearityIncrement.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("linearity_maxcapacity"); element.InnerText = this.linearityMaxCapacity.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("linearity_referenceweight"); element.InnerText = this.linearityReferenceWeight.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("linearity_tolerance"); element.InnerText = this.linearityTolerance.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
             element = xDoc.CreateElement("repeatability_points"); element.InnerText = this.repeatabilityPoints.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("repeatability_referenceweight"); element.InnerText = this.repeatabilityReferenceWeight.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("repeatability_tolerance"); element.InnerText = this.repeatabilityTolerance.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("sensitivity_referenceweight"); element.InnerText = this.sensitivityReferenceWeight.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("sensitivity_tolerance"); element.InnerText = this.sensitivityTolerance.ToString(); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("repeatability_referenceweight"); element.InnerText = this.repeatabilityReferenceWeight.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("repeatability_tolerance"); element.InnerText = this.repeatabilityTolerance.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("sensitivity_referenceweight"); element.InnerText = this.sensitivityReferenceWeight.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("sensitivity_tolerance"); element.InnerText = this.sensitivityTolerance.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
             element = xDoc.CreateElement("sensitivity_weightclass"); element.InnerText = this.sensitivityWeightClass; deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("resolution"); element.InnerText = this.resolution.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("resolution2"); element.InnerText = this.resolution2.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("capacity"); element.InnerText = this.capacity.ToString(); deviceNode.AppendChild(element);
-            element = xDoc.CreateElement("capacity2"); element.InnerText = this.capacity2.ToString(); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("resolution"); element.InnerText = this.resolution.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("resolution2"); element.InnerText = this.resolution2.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("capacity"); element.InnerText = this.capacity.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
+            element = xDoc.CreateElement("capacity2"); element.InnerText = this.capacity2.ToString(CultureInfo.InvariantCulture); deviceNode.AppendChild(element);
             element = xDoc.CreateElement("rangetype"); element.InnerText = this.rangeType.ToString(); deviceNode.AppendChild(element);
 
             if (deviceNodeTemp != null)
