@@ -50,5 +50,24 @@ namespace LARSII.Tests.LarsCore
             settings.TareValue1AsString = ",5";
             Assert.Equal(0d, settings.TareValue1);
         }
+
+        [Fact]
+        public void Usp41CloneKeepsTheNotesTerminalAndTestSettings()
+        {
+            // Each tare test takes a clone of the settings as they were when it started.
+            USP41MinWeighSettings settings = new USP41MinWeighSettings(true);
+            settings.Notes = "Lab 2";
+            settings.TerminalSerial = "T-100";
+            settings.DoEccentricity = true;
+            settings.EccentricityTestWeight = "100 g";
+            settings.LinearityPoints = 5;
+
+            USP41MinWeighSettings clone = settings.Clone();
+            Assert.Equal("Lab 2", clone.Notes);
+            Assert.Equal("T-100", clone.TerminalSerial);
+            Assert.True(clone.DoEccentricity);
+            Assert.Equal("100 g", clone.EccentricityTestWeight);
+            Assert.Equal(5, clone.LinearityPoints);
+        }
     }
 }

@@ -665,8 +665,14 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
             Balance = settings.Balance;
             Serial = settings.Serial;
             Manufacturer = settings.Manufacturer;
+            TerminalType = settings.TerminalType;
+            TerminalSerial = settings.TerminalSerial;
+            BridgeType = settings.BridgeType;
+            BridgeSerial = settings.BridgeSerial;
+            Notes = settings.Notes;
             BalanceFamily = settings.BalanceFamily;
             Unit = settings.Unit;
+            DefinitionUnit = settings.DefinitionUnit;
             WeighingMode = settings.WeighingMode;
             Environment = settings.Environment;
             ValueRelease = settings.ValueRelease;
@@ -720,6 +726,24 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
             minWeighBalanceData.Repeatability4 = settings.minWeighBalanceData.Repeatability4;
             MinWeighBalanceData.RangeType = settings.MinWeighBalanceData.RangeType;
             MinWeighBalanceData.ModelName = settings.MinWeighBalanceData.ModelName;
+            QuantosAutoMode = settings.QuantosAutoMode;
+            OnlineMode = settings.OnlineMode;
+            EccentricityTestWeight = settings.EccentricityTestWeight;
+            EccentricityStabilizationTime = settings.EccentricityStabilizationTime;
+            EccentricitySpecification = settings.EccentricitySpecification;
+            EccentricityUseTare = settings.EccentricityUseTare;
+            EccentricityPlatterShape = settings.EccentricityPlatterShape;
+            SensitivityRefWeightNominal = settings.SensitivityRefWeightNominal;
+            SensitivityRefWeightConventional = settings.SensitivityRefWeightConventional;
+            SensitivitySpecification = settings.SensitivitySpecification;
+            LinearityTestWeight = settings.LinearityTestWeight;
+            LinearitySpecification = settings.LinearitySpecification;
+            LinearityPoints = settings.LinearityPoints;
+            DoRepeatability = settings.DoRepeatability;
+            DoEccentricity = settings.DoEccentricity;
+            DoLinearity = settings.DoLinearity;
+            WeightSetNumber = settings.WeightSetNumber;
+            UseCMV = settings.UseCMV;
         }
 
         /// <summary>
