@@ -82,6 +82,8 @@ namespace PRIRONOR.Lars.Core.Tests
                         mEdStrBridgeSNR = DeviceManager.Instance.GetDeviceSerialNumber();
 
                         Message = LoadMinWeighSettingsMessage.FetchedValues;
+                        // The fetch is over, as at the end of the base's fetch.
+                        Sts = LoadMinWeighSettingsStatus.No;
                         Update(ActivityEventState.Success);
                     }
                     else

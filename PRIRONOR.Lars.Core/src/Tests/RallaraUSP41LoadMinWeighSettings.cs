@@ -75,6 +75,8 @@ namespace PRIRONOR.Lars.Core.Tests
                     mEdStrBridgeType = DeviceManager.Instance.GetDeviceTypeName();
                     mEdStrBridgeSNR = DeviceManager.Instance.GetDeviceSerialNumber();
                     Message = PRIRONOR.Lars.Core.Tests.USP41MinWeigh.USP41LoadMinWeighSettingsMessage.FetchedValues;
+                    // The fetch is over, as at the end of the base's fetch.
+                    Sts = USP41MinWeigh.USP41LoadMinWeighSettingsStatus.No;
                     Update(ActivityEventState.Updated);
                 }
                 else

@@ -13,6 +13,8 @@ using LARSII.Tests.Dsm;
 using LARSII.Tests.LarsII;
 using LARSII.Tests.LarsIIHome;
 using PRIRONOR.DevicePackage.DataTypes;
+using PRIRONOR.DevicePackage.Devices;
+using PRIRONOR.DevicePackage.IO;
 using PRIRONOR.DevicePackage.Kernel;
 using PRIRONOR.Lars.Core;
 using PRIRONOR.Lars.Core.Tests.MinWeigh;
@@ -256,6 +258,51 @@ namespace LARSII.Tests.LarsIIAdjustTest
                 Assert.Equal(2, result.MinWeighSettings.ValueRelease);
                 Assert.Equal(10.0, result.MinWeighSettings.TareValue1, 3);
                 Assert.Equal(1.0, result.MinWeighSettings.MinWeighValue1, 3);
+            }
+        }
+
+        /// <summary>
+        /// The MinWeigh-Online and USP41 MinWeigh-Online settings pages on a balance that answers no query (its boot
+        /// monitor runs): the page's service stops waiting and ends with its no-answer error after about 20 s.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void OnlineSettingsPageStopsWaitingForABalanceThatDoesNotAnswer(bool usp41)
+        {
+            using (DeviceSession session = new DeviceSession("Lotus"))
+            using (Form form = new Form())
+            {
+                ((SerialInterface)DeviceManager.Instance.Interface).Send("XP3100");   // the boot monitor starts
+                System.Threading.Thread.Sleep(500);   // its ready reply comes before the page starts
+                bool ended = false;   // the page's service has told the page that it ended
+                ServiceNotification listener = (sender, e) => ended |= e.Result.State == ActivityEventState.Finished;
+                LarsApplication.Instance.ServiceNotify += listener;
+                Activity activity;
+                Action end;
+                if (usp41)
+                {
+                    USP41TareSettingsOnline page = new USP41TareSettingsOnline(true, new USP41MinWeighOnlineTestResult(), new BindingList<TestWeightSet>(), new UspCertificate());
+                    form.Controls.Add(page);
+                    form.Show();
+                    page.StartFunction();
+                    activity = page.Activity;
+                    end = page.EndFunction;
+                }
+                else
+                {
+                    TareSettingsOnline page = new TareSettingsOnline(new MinWeighOnlineTestResult());
+                    form.Controls.Add(page);
+                    form.Show();
+                    page.Start();
+                    activity = page.Activity;
+                    end = page.End;
+                }
+                RunUntil(() => ended);
+                end();
+                LarsApplication.Instance.ServiceNotify -= listener;
+                Assert.True(ended);
+                Assert.Equal(usp41 ? DevicePackageError.ParameterNotReadable : DevicePackageError.ActivityNoAnswerReceived, activity.Result.Error);
             }
         }
 

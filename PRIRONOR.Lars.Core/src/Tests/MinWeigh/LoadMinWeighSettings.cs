@@ -155,13 +155,18 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
 
         private int iTimerCnt = 0;
         /// <summary>
-        /// On Tigris the timer only serves the switch-to-user-mode step. On other platforms every 2
-        /// s tick counts; at the fifth tick I4 is sent once as a probe, and after ten ticks (about
-        /// 20 s) with no answer the activity ends with ActivityNoAnswerReceived.
+        /// Init starts the timer with the fetch; once the fetch or the activity is over it stays
+        /// stopped. On Tigris the timer only serves the switch-to-user-mode step. On other platforms
+        /// every 2 s tick counts; at the fifth tick I4 is sent once as a probe, and after ten ticks
+        /// (about 20 s) with no answer the activity ends with ActivityNoAnswerReceived.
         /// </summary>
         private void Timeout_Timeout(object sender, TimeoutEventArgs e)
         {
             timeout.StopTimeOut();
+            if (Sts == LoadMinWeighSettingsStatus.No || Result.State == ActivityEventState.Finished)
+            {
+                return;
+            }
 
             if (DeviceContext.BasePlatform == Platforms.Tigris)
             {
@@ -208,7 +213,7 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             if (!Result.Initialized)
             {
                 myInterface.StringReceived += Interface_StringReceived;
-                // The timer is created stopped; it must be started elsewhere before it counts.
+                // The timer is created stopped; Init starts it when the fetch begins.
                 timeout = Timeout.CreateTimeout(2000);
                 timeout.TimeoutHandler += Timeout_Timeout;
                 timeout.StopTimeOut();
@@ -353,6 +358,8 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             }
 
             Sts = LoadMinWeighSettingsStatus.FetchDefinitionUnit;
+            iTimerCnt = 0;
+            timeout.StartTimeout();
 
             if (isOEMDevice)
             {

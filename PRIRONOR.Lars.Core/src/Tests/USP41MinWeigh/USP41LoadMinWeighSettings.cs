@@ -182,13 +182,18 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 		}
 
 		/// <summary>
-		/// While the state is SwitchToUserMode, each Tigris timeout resends XP0600 0 without limit.
-		/// On other platforms, I4 is sent once after 5 timeouts and the activity fails after 10,
-		/// which is about 20 s at 2000 ms each.
+		/// Init starts the timer with the fetch; once the fetch or the activity is over it stays
+		/// stopped. While the state is SwitchToUserMode, each Tigris timeout resends XP0600 0 without
+		/// limit. On other platforms, I4 is sent once after 5 timeouts and the activity fails after
+		/// 10, which is about 20 s at 2000 ms each.
 		/// </summary>
 		private void Timeout_Timeout(object sender, TimeoutEventArgs e)
 		{
 			timeout.StopTimeOut();
+			if (Sts == USP41LoadMinWeighSettingsStatus.No || Result.State == ActivityEventState.ActivityCompleted)
+			{
+				return;
+			}
 
 			if (DeviceContext.BasePlatform == Platforms.Tigris)
 			{
@@ -372,6 +377,8 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 			}
 
 			Sts = USP41LoadMinWeighSettingsStatus.FetchDefinitionUnit;
+			iTimerCnt = 0;
+			timeout.StartTimeout();
 			// OEM devices are queried with SI and the others with SIU. The same choice is repeated
 			// when the resolution is read.
 			if (isOEMDevice)
