@@ -381,6 +381,8 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
             {
                 return;
             }
+            // An answer starts the no-answer count again.
+            iTimerCnt = 0;
 
             char cErr = 'X';
             string strBuf = string.Empty;

@@ -402,6 +402,8 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 			{
 				return;
 			}
+			// An answer starts the no-answer count again.
+			iTimerCnt = 0;
 
 			char ext = 'X';
 			string defUnit = string.Empty;
