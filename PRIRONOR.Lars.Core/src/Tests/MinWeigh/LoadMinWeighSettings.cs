@@ -417,7 +417,6 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                             case "XM0000":
                                 {
                                     cErr = strAnswer[1][0];
-                                    iTimerCnt = 0;
                                     if (cErr == 'A')
                                     {
                                         if (doPreparationAfterUnlockXM)
@@ -447,7 +446,6 @@ namespace PRIRONOR.Lars.Core.Tests.MinWeigh
                                     Update(ActivityEventState.Finished);
 
                                     Sts = LoadMinWeighSettingsStatus.No;
-                                    iTimerCnt = 0;
                                     break;
                                 }
                         }

@@ -434,7 +434,6 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 					{
 						case "XM0000":
 							ext = cmd[1][0];
-							iTimerCnt = 0;
 							// The unlock succeeded. When it was requested by OnSettingsLocked, the
 							// tare-test preparation runs now, because the XM writes need the
 							// unlocked state.
@@ -465,7 +464,6 @@ namespace PRIRONOR.Lars.Core.Tests.USP41MinWeigh
 							Result.Error = DevicePackageError.GeneralUserError;
 							Update(ActivityEventState.ActivityCompleted);
 							Sts = USP41LoadMinWeighSettingsStatus.No;
-							iTimerCnt = 0;
 							break;
 					}
 					break;
